@@ -1,0 +1,181 @@
+using System;
+using System.Data;
+using System.Web;
+using System.Web.Security;
+using System.Web.SessionState;
+using System.Web.UI;
+using System.Web.UI.WebControls;
+using System.Web.UI.WebControls.WebParts;
+using System.Web.UI.HtmlControls;
+using Com.Beldador.Storage;
+
+/// <summary>
+///  页面功能：付款单列表
+///  创建时间：2009-01-10
+/// </summary>
+public class Finance_StockCheck : PageBase
+{
+    private string WhereStr;
+    protected System.Web.UI.WebControls.TextBox PG;
+    protected xImageButton.MouseImage btnClose;
+    protected System.Web.UI.WebControls.TextBox tbGetCoding;
+    protected System.Web.UI.WebControls.TextBox tbCustCoding;
+    protected System.Web.UI.WebControls.TextBox tbCustName;
+    protected CustomControls.DatePicker dpStartDate;
+    protected CustomControls.DatePicker dpEndDate;
+    protected System.Web.UI.WebControls.ImageButton imbSearch;
+    protected System.Web.UI.WebControls.DataGrid dgSell;
+    protected Wuqi.Webdiyer.AspNetPager anpGet;
+    protected System.Web.UI.HtmlControls.HtmlForm Form1;
+    protected System.Web.Profile.DefaultProfile Profile
+    {
+        get
+        {
+            return ((System.Web.Profile.DefaultProfile)(this.Context.Profile));
+        }
+    }
+    protected System.Web.HttpApplication ApplicationInstance
+    {
+        get
+        {
+            return this.Context.ApplicationInstance;
+        }
+    }
+    /// <summary>
+    /// 分页
+    /// </summary>
+    /// <param name="src"></param>
+    /// <param name="e"></param>
+    private void anpGet_PageChanged(object src, Wuqi.Webdiyer.PageChangedEventArgs e)
+    {
+        this.ViewState["Page"] = e.NewPageIndex.ToString();
+        anpGet.CurrentPageIndex = e.NewPageIndex;
+        GetBind();
+    }
+
+    private void GetBind()
+    {
+        int recount = 0, len = 1;
+        string strSql = "SELECT B.*,C.CustNO FROM tBillOfBuy AS B INNER JOIN tCustomer AS C " +
+            "ON B.CustomerID=C.CustomerID WHERE B.Status=1 and B.IsPayAllMoney=0";
+        WhereStr = this.ViewState["WhereStr"].ToString();
+        strSql += WhereStr;
+        Com.Beldador.Storage.TBillOfBuy tbs = new Com.Beldador.Storage.TBillOfBuy();
+        anpGet.PageSize = TGlobal.PAGESIZE;
+        DataSet ds = tbs.MultPageList2(strSql, anpGet.CurrentPageIndex, anpGet.PageSize, ref recount, ref len);
+        this.dgSell.DataSource = ds;
+        this.dgSell.DataBind();
+        anpGet.RecordCount = recount;
+    }
+
+
+    private void imbSearch_Click(object sender, System.Web.UI.ImageClickEventArgs e)
+    {
+        WhereMethod();
+        if (this.tbGetCoding.Text.Trim() != "")
+        {
+            WhereStr = WhereStr + " and B.BillNO like '%" + tbGetCoding.Text.Replace("'", "''") + "%'";
+
+        }
+        if (this.tbCustCoding.Text.Trim() != "")
+        {
+            WhereStr = WhereStr + " and C.CustNO like '%" + tbCustCoding.Text.Replace("'", "''") + "%'";
+        }
+        if (this.tbCustName.Text.Trim() != "")
+        {
+            WhereStr = WhereStr + " and B.CustomerName like '%" + tbCustName.Text.Replace("'", "''") + "%'";
+        }
+        if (dpStartDate.Date.ToString().Trim() != "0001-1-1 0:00:00" && dpEndDate.Date.ToString().Trim() != "0001-1-1 0:00:00")
+        {
+            WhereStr = WhereStr + " and WriteTime>='" + dpStartDate.Date + "' and WriteTime<='" + dpEndDate.Date + "'";
+        }
+        else if (dpStartDate.Date.ToString().Trim() != "0001-1-1 0:00:00" && dpEndDate.Date.ToString().Trim() == "0001-1-1 0:00:00")
+        {
+            WhereStr = WhereStr + " and WriteTime>='" + dpStartDate.Date + "'";
+
+        }
+        else if (dpStartDate.Date.ToString().Trim() == "0001-1-1 0:00:00" && dpEndDate.Date.ToString().Trim() != "0001-1-1 0:00:00")
+        {
+            WhereStr = WhereStr + " and WriteTime<='" + dpEndDate.Date + "'";
+        }
+
+        this.ViewState["WhereStr"] = this.WhereStr;
+
+        GetBind();
+
+    }
+
+
+    private void InitializeComponent()
+    {
+        this.imbSearch.Click += new System.Web.UI.ImageClickEventHandler(this.imbSearch_Click);
+        this.anpGet.PageChanged += new Wuqi.Webdiyer.PageChangedEventHandler(this.anpGet_PageChanged);
+    }
+    /// <summary>
+    /// 判断权限,看是否可以浏览,修改,删除,添加
+    /// </summary>
+    private void ISPower()
+    {
+        if (!TGlobal.HaveRight(this.Page, 18004, "Q", ""))//验证是否具有浏览的权限
+        {
+            if (Session["EmpID"] == null)
+            {
+                Response.Redirect(TGlobal.C_Error_Page);
+                return;
+            }
+            else
+            {
+                Response.Write("<script language=javascript>alert('对不起！你没有权限...');window.close();</script>");
+                return;
+            }
+        }
+        if (!TGlobal.HaveRight(this.Page, 18004, "A", ""))//验证是否具有添加的权限
+        {
+            foreach (System.Web.UI.WebControls.DataGridColumn dgc in dgSell.Columns)
+                if (dgc.HeaderText == "添加操作")
+                {
+                    dgc.Visible = false;
+                    break;
+                }
+        }
+    }
+
+    protected override void OnInit(System.EventArgs e)
+    {
+        InitializeComponent();
+        base.OnInit(e);
+    }
+
+    private void Page_Load(object sender, System.EventArgs e)
+    {
+        if (!IsPostBack)
+        {
+            this.btnClose.Attributes.Add("onclick", "window.close();");
+            ISPower();
+            dpStartDate.Date = DateTime.Parse("0001-1-1 0:00:00");
+            dpEndDate.Date = DateTime.Parse("0001-1-1 0:00:00");
+            WhereMethod();
+            GetBind();
+        }
+        if (PG.Text == "ok")
+        {
+            PG.Text = "";
+
+            if (this.ViewState["Page"] != null)
+            {
+                anpGet.CurrentPageIndex = Convert.ToInt32(this.ViewState["Page"]);
+                GetBind();
+                return;
+            }
+            GetBind();
+
+        }
+    }
+
+
+    private void WhereMethod()
+    {
+        this.WhereStr = "";
+        this.ViewState["WhereStr"] = WhereStr;
+    }
+}

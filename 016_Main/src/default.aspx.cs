@@ -1,0 +1,9 @@
+using System;
+using System.Web.Profile;
+
+public partial class _Default : MainPageBase
+{
+    protected void Page_Load(object sender, EventArgs e)
+    {
+    }
+}

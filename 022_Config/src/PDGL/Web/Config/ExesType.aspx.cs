@@ -1,0 +1,44 @@
+using System;
+using System.Web;
+using System.Web.SessionState;
+using System.Web.UI;
+using System.Web.UI.WebControls;
+using System.Web.UI.HtmlControls;
+using Com.Beldador.Storage;
+using IXRIRA.WebComponents;
+using ZDClass;
+
+public partial class Config_ExesType : PageBase
+{
+    #region Web 窗体设计器生成的代码
+    override protected void OnInit(EventArgs e)
+    {
+        //
+        // CODEGEN: 该调用是 ASP.NET Web 窗体设计器所必需的。
+        //
+        InitializeComponent();
+        base.OnInit(e);
+    }
+		
+    /// <summary>
+    /// 设计器支持所需的方法 - 不要使用代码编辑器修改
+    /// 此方法的内容。
+    /// </summary>
+    private void InitializeComponent()
+    {    
+
+    }
+    #endregion
+
+    private void Page_Load(object sender, EventArgs e)
+    {
+        if (!IsPostBack)
+        {
+            BaseDataTree1.DataType = "5";
+            BaseDataTree1.Qxdata = 11028;
+            BaseDataTree1.Url = "ExesType.aspx"; 
+        }
+
+    } 
+
+}

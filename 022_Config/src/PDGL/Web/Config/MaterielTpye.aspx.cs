@@ -1,0 +1,19 @@
+using System;
+using System.Web;
+using System.Web.SessionState;
+using System.Web.UI;
+using System.Web.UI.WebControls;
+using System.Web.UI.HtmlControls;
+using Com.Beldador.Storage;
+using IXRIRA.WebComponents;
+using ZDClass;
+
+public partial class Config_MaterielType : PageBase
+{
+    protected void Page_Load(object sender, EventArgs e)
+    {
+        BaseDataTree1.DataType = "0";
+        BaseDataTree1.Qxdata = 11030;
+        BaseDataTree1.Url = "MaterielType.aspx"; 
+    }
+}

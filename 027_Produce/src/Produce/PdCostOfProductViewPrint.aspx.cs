@@ -1,0 +1,71 @@
+using System;
+using System.Data;
+using System.Web;
+using System.Web.SessionState;
+using System.Web.UI;
+using System.Web.UI.WebControls;
+using System.Web.UI.HtmlControls;
+using ZDClass;
+using IXRIRA.WebComponents;
+using Microsoft.Web.UI.WebControls;
+using Com.Beldador.BusinessLogic;
+using Com.Beldador.Storage;
+
+
+///<summary>
+///生产成本表明细表
+///<summary>
+public partial class Produce_PdCostOfProductViewPrint : PageBase
+{
+	#region Web 窗体设计器生成的代码
+	new protected System.Web.Profile.DefaultProfile Profile 
+	{
+		get
+		{
+		    return HttpContext.Current.Profile as System.Web.Profile.DefaultProfile;
+		}
+	}
+
+    new protected HttpApplication ApplicationInstance
+    {
+        get
+        {
+            return HttpContext.Current.ApplicationInstance;
+        }
+    }
+
+
+	override protected void OnInit(EventArgs e)
+	{
+		//
+		// CODEGEN: 该调用是 ASP.NET Web 窗体设计器所必需的。
+		//
+		InitializeComponent();
+		base.OnInit(e);
+	}
+		
+	/// <summary>
+	/// 设计器支持所需的方法 - 不要使用代码编辑器修改
+	/// 此方法的内容。
+	/// </summary>
+	private void InitializeComponent()
+	{    
+
+	}
+	#endregion
+
+    private void Page_Load(object sender, System.EventArgs e)
+    {
+        if (!IsPostBack)
+        {
+             //打印表头的标题
+            labSheetName.Text = TGlobal.Name_PdCostOfProduct1;
+            lblPhone.Text = "联系电话：" + Database.COMPANYPHONE;
+            lblCompanyName.Text = lblCompanyName.Text + Database.COMPANYNAME;
+            lblPrintTime.Text = lblPrintTime.Text + System.DateTime.Now.ToString();
+            KDataGrid1.ConnDs = (DataSet)TPdCostOfProduct.Dsprint;
+            KDataGrid1.TotalField = "CostMaterial,PayPerson,MakePay,CostTotal,SaleTotal,SaleBenifit";
+            KDataGrid1.BindGrid();            
+        }
+    }
+}

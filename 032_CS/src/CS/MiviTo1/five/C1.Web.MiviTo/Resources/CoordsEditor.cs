@@ -1,0 +1,23 @@
+namespace C1.Web.MiviToBase
+{
+	using System;
+	using System.Web;
+	using System.Web.UI;
+	using System.Drawing.Design;
+	using System.Windows.Forms;
+	using VelteNor.Win.C1Chart;
+	using System.ComponentModel.Design;
+
+	public class CoordsEditor : ArrayEditor
+	{
+		public CoordsEditor(Type t) : base(t)
+		{
+		}
+
+		protected override object SetItems(object editValue, object[] value)
+		{
+			if(editValue != null) return base.SetItems(editValue, value);
+			return value;
+		}
+	}
+}

@@ -1,0 +1,73 @@
+namespace C1.Web.MiviToBase {
+	internal enum ChartAreaKind {
+		First = 0,
+		Second,
+		Third
+	} // enum
+	/// <summary>
+	/// Specifies the method used to render image.
+	/// </summary>
+	internal enum ImageRenderMethodEnum 
+	{
+		/// <summary>
+		/// Write the image binaries to a physical file.
+		/// </summary>
+		File = 0,
+		/// <summary>
+		/// Use Configured HttpHandler to render the image.
+		/// </summary>
+		HttpHandler = 1,
+		/// <summary>
+		/// Immediately Write binaries to Response.OutputStream.
+		/// </summary>
+		BinaryWrite = 2,
+		/// <summary>
+		/// Use a separate Asp.Net page dynamically.
+		/// </summary>
+		AspPage = 3,
+		/// <summary>
+		/// The image renders in OnRender using the Response or Graphics directly.
+		/// </summary>
+		Manual = 4	// control will render manually
+	}
+
+	/// <summary>
+	/// Specifies how image will be transfered from the Image Rendering method to the browser.
+	/// </summary>
+	internal enum ImageTransferMethodEnum 
+	{
+		/// <summary>
+		/// Store in the Session using unique Id as key.
+		/// </summary>
+		Session = 0,
+		/// <summary>
+		/// Store in the Asp.Net Cache using unique Id as key.
+		/// </summary>
+		Cache = 1,
+		/// <summary>
+		/// Temporarily save image as physical file.
+		/// </summary>
+		File = 2,
+		/// <summary>
+		/// None, image rendering will return either Stream or instance to Graphics object.
+		/// </summary>
+		None	// if code manually calls c1Chart.DrawXXXX, both Graphics and Response objects can be get from Request.Context.Handler as Page!
+	}
+
+	/// <summary>
+	/// Specifies how image unique Ids will be generated.
+	/// </summary>
+	internal enum ImageIdGenerationEnum {
+		/// <summary>
+		/// Each time PPLC generates unique Id. If sharing same usercontrol for multiple place,
+		/// it will always generate new Ids. So it has merit for leaking or clearing resource.
+		/// </summary>
+		Unique = 0,
+		/// <summary>
+		/// PPLC generate unique Id just for the first time, and it will always return
+		/// same Id with application lifetime. If Id saved in the WebSession, it can be
+		/// used for unique for each session.
+		/// </summary>
+		Application = 1 // if saved at WebSession, it will be unique per each user.
+	} // enum
+}
