@@ -6,7 +6,6 @@ using System.Web.UI.HtmlControls;
 using System.Web.UI.WebControls;
 using System.Web.UI.WebControls.WebParts;
 using Com.Beldador.Storage;
-using Com.Beldador.Util;
 
 
 public partial class _Default : System.Web.UI.Page

@@ -1,7 +1,7 @@
 using System;
 using System.Web.Profile;
 
-public partial class _Default : MainPageBase
+public partial class Main_Default : MainPageBase
 {
     protected void Page_Load(object sender, EventArgs e)
     {

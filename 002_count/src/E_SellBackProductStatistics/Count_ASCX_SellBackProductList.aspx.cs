@@ -11,7 +11,6 @@ using ZDClass;
 using System.Text;
 using System.IO;
 using System.Text .RegularExpressions;
-using Com.Beldador.MIS;
 
 public partial class Count_ASCX_SellBackProductList : UserControlBase
 {

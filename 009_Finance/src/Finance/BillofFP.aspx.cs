@@ -7,7 +7,7 @@ using System.Web.UI;
 using System.Web.UI.WebControls;
 using System.Web.UI.HtmlControls;
 using xImageButton;
-using IxleVo;
+using ZDClass;
 using System.Data.SqlClient ;
 
 namespace erp.Finance

@@ -4,7 +4,7 @@ using System.Web;
 using System.Web.UI.WebControls;
 using System.Web.UI.HtmlControls;
 using Com.Beldador.Storage;
-using IxleVo;
+using ZDClass;
 
 /// <summary>
 /// QualityCheck_QualityRecordView 的摘要说明。
@@ -189,7 +189,7 @@ public class QualityCheck_QualityRecordView : PageBase
     {
         if (this.txTemp.Value == "")
         {
-            IxleVo.Tools.ShowMessage(KPopupWin1, "提示", "请选择单据！", 300, 240);
+            ZDClass.Tools.ShowMessage(KPopupWin1, "提示", "请选择单据！", 300, 240);
             PageBind();
             return;
         }
@@ -197,7 +197,7 @@ public class QualityCheck_QualityRecordView : PageBase
         {
             if (qcr.IsChecked(this.txTemp.Value))
             {
-                IxleVo.Tools.ShowMessage(KPopupWin1, "提示", "该单据已审核，不能删除！", 300, 240);
+                ZDClass.Tools.ShowMessage(KPopupWin1, "提示", "该单据已审核，不能删除！", 300, 240);
                 PageBind();
                 return;
             }
@@ -210,7 +210,7 @@ public class QualityCheck_QualityRecordView : PageBase
         catch
         {
 
-            IxleVo.Tools.ShowMessage(KPopupWin1, "提示", "请选择单据！", 300, 240);
+            ZDClass.Tools.ShowMessage(KPopupWin1, "提示", "请选择单据！", 300, 240);
             PageBind();
         }
     }

@@ -4,7 +4,7 @@ using System.Web;
 using System.Web.UI.WebControls;
 using System.Web.UI.HtmlControls;
 using Microsoft.Web.UI.WebControls;
-using IxleVo;
+using ZDClass;
 using Com.Beldador.Storage;
 using TreeView = Microsoft.Web.UI.WebControls.TreeView;
 using TreeNode = Microsoft.Web.UI.WebControls.TreeNode;
@@ -181,7 +181,7 @@ public class QualityCheck_QualityStandard : PageBase
     {
         if ((this.txTemp.Value == "") || (this.txTemp.Value == null))
         {
-            IxleVo.Tools.ShowMessage(KPopupWin1, "提示", "请选择质检标准！", 300, 200);
+            ZDClass.Tools.ShowMessage(KPopupWin1, "提示", "请选择质检标准！", 300, 200);
             return;
         }
         try
@@ -197,7 +197,7 @@ public class QualityCheck_QualityStandard : PageBase
         }
         catch
         {
-            IxleVo.Tools.ShowMessage(KPopupWin1, "提示", "删除数据出错，可能此质检标准已在使用！", 300, 200);
+            ZDClass.Tools.ShowMessage(KPopupWin1, "提示", "删除数据出错，可能此质检标准已在使用！", 300, 200);
         }
     }
 

@@ -2,7 +2,7 @@ using System;
 using System.Web;
 using System.Web.UI.WebControls;
 using System.Web.UI.HtmlControls;
-using IxleVo;
+using ZDClass;
 using Com.Beldador.Storage;
 
 /// <summary>
@@ -94,12 +94,12 @@ public class QualityCheck_QualityStandardEdit : PageBase
     {
         if (txProName.Text == "")
         {
-            IxleVo.Tools.ShowMessage(KPopupWin1, "提示", "请选择上级项目！", 300, 200);
+            ZDClass.Tools.ShowMessage(KPopupWin1, "提示", "请选择上级项目！", 300, 200);
             return;
         }
         if (txcp.Text == "")
         {
-            IxleVo.Tools.ShowMessage(KPopupWin1, "提示", "请输入检验项目！", 300, 200);
+            ZDClass.Tools.ShowMessage(KPopupWin1, "提示", "请输入检验项目！", 300, 200);
             return;
         }
         qcs.CheckProject = this.txcp.Text;
@@ -114,7 +114,7 @@ public class QualityCheck_QualityStandardEdit : PageBase
         {
             qcs.NewSheet();
         }
-        IxleVo.Tools.ShowMessage(KPopupWin1, "提示", "保存成功！",200,120);
+        ZDClass.Tools.ShowMessage(KPopupWin1, "提示", "保存成功！",200,120);
         Response.Write("<script language=javascript>window.returnValue=1;</script>");
     }
 }

@@ -4,7 +4,7 @@ using System.Web;
 using System.Web.UI.WebControls;
 using System.Web.UI.HtmlControls;
 using Microsoft.Web.UI.WebControls;
-using IxleVo;
+using ZDClass;
 using Com.Beldador.Storage;
 using TreeView = Microsoft.Web.UI.WebControls.TreeView;
 using TreeNode = Microsoft.Web.UI.WebControls.TreeNode;
@@ -89,7 +89,7 @@ public class QualityCheck_SelectQualityStandard : PageBase
         string proList;
         if (Request.Form["chkID"] == null)
         {
-            IxleVo.Tools.ShowMessage(KPopupWin1, "提示", "请选择质检标准！", 300, 200);
+            ZDClass.Tools.ShowMessage(KPopupWin1, "提示", "请选择质检标准！", 300, 200);
             return;
         }
         proList = Request.Form["chkID"].ToString();

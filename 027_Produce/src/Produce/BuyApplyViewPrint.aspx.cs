@@ -8,7 +8,6 @@ using System.Web.UI.HtmlControls;
 using ZDClass;
 using IXRIRA.WebComponents;
 using Microsoft.Web.UI.WebControls;
-using Com.Beldador.BusinessLogic;
 using Com.Beldador.Storage;
 
 ///<summary>

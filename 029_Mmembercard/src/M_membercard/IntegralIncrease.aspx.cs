@@ -6,14 +6,13 @@ using System.Web.UI;
 using System.Web.UI.WebControls; 
 using System.Web.UI.WebControls.WebParts; 
 using System.Web.UI.HtmlControls;
-using Mivedex;
 namespace erp.M_membercard
 {
 	/// <summary>
 	/// IntegralIncrease 的摘要说明。
 	/// </summary>
     // 会员积分增加
-	public class IntegralIncrease : Com.Beldador.util.PageBase
+	public class IntegralIncrease : PageBase
 	{
 		protected System.Web.UI.HtmlControls.HtmlForm Form1;
 	

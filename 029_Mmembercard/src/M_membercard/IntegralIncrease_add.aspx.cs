@@ -6,13 +6,12 @@ using System.Web.UI;
 using System.Web.UI.WebControls; 
 using System.Web.UI.WebControls.WebParts; 
 using System.Web.UI.HtmlControls;
-using Mivedex;
 namespace erp.M_membercard
 {
 	/// <summary>
 	/// IntegralIncrease_add 的摘要说明。
 	/// </summary>
-	public class IntegralIncrease_add : Com.Beldador.util.PageBase
+	public class IntegralIncrease_add : PageBase
 	{
 		protected System.Web.UI.HtmlControls.HtmlForm Form1;
 

@@ -7,13 +7,12 @@ using System.Web.UI;
 using System.Web.UI.WebControls; 
 using System.Web.UI.WebControls.WebParts; 
 using System.Web.UI.HtmlControls;
-using Mivedex;
 
 	/// <summary>
 	/// M_membercard_cardMaterial 的摘要说明。
 	/// </summary>
     //会员卡档案维护
-	public class M_membercard_cardMaterial : Com.Beldador.util.PageBase
+	public class M_membercard_cardMaterial : PageBase
 	{
 		protected System.Web.UI.WebControls.Label lblGoodsType1;
 		protected System.Web.UI.WebControls.Label lblOperation;

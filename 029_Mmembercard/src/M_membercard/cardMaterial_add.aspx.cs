@@ -7,13 +7,12 @@ using System.Web.UI;
 using System.Web.UI.WebControls; 
 using System.Web.UI.WebControls.WebParts; 
 using System.Web.UI.HtmlControls;
-using Mivedex;
 
 	/// <summary>
 	/// M_membercard_cardMaterial_add 的摘要说明。
 	/// </summary>
     //会员卡维护添加页面
-	public class M_membercard_cardMaterial_add : Com.Beldador.util.PageBase
+	public class M_membercard_cardMaterial_add : PageBase
 	{
 		protected System.Web.UI.WebControls.DropDownList DropDownList1;
 		protected System.Web.UI.WebControls.RequiredFieldValidator Requiredfieldvalidator3;

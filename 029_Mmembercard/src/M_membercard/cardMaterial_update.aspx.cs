@@ -7,12 +7,11 @@ using System.Web.UI;
 using System.Web.UI.WebControls; 
 using System.Web.UI.WebControls.WebParts; 
 using System.Web.UI.HtmlControls;
-using Mivedex;
 // 会员卡维护修改
 
 namespace erp.M_membercard
 {
-    public class cardMaterial_update : Com.Beldador.util.PageBase
+    public class cardMaterial_update : PageBase
     {
 		protected System.Web.UI.WebControls.DropDownList DropDownList1;
 		protected System.Web.UI.WebControls.RequiredFieldValidator Requiredfieldvalidator3;

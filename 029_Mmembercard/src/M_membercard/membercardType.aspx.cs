@@ -7,14 +7,13 @@ using System.Web.UI;
 using System.Web.UI.WebControls; 
 using System.Web.UI.WebControls.WebParts; 
 using System.Web.UI.HtmlControls;
-using Mivedex;
 namespace erp.M_membercard
 {
     /// <summary>
 	/// membercardType 的摘要说明。
 	/// </summary>
     //会员卡类别
-	public class membercardType : Com.Beldador.util.PageBase
+	public class membercardType : PageBase
 	{
 		protected System.Web.UI.WebControls.Label lblGoodsType1;
 		protected System.Web.UI.WebControls.Label lblOperation;

@@ -6,14 +6,13 @@ using System.Web.UI;
 using System.Web.UI.WebControls; 
 using System.Web.UI.WebControls.WebParts; 
 using System.Web.UI.HtmlControls;
-using Mivedex;
 
 namespace erp.M_membercard
 {
 	/// <summary>
 	/// membercardType_add 的摘要说明。
 	/// </summary>
-	public class membercardType_add : Com.Beldador.util.PageBase{
+	public class membercardType_add : PageBase{
 		protected System.Web.UI.WebControls.TextBox txtcardway;
 		protected System.Web.UI.WebControls.RadioButton RadioButton1;
 		protected System.Web.UI.WebControls.RadioButton RadioButton2;

@@ -7,7 +7,6 @@ using System.Web.UI;
 using System.Web.UI.WebControls; 
 using System.Web.UI.WebControls.WebParts; 
 using System.Web.UI.HtmlControls;
-using Mivedex;
 
 
 namespace erp.M_membercard
@@ -16,7 +15,7 @@ namespace erp.M_membercard
 	/// membertransaction 的摘要说明。
 	/// </summary>
     //会员交易情况
-	public class membertransaction : Com.Beldador.util.PageBase
+	public class membertransaction : PageBase
     {
 		protected System.Web.UI.WebControls.Label lblGoodsType1;
 		protected System.Web.UI.WebControls.Label lblOperation;

@@ -6,7 +6,7 @@ using System.Web.UI;
 using System.Web.UI.WebControls;
 using System.Web.UI.WebControls.WebParts;
 using System.Web.UI.HtmlControls;
-using IxleVo;
+using ZDClass;
 using xImageButton;
 using IXRIRA.WebComponents;
 using Microsoft.Web.UI.WebControls;

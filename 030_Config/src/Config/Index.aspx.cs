@@ -6,7 +6,7 @@ using System.Web.UI.WebControls;
 using System.Web.UI.WebControls.WebParts;
 using System.Web.UI.HtmlControls;
 using xImageButton;
-using IxleVo;
+using ZDClass;
 using IXRIRA.WebComponents;
 using Microsoft.Web.UI.WebControls;
 using Com.Beldador.Storage;

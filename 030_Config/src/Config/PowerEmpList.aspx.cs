@@ -10,9 +10,9 @@ using IXRIRA.WebComponents;
 using System.Data.SqlClient;
 using xImageButton;
 using Wuqi.Webdiyer;
-using IxleVo;
+using ZDClass;
 using Com.Beldador.Storage;
-public class Config_PowerEmpList : Com.Beldador.Storage.PageBase
+public class Config_PowerEmpList : PageBase
 {
     protected System.Web.UI.WebControls.TextBox PG;
     protected xImageButton.MouseImage btnAdd;

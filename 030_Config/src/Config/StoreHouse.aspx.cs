@@ -7,7 +7,6 @@ using System.Web.UI;
 using System.Web.UI.WebControls;
 using System.Web.UI.HtmlControls;
 using Com.Beldador.Storage;
-using Com.Beldador.Web.UI;
 
 public partial class Config_StoreHouse : PageBase
 {

@@ -1,6 +1,5 @@
 using System;
 using ZDClass;
-using Com.Beldador.Util;
 
 namespace Com.Beldador.Storage
 {

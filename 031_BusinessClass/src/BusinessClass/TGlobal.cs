@@ -5,7 +5,6 @@ using System.Data;
 using System.Web.UI.WebControls;
 using System.Text;
 using ZDClass;
-using Com.Beldador.Sentinel;
 
 namespace Com.Beldador.Storage
 {

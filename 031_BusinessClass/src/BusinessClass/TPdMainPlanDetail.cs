@@ -2,7 +2,7 @@ using System;
 using System.Data;
 using System.Data.SqlClient;
 using System.Globalization;
-using Com.Beldador.ZDClass;
+using ZDClass;
 
 	namespace Com.Beldador.Storage
 	{

@@ -52,7 +52,7 @@ namespace Com.Beldador.Storage
         try
         {
           SqlDataReader reader;
-          reader = Com.Beldador.ZDClass.DBClass.ProcedureQuery("select * from "+TableName+" where DetailID="+ID);
+          reader = ZDClass.DBClass.ProcedureQuery("select * from "+TableName+" where DetailID="+ID);
           if (reader.HasRows)
           {
             if (reader.Read())
@@ -87,13 +87,13 @@ namespace Com.Beldador.Storage
               IsPayCancelMoney = int.Parse(reader["IsPayCancelMoney"].ToString());
             }
             reader.Close();
-            Com.Beldador.ZDClass.DBClass.CloseConnection();
+            ZDClass.DBClass.CloseConnection();
             return 0;
           }
           else
           {
             reader.Close();
-            Com.Beldador.ZDClass.DBClass.CloseConnection();
+            ZDClass.DBClass.CloseConnection();
             return -1;
           }
          }
@@ -186,7 +186,7 @@ namespace Com.Beldador.Storage
     public bool SaveCancelInfo(int BillID, bool CancelStatus, DataSet DS,string writerMan, string CustomerName,string CustomerID,string PayType)
     {
       bool blnR;
-      SqlConnection conn = new SqlConnection(Com.Beldador.ZDClass.DBClass.getConnStr());
+      SqlConnection conn = new SqlConnection(ZDClass.DBClass.getConnStr());
       conn.Open();
       SqlCommand CommObj = new SqlCommand();
       CommObj.Connection = conn;

@@ -46,14 +46,14 @@ namespace Com.Beldador.Storage
     public DataSet GetClassList(int curNode, int DataType)
     {
       DataSet sn = new DataSet();
-      return Com.Beldador.ZDClass.DBClass.dataSetQuery("select DataID,DataValue from tBaseData where Enabled=1 and DataType="+DataType);
+      return ZDClass.DBClass.dataSetQuery("select DataID,DataValue from tBaseData where Enabled=1 and DataType="+DataType);
     }
 
     public SqlDataReader GetProDetailInfo(int ProID)
     {
       try
       {
-        SqlDataReader reader = Com.Beldador.ZDClass.DBClass.Query("Select GoodsID as ProcID,GoodsCode,GoodsName,Model,Spec,Color,UnitID,UnitName,case procType when 0 then '套件' when 1 then '组件' end as procType,0 as Nums,storage.fnGetProductPrice(GoodsID,"+CustomerID.ToString()+") as price,100 as Rate,0 as SubMoney,0 as FactMoney,Memo,CurStoreNums,GoodsCode,'' as PutInStatus from tGoods where GoodsID="+ProID);
+        SqlDataReader reader = ZDClass.DBClass.Query("Select GoodsID as ProcID,GoodsCode,GoodsName,Model,Spec,Color,UnitID,UnitName,case procType when 0 then '套件' when 1 then '组件' end as procType,0 as Nums,storage.fnGetProductPrice(GoodsID,"+CustomerID.ToString()+") as price,100 as Rate,0 as SubMoney,0 as FactMoney,Memo,CurStoreNums,GoodsCode,'' as PutInStatus from tGoods where GoodsID="+ProID);
         if (reader.HasRows)
         {
           return reader;
@@ -82,7 +82,7 @@ namespace Com.Beldador.Storage
             new TBuytmpProTable().NewColumns(dataObj.Tables["tmpProList"].Columns);
           }
           object[] obj = new object[dataObj.Tables["tmpProList"].Columns.Count];
-          SqlDataReader reader = Com.Beldador.ZDClass.DBClass.Query("Select a.GoodsID as ProcID,a.GoodsCode,a.GoodsName,a.Model,a.Spec,a.Color,a.UnitID,a.UnitName,case a.procType when 0 then '套件' when 1 then '组件' end as procType,b.CurStoreNums,a.Nums,a.Price,a.Rate,a.SubMoney,a.FactMoney,a.Memo,case isnull(PutInBillID,0) when 0 then '<font style=''color:red'' >未入库</font>' else '已入库' end PutInStatus from tDetailOfBuy a join tGoods b on a.GoodsID=b.GoodsID where a.BillOfBuyID=" + BillID);
+          SqlDataReader reader = ZDClass.DBClass.Query("Select a.GoodsID as ProcID,a.GoodsCode,a.GoodsName,a.Model,a.Spec,a.Color,a.UnitID,a.UnitName,case a.procType when 0 then '套件' when 1 then '组件' end as procType,b.CurStoreNums,a.Nums,a.Price,a.Rate,a.SubMoney,a.FactMoney,a.Memo,case isnull(PutInBillID,0) when 0 then '<font style=''color:red'' >未入库</font>' else '已入库' end PutInStatus from tDetailOfBuy a join tGoods b on a.GoodsID=b.GoodsID where a.BillOfBuyID=" + BillID);
           while (reader.Read())
           {
             for (int i = 0; i < dataObj.Tables["tmpProList"].Columns.Count; i++)
@@ -92,7 +92,7 @@ namespace Com.Beldador.Storage
             dataObj.Tables["tmpProList"].Rows.Add(obj);
           }
           reader.Close();
-          Com.Beldador.ZDClass.DBClass.CloseConnection();
+          ZDClass.DBClass.CloseConnection();
         }
       }
       catch (Exception ex)

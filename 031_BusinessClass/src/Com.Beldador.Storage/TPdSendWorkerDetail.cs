@@ -3,7 +3,7 @@ using System.Data;
 using System.Data.SqlClient;
 using System.Globalization;
 
-using Com.Beldador.ZDClass;
+using ZDClass;
 namespace Com.Beldador.Storage
 {
 	public class TPdSendWorkerDetail

@@ -16,7 +16,7 @@ namespace Com.Beldador.WebApp
     /// <summary>
     ///		BillOfBuy 的摘要说明。
     /// </summary>
-    public partial class Buy_ASCX_BillOfBuy : Com.Beldador.Storage.UserControlBase
+    public partial class Buy_ASCX_BillOfBuy : UserControlBase
     {
 
 		private void Page_Load(object sender, System.EventArgs e)

@@ -14,7 +14,7 @@ namespace Com.Beldador.WebApp
 	/// <summary>
 	///		BuyProductsList 的摘要说明。
 	/// </summary>
-	public partial class Buy_ASCX_BuyProductsList : Com.Beldador.Storage.UserControlBase
+	public partial class Buy_ASCX_BuyProductsList : UserControlBase
 	{
 
 

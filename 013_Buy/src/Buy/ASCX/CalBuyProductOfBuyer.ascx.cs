@@ -14,7 +14,7 @@ namespace Com.Beldador.WebApp
 	/// <summary>
 	///		CalBuyProductOfBuyer 的摘要说明。
 	/// </summary>
-	public partial class Buy_ASCX_CalBuyProductOfBuyer : Com.Beldador.Storage.UserControlBase
+	public partial class Buy_ASCX_CalBuyProductOfBuyer : UserControlBase
 	{
 
 		private void Page_Load(object sender, System.EventArgs e)

@@ -7,7 +7,7 @@ using System.Web.Security;
 
 namespace Com.Beldador.WebApp
 {
-	public partial class Buy_ASCX_SelectOnlyPro0 : Com.Beldador.Storage.PageBase
+	public partial class Buy_ASCX_SelectOnlyPro0 : PageBase
     {
  
 		protected void Page_Load(object sender, System.EventArgs e)

@@ -6,7 +6,6 @@ using System.Web.UI.WebControls;
 using System.Web.UI.WebControls.WebParts;
 using System.Web.UI.HtmlControls;
 using System.Web.Profile;
-using Com.Beldador.Util;
 using Com.Beldador.Storage;
 
 public partial class Bottom : System.Web.UI.Page

@@ -7,7 +7,6 @@ using System.Web.UI.WebControls.WebParts;
 using System.Web.UI.HtmlControls;
 using Com.Beldador.Ctrl;
 using System.Web.Profile;
-using Com.Beldador.Util;
 using Com.Beldador.Storage;
 
 public partial class Main_cp : System.Web.UI.Page

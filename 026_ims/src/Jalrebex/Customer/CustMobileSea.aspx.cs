@@ -6,7 +6,6 @@ using System.Web.UI.HtmlControls;
 using System.Data.SqlClient; 
 using System.Text;
 using ZDClass;
-using ComFunction;
 using Com.Beldador.Storage;
 using Wuqi.Webdiyer;
 

@@ -5,7 +5,6 @@ using System.Web;
 using System.Web.UI.WebControls;
 using System.Web.UI.HtmlControls;
 using Wuqi.Webdiyer;
-using ComFunction;
 using Com.Beldador.Storage;
 
 public partial class Customer_CustTaskList : PageBase

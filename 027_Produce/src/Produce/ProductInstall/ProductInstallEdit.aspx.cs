@@ -5,7 +5,7 @@ using System.Web.UI.WebControls;
 using System.Web.UI.HtmlControls;
 using System.Web.SessionState;
 using Com.Beldador.Storage;
-public partial class Produce_ProductInstallEdit : Com.Beldador.Frame.PageBase
+public partial class Produce_ProductInstallEdit : PageBase
 {
     #region 全局变量
 

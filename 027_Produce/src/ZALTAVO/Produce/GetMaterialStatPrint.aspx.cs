@@ -9,7 +9,7 @@ using System.Web.UI.HtmlControls;
 using Com.Beldador.Storage;
 using ZDClass;
 
-public partial class Produce_GetMaterialStatPrint : Com.Beldador.Storage.PageBase
+public partial class Produce_GetMaterialStatPrint : PageBase
 {
     TGetMaterial gm = new TGetMaterial();
 

@@ -8,7 +8,7 @@ using System.Web.UI.HtmlControls;
 using Com.Beldador.Storage;
 using System.Data.SqlClient;
 
-public partial class Produce_PdCalcWage : Com.Beldador.Storage.PageBase
+public partial class Produce_PdCalcWage : PageBase
 {
     private TPdCalcWage pcw = new TPdCalcWage();
 

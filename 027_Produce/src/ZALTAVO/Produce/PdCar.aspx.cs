@@ -12,7 +12,7 @@ using Microsoft.Web.UI.WebControls;
 using TreeNode = Microsoft.Web.UI.WebControls.TreeNode;
 using TreeView = Microsoft.Web.UI.WebControls.TreeView;
 
-public partial class Produce_PdCar : Com.Beldador.Storage.PageBase
+public partial class Produce_PdCar : PageBase
 {
     DataSet ds = new DataSet();
     TPdClass pc = new TPdClass();

@@ -9,7 +9,7 @@ using Com.Beldador.Storage;
 using ZDClass;
 using System.Data.SqlClient;
 
-public partial class Produce_PdSendWorkerView : Com.Beldador.Storage.PageBase
+public partial class Produce_PdSendWorkerView : PageBase
 {
     TPdSendWorker pw = new TPdSendWorker();
     public static string SelWhere = "";

@@ -1,5 +1,3 @@
-namespace CP500.Web.Config
-{
 	using System;
 	using System.Data;
 	using System.Drawing.Imaging;
@@ -569,4 +567,3 @@ namespace CP500.Web.Config
 		#endregion
 
 	}
-}

@@ -8,7 +8,6 @@ using System.Web.UI.WebControls;
 using System.Web.UI.HtmlControls;
 using ZDClass;
 using Com.Beldador.Storage;
-using Com.Beldador.CMS;
 using Wuqi.Webdiyer;
 
 

@@ -1,5 +1,3 @@
-namespace CP500.Web.Config
-{
 	using System;
 	using System.Data;
 	using System.Web;
@@ -8,7 +6,6 @@ namespace CP500.Web.Config
 	using Microsoft.Web.UI.WebControls;
 	using ZDClass;
 	using Com.Beldador.Storage;
-	using Com.Beldador.Business;
 	using IXRIRA.WebComponents;
 
 	/// <summary>
@@ -191,4 +188,3 @@ namespace CP500.Web.Config
 		}
 		#endregion
 	}
-}

@@ -7,7 +7,7 @@ namespace Com.Beldador.Storage
 	/// <summary>
 	/// 采购申请单
 	/// </summary>
-	public class TBuyApply :Com.Beldador.TBaseProduce
+	public class TBuyApply :TBaseProduce
 	{
 		public TBuyApply()
 		{

@@ -71,6 +71,24 @@ public class kProcPage : System.Web.UI.WebControls.WebControl,INamingContainer
 		set{this.ViewState["PageSize"] = value;} 
 		get{return Convert.ToInt32(this.ViewState["PageSize"]);} 
 	} 
+	[Description("主键字段"),Category("数据")] 
+	public string PrimaryKey 
+	{ 
+		set{this.ViewState["PrimaryKey"] = value;} 
+		get{return Convert.ToString(this.ViewState["PrimaryKey"]);} 
+	} 
+	[Description("排序条件"),Category("数据")] 
+	public string Condition 
+	{ 
+		set{this.ViewState["Condition"] = value;} 
+		get{return Convert.ToString(this.ViewState["Condition"]);} 
+	} 
+	[Description("每页显示行数"),Category("数据")] 
+	public int ShowNum 
+	{ 
+		set{this.ViewState["ShowNum"] = value;} 
+		get{return Convert.ToInt32(this.ViewState["ShowNum"]);} 
+	} 
 	#endregion 
 
 	#region 事件 

@@ -13,7 +13,6 @@ using Com.Beldador.Storage;
 using ZDClass;
 using Wuqi.Webdiyer;
 
-using Com.Beldador.DataAccess;
 
 using CustomControls;
 

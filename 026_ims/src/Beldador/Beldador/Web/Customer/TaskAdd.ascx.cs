@@ -1,6 +1,5 @@
 namespace Customer
 {
-    using Com.Beldador.Framework;
     using CustomControls;
     using System;
     using System.Globalization;

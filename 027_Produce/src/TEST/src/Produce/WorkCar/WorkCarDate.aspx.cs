@@ -12,7 +12,7 @@ using KP.Common;
 using ZDClass;
 using KP.Calendars;
 
-public partial class Produce_WorkCarDate : IXRIRA.WebComponents.PageBase
+public partial class Produce_WorkCarDate : PageBase
 {
     TWorkCarDate wc = new TWorkCarDate();
 

@@ -5,9 +5,6 @@ using System.Web.UI;
 using System.Web.UI.WebControls;
 using System.Web.UI.HtmlControls;
 using Com.Beldador.Storage;
-using Com.Beldador.UI;
-using Com.Beldador.Util;
-using Com.Beldador.Util.Data;
 
 public partial class Storeroom_SetStorer : PageBase
 {

@@ -1,0 +1,3 @@
+public partial class Erpdesk {
+    protected global::System.Web.UI.WebControls.DataGrid dgProc;
+}

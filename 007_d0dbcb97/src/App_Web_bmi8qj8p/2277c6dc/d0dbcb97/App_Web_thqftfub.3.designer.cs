@@ -1,0 +1,3 @@
+public partial class Customer_Task {
+    protected global::Customer.Customer_TaskAdd TaskAdd1;
+}

@@ -1,0 +1,3 @@
+public partial class Customer_Rake {
+    protected global::Com.Beldador.Control.Customer_SetAdd SetAdd1;
+}

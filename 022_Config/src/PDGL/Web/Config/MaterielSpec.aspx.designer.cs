@@ -1,0 +1,3 @@
+public partial class Config_MaterielSpec {
+    protected global::Config_ProcBaseData ProcBaseData1;
+}

@@ -1,0 +1,3 @@
+public partial class Config_MaterielType {
+    protected global::Config_BaseDataTree BaseDataTree1;
+}

@@ -1,0 +1,3 @@
+public partial class Config_MidProcModel {
+    protected global::Config_ProcBaseData ProcBaseData1;
+}

@@ -1,0 +1,3 @@
+public partial class Config_MidProcType {
+    protected global::Config_BaseDataTree BaseDataTree1;
+}

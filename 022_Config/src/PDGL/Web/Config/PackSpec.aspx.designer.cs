@@ -1,0 +1,3 @@
+public partial class Config_PackSpec {
+    protected global::Config_ProcBaseData ProcBaseData1;
+}

@@ -1,0 +1,3 @@
+public partial class Config_webProcType {
+    protected global::Config_BaseData BaseData1;
+}

@@ -1,0 +1,3 @@
+public partial class Config_webPutinType {
+    protected global::Config_BaseData BaseData1;
+}

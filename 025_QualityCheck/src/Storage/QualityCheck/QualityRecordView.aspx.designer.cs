@@ -1,0 +1,9 @@
+public partial class QualityCheck_QualityRecordViewPrint {
+    protected global::IXRIRA.WebComponents.kDataGrid KDataGrid1;
+    protected global::System.Web.UI.HtmlControls.HtmlImage imgBarCard;
+    protected global::System.Web.UI.WebControls.Label labSheetName;
+    protected global::System.Web.UI.WebControls.Label lblCompanyName;
+    protected global::System.Web.UI.WebControls.Label lblPhone;
+    protected global::System.Web.UI.WebControls.Label lblPrintTime;
+    protected global::System.Web.UI.WebControls.Label sheetID;
+}

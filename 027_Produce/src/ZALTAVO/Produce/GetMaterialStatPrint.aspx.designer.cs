@@ -1,0 +1,3 @@
+public partial class Produce_GetMaterialStatPrint {
+    protected global::IXRIRA.WebComponents.kDataGrid KDataGrid1;
+}

@@ -1,0 +1,13 @@
+public partial class Produce_PdCalcUnit {
+    protected global::System.Web.UI.WebControls.ImageButton DelImageButton;
+    protected global::IXRIRA.WebComponents.kDataGrid KDataGrid1;
+    protected global::IXRIRA.WebComponents.kProcPage KProcPage1;
+    protected global::System.Web.UI.HtmlControls.HtmlImage NewImageButton;
+    protected global::System.Web.UI.WebControls.ImageButton SearchImageButton;
+    protected global::System.Web.UI.HtmlControls.HtmlImage btnEdit;
+    protected global::System.Web.UI.WebControls.Label labSheetName;
+    protected global::System.Web.UI.WebControls.TextBox txGoodsCode;
+    protected global::System.Web.UI.WebControls.TextBox txGoodsName;
+    protected global::System.Web.UI.HtmlControls.HtmlInputHidden txTemp;
+    protected global::System.Web.UI.HtmlControls.HtmlInputHidden txTemp2;
+}
