@@ -131,7 +131,7 @@ public partial class Config_TEmployee : PageBase
             WhereStr = WhereStr + " and E.CompID=" + compID;
         }
 
-        DataSet ds = obj.GetCustList(WhereStr, AspNetPager1.CurrentPageIndex, AspNetPager1.PageSize, ref count, ref pageCount);
+        DataSet ds = obj.GetCustList(WhereStr, AspNetPager1.CurrentPageIndex, AspNetPager1.PageSize, out count, out pageCount);
         MyDg.DataSource = ds;
         MyDg.DataBind();
         //获取和总页数和总记录数      
