@@ -16,7 +16,10 @@ public partial class BarCard : System.Web.UI.Page
 
         if (!string.IsNullOrEmpty(Card))
         {
-            Code128Rendering.MakeBarcodeImage(Card, 1, true);
+            System.IO.MemoryStream ms = new System.IO.MemoryStream();
+            Code128Rendering.MakeBarcodeImage(Card, 1, true).Save(ms, System.Drawing.Imaging.ImageFormat.Png);
+            Response.ContentType = "image/png";
+            Response.BinaryWrite(ms.ToArray());
         } 
     }
 }

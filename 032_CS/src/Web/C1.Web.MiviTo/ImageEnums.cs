@@ -1,8 +1,11 @@
 namespace C1.Web.MiviToBase {
 	internal enum ChartAreaKind {
-		First = 0,
-		Second,
-		Third
+		Rect = 0,
+		Circle,
+		Poly,
+		baseRectangle = Rect,
+		baseCircle = Circle,
+		baseRegion = Poly
 	} // enum
 	/// <summary>
 	/// Specifies the method used to render image.

@@ -8,6 +8,7 @@ using System.Collections.Specialized;
 
 namespace C1.Web.MiviTo
 {
+    using VelteNor = global::C1;
     /// <summary>
     /// The MapArea class.
     /// </summary>

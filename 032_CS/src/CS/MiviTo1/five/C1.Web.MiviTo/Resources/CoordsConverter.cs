@@ -6,7 +6,7 @@ namespace C1.Web.MiviToBase
 	using System.Drawing.Design;
 	using System.Windows.Forms;
 	using System.ComponentModel;
-	using VelteNor.Win.C1Chart;
+	using C1.Win.C1Chart;
 
 	public class CoordsConverter : ArrayConverter
 	{

@@ -5,7 +5,7 @@ namespace C1.Web.MiviToBase
 	using System.Web.UI;
 	using System.Drawing.Design;
 	using System.Windows.Forms;
-	using VelteNor.Win.C1Chart;
+	using C1.Win.C1Chart;
 	using System.ComponentModel.Design;
 
 	public class CoordsEditor : ArrayEditor

@@ -38,7 +38,7 @@ namespace C1.Web.MiviToBase
 					if(s.IndexOf(key) != -1)
 					{
 						values[count] = keywords[key];
-						s = s.Replace(key, count.ToString());
+						s = s.Replace(key, "{" + count.ToString() + "}");
 						count++;
 					}
 				}

@@ -1,6 +1,6 @@
 namespace C1.Web.MiviToBase
 {
-	using VelteNor.Win.C1ChartBase;
+	using C1.Win.C1ChartBase;
 	using System;
 	using System.Web;
 	using System.Web.UI;
