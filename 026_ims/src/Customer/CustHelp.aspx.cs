@@ -80,7 +80,7 @@ public partial class Customer_CustHelp : PageBase
 
         TSList = new TAfterService();
         anpService.PageSize = TGlobal.PAGESIZE;
-        DataSet ds = TSList.GetCustList(WhereStr, iCurPage, anpService.PageSize, ref iTotalDiscRecordNum, ref iTotalDiscPageNum);
+        DataSet ds = TSList.GetCustList(WhereStr, iCurPage, anpService.PageSize, out iTotalDiscRecordNum, out iTotalDiscPageNum);
         dgService.DataSource = ds;
         dgService.DataBind();
 

@@ -173,7 +173,7 @@ public partial class Customer_CustTaskList : PageBase
         TCustTaskMoney objTask = new TCustTaskMoney();
         anpTask.PageSize = TGlobal.PAGESIZE;
         WhereStr =ViewState["WhereStr"].ToString();
-        DataSet ds = objTask.GetCustList(WhereStr,anpTask.CurrentPageIndex,anpTask.PageSize,ref count,ref flag);
+        DataSet ds = objTask.GetCustList(WhereStr,anpTask.CurrentPageIndex,anpTask.PageSize,out count,out flag);
         dgCust.DataSource = ds;
         dgCust.DataBind();
         anpTask.RecordCount = count;

@@ -177,7 +177,7 @@ public partial class Customer_SelledHelpList : PageBase
         TSList = new TAfterService();
         anpService.PageSize = TGlobal.PAGESIZE;
 
-        DataSet dstemp = TSList.GetCustList(WhereStr, iCurPage, anpService.PageSize, ref LineCount, ref iAllPages);
+        DataSet dstemp = TSList.GetCustList(WhereStr, iCurPage, anpService.PageSize, out LineCount, out iAllPages);
         dgService.DataSource = dstemp;
         dgService.DataBind();
 

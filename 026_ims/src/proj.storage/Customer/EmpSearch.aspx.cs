@@ -165,7 +165,7 @@ public partial class Customer_EmpSearch : PageBase
         {
             WhereStr = WhereStr + " and E.CompID=" + lbComID.Text;
         }
-        DataSet DS = cb.GetCustList(WhereStr, AspNetPager1.CurrentPageIndex, AspNetPager1.PageSize, ref StartRecord, ref CntRecord);
+        DataSet DS = cb.GetCustList(WhereStr, AspNetPager1.CurrentPageIndex, AspNetPager1.PageSize, out StartRecord, out CntRecord);
         MyDg.DataSource = DS;
         MyDg.DataBind();
         AspNetPager1.RecordCount = StartRecord;

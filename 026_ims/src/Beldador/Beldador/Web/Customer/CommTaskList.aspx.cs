@@ -102,7 +102,7 @@ public partial class Customer_CommTaskList : PageBase
 
         WhereStr = ViewState["WhereStr"].ToString();
 
-        DataSet ds = oClass.GetCustList(WhereStr, anpTask.CurrentPageIndex, anpTask.PageSize, ref totnum, ref pagenum);
+        DataSet ds = oClass.GetCustList(WhereStr, anpTask.CurrentPageIndex, anpTask.PageSize, out totnum, out pagenum);
 
 
         dgCust.DataSource = ds;
