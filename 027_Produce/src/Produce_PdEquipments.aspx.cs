@@ -157,7 +157,7 @@ using System.Web.UI.WebControls;
         private void PageBind()
         {
             int r=1;
-            DataSet rDS=pe.GetPages(SelWhere, this.KProcPage1.CurrentPageIndex, ref r);
+            DataSet rDS=pe.GetPages(SelWhere, this.KProcPage1.CurrentPageIndex, out r);
 
             this.KProcPage1.ConnDs=rDS;
             this.KProcPage1.Pages=r;

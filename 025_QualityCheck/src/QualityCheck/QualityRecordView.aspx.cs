@@ -139,7 +139,7 @@ public class QualityCheck_QualityRecordView : PageBase
     private void PageBind()
     {
         int pages = 1;
-        KProcPage1.ConnDs = (DataSet)qcr.GetPages(SelWhere, KProcPage1.CurrentPageIndex, ref pages);
+        KProcPage1.ConnDs = (DataSet)qcr.GetPages(SelWhere, KProcPage1.CurrentPageIndex, out pages);
 
         KProcPage1.Pages = pages;
         KProcPage1.ControlToPaginate = "KDataGrid1";

@@ -228,11 +228,11 @@ public class QualityCheck_QualityStandard : PageBase
         int pages=1;
         if (pare)
         {
-            KProcPage1.ConnDs = (System.Data.DataSet)qcs.GetPages(pare, "", KProcPage1.CurrentPageIndex, ref pages);
+            KProcPage1.ConnDs = (System.Data.DataSet)qcs.GetPages(pare, "", KProcPage1.CurrentPageIndex, out pages);
         }
         else
         {
-            KProcPage1.ConnDs = (System.Data.DataSet)qcs.GetPages(pare, txProjectID.Value, KProcPage1.CurrentPageIndex, ref pages);
+            KProcPage1.ConnDs = (System.Data.DataSet)qcs.GetPages(pare, txProjectID.Value, KProcPage1.CurrentPageIndex, out pages);
         }
         KProcPage1.Pages=pages;
         KProcPage1.ControlToPaginate="KDataGrid1";
@@ -245,7 +245,7 @@ public class QualityCheck_QualityStandard : PageBase
     private void SearchImageButton_Click(object sender, System.Web.UI.ImageClickEventArgs e)
     {
         int pages=1;
-        KProcPage1.ConnDs = (System.Data.DataSet)qcs.GetSerchPages(txInputCP.Text, KProcPage1.CurrentPageIndex, ref pages);
+        KProcPage1.ConnDs = (System.Data.DataSet)qcs.GetSerchPages(txInputCP.Text, KProcPage1.CurrentPageIndex, out pages);
         KProcPage1.Pages=pages;
         KProcPage1.BindPager();
     }

@@ -199,7 +199,7 @@ public class Produce_PdCostOfProductEdit : PageBase
 	{
 		int pages=1; 
 
-		KProcPage1.ConnDs=cost.GetPages(KProcPage1.CurrentPageIndex,ref pages);
+		KProcPage1.ConnDs=cost.GetPages(KProcPage1.CurrentPageIndex,out pages);
 		
 		KProcPage1.Pages=pages;      
 		KProcPage1.ControlToPaginate="KDataGrid1";
@@ -267,7 +267,7 @@ public class Produce_PdCostOfProductEdit : PageBase
 		int pages=1;
 
 		//查询结果保存到KDataGrid1和KProcPage1
-		KProcPage1.ConnDs=cost.GetSerchPages(Wheres, KProcPage1.CurrentPageIndex, ref pages);
+		KProcPage1.ConnDs=cost.GetSerchPages(Wheres, KProcPage1.CurrentPageIndex, out pages);
 		KProcPage1.Pages=pages;
 		KProcPage1.BindPager();
 

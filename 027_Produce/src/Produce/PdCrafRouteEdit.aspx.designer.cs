@@ -1,6 +1,7 @@
 public partial class Produce_PdCrafRouteEdit {
     protected global::IXRIRA.WebComponents.kDataGrid KDataGrid1;
     protected global::IXRIRA.WebComponents.kPopupWin KPopupWin1;
+    protected global::System.Web.UI.HtmlControls.HtmlImage PrintButton;
     protected global::System.Web.UI.HtmlControls.HtmlInputButton btnAddDetail;
     protected global::xImageButton.MouseImage btnSave;
     protected global::System.Web.UI.HtmlControls.HtmlInputButton btnSelectPName;

@@ -164,7 +164,7 @@ public class Produce_PdPlanView : PageBase
 	{
 		int pages=1; 
 		
-		KProcPage1.ConnDs=pp.GetPages(SelWhere,KProcPage1.CurrentPageIndex,ref pages);
+		KProcPage1.ConnDs=pp.GetPages(SelWhere,KProcPage1.CurrentPageIndex,out pages);
 		TPdPlan.Dsprint=KProcPage1.ConnDs;
 
 		KProcPage1.Pages=pages;      

@@ -91,7 +91,7 @@ public partial class Produce_PdWorkPreface : PageBase
     private void PageBind() 
     {
         int _pages=1;
-        KProcPage1.ConnDs = (System.Data.DataSet)pwp.GetPages(KProcPage1.CurrentPageIndex, ref _pages);
+        KProcPage1.ConnDs = (System.Data.DataSet)pwp.GetPages(KProcPage1.CurrentPageIndex, out _pages);
         KProcPage1.Pages=_pages;
         KProcPage1.ControlToPaginate="KDataGrid1";
         KProcPage1.BindPager();
@@ -119,7 +119,7 @@ public partial class Produce_PdWorkPreface : PageBase
             strWhere+=" AND WorkName LIKE '"+this.txPrefaceName.Text.Replace("'", "''")+"%'";
         }
         int _pages=1;
-        KProcPage1.ConnDs = (System.Data.DataSet)pwp.GetSerchPages(strWhere,KProcPage1.CurrentPageIndex, ref _pages);
+        KProcPage1.ConnDs = (System.Data.DataSet)pwp.GetSerchPages(strWhere,KProcPage1.CurrentPageIndex, out _pages);
         KProcPage1.Pages=_pages;
         KProcPage1.BindPager();
     }

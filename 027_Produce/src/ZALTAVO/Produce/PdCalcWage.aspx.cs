@@ -47,7 +47,7 @@ public partial class Produce_PdCalcWage : PageBase
     private void PageBind()
     {
         int PageCount = 1;
-        KProcPage1.ConnDs = (DataSet)pcw.GetPages(txEmpID.Value, KProcPage1.CurrentPageIndex, ref PageCount);
+        KProcPage1.ConnDs = (DataSet)pcw.GetPages(txEmpID.Value, KProcPage1.CurrentPageIndex, out PageCount);
         Com.Beldador.Storage.TPdCalcWage.Dsprint = KProcPage1.ConnDs;
         KProcPage1.Pages = PageCount;
         KProcPage1.ControlToPaginate = "KDataGrid1";
@@ -71,7 +71,7 @@ public partial class Produce_PdCalcWage : PageBase
             strsql = strsql + " AND CalcDate Between '" + kcStart.Text.Replace("'", "''") + "' and '" + kcEnd.Text.Replace("'", "''") +"'";
 		}
       	int PageCount=1;
-        KProcPage1.ConnDs = (DataSet)pcw.GetSerchPages(strsql, KProcPage1.CurrentPageIndex, ref PageCount);
+        KProcPage1.ConnDs = (DataSet)pcw.GetSerchPages(strsql, KProcPage1.CurrentPageIndex, out PageCount);
         TPdCalcWage.Dsprint = KProcPage1.ConnDs;
         KProcPage1.Pages = PageCount;
         KDataGrid1.TotalField = "ManFee";

@@ -86,7 +86,7 @@ public partial class Produce_PdSendWorkerView : PageBase
     private void PageBind()
     {
         int PageCount = 1;
-        KProcPage1.ConnDs = (DataSet)pw.GetPages(SelWhere, KProcPage1.CurrentPageIndex, ref PageCount);
+        KProcPage1.ConnDs = (DataSet)pw.GetPages(SelWhere, KProcPage1.CurrentPageIndex, out PageCount);
         Com.Beldador.Storage.TPdSendWorker.Dsprint = KProcPage1.ConnDs;
         KProcPage1.Pages = PageCount;
         KProcPage1.ControlToPaginate = "KDataGrid1";
@@ -97,7 +97,7 @@ public partial class Produce_PdSendWorkerView : PageBase
     private void PageBind(string WhereClass)
     {
         int PageCount = 1;
-     	KProcPage1.ConnDs = (DataSet)pw.GetPages(WhereClass, KProcPage1.CurrentPageIndex, ref PageCount);
+     	KProcPage1.ConnDs = (DataSet)pw.GetPages(WhereClass, KProcPage1.CurrentPageIndex, out PageCount);
 		Com.Beldador.Storage.TPdSendWorker.Dsprint = KProcPage1.ConnDs;
 		KProcPage1.Pages = PageCount;
 		KProcPage1.ControlToPaginate="KDataGrid1";

@@ -149,7 +149,7 @@ namespace CrystalReportWeb2005.aspx
 		private void PageBind()
 		{
 			int rowCount = 1;			
-			KProcPage1.ConnDs = (System.Data.DataSet)BA.GetPages1(this.KProcPage1.CurrentPageIndex,ref rowCount );
+			KProcPage1.ConnDs = (System.Data.DataSet)BA.GetPages1(this.KProcPage1.CurrentPageIndex,out rowCount );
 			
 			this.KProcPage1.Pages = rowCount;
 			this.KProcPage1.ControlToPaginate = "KDataGrid1";
@@ -190,7 +190,7 @@ namespace CrystalReportWeb2005.aspx
 
 			int rowCount=1;
 
-			KProcPage1.ConnDs=(System.Data.DataSet)BA.GetSerchPages(strWhere,this.KProcPage1.CurrentPageIndex,ref rowCount);
+			KProcPage1.ConnDs=(System.Data.DataSet)BA.GetSerchPages(strWhere,this.KProcPage1.CurrentPageIndex,out rowCount);
 			KProcPage1.Pages=rowCount;
 			this.KProcPage1.BindPager();			
 		}

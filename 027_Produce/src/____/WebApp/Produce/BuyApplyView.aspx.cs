@@ -63,7 +63,7 @@ public partial class Produce_BuyApplyView : PageBase
     {
         Int32 iPageCount = 1;
         //绑定DataGrid
-        KProcPage1.ConnDs = BA.GetPages(KProcPage1.CurrentPageIndex, ref iPageCount);
+        KProcPage1.ConnDs = BA.GetPages(KProcPage1.CurrentPageIndex, out iPageCount);
         TBuyApply.Dsprint = KProcPage1.ConnDs;
         KProcPage1.Pages = iPageCount;
         KProcPage1.ControlToPaginate = "KDataGrid1";
@@ -181,7 +181,7 @@ public partial class Produce_BuyApplyView : PageBase
         }
         Int32 iPageCount = 1;
         //绑定DataGrid
-        KProcPage1.ConnDs = BA.GetSerchPages(strWhere, KProcPage1.CurrentPageIndex, ref iPageCount);
+        KProcPage1.ConnDs = BA.GetSerchPages(strWhere, KProcPage1.CurrentPageIndex, out iPageCount);
         TBuyApply.Dsprint = KProcPage1.ConnDs;
         KProcPage1.Pages = iPageCount;
         KDataGrid1.TotalField = "TotalMoney";

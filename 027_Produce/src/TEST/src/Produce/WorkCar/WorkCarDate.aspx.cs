@@ -6,9 +6,7 @@ using System.Web.UI;
 using System.Web.UI.WebControls;
 using System.Web.UI.HtmlControls;
 using Com.Beldador.Storage;
-using KP.Data;
 using IXRIRA.WebComponents;
-using KP.Common;
 using ZDClass;
 using KP.Calendars;
 
@@ -259,7 +257,7 @@ public partial class Produce_WorkCarDate : PageBase
     {
         string classID = wc.GetClassID(Session["EmpNO"].ToString());
         int pages = 1;
-        KProcPage1.ConnDs = wc.GetPages(classID, KProcPage1.CurrentPageIndex, ref pages);
+        KProcPage1.ConnDs = wc.GetPages(classID, KProcPage1.CurrentPageIndex, out pages);
         KProcPage1.Pages = pages;
         KProcPage1.ControlToPaginate = "KDataGrid1";
         KProcPage1.BindPager();
@@ -342,7 +340,7 @@ public partial class Produce_WorkCarDate : PageBase
         { //按时间查询
             strWhere = strWhere + "AND FinishTime BETWEEN '" + startTime.ToString("yyyy-MM-dd HH:mm:ss") + "' AND '" + endTime.ToString("yyyy-MM-dd HH:mm:ss") + "'";
             int pages = 1;
-            KProcPage1.ConnDs = wc.GetSerchPages(strWhere, KProcPage1.CurrentPageIndex, ref pages, true);
+            KProcPage1.ConnDs = wc.GetSerchPages(strWhere, KProcPage1.CurrentPageIndex, out pages, true);
             KProcPage1.Pages = pages;
             KProcPage1.BindPager();
             KDataGrid2.ConnDs = wc.GetDateLog(Session["EmpNO"].ToString(), true);
@@ -354,7 +352,7 @@ public partial class Produce_WorkCarDate : PageBase
         else
         {
             int pages = 1;
-            KProcPage1.ConnDs = wc.GetSerchPages("and ClassID=" + classID, KProcPage1.CurrentPageIndex, ref pages, false);
+            KProcPage1.ConnDs = wc.GetSerchPages("and ClassID=" + classID, KProcPage1.CurrentPageIndex, out pages, false);
             KProcPage1.Pages = pages;
             KProcPage1.ControlToPaginate = "KDataGrid1";
             KProcPage1.BindPager();
