@@ -16,6 +16,8 @@ namespace Com.Beldador.Storage
 		private string _DataValue="";
 		private bool _Enabled=false;
 		private string _WhereStr;
+		/// 基础数据树的数据类别（tBaseDataTree.DataType）：0..4 为货品类别，5 为费用类别，6 为帐户类别
+		public enum DataTypeName { ShopType = 0, HalfShopType = 1, Product = 2, Part = 3, Good = 4, AccountType = 6 }
 
 		public TBaseData()
 		{

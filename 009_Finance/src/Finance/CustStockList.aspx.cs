@@ -167,7 +167,7 @@ public class Finance_CustStockList : PageBase {
         sql = (sql + this.WhereStr);
         TBillOfBuy dd = new TBillOfBuy();
         this.anpGet.PageSize = TGlobal.PAGESIZE;
-        DataSet ds = dd.MultPageList2(sql, this.anpGet.CurrentPageIndex, this.anpGet.PageSize, out RecordCountM, out PageCountM);
+        DataSet ds = dd.MultPageList2(sql, this.anpGet.CurrentPageIndex, this.anpGet.PageSize, ref RecordCountM, ref PageCountM);
         this.dgSell.DataSource = ds;
         this.dgSell.DataBind();
         this.anpGet.RecordCount = RecordCountM;

@@ -235,7 +235,7 @@ namespace Com.Beldador.WebApp
             if (ViewState["BillOfBuySQL"] != null)
             {
                 ds = billOfBuy.MultPageList2(ViewState["BillOfBuySQL"].ToString(), Pager.CurrentPageIndex,
-            Pager.PageSize, out peindex, out prc);
+            Pager.PageSize, ref peindex, ref prc);
 
                 dgBillOfBuyList.DataSource = ds;
                 dgBillOfBuyList.DataBind();

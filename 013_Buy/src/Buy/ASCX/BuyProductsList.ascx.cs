@@ -84,7 +84,7 @@ namespace Com.Beldador.WebApp
 			if (ViewState["BillOfSellSQL"] != null)
 			{
 				ds=billOfBuy.MultPageList( ViewState["BillOfSellSQL"].ToString(), Pager.CurrentPageIndex,
-					TGlobal.PAGESIZE,out peindex,out prc);
+					TGlobal.PAGESIZE,ref peindex,ref prc);
 			
 				dgBillOfSellList.DataSource = ds;
 				dgBillOfSellList.DataBind();

@@ -1,6 +1,6 @@
 namespace Com.Beldador.WebApp {
 public partial class Buy_ASCX_CalBuyProductOfBuyer {
-    protected global::System.Web.UI.WebControls.ImageButton btnSearch;
+    protected global::System.Web.UI.WebControls.Button btnSearch;
     protected global::System.Web.UI.WebControls.DropDownList ddlMonth;
     protected global::System.Web.UI.WebControls.DropDownList ddlQuarter;
     protected global::System.Web.UI.WebControls.DropDownList ddlSellerID;

@@ -51,7 +51,7 @@ public class Product_Ascx_ucGoodsList : UserControlBase
         clsObj.GoodsType = this._InitType;
         DataSet ds = clsObj.getList(Convert.ToInt32(_ClassID.Equals("") ? "0" : _ClassID), txNO.Text.Trim(), txName.Text.Trim(),
             Convert.ToInt32(ddlModal.SelectedItem.Value), Convert.ToInt32(ddlSpec.SelectedItem.Value), ddlProcType.SelectedItem.Value,
-            CurPage, ref AllPage, out RowCount);
+            CurPage, out AllPage, out RowCount);
         dgProducts.DataSource = ds;
         dgProducts.DataBind();
         AspNetPager1.RecordCount = RowCount;

@@ -102,7 +102,7 @@ public class Buy_ASCX_SelectBillOfBuy : UserControlBase
         {
             // Code to fetch current page records from database
             DataSet ds = new TBillOfBuy().MultPageList2(this.ViewState["BillOfSellSQL"].ToString(), Pager.CurrentPageIndex, 
-                TGlobal.PAGESIZE, out orderCount, out orderMoney);
+                TGlobal.PAGESIZE, ref orderCount, ref orderMoney);
             dgBillOfSellList.DataSource = ds;
             dgBillOfSellList.DataBind();
 

@@ -18,6 +18,8 @@ namespace Com.Beldador.Storage
         public float Price, AllMoney;
         public long UnitID;
         public int Status;
+        /// 退货临时表 tmpProList 的列序（见 TtmpSellBackProTable），SubMoney 为金额列(FactMoney)
+        public enum TableCols { ProcID, GoodsCode, GoodsName, Model, Spec, Color, Price, ProcType, CurStoreNums, UnitName, UnitID, Nums, Rate, Memo, SubMoney }
 
         public TDetailOfSellBack()
         {
