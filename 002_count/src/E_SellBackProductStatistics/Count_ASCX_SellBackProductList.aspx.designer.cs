@@ -9,8 +9,8 @@ public partial class Count_ASCX_SellBackProductList {
     protected global::System.Web.UI.WebControls.TextBox txCsrID;
     protected global::System.Web.UI.WebControls.TextBox txCsrName;
     protected global::System.Web.UI.WebControls.TextBox txProClassID;
-    protected global::System.Web.UI.WebControls.Label txProClassName;
+    protected global::System.Web.UI.WebControls.TextBox txProClassName;
     protected global::System.Web.UI.WebControls.TextBox txProID;
-    protected global::System.Web.UI.WebControls.Label txProName;
-    protected global::System.Web.UI.WebControls.Label txSellBackNO;
+    protected global::System.Web.UI.WebControls.TextBox txProName;
+    protected global::System.Web.UI.WebControls.TextBox txSellBackNO;
 }

@@ -10,6 +10,6 @@ public partial class Buy_ASCX_BuyProductsList {
     protected global::System.Web.UI.WebControls.TextBox txCsrID;
     protected global::System.Web.UI.WebControls.TextBox txCsrName;
     protected global::System.Web.UI.WebControls.TextBox txProID;
-    protected global::System.Web.UI.WebControls.Label txProName;
+    protected global::System.Web.UI.WebControls.TextBox txProName;
 }
 }

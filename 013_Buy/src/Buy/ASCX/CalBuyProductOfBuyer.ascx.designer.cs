@@ -9,7 +9,7 @@ public partial class Buy_ASCX_CalBuyProductOfBuyer {
     protected global::xImageButton.MouseImage miClose;
     protected global::Wuqi.Webdiyer.AspNetPager pager;
     protected global::System.Web.UI.WebControls.TextBox txProID;
-    protected global::System.Web.UI.WebControls.Label txProName;
+    protected global::System.Web.UI.WebControls.TextBox txProName;
     protected global::System.Web.UI.WebControls.TextBox txProcType;
 }
 }

@@ -9,7 +9,7 @@ public partial class SelectFP {
     protected global::System.Web.UI.WebControls.DropDownList ddlStatus;
     protected global::System.Web.UI.WebControls.DropDownList ddlTakeoutType;
     protected global::System.Web.UI.WebControls.DataGrid dgBillOfTakeout;
-    protected global::System.Web.UI.WebControls.Label empid;
+    protected global::System.Web.UI.WebControls.TextBox empid;
     protected global::System.Web.UI.WebControls.TextBox txBillNO;
 }
 }

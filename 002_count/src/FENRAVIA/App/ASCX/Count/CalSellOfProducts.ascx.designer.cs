@@ -8,7 +8,7 @@ public partial class Count_ASCX_CalSellOfProducts {
     protected global::Wuqi.Webdiyer.AspNetPager pager;
     protected global::System.Web.UI.WebControls.TextBox txDeptID;
     protected global::System.Web.UI.WebControls.TextBox txProClassID;
-    protected global::System.Web.UI.WebControls.Label txProClassName;
+    protected global::System.Web.UI.WebControls.TextBox txProClassName;
     protected global::System.Web.UI.WebControls.TextBox txProID;
-    protected global::System.Web.UI.WebControls.Label txProName;
+    protected global::System.Web.UI.WebControls.TextBox txProName;
 }

@@ -12,7 +12,7 @@ public partial class Count_ASCX_SellProductsList {
     protected global::System.Web.UI.WebControls.TextBox txCsrName;
     protected global::System.Web.UI.WebControls.TextBox txDeptID;
     protected global::System.Web.UI.WebControls.TextBox txProClassID;
-    protected global::System.Web.UI.WebControls.Label txProClassName;
+    protected global::System.Web.UI.WebControls.TextBox txProClassName;
     protected global::System.Web.UI.WebControls.TextBox txProID;
-    protected global::System.Web.UI.WebControls.Label txProName;
+    protected global::System.Web.UI.WebControls.TextBox txProName;
 }

@@ -9,5 +9,5 @@ public partial class SellBack_ASCX_SelectSellBack {
     protected global::System.Web.UI.WebControls.TextBox txAreaName;
     protected global::System.Web.UI.WebControls.TextBox txCsrID;
     protected global::System.Web.UI.WebControls.TextBox txCsrName;
-    protected global::System.Web.UI.WebControls.Label txSellBackNO;
+    protected global::System.Web.UI.WebControls.TextBox txSellBackNO;
 }

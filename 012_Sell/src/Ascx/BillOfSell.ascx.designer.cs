@@ -1,0 +1,16 @@
+public partial class Ascx_BillOfSell {
+    protected global::System.Web.UI.WebControls.Label lblCaption;
+    protected global::System.Web.UI.WebControls.Label lblStatus;
+    protected global::System.Web.UI.WebControls.DropDownList ddlStatus;
+    protected global::System.Web.UI.WebControls.TextBox txBillOfSellNo;
+    protected global::System.Web.UI.WebControls.TextBox txCsrName;
+    protected global::System.Web.UI.WebControls.TextBox txCsrID;
+    protected global::System.Web.UI.WebControls.TextBox txAreaName;
+    protected global::System.Web.UI.WebControls.TextBox txAreaID;
+    protected global::CustomControls.DatePicker dpFromDate;
+    protected global::CustomControls.DatePicker dpTillDate;
+    protected global::System.Web.UI.WebControls.ImageButton btnSearch;
+    protected global::xImageButton.MouseImage miClose;
+    protected global::System.Web.UI.WebControls.DataGrid dgBillOfSellList;
+    protected global::Wuqi.Webdiyer.AspNetPager Pager;
+}
