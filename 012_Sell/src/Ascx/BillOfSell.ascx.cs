@@ -71,7 +71,8 @@ public partial class Ascx_BillOfSell : UserControlBase
 
 	private void Page_Load(object sender, EventArgs e)
 	{
-		TGlobal.CheckRight(this.Page, 16001, "Q", "");
+		if (!TGlobal.CheckRight(this.Page, 16001, "Q", ""))
+			return;
 		Page.ClientScript.RegisterClientScriptBlock(Page.GetType(), "clientName", "<script language='JavaScript' >\n clientName='" + this.ClientID + "';\n</script>\n");
 		GenJavaScript();
 		genSQL();

@@ -68,7 +68,11 @@ public partial class Buy_ASCX_BillOfBuyEdit : UserControlBase
 
 	private void Page_Load(object sender, EventArgs e)
 	{
-		TGlobal.CheckRight(this.Page, RIGHT_MODULE, "Q", "");
+		if (!TGlobal.CheckRight(this.Page, RIGHT_MODULE, "Q", ""))
+		{
+			miSave.Visible = miCheck.Visible = miDelete.Visible = miPutIn.Visible = false;
+			return;
+		}
 		if (ViewState["ProcType"] != null)
 			_ProcType = (int)ViewState["ProcType"];
 		Page.ClientScript.RegisterClientScriptBlock(Page.GetType(), "clientName", "<script language='JavaScript' >\n clientName='" + this.ClientID + "';\n</script>\n");
@@ -162,7 +166,7 @@ public partial class Buy_ASCX_BillOfBuyEdit : UserControlBase
 		ddlBuyer.DataTextField = "empName";
 		ddlBuyer.DataValueField = "empID";
 		ddlBuyer.DataBind();
-		dr.Close();
+		if (dr != null) dr.Close();
 		DBClass.CloseConnection();
 		ddlBuyer.Items.Insert(0, new ListItem("", ""));
 
