@@ -1,6 +1,6 @@
 namespace Com.Beldador.WebApp {
 public partial class Buy_ASCX_CalBuyProductOfBuyer {
-    protected global::System.Web.UI.WebControls.ImageButton btnSearch;
+    protected global::System.Web.UI.WebControls.Button btnSearch;
     protected global::System.Web.UI.WebControls.DropDownList ddlMonth;
     protected global::System.Web.UI.WebControls.DropDownList ddlQuarter;
     protected global::System.Web.UI.WebControls.DropDownList ddlSellerID;
@@ -9,7 +9,7 @@ public partial class Buy_ASCX_CalBuyProductOfBuyer {
     protected global::xImageButton.MouseImage miClose;
     protected global::Wuqi.Webdiyer.AspNetPager pager;
     protected global::System.Web.UI.WebControls.TextBox txProID;
-    protected global::System.Web.UI.WebControls.Label txProName;
+    protected global::System.Web.UI.WebControls.TextBox txProName;
     protected global::System.Web.UI.WebControls.TextBox txProcType;
 }
 }
