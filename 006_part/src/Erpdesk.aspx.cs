@@ -16,7 +16,7 @@ public partial class Erpdesk : PageBase
     {
         if (!Page.IsPostBack)
         {            
-            dgProc.DataSource = new TPdPlan().GetCurSheet(DateTime.Now);
+            dgProc.DataSource = new TPdPlan().GetCurSheet(DateTime.Today);
             dgProc.DataBind();                        
         }
     }
