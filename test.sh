@@ -16,7 +16,7 @@ cp -r web .run/test/web
 cp .run/test/module/Erp.TestSession.dll .run/test/web/bin/
 sed -i 's|</system.web>|  <httpModules><add name="TestSession" type="TestSessionModule, Erp.TestSession" /></httpModules>\n  </system.web>|' .run/test/web/Web.config
 
-trap './run.sh stop' EXIT
+[ "${KEEP_STACK:-0}" = 1 ] || trap './run.sh stop' EXIT   # KEEP_STACK=1 leaves the test stack running
 NO_BUILD=1 ./run.sh
 ERP_URL="http://127.0.0.1:$HTTP_PORT" ERP_PG="Host=127.0.0.1;Port=$PG_PORT;Username=postgres;Database=erp" \
   dotnet test tests/Erp.Tests/Erp.Tests.csproj -nologo "$@"
