@@ -38,7 +38,7 @@ command -v mono >/dev/null || missing+=(mono-complete)
 command -v fastcgi-mono-server4 >/dev/null || missing+=(mono-fastcgi-server4)
 command -v nginx >/dev/null || missing+=(nginx)
 [ -x "$PGBIN/postgres" ] || missing+=(postgresql-15)
-fc-list 2>/dev/null | grep -qi wenquanyi || missing+=(fonts-wqy-microhei)
+fc-list 2>/dev/null | grep -i wenquanyi >/dev/null || missing+=(fonts-wqy-microhei)
 if [ ${#missing[@]} -gt 0 ]; then
   SUDO=; [ "$(id -u)" = 0 ] || SUDO=sudo
   $SUDO apt-get update -qq

@@ -36,6 +36,17 @@ public class StartTests
     }
 
     [Fact]
+    public void MenuShowsTheSwitchedOnModulesTheUserMayOpen()
+    {
+        Site.Exec("insert into tModel (ModelID, ModelName, PModelID, URL) values (99011, '菜单有权', 11, '../Erpdesk.aspx'), (99012, '菜单无权', 11, '../Erpdesk.aspx'), (99013, '菜单已关', 11, '../Erpdesk.aspx') on conflict do nothing;"
+            + "update tModel set Stauts = 0 where ModelID = 99013; insert into tRight values ('W', '1', 99011, 'Q', ''), ('W', '1', 99013, 'Q', '') on conflict do nothing");
+        var menu = new Site().Get("/Main/menu.aspx").Html;
+        Assert.Contains("菜单有权", menu);
+        Assert.DoesNotContain("菜单无权", menu);
+        Assert.DoesNotContain("菜单已关", menu);
+    }
+
+    [Fact]
     public void DeskListsTodaysProductionRequests()
     {
         Site.Exec("insert into tProductPlan (SheetNo, RecordTime, Memo) values ('DESK-1', current_date, '今日请求')");
