@@ -21,6 +21,26 @@ insert into tModel (ModelID, ModelName, PModelID, OrderNums) values
 -- ==== Base data (issue 6) ====
 
 -- ==== Organisation, settings, staff (issue 7) ====
+-- pages of 系统设置 and 人力资源; the ModelIDs are the ones the pages check (TGlobal.HaveRight), except
+-- the pages that check another module's right (RetailStoreroom: 11020, DataClear: 11032) or none (Back_Database),
+-- which get menu rows of their own
+insert into tModel (ModelID, ModelName, PModelID, URL, OrderNums) values
+ (11001, '公司档案', 11, '../Config/TCompany.aspx', 1),
+ (11002, '部门档案', 11, '../Config/TDepartment.aspx', 2),
+ (11003, '系统用户', 11, '../Config/TEmployee.aspx', 3),
+ (11004, '仓库档案', 11, '../Config/StoreHouse.aspx', 4),
+ (11007, '单据编号设置', 11, '../Config/SheetCode.aspx', 7),
+ (11008, '区域档案', 11, '../Config/tArea.aspx', 8),
+ (11040, '公文头设置', 11, '../Config/DocHead.aspx', 40),
+ (11051, '公司列表', 11, '../Config/Company.aspx', 51),
+ (11052, '部门树形档案', 11, '../Config/DeptDoc.aspx', 52),
+ (11053, '仓库权限', 11, '../Config/RetailStoreroom.aspx', 53),
+ (11054, '数据备份', 11, '../Config/Back_Database.aspx', 54),
+ (11055, '业务数据清理', 11, '../Config/DataClear.aspx', 55),
+ (23002, '员工档案', 23, '../Humanres/EmployeeView.aspx', 2)
+on conflict (ModelID) do nothing;
+-- the system-user form (TEmpInPut) always stores a birthday and reads it back with DateTime.Parse
+update tEmployee set Birthday = '1980-01-01' where Account = 'admin' and Birthday is null;
 
 -- ==== Purchasing (issue 8) ====
 

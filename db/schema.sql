@@ -1717,6 +1717,59 @@ $$;
 -- ==== Base data (issue 6) ====
 
 -- ==== Organisation, settings, staff (issue 7) ====
+-- BackDB.BackDatabase (Config/Back_Database.aspx): writes a backup of the database into the file DiskUrl
+-- (the page's Config/DBBAK/<name>.bak, which its list shows). The database server writes it, as SQL Server's
+-- BACKUP DATABASE did: pg_dump of the current database (the stand-in serves one database, whatever name the
+-- page gives in DBName), run through COPY TO PROGRAM as the server's user. RETURN 0 on success; a failure
+-- raises an error, which the page reports as 备份失败.
+create or replace function sp_BackDatabase(DBName varchar default 'myerp', DiskUrl varchar default null) returns int language plpgsql as $$
+declare
+    bindir text;
+begin
+    if coalesce(DiskUrl, '') = '' then
+        return 1;
+    end if;
+    select setting into bindir from pg_config where name = 'BINDIR';
+    execute format('copy (select 1) to program %L',
+        format('%s/pg_dump -h 127.0.0.1 -p %s -U %s -f %s %s', bindir, current_setting('port'), current_user,
+               '''' || replace(DiskUrl, '''', '''\''''') || '''', current_database()));
+    return 0;
+end $$;
+
+-- Config/DataClear.aspx: deletes the business documents (bills and their lines) dated before the day
+-- PgetDate ('yyyy-MM-dd'); later ones stay. A bill's day is its own date (buy, sell, put-in, take-out ...),
+-- or the day it was written when that is empty. RETURN 0.
+create or replace function sp_CleanBizData(PgetDate varchar) returns int language plpgsql as $$
+declare
+    d timestamp := PgetDate::date;
+begin
+    delete from tDetailOfBuy where BillOfBuyID in (select BillOfBuyID from tBillOfBuy where coalesce(BuyDate, WriteTime) < d);
+    delete from tBillOfBuy where coalesce(BuyDate, WriteTime) < d;
+    delete from tBuyPay where coalesce(PayTime, WriteTime) < d;
+    delete from tDetailOfBuyBack where SellBackID in (select SellBackID from tBuyBack where coalesce(SellBackDate, WriteTime) < d);
+    delete from tBuyBack where coalesce(SellBackDate, WriteTime) < d;
+    delete from tBuyApplyDetail where SheetID in (select SheetID from tBuyApply where coalesce(ApplyTime, WriteTime) < d);
+    delete from tBuyApply where coalesce(ApplyTime, WriteTime) < d;
+    delete from tDetailOfOrder where OrderID in (select OrderID from tOrder where coalesce(BuyDate, WriteTime) < d);
+    delete from tOrder where coalesce(BuyDate, WriteTime) < d;
+    delete from tDetailOfSell where BillOfSellID in (select BillOfSellID from tBillOfSell where coalesce(MakeBillDate, SellDate) < d);
+    delete from tBillOfSell where coalesce(MakeBillDate, SellDate) < d;
+    delete from tSellPay where coalesce(PayTime, WriteTime) < d;
+    delete from tDetailOfSellBack where SellBackID in (select SellBackID from tSellBack where coalesce(SellBackDate, WriteTime) < d);
+    delete from tSellBack where coalesce(SellBackDate, WriteTime) < d;
+    delete from tDetailOfPutin where BillOfPutinID in (select BillOfPutinID from tBillOfPutin where coalesce(PutinTime, WriteTime) < d);
+    delete from tBillOfPutin where coalesce(PutinTime, WriteTime) < d;
+    delete from tDetailOfTakeout where BillOfTakeoutID in (select BillOfTakeoutID from tBillOfTakeout where coalesce(TakeoutTime, WriteTime) < d);
+    delete from tBillOfTakeout where coalesce(TakeoutTime, WriteTime) < d;
+    delete from tDetailOfExchange where BillOfExchangeID in (select BillOfExchangeID from tBillOfExchange where coalesce(ExchangeDate, MakeBillDate) < d);
+    delete from tBillOfExchange where coalesce(ExchangeDate, MakeBillDate) < d;
+    delete from tDetailOfCheckTable where CheckTableID in (select CheckTableID from tCheckTable where coalesce(CheckTime, WriteTime) < d);
+    delete from tCheckTable where coalesce(CheckTime, WriteTime) < d;
+    delete from tDetailOfExes where BillofExesCode in (select ExesCode from tBillOfExes where makedate < d);
+    delete from tBillOfExes where makedate < d;
+    delete from tbilloffp where makedate < d;
+    return 0;
+end $$;
 
 -- ==== Purchasing (issue 8) ====
 

@@ -63,7 +63,7 @@ namespace Com.Beldador.Storage
             this.Job = dv[0]["Job"].ToString();
             this.JoinDate = dv[0]["JoinDate"].ToString()==""?"": DateTime.Parse(dv[0]["JoinDate"].ToString()).ToString("yyyy-MM-dd");
             this.LeftDate = dv[0]["LeftDate"].ToString() == "" ? "" : DateTime.Parse(dv[0]["LeftDate"].ToString()).ToString("yyyy-MM-dd");
-            this.Photo = dv[0]["Photo"].ToString()==""?"\\..\\Images\\NoPhoto.gif":dv[0]["Photo"].ToString();
+            this.Photo = dv[0]["Photo"].ToString()==""?"/../Images/NoPhoto.gif":dv[0]["Photo"].ToString();
             this.BaseWages = dv[0]["BaseWages"].ToString();
             this.Memo = dv[0]["Memo"].ToString();
         }

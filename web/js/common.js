@@ -61,3 +61,26 @@ if (typeof ChkCZDate == 'undefined') {
     if (Trim(box.value) != '' && !Cal_datevalid(box.value)) { alert('日期格式：yyyy-mm-dd'); box.focus(); }
   };
 }
+
+// Runs fn(value) once the dialog just opened is closed: value is what the dialog page put in
+// window.returnValue (for a real modal dialog, pass its result as the second argument).
+function afterDialogRun(fn, result) {
+  var w = window.__lastDialog;
+  if (!w) { fn(result); return; }
+  window.__lastDialog = null;
+  window.__dialogReturn = undefined;
+  var t = setInterval(function () { if (w.closed) { clearInterval(t); fn(window.__dialogReturn); } }, 300);
+}
+// A dialog page opened as a plain window hands its window.returnValue to the page that opened it.
+if (window.opener) {
+  try {
+    Object.defineProperty(window, 'returnValue', { configurable: true,
+      get: function () { return window.__returnValue; },
+      set: function (v) { window.__returnValue = v; try { window.opener.__dialogReturn = v; } catch (e) { } } });
+  } catch (e) { }
+}
+// The DatePicker checks its box with Cal_datevalid(box, min, max) and shows dates as yyyy/m/d.
+function Cal_datevalid(s) {
+  if (s && s.value !== undefined) s = s.value;
+  return /^\d{4}[-\/]\d{1,2}[-\/]\d{1,2}$/.test(Trim(s));
+}

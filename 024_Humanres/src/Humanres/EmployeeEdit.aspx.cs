@@ -209,7 +209,7 @@ using BusinessClass;
 					ddJob.SelectedValue=BA.Job;
 					txJoinDate.Text=BA.JoinDate;
 					txLeftDate.Text=BA.LeftDate; 
-					Pic.Src=MapPath("")+BA.Photo ;
+					Pic.Src="."+BA.Photo ;
 					txDbClick.Value=BA.Photo;
                     txbasewages.Text=BA.BaseWages;
 					txmode.Text=BA.Memo;
@@ -226,7 +226,7 @@ using BusinessClass;
 			string tt=file.PostedFile.FileName;   
 			string kz=tt.Substring(tt.LastIndexOf(".")+1);
 			string name=txEmpNO.Text+"."+kz;        
-			string DBname="\\"+path+"\\"+name;
+			string DBname="/"+path+"/"+name;
 			if (kz!="jpg" && kz!="gif" && kz!="png" )
 			{
 				Tools.ShowMessage(KPopupWin1, "提示", "图片格式不正确,请重试!", 300, 200);
@@ -234,6 +234,6 @@ using BusinessClass;
 			}
 			Pic.Src = tt ;   
 			txDbClick.Value=DBname;
-			file.PostedFile.SaveAs(MapPath("")+"\\"+path+"\\"+name);
+			file.PostedFile.SaveAs(MapPath(path)+"/"+name);
 		}
 	}

@@ -1,6 +1,6 @@
 public partial class Humanres_EmployeeView {
-    protected global::System.Web.UI.WebControls.Label KC1;
-    protected global::System.Web.UI.WebControls.Label KC2;
+    protected global::System.Web.UI.WebControls.TextBox KC1;
+    protected global::System.Web.UI.WebControls.TextBox KC2;
     protected global::IXRIRA.WebComponents.kDataGrid KDataGrid1;
     protected global::IXRIRA.WebComponents.kPopupWin KPopupWin1;
     protected global::IXRIRA.WebComponents.kProcPage KProcPage1;

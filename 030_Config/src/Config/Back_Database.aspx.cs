@@ -17,7 +17,7 @@ public partial class Config_Back_Database : PageBase
             sFileName = tbFileName.Text.Trim();
         }			 
 
-        string DBFileName=this.Server.MapPath("DBBAK")+"\\"+sFileName+".bak";
+        string DBFileName=this.Server.MapPath("DBBAK")+"/"+sFileName+".bak";
 
         if(System.IO.File.Exists(DBFileName))
         {
@@ -81,7 +81,7 @@ public partial class Config_Back_Database : PageBase
     // ****************
     private void StartMethod()
     { 
-        string FilePath =this.Server.MapPath("DBBAK")+"\\";
+        string FilePath =this.Server.MapPath("DBBAK")+"/";
 
         string FilePattern="*.bak";
 
@@ -110,7 +110,7 @@ public partial class Config_Back_Database : PageBase
                 sb.Append("<tr><td height=25 width=60%>");
                 sb.Append(FileName);
                 sb.Append("</td><td width=40%><a href='FileDown.aspx?url="+FileUrl+"' target=_blank>");
-                sb.Append("</a></td></tr>");
+                sb.Append("下载</a></td></tr>");
             }
             sb.Append("<tr><td></table>");
 

@@ -108,6 +108,19 @@ namespace IXRIRA.WebComponents
             this.ItemDataBound += new DataGridItemEventHandler(this.kDataGrid_ItemDataBound);
         }
 
+        // Mono's DataGrid saves the control style (HorizontalAlign set in Load) in view-state slot 9 but reads
+        // it from slot 8 and then takes slot 9 for columns (InvalidCastException on postback): restore it here.
+        protected override void LoadViewState(object savedState)
+        {
+            object[] state = savedState as object[];
+            if (state == null || state.Length < 10 || state[9] == null) { base.LoadViewState(savedState); return; }
+            object controlStyle = state[9];
+            state = (object[])state.Clone();
+            state[9] = null;
+            base.LoadViewState(state);
+            ((IStateManager)ControlStyle).LoadViewState(controlStyle);
+        }
+
         private void kDataGrid_Load(System.Object sender, System.EventArgs e)
         {
             this.HorizontalAlign = HorizontalAlign.Center;  //全局置中
