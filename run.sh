@@ -78,6 +78,9 @@ if ! grep -q "127.0.0.1,$TDS_PORT;" "$WEB_ROOT/Web.config"; then
   sed -i "s/127\.0\.0\.1,[0-9]*;/127.0.0.1,$TDS_PORT;/" "$WEB_ROOT/Web.config"
 fi
 
+# The database server (user postgres) writes the backups that Config/Back_Database.aspx lists
+chmod a+rwx "$WEB_ROOT/Config/DBBAK"
+
 # ASP.NET on Mono through FastCGI
 nohup fastcgi-mono-server4 --applications=/:"$WEB_ROOT" --socket=tcp:127.0.0.1:"$FCGI_PORT" \
   >"$RUN_DIR/fastcgi.log" 2>&1 &

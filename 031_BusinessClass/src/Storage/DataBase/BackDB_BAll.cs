@@ -17,8 +17,6 @@ namespace Com.Beldador.Storage
 			bool result = false;
 			try
 			{	
-				// 数据库服务（postgres 用户）自己写备份文件：允许它写入备份目录
-				System.Diagnostics.Process.Start("chmod", "a+rwx \"" + System.IO.Path.GetDirectoryName(DiskUrl) + "\"").WaitForExit();
 				Conn.ConnectionString = ZDClass.DBClass.getConnStr();
 				Comm.CommandText = TGlobal.GetDBFuncFullName("sp_BackDatabase");
 				Comm.Connection = Conn;
