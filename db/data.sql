@@ -31,6 +31,23 @@ insert into tModel (ModelID, ModelName, PModelID, OrderNums) values
 -- ==== Sales statistics (issue 11) ====
 
 -- ==== Finance (issue 12) ====
+-- finance pages under 财务管理 (18); the pages check 18001 receivables/receipts, 18002 sales-bill receipts,
+-- 18003 payables/payments, 18004 unpaid purchase bills, 18008 collection reports
+insert into tModel (ModelID, ModelName, PModelID, URL, OrderNums) values
+ (18001, '应收账款', 18, '../Finance/custaccept.aspx', 1),
+ (18002, '销售单收款', 18, '../Finance/selllist.aspx', 2),
+ (18005, '客户收款', 18, '../Finance/ReceiveList.aspx', 3),
+ (18006, '收款审核', 18, '../Finance/ReceiveList.aspx?Check=1', 4),
+ (18007, '收款销账', 18, '../Finance/SellMoneyClear.aspx', 5),
+ (18003, '应付账款', 18, '../Finance/custpay.aspx', 6),
+ (18010, '采购单付款', 18, '../Finance/StockList.aspx', 7),
+ (18004, '未付清采购单', 18, '../Finance/StockCheck.aspx', 8),
+ (18008, '回款统计', 18, '../Finance/SellReport.aspx', 9),
+ (18011, '回款统计表', 18, '../Finance/ReportList.aspx', 10),
+ (18012, '发票登记', 18, '../Finance/SelectFP.aspx', 11),
+ (18013, '费用单', 18, '../Finance/SelectFYD.aspx', 12);
+-- gathering types (收款/付款方式, tBaseData DataType 6 = TGlobal.C_GathType): receipts and payments need one
+insert into tBaseData (DataValue, DataType, Enabled) values ('现金', 6, 1), ('银行转帐', 6, 1);
 
 -- ==== Production planning (issue 13) ====
 

@@ -1727,6 +1727,15 @@ $$;
 -- ==== Sales statistics (issue 11) ====
 
 -- ==== Finance (issue 12) ====
+-- fnGetAreaClassStr(area, 0, 0): the area and all areas under it, as a comma-separated id list that
+-- callers splice into "AreaID in (...)" (TSellPay.ReportList, the purchase-bill picker Finance/SelectBillofSell)
+create or replace function fnGetAreaClassStr(pAreaID int, pA int default 0, pB int default 0) returns varchar language sql stable as $$
+    with recursive down as (
+        select AreaID from tArea where AreaID = pAreaID
+        union all
+        select a.AreaID from tArea a join down on a.ParentAreaID = down.AreaID)
+    select string_agg(AreaID::varchar, ',' order by AreaID) from down;
+$$;
 
 -- ==== Production planning (issue 13) ====
 

@@ -99,17 +99,17 @@ public class Finance_ReceiveList : PageBase, System.Web.SessionState.IRequiresSe
         if ((this.ddlStatus.SelectedValue != "")) {
             this.WhereStr = (this.WhereStr +(" and Status=" +this.ddlStatus.SelectedValue));
         }
-        if (((this.dpStartDate.Date.ToString().Trim() != "0001-1-1 00:00:00") 
-                    && (this.dpEndDate.Date.ToString().Trim() != "0001-1-1 00:00:00"))) {
+        if (((this.dpStartDate.Date != DateTime.MinValue) 
+                    && (this.dpEndDate.Date != DateTime.MinValue))) {
             this.WhereStr = (this.WhereStr +(" and SellAllDate>\'" +(this.dpStartDate.Date +("\' and SellAllDate<\'" +(this.dpEndDate.Date +"\'")))));
         }
         else {
-            if (((this.dpStartDate.Date.ToString().Trim() != "0001-1-1 00:00:00") 
-                        && (this.dpEndDate.Date.ToString().Trim() == "0001-1-1 00:00:00"))) {
+            if (((this.dpStartDate.Date != DateTime.MinValue) 
+                        && (this.dpEndDate.Date == DateTime.MinValue))) {
                 this.WhereStr = (this.WhereStr +(" and SellAllDate>\'" +(this.dpStartDate.Date +"\'")));
             }
-            if (((this.dpStartDate.Date.ToString().Trim() == "0001-1-1 00:00:00") 
-                        && (this.dpEndDate.Date.ToString().Trim() != "0001-1-1 00:00:00"))) {
+            if (((this.dpStartDate.Date == DateTime.MinValue) 
+                        && (this.dpEndDate.Date != DateTime.MinValue))) {
                 this.WhereStr = (this.WhereStr +(" and SellAllDate<\'" +(this.dpEndDate.Date +"\'")));
             }
         }

@@ -75,7 +75,7 @@ namespace erp.Finance {
             }
             dgSell.DataSource = Database.dataSetQuery("select * from tsellpay where billofsellid=" + Convert.ToInt32(billofsellid.Value));
             dgSell.DataBind();
-            btnAdd.Attributes.Add("onclick", "window.fnOpenModWin('checksellpay.aspx?sellid=" + billofsellid.Value + "')");
+            btnAdd.Attributes.Add("onclick", "window.fnOpenModWin('CheckSellPay.aspx?sellid=" + billofsellid.Value + "')");
         }
         
         //<summary>

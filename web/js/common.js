@@ -61,3 +61,16 @@ if (typeof ChkCZDate == 'undefined') {
     if (Trim(box.value) != '' && !Cal_datevalid(box.value)) { alert('日期格式：yyyy-mm-dd'); box.focus(); }
   };
 }
+
+// After a dialog opened by fnOpenModWin*: when it is closed, set the hidden field to the given value
+// and post the form (lists that refresh on a marker such as PG='ok'), or reload the page.
+function whenDialogClosed(done) {
+  var w = window.__lastDialog;
+  if (!w) { done(); return; }
+  window.__lastDialog = null;
+  var t = setInterval(function () { if (w.closed) { clearInterval(t); done(); } }, 300);
+}
+function afterDialogValue(field, value) {
+  whenDialogClosed(function () { document.getElementById(field).value = value; document.forms[0].submit(); });
+}
+function reloadAfterDialog() { whenDialogClosed(function () { location.href = location.href; }); }

@@ -115,7 +115,7 @@ namespace erp.Finance
         {
             Database.SQLOperation("update tbilloffp set status=1,checkdate='" + System.DateTime.Now.ToShortDateString() + "',checkmanid=" +Session["EmpId"].ToString() + " where billfpid=" +_SqlNumber(Request["objid"]));
             //金额相等时将发票状态设置为已完成
-            if (txFPmoney.Text == txWKJE.Text)
+            if (double.Parse(txFPmoney.Text) == double.Parse(txWKJE.Text))
             {
                 if (ddlTakeoutTypeID.SelectedItem.Text == "销售开票")
                 {//销售发票需将销售单状态设为已开票
@@ -343,7 +343,7 @@ namespace erp.Finance
 
         private string getCode()
         {
-            string ret =Database.QueryScalar("select isnull(max(billFPid),1) from tbillofFP");
+            string ret =Database.QueryScalar("select isnull(max(billFPid),0)+1 from tbillofFP");
             string str="FP-" + System.DateTime.Now.Year+System.DateTime.Now.Month+System.DateTime.Now.Day+ ret;
             return str;
         }

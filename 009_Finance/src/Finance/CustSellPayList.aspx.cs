@@ -229,7 +229,7 @@ public partial class Finance_CustSellList : PageBase
 
     private void UpdateSellPay(int EsID,string AgoTime)
     {
-        string sql="update tSellPay set EsID="+EsID+" where Type in(1,2,3,4)";
+        string sql="update tSellPay set EsID="+EsID+" where Type in(1,2,3,4) and CustomerID="+Convert.ToInt32(tbID.Text);
         if(AgoTime!="")
             sql+=" and WriteTime>'"+AgoTime+"' and WriteTime<='"+dpEndDate.Date.ToString("yyyy-MM-dd")+"'";
         else

@@ -218,7 +218,7 @@ public class Finance_CustStockList : PageBase {
     private void UpdateSellPay(int EsID, string AgoTime) {
         string sql = ("update tBuyPay set CustomerID="
                     + (System.Convert.ToInt32(this.tbID.Text) + (",EsID="
-                    + (EsID + " where Type in(1,2) and Status=1"))));
+                    + (EsID + " where Type in(1,2) and Status=1 and (CustomerID=" + System.Convert.ToInt32(this.tbID.Text) + " or BillOfBuyID in (select BillOfBuyID from tBillOfBuy where CustomerID=" + System.Convert.ToInt32(this.tbID.Text) + "))"))));
         if (AgoTime != "") {
             sql = (sql + (" and WriteTime>\'" + (AgoTime + ("\' and WriteTime<=\'" + (this.dpEndDate.Date.ToString("yyyy-MM-dd") + "\'")))));
         } else {

@@ -83,16 +83,16 @@ public class Finance_StockList : PageBase
         {
             WhereStr = WhereStr + " and B.CustomerName like '%" + tbCustName.Text.Replace("'", "''") + "%'";
         }
-        if (dpStartDate.Date.ToString().Trim() != "0001-1-1 00:00:00" && dpEndDate.Date.ToString().Trim() != "0001-1-1 00:00:00")
+        if (dpStartDate.Date != DateTime.MinValue && dpEndDate.Date != DateTime.MinValue)
         {
             WhereStr = WhereStr + " and WriteTime>='" + dpStartDate.Date + "' and WriteTime<='" + dpEndDate.Date + "'";
         }
-        else if (dpStartDate.Date.ToString().Trim() != "0001-1-1 00:00:00" && dpEndDate.Date.ToString().Trim() == "0001-1-1 00:00:00")
+        else if (dpStartDate.Date != DateTime.MinValue && dpEndDate.Date == DateTime.MinValue)
         {
             WhereStr = WhereStr + " and WriteTime>='" + dpStartDate.Date + "'";
 
         }
-        else if (dpStartDate.Date.ToString().Trim() == "0001-1-1 00:00:00" && dpEndDate.Date.ToString().Trim() != "0001-1-1 00:00:00")
+        else if (dpStartDate.Date == DateTime.MinValue && dpEndDate.Date != DateTime.MinValue)
         {
             WhereStr = WhereStr + " and WriteTime<='" + dpEndDate.Date + "'";
         }

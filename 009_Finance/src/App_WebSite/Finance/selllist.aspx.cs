@@ -76,16 +76,16 @@ public class Finance_selllist : PageBase
         {
             WhereStr = WhereStr + " and B.CustomerName like '%" + this.txCusName.Text.Replace("'", "''") + "%'";
         }
-        if (dpStartDate.Date.ToString().Trim() != "0001-1-1 0:00:00" && dpEndDate.Date.ToString().Trim() != "0001-1-1 0:00:00")
+        if (dpStartDate.Date != DateTime.MinValue && dpEndDate.Date != DateTime.MinValue)
         {
             WhereStr = WhereStr + " and MakeBillDate>'" + dpStartDate.Date + "' and MakeBillDate<'" + dpEndDate.Date + "'";
         }
-        else if (dpStartDate.Date.ToString().Trim() != "0001-1-1 0:00:00" && dpEndDate.Date.ToString().Trim() == "0001-1-1 0:00:00")
+        else if (dpStartDate.Date != DateTime.MinValue && dpEndDate.Date == DateTime.MinValue)
         {
             WhereStr = WhereStr + " and MakeBillDate>'" + dpStartDate.Date + "'";
 
         }
-        else if (dpStartDate.Date.ToString().Trim() == "0001-1-1 0:00:00" && dpEndDate.Date.ToString().Trim() != "0001-1-1 0:00:00")
+        else if (dpStartDate.Date == DateTime.MinValue && dpEndDate.Date != DateTime.MinValue)
         {
             WhereStr = WhereStr + " and MakeBillDate<'" + dpEndDate.Date + "'";
         }

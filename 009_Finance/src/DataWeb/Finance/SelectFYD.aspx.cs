@@ -120,11 +120,11 @@ namespace erp.Finance
                 BillOfSellSQL += "and checkman is null ";
             }
 
-            if (dpFromDate.Date.ToString() != "0001-1-1 0:00:00")
+            if (dpFromDate.Date != DateTime.MinValue)
             {
                 BillOfSellSQL += "and a.makedate>='" + dpFromDate.Date.ToString() + "' ";
             }
-            if (dpTillDate.Date.ToString() != "0001-1-1 0:00:00")
+            if (dpTillDate.Date != DateTime.MinValue)
             {
                 BillOfSellSQL += "and a.makedate<='" + dpTillDate.Date.ToString() + "' ";
             }

@@ -64,6 +64,7 @@ public partial class FYD : PageBase
                 System.Data.DataSet ds = Database.dataSetQuery("select * from tbillofexes where ExesCode='"+id+"'");
                 if(ds.Tables[0].Rows.Count > 0)
                 {
+                    txBillNO.Text = ds.Tables[0].Rows[0]["ExesCode"].ToString();
                     LblMakelMan.Text = ds.Tables[0].Rows[0]["makeMan"].ToString();
                     txfactMoney.Text = ds.Tables[0].Rows[0]["factMoney"].ToString();
                     txUpfrontMoney.Text = ds.Tables[0].Rows[0]["fullMoney"].ToString();
