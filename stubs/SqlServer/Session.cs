@@ -582,8 +582,11 @@ namespace SqlServerStandIn
                 }
                 if (!table.StartsWith("\"#")) colTypes[table] = d;
             }
-            return d.TryGetValue(column, out var t) ? t : null;
+            return d.TryGetValue(column.Trim('"'), out var t) ? t : null;
         }
+
+        public bool IsBlankString(string variable) =>
+            vars.TryGetValue(variable, out var v) && Category(v.Type) == "str" && v.Value is string sv && sv.Length == 0;
 
         static string BaseType(string t)
         {

@@ -416,6 +416,7 @@ namespace SqlServerStandIn
         string SysVar(string name);                    // SQL text for @@NAME
         List<string> InsertColumns(string table);      // non-identity columns of a table, or null
         string ColumnType(string table, string column); // PostgreSQL type of a column, or null
+        bool IsBlankString(string variable);           // a declared string variable or parameter whose value is ''
     }
 
     sealed class Translation
@@ -528,8 +529,9 @@ namespace SqlServerStandIn
                         ns.Insert(q, new Node { Kids = g });
                     }
                 }
-                // '' into a date/number column: T-SQL converts it (1900-01-01, 0)
-                if (q < ns.Count && ns[q].IsGroup && q + 1 < ns.Count && K(ns[q + 1]) == "values" && ns.Skip(q + 2).Any(x => x.IsGroup && x.Kids.Any(y => IsTok(y, TK.Str) && y.Tok.V == "")))
+                // '' (a literal, or a string parameter holding '') into a date/number column: T-SQL converts it (1900-01-01, 0)
+                Func<Node, bool> blank = y => (IsTok(y, TK.Str) && y.Tok.V == "") || (IsTok(y, TK.Var) && ctx.IsBlankString(y.Tok.T));
+                if (q < ns.Count && ns[q].IsGroup && q + 1 < ns.Count && K(ns[q + 1]) == "values" && ns.Skip(q + 2).Any(x => x.IsGroup && x.Kids.Any(blank)))
                 {
                     string table = string.Concat(ns.Skip(p).Take(q - p).Select(x => x.Tok.K == TK.QIdent ? x.Tok.V : x.Tok.T));
                     if (table.StartsWith("#")) table = "\"" + table.ToLowerInvariant() + "\"";
@@ -541,7 +543,7 @@ namespace SqlServerStandIn
                         foreach (var kid in ns[v].Kids)
                         {
                             if (IsTok(kid, TK.Comma)) { ai++; continue; }
-                            if (IsTok(kid, TK.Str) && kid.Tok.V == "" && ai < cols.Count && cols[ai] != null)
+                            if (blank(kid) && ai < cols.Count && cols[ai] != null)
                                 Blank(kid, ctx.ColumnType(table, cols[ai]));
                         }
                     }

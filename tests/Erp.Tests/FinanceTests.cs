@@ -190,4 +190,215 @@ public class FinanceTests
         Assert.Contains("调整项目", shown);
         Assert.Contains("100.00", shown);
     }
+
+    // ---- job 5: customer receipts by receivable period ----
+
+    [Fact]
+    public void ReceiptsOfAPeriodAreAddedApprovedAndClearThePeriod()
+    {
+        string t = Tag();
+        int customer = Customer("帐期" + t);
+        int period = Id($"insert into tCustPay (CustomerID, CountAllMoney, PayMoney, Status, SellAllDate) values ({customer}, 900, 0, 0, now()) returning CPayID");
+
+        var list = site.Get("/Finance/ReceiveList.aspx?Check=1");
+        var found = site.Post(list, "imbSearch", ("tbCustName", "帐期" + t), ("ddlStatus", "0")).Html;
+        Assert.Contains("帐期" + t, found);
+        Assert.Contains("900.00", found);
+        Assert.Contains($"payList({period})", found);
+        Assert.Contains("应收：900", site.Get($"/Finance/SellPayList.aspx?ID={period}&Check=1").Html);
+
+        var add = site.Get($"/Finance/SellBackEdit.aspx?PayID={period}");
+        Assert.Contains("帐期" + t, add.Html);
+        Assert.Contains("添加成功", site.Post(add, "SaveButton", ("tbAllMoney", "600"), ("tbFMan", "来款" + t), ("ddlPayType", "0")).Html);
+        int pay = Id($"select PayID from tSellPay where CPayID={period}");
+        Assert.Equal(customer, Id($"select CustomerID from tSellPay where PayID={pay}"));
+        Assert.Equal(0, Id($"select Status from tSellPay where PayID={pay}"));
+        Assert.Contains("来款" + t, site.Get($"/Finance/SellPayList.aspx?ID={period}&Check=1").Html);
+
+        // viewed without Check it cannot be approved; with Check=1 it is, and the period's received amount rises
+        Assert.DoesNotContain("tbLook", site.Get($"/Finance/SellBackEdit.aspx?LookID={pay}&PayID={period}").Html);
+        var check = site.Get($"/Finance/SellBackEdit.aspx?LookID={pay}&PayID={period}&Check=1");
+        Assert.Contains("审核成功", site.Post(check, "tbLook").Html);
+        Assert.Equal(1, Id($"select Status from tSellPay where PayID={pay}"));
+        Assert.Equal(600m, Money($"select PayMoney from tCustPay where CPayID={period}"));
+        Assert.Equal(0, Id($"select Status from tCustPay where CPayID={period}"));
+
+        // an adjustment lowers the receivable; nothing left to receive clears the period
+        site.Post(site.Get($"/Finance/SellBackEdit.aspx?PayID={period}"), "SaveButton", ("tbAllMoney", "300"), ("ddlPayType", "3"));
+        int adjust = Id($"select max(PayID) from tSellPay where CPayID={period}");
+        site.Post(site.Get($"/Finance/SellBackEdit.aspx?LookID={adjust}&PayID={period}&Check=1"), "tbLook");
+        Assert.Equal(600m, Money($"select CountAllMoney from tCustPay where CPayID={period}"));
+        Assert.Equal(1, Id($"select Status from tCustPay where CPayID={period}"));
+
+        // both approved receipts are in the write-off list
+        var clear = site.Post(site.Get("/Finance/SellMoneyClear.aspx"), "bnSerach", ("tbCustName", "帐期" + t)).Html;
+        Assert.Contains("600.00", clear);
+        Assert.Contains("调整项目", clear);
+        Assert.Contains($"LookID={pay}&amp;PayID={period}", clear);
+    }
+
+    // ---- job 6: collection report ----
+
+    [Fact]
+    public void CollectionReportIsMadeOncePerSellerAndPeriodAndShownAndPrinted()
+    {
+        string t = Tag();
+        int seller = Id($"insert into tEmployee (CompID, DeptID, EmpNO, EmpName, Type) values (1, 1, '{t}', '业务员{t}', 1) returning EmpID");
+        int customer = Customer("回款" + t);
+        int bill = SellBill(customer, "H" + t, 1000m, "'2025-03-01'", seller);
+        Site.Exec($@"insert into tSellPay (BillOfSellID, CustomerID, PayMoney, PayTime, Type, Status) values
+            ({bill}, {customer}, 250, '2025-03-05', 0, 1), ({bill}, {customer}, 150, '2025-03-20', 0, 1),
+            ({bill}, {customer}, 999, '2025-03-21', 0, 0), ({bill}, {customer}, 999, '2025-04-02', 0, 1)");
+
+        var form = site.Get("/Finance/SellReport.aspx");
+        var d = Dates(form);
+        var made = site.Post(form, "bnSerach", ("tbEmpID", seller.ToString()), (d[0], "2025-03-01"), (d[1], "2025-03-31"));
+        int report = Id($"select ReportID from tSellReport where EmpID={seller}");
+        Assert.Equal(400m, Money($"select PayMoney from tSellReport where ReportID={report}"));
+        Assert.Contains("回款" + t, made.Html);
+        Assert.Contains("小计", made.Html);
+        Assert.Contains("合计", made.Html);
+        Assert.Contains($"ReportPrint(&#39;{report}&#39;)", made.Html);
+        Assert.Equal(3, Id($"select count(*) from tSellReportDetail where ReportID={report}"));   // customer, subtotal, total
+
+        // the same seller and period again: refused; a period without receipts: no report
+        form = site.Get("/Finance/SellReport.aspx");
+        d = Dates(form);
+        Assert.Contains("该业务员、该时间段的数据已经进行了统计", site.Post(form, "bnSerach", ("tbEmpID", seller.ToString()), (d[0], "2025-03-01"), (d[1], "2025-03-31")).Html);
+        Assert.Contains("没有统计的相关数据", site.Post(form, "bnSerach", ("tbEmpID", seller.ToString()), (d[0], "2001-01-01"), (d[1], "2001-01-31")).Html);
+        Assert.Equal(1, Id($"select count(*) from tSellReport where EmpID={seller}"));
+
+        var print = site.Get($"/Finance/ReportPrint.aspx?ReportID={report}").Html;
+        Assert.Contains("回款" + t, print);
+        Assert.Contains("400.00", print);
+        Assert.Contains($"ReportShow.aspx?ReportID={report}&#39;", site.Post(site.Get("/Finance/ReportList.aspx"), "bnSerach").Html);
+        Assert.Contains("小计", site.Get($"/Finance/ReportShow.aspx?ReportID={report}").Html);
+    }
+
+    // ---- job 7: invoice register ----
+
+    /// <summary>A new invoice on a bill, as BillofFP does it: pick the bill (the picker fills the hidden id and the
+    /// bill number and the form is posted), then save the amount, tax rate and handler.</summary>
+    Page NewInvoice(int bill, string billNo, string amount, int handler, bool buy = false)
+    {
+        var page = site.Get("/Finance/BillofFP.aspx");
+        if (buy) page = site.Post(page, "ddlTakeoutTypeID", ("ddlTakeoutTypeID", "1"));
+        page = site.Post(page, "btnQueryBillOfSell", ("billofsellbuyid", bill.ToString()), ("txBillOfSellNo", billNo));
+        return site.Post(page, "btnSave", ("txFPmoney", amount), ("txSL", "17"), ("empid", handler.ToString()));
+    }
+
+    [Fact]
+    public void InvoicesAreRegisteredApprovedAndAFullyInvoicedBillIsMarked()
+    {
+        string t = Tag();
+        int customer = Customer("开票" + t);
+        int bill = SellBill(customer, "F" + t, 1000m);
+        Site.Exec($"insert into tDetailOfSell (BillOfSellID, GoodsCode, GoodsName, Nums, Price) values ({bill}, 'G{t}', '商品{t}', 10, 100)");
+        int handler = Id($"insert into tCompanyEmployee (CompID, DeptID, EmpNO, EmpName) values (1, 1, '{t}', '经手{t}') returning EmpID");
+
+        var page = site.Get("/Finance/BillofFP.aspx");
+        Assert.StartsWith("FP-", page["txBillNO"]);
+        page = site.Post(page, "btnQueryBillOfSell", ("billofsellbuyid", bill.ToString()), ("txBillOfSellNo", "F" + t));
+        Assert.Equal("1000", page["txWKJE"]);
+        Assert.Equal("开票" + t, page["txCusName"]);
+        Assert.Contains("商品" + t, page.Html);
+        Assert.Contains("发票金额已超过未开金额", site.Post(page, "btnSave", ("txFPmoney", "1200"), ("txSL", "17"), ("empid", handler.ToString())).Html);
+        Assert.Contains("操作已成功", site.Post(page, "btnSave", ("txFPmoney", "400"), ("txSL", "17"), ("empid", handler.ToString())).Html);
+        int first = Id($"select billfpid from tbilloffp where billofsellbuyid={bill} and type=0");
+        Assert.Equal(68m, Money($"select CessMoney from tbilloffp where billfpid={first}"));
+        Assert.Equal(customer, Id($"select cusid from tbilloffp where billfpid={first}"));
+        Assert.Equal(0, Id($"select status from tbilloffp where billfpid={first}"));
+
+        // approving a part leaves the bill open; approving the rest marks it invoiced
+        var open = site.Get($"/Finance/BillofFP.aspx?objid={first}");
+        Assert.Equal("经手" + t, open["txtEmpName"]);
+        Assert.Contains("审核已成功", site.Post(open, "btnCheck").Html);
+        Assert.Equal(1, Id($"select status from tbilloffp where billfpid={first}"));
+        Assert.Equal(0, Id($"select FPstatus from tBillOfSell where BillOfSellID={bill}"));
+        var second = NewInvoice(bill, "F" + t, "600", handler);
+        Assert.Contains("操作已成功", second.Html);
+        int rest = Id($"select max(billfpid) from tbilloffp where billofsellbuyid={bill} and type=0");
+        Assert.NotEqual(Site.Scalar($"select billFPno from tbilloffp where billfpid={first}"), Site.Scalar($"select billFPno from tbilloffp where billfpid={rest}"));
+        site.Post(site.Get($"/Finance/BillofFP.aspx?objid={rest}"), "btnCheck");
+        Assert.Equal(1, Id($"select FPstatus from tBillOfSell where BillOfSellID={bill}"));
+    }
+
+    [Fact]
+    public void PurchaseInvoicesPickOpenBillsAndOnlyUnapprovedInvoicesAreDeleted()
+    {
+        string t = Tag();
+        int supplier = Customer("收票" + t, 0);
+        int bill = BuyBill(supplier, "S" + t, 500m);
+        Site.Exec($"insert into tDetailOfBuy (BillOfBuyID, GoodsCode, GoodsName, Nums, Price) values ({bill}, 'G{t}', '材料{t}', 5, 100)");
+        int handler = Id($"insert into tCompanyEmployee (CompID, DeptID, EmpNO, EmpName) values (1, 1, '{t}', '经手{t}') returning EmpID");
+
+        var picker = site.Get("/Finance/SelectBillofSell.aspx");
+        var search = site.Post(picker, "btnSearch", ("txBillOfSellNo", "S" + t));
+        Assert.Contains($"value=\"{bill}\"", search.Html);
+
+        // a sales invoice on a sales bill of the same number does not count against the purchase bill
+        Site.Exec($"insert into tbilloffp (billFPno, billofsellbuyid, fmoney, type, status) values ('FPS{t}', {bill}, 300, 0, 1)");
+        NewInvoice(bill, "S" + t, "500", handler, buy: true);
+        int approved = Id($"select billfpid from tbilloffp where billofsellbuyid={bill} and type=1");
+        site.Post(site.Get($"/Finance/BillofFP.aspx?objid={approved}"), "btnCheck");
+        Assert.Equal(1, Id($"select FPstatus from tBillOfBuy where BillOfBuyID={bill}"));
+        Assert.DoesNotContain($"value=\"{bill}\"", site.Post(site.Get("/Finance/SelectBillofSell.aspx"), "btnSearch", ("txBillOfSellNo", "S" + t)).Html);
+
+        // an unapproved invoice beside it; deleting both selected removes only the unapproved one
+        Site.Exec($"insert into tbilloffp (billFPno, billofsellbuyid, fmoney, type, status, billofsellbuycode) values ('FPX{t}', {bill}, 10, 1, 0, 'S{t}')");
+        int pending = Id($"select billfpid from tbilloffp where billFPno='FPX{t}'");
+        var list = site.Post(site.Get("/Finance/SelectFP.aspx"), "btnQuery", ("txBillNO", "S" + t));
+        Assert.Contains("已审核", list.Html);
+        Assert.Contains("未审核", list.Html);
+        var boxes = list.Html.Split("chboxSele").Length - 1;
+        var chosen = System.Text.RegularExpressions.Regex.Matches(list.Html, @"name=""([^""]*chboxSele)""").Select(m => (m.Groups[1].Value, "on")).ToArray();
+        Assert.Equal(2, chosen.Length);
+        site.Post(list, "btnDel", chosen);
+        Assert.Equal(0, Id($"select count(*) from tbilloffp where billfpid={pending}"));
+        Assert.Equal(1, Id($"select count(*) from tbilloffp where billfpid={approved}"));
+    }
+
+    // ---- job 8: expense bills ----
+
+    [Fact]
+    public void ExpenseBillIsMadeFromPickedItemsListedAndViewed()
+    {
+        string t = Tag();
+        int accounts = Id($"insert into tBaseDataTree (DataValue, DataType) values ('帐户类{t}', 6) returning DataID");
+        int account = Id($"insert into tBaseData (DataValue, DataType, GoodsID) values ('帐户{t}', 100, {accounts}) returning DataID");
+        int kind = Id($"insert into tBaseDataTree (DataValue, DataType) values ('费用类{t}', 5) returning DataID");
+        int fare = Id($"insert into tBaseData (DataValue, DataType, GoodsID) values ('车费{t}', 101, {kind}) returning DataID");
+        int meal = Id($"insert into tBaseData (DataValue, DataType, GoodsID) values ('餐费{t}', 101, {kind}) returning DataID");
+        Assert.Contains($"帐户{t},{account}", site.Get("/Finance/SelectType.aspx").Html);
+        Assert.Contains($"车费{t}", site.Get("/Finance/SelectExes.aspx").Html);
+
+        var bill = site.Get("/Finance/FYD.aspx?id=");
+        string no = bill["txBillNO"];
+        Assert.Matches(@"^FY-\d{9}$", no);
+        bill = site.Post(bill, "btnAdd", ("ExesID", $"{fare},{meal}"));
+        Assert.Contains($"餐费{t}", bill.Html);
+        var amounts = bill.Fields.Keys.Where(k => k.EndsWith("TextBox1")).ToArray();
+        Assert.Equal(2, amounts.Length);
+        if (bill.Html.IndexOf($"餐费{t}") < bill.Html.IndexOf($"车费{t}")) amounts = amounts.Reverse().ToArray();   // rows as listed: fare, meal
+        var saved = site.Post(bill, "miSave", (amounts[0], "120"), (amounts[1], "30.5"), ("txfactMoney", "150.5"), ("txUpfrontMoney", "0"),
+            ("txPayID", account.ToString()), ("txPayName", $"帐户{t}"), ("txJSR", "经手" + t), ("txTx", "出差"));
+        Assert.Contains("保存成功", saved.Html);
+        Assert.Equal(150.5m, Money($"select factMoney from tBillOfExes where ExesCode='{no}'"));
+        Assert.Equal(account, Id($"select PayID from tBillOfExes where ExesCode='{no}'"));
+        Assert.Equal(120m, Money($"select factmoney from tDetailOfExes where BillofExesCode='{no}' and ExesTypeID={fare}"));
+        Assert.Equal(30.5m, Money($"select factmoney from tDetailOfExes where BillofExesCode='{no}' and ExesTypeID={meal}"));
+
+        // numbered on: FY-<year><5-digit running number>
+        string next = site.Get("/Finance/FYD.aspx?id=")["txBillNO"];
+        Assert.Equal($"FY-{DateTime.Now.Year}{int.Parse(no.Substring(7)) + 1:00000}", next);
+
+        var list = site.Post(site.Get("/Finance/SelectFYD.aspx"), "btnSearch", ("txExesName", "车费" + t)).Html;
+        Assert.Contains($"dbc(&#39;{no}&#39;)", list);
+        Assert.Contains("未审核", list);
+        var view = site.Get($"/Finance/FYD.aspx?id={no}");
+        Assert.Equal(no, view["txBillNO"]);
+        Assert.Equal($"帐户{t}", view["txPayName"]);
+        Assert.Contains($"车费{t}", view.Html);
+        Assert.DoesNotContain("miSave", view.Html);
+    }
 }

@@ -1,4 +1,4 @@
-<%@ Page Language="C#" Inherits="erp.Finance.SelectFP" %>
+<%@ Page Language="C#" Inherits="erp.Finance.SelectFP" EnableEventValidation="false" %>
 <%@ Register TagPrefix="xi" Namespace="xImageButton" Assembly="Erp" %>
 <%@ Register TagPrefix="wd" Namespace="Wuqi.Webdiyer" Assembly="AspNetPager" %>
 <html>

@@ -300,7 +300,7 @@ namespace erp.Finance
                     txCusName.Text = Database.QueryScalar("select CustomerName from tbillofsell where billofsellid=" + strBillOfSellBuyId);
                     cusid.Value = Database.QueryScalar("select CustomerID from tbillofsell where billofsellid=" + strBillOfSellBuyId);
                     //获取已开票金额
-                    string strStr = Database.QueryScalar("select sum(fmoney) from tbilloffp where status=1 and billofsellbuyid=" + strBillOfSellBuyId);
+                    string strStr = Database.QueryScalar("select sum(fmoney) from tbilloffp where status=1 and type=0 and billofsellbuyid=" + strBillOfSellBuyId);
                     double dblFmoney=0;
                     if(strStr!="")
                     {
@@ -321,7 +321,7 @@ namespace erp.Finance
                     txCusName.Text = Database.QueryScalar("select CustomerName from tbillofbuy where billofbuyid=" + strBillOfSellBuyId);
                     cusid.Value = Database.QueryScalar("select CustomerID from tbillofbuy where billofbuyid=" + strBillOfSellBuyId);
                     //获取已开票金额
-                    string strStr = Database.QueryScalar("select sum(fmoney) from tbilloffp where status=1 and billofsellbuyid=" + strBillOfSellBuyId);
+                    string strStr = Database.QueryScalar("select sum(fmoney) from tbilloffp where status=1 and type=1 and billofsellbuyid=" + strBillOfSellBuyId);
                     double dblFmoney = 0;
                     if (strStr != "")
                         dblFmoney = double.Parse(strStr);

@@ -63,7 +63,7 @@ namespace erp.Finance
 			string sql;
 			foreach(System.Web.UI.WebControls.DataGridItem di in dgBillOfTakeout.Items)
 			{
-				if(((System.Web.UI.WebControls.CheckBox)di.FindControl("chboxSele")).Checked && di.Cells[7].Text=="未审核")
+				if(Request.Form[di.FindControl("chboxSele").UniqueID]!=null && di.Cells[7].Text=="未审核")
 				{
 					sql="delete tbilloffp where billfpid="+di.Cells[0].Text;
 					Database.SQLOperation(sql);
