@@ -350,7 +350,6 @@ public class FinanceTests
         var list = site.Post(site.Get("/Finance/SelectFP.aspx"), "btnQuery", ("txBillNO", "S" + t));
         Assert.Contains("已审核", list.Html);
         Assert.Contains("未审核", list.Html);
-        var boxes = list.Html.Split("chboxSele").Length - 1;
         var chosen = System.Text.RegularExpressions.Regex.Matches(list.Html, @"name=""([^""]*chboxSele)""").Select(m => (m.Groups[1].Value, "on")).ToArray();
         Assert.Equal(2, chosen.Length);
         site.Post(list, "btnDel", chosen);
@@ -400,5 +399,94 @@ public class FinanceTests
         Assert.Equal($"帐户{t}", view["txPayName"]);
         Assert.Contains($"车费{t}", view.Html);
         Assert.DoesNotContain("miSave", view.Html);
+    }
+
+    // ---- rules the jobs rest on ----
+
+    /// <summary>Records a purchase-bill payment of a type through EditCheck and approves it.</summary>
+    void PayAndApprove(int bill, string amount, string type)
+    {
+        site.Post(site.Get($"/Finance/EditCheck.aspx?SaveID={bill}"), "SaveButton", ("tbAllMoney", amount), ("ddlPayType", type));
+        int pay = Id($"select max(PayID) from tBuyPay where BillOfBuyID={bill}");
+        site.Post(site.Get($"/Finance/EditCheck.aspx?LookID={pay}"), "tbLook");
+    }
+
+    [Fact]
+    public void PaymentApprovalAdjustsTheBillByTheKindOfPayment()
+    {
+        string t = Tag();
+        int supplier = Customer("规则" + t, 0);
+
+        // paying all: nothing left, marked paid
+        int paid = BuyBill(supplier, "U" + t, 200m);
+        PayAndApprove(paid, "200", "0");
+        Assert.Equal(0m, Money($"select NoPayMoney from tBillOfBuy where BillOfBuyID={paid}"));
+        Assert.Equal(1, Id($"select IsPayAllMoney from tBillOfBuy where BillOfBuyID={paid}"));
+
+        // an adjustment raises the amount due; a refund lowers it and the paid amount never exceeds it
+        int bill = BuyBill(supplier, "V" + t, 500m);
+        PayAndApprove(bill, "400", "0");
+        PayAndApprove(bill, "100", "2");
+        Assert.Equal(600m, Money($"select CountAllMoney from tBillOfBuy where BillOfBuyID={bill}"));
+        Assert.Equal(200m, Money($"select NoPayMoney from tBillOfBuy where BillOfBuyID={bill}"));
+        PayAndApprove(bill, "300", "1");
+        Assert.Equal(300m, Money($"select CountAllMoney from tBillOfBuy where BillOfBuyID={bill}"));
+        Assert.Equal(300m, Money($"select PayMoney from tBillOfBuy where BillOfBuyID={bill}"));
+        Assert.Equal(1, Id($"select IsPayAllMoney from tBillOfBuy where BillOfBuyID={bill}"));
+
+        // on a sales bill a refund lowers the received amount; receiving all marks it paid
+        int sale = SellBill(Customer("规则客户" + t), "W" + t, 300m);
+        foreach (var (amount, type) in new[] { ("300", "0"), ("50", "1") })
+        {
+            site.Post(site.Get($"/Finance/CheckSellPay.aspx?sellid={sale}"), "SaveButton", ("tbAllMoney", amount), ("ddlPayType", type));
+            int pay = Id($"select max(PayID) from tSellPay where BillOfSellID={sale}");
+            site.Post(site.Get($"/Finance/CheckSellPay.aspx?EditID={pay}"), "tbLook");
+            if (type == "0") Assert.Equal(1, Id($"select IsPayAllMoney from tBillOfSell where BillOfSellID={sale}"));
+        }
+        Assert.Equal(250m, Money($"select PayMoney from tBillOfSell where BillOfSellID={sale}"));
+        Assert.Equal(50m, Money($"select NoPayMoney from tBillOfSell where BillOfSellID={sale}"));
+        Assert.Equal(0, Id($"select IsPayAllMoney from tBillOfSell where BillOfSellID={sale}"));
+    }
+
+    [Fact]
+    public void OnlyUnapprovedReceiptsAndPaymentsCanBeEditedOrChosenForDeletion()
+    {
+        string t = Tag();
+        int customer = Customer("删除" + t);
+        int period = Id($"insert into tCustPay (CustomerID, CountAllMoney, PayMoney, Status, SellAllDate) values ({customer}, 100, 0, 0, now()) returning CPayID");
+        int done = Id($"insert into tSellPay (CPayID, CustomerID, PayMoney, Type, Status) values ({period}, {customer}, 10, 0, 1) returning PayID");
+        int open = Id($"insert into tSellPay (CPayID, CustomerID, PayMoney, Type, Status) values ({period}, {customer}, 20, 0, 0) returning PayID");
+        var list = site.Get($"/Finance/SellPayList.aspx?ID={period}");
+        Assert.Contains($"name='chkID' value='{open}'", list.Html);
+        Assert.DoesNotContain($"name='chkID' value='{done}'", list.Html);
+        Assert.Contains("修改成功", site.Post(site.Get($"/Finance/SellBackEdit.aspx?LookID={open}&PayID={period}"), "EditButton", ("tbAllMoney", "25")).Html);
+        Assert.Equal(25m, Money($"select PayMoney from tSellPay where PayID={open}"));
+        Assert.DoesNotContain("EditButton", site.Get($"/Finance/SellBackEdit.aspx?LookID={done}&PayID={period}").Html);
+
+        int bill = BuyBill(Customer("删除供应商" + t, 0), "D" + t, 100m);
+        int paid = Id($"insert into tBuyPay (BillOfBuyID, PayMoney, Type, Status) values ({bill}, 10, 0, 1) returning PayID");
+        int pending = Id($"insert into tBuyPay (BillOfBuyID, PayMoney, Type, Status) values ({bill}, 20, 0, 0) returning PayID");
+        var checks = site.Get($"/Finance/CheckList.aspx?ID={bill}");
+        Assert.DoesNotContain($"value='{paid}'", checks.Html);
+        site.Post(checks, "IButDel", ("chkID", pending.ToString()));
+        Assert.Equal(0, Id($"select count(*) from tBuyPay where PayID={pending}"));
+        Assert.Equal(1, Id($"select count(*) from tBuyPay where PayID={paid}"));
+    }
+
+    [Fact]
+    public void FinancePagesOpenFromTheMenuAndCheckTheUsersRights()
+    {
+        var menu = site.Get("/Main/menu.aspx").Html;
+        foreach (var url in new[] { "custaccept.aspx", "custpay.aspx", "selllist.aspx", "StockList.aspx", "ReceiveList.aspx", "SellReport.aspx", "SelectFP.aspx", "SelectFYD.aspx" })
+            Assert.Contains("../Finance/" + url, menu);
+
+        string t = Tag();
+        int clerk = Id($"insert into tEmployee (CompID, DeptID, EmpNO, EmpName, Account, Type, EnabledFlag) values (1, 1, '{t}', '职员{t}', '{t}', 0, 1) returning EmpID");
+        var guest = new Site(clerk);
+        Assert.Contains("没有权限", guest.Get("/Finance/custaccept.aspx").Html);
+        Assert.Contains("没有权限", guest.Get("/Finance/StockList.aspx").Html);
+        Assert.Contains("alert(&#39;对不起！您没有权限...&#39;);return false;", guest.Get("/Finance/EditCheck.aspx?SaveID=1").Html);
+        Site.Exec($"insert into tRight (ObjType, ObjID, ModelID, Operator, Range) values ('W', '{clerk}', 18001, 'Q', '')");
+        Assert.DoesNotContain("没有权限", guest.Get("/Finance/custaccept.aspx").Html);
     }
 }
