@@ -28,6 +28,7 @@
         <asp:BoundColumn DataField="paymoney" HeaderText="已付" DataFormatString="{0:0.00}" />
         <asp:BoundColumn DataField="WriteMan" HeaderText="制单人" />
         <asp:BoundColumn DataField="Status" HeaderText="退货" />
+        <asp:TemplateColumn HeaderText="查看"><ItemTemplate><a href="javascript:void(0)" onclick="showBillDetail(<%# DataBinder.Eval(Container.DataItem, "BillOfBuyID") %>);return false;">查看</a></ItemTemplate></asp:TemplateColumn>
       </Columns>
     </asp:DataGrid>
     <wd:AspNetPager ID="Pager" runat="server" />

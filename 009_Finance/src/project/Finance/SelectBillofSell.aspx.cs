@@ -103,7 +103,7 @@ namespace erp.Finance
 			sb.Append("function showBillDetail(billID)//显示销售单详细内容\n");
 			sb.Append("{\n");
 			sb.Append("var tmpObj;\n");
-			sb.Append("tmpObj=fnOpenModWinL1('../Buy/billOfBuyEdit.aspx?ProcType=" + _GoodsType.ToString() +"&ID='+billID,'');\n");
+			sb.Append("tmpObj=fnOpenModWinL1('../Buy/BillOfBuyEdit.aspx?ProcType=" + _GoodsType.ToString() +"&ID='+billID,'');\n");
 			sb.Append("}\n");
 			sb.Append("</script>\n");
 			Page.ClientScript.RegisterStartupScript(GetType(), "GotoPage", sb.ToString());

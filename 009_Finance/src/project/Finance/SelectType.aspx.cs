@@ -314,7 +314,7 @@ namespace erp.Finance
 		{
 			get
 			{
-				return "selecttype.aspx";
+				return "SelectType.aspx";
 			}
 			set
 			{
