@@ -33,14 +33,10 @@ function OnGridFoucsDbClick(row, url, w, h, field) {
 }
 function OnSeeDbClick(row, url, w, h, field) { OnGridFoucsDbClick(row, url, w, h, field); }
 function afterDialog(result, field) {
-  var done = function (value) {
+  afterDialogRun(function (value) {
     var f = field && (document.getElementById(field) || document.getElementsByName(field)[0]);
     if (f) { f.value = value == null ? '1' : value; document.forms[0].submit(); }
-  };
-  var w = window.__lastDialog;
-  if (!w) { done(result); return; }
-  window.__lastDialog = null;
-  var t = setInterval(function () { if (w.closed) { clearInterval(t); done('1'); } }, 300);
+  }, result);
 }
 
 // modalWin.htm?page=<url>: the page to show in the dialog.
@@ -55,7 +51,6 @@ function Cal_dropdown(box) {
   var v = prompt('日期（yyyy-mm-dd）', box.value);
   if (v != null) box.value = Trim(v);
 }
-function Cal_datevalid(s) { return /^\d{4}-\d{1,2}-\d{1,2}$/.test(Trim(s)); }
 if (typeof ChkCZDate == 'undefined') {
   window.ChkCZDate = function (box) {
     if (Trim(box.value) != '' && !Cal_datevalid(box.value)) { alert('日期格式：yyyy-mm-dd'); box.focus(); }
