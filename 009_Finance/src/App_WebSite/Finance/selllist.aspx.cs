@@ -100,6 +100,7 @@ public class Finance_selllist : PageBase
     private void InitializeComponent()
     {
         this.imbSearch.Click += new System.Web.UI.ImageClickEventHandler(this.imbSearch_Click);
+        this.anpGet.PageChanged += new Wuqi.Webdiyer.PageChangedEventHandler(this.Pager_PageChanged_1);
     }
     /// <summary>
     /// 判断权限,看是否可以浏览,修改,删除,添加

@@ -180,6 +180,7 @@ namespace erp.Finance
             this.miBtn.Click += new System.Web.UI.ImageClickEventHandler(this.miBtn_Click);
             this.btnSearch.Click += new System.Web.UI.ImageClickEventHandler(this.btnSearch_Click);
             this.dgBillOfSellList.ItemDataBound += new System.Web.UI.WebControls.DataGridItemEventHandler(this.dgBillOfSellList_ItemDataBound);
+            this.Pager.PageChanged += new Wuqi.Webdiyer.PageChangedEventHandler(this.Pager_PageChanged_1);
         }
 
         /// <summary>

@@ -56,6 +56,7 @@ namespace erp.Finance
 		{    
 			this.btnSearch.Click += new ImageClickEventHandler(this.btnSearch_Click);
 			this.dgBillOfSellList.ItemDataBound += new DataGridItemEventHandler(this.dgBillOfSellList_ItemDataBound);
+			this.Pager.PageChanged += new Wuqi.Webdiyer.PageChangedEventHandler(this.Pager_PageChanged_1);
 		}
 
 		#endregion

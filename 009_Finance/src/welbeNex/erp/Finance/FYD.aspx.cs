@@ -127,6 +127,7 @@ public partial class FYD : PageBase
 	{    
         this.miSave.Click += new System.Web.UI.ImageClickEventHandler(this.miSave_Click);
         this.DgBillList.ItemDataBound+=new System.Web.UI.WebControls.DataGridItemEventHandler(this.DgBillList_ItemDataBound);
+        this.DgBillList.DeleteCommand += new System.Web.UI.WebControls.DataGridCommandEventHandler(this.DgBillList_DeleteCommand);
     }
     #endregion
 
