@@ -1737,6 +1737,16 @@ $$;
 -- ==== Quality (issue 16) ====
 
 -- ==== Customers (issue 17) ====
+-- TCustomer.getAreaClassStr / GetListArea: "select dbo.fnGetAreaClassStr(id,0,0)" -> the area and all the areas
+-- under it, as a comma list of AreaIDs (the area itself first). The two other arguments are passed as 0 by every
+-- caller and change nothing. (Also needed by the sales issue; written here first, same signature.)
+create or replace function fnGetAreaClassStr(pAreaID int, pLevel int default 0, pFlag int default 0) returns varchar language sql stable as $$
+    with recursive down as (
+        select AreaID, 0 as lvl from tArea where AreaID = pAreaID
+        union all
+        select a.AreaID, d.lvl + 1 from tArea a join down d on a.ParentAreaID = d.AreaID)
+    select string_agg(AreaID::varchar, ',' order by lvl, AreaID) from down;
+$$;
 
 -- ==== Member cards (issue 18) ====
 

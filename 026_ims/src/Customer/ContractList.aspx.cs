@@ -35,30 +35,30 @@ public partial class Customer_ContractList : PageBase
         }
         if (ddlDate.SelectedValue == "1")
         {
-            if (dpStartDate.Date.ToString().Trim() != "0001-1-1 0:00:00" && dpEndDate.Date.ToString().Trim() != "0001-1-1 0:00:00")
+            if (dpStartDate.Date.ToString().Trim() != DateTime.MinValue.ToString() && dpEndDate.Date.ToString().Trim() != DateTime.MinValue.ToString())
             {
                 WhereStr = WhereStr + " and StartDate>'" + dpStartDate.Date + "' and StartDate<'" + dpEndDate.Date + "'"; ;
             }
-            else if (dpStartDate.Date.ToString().Trim() != "0001-1-1 0:00:00" && dpEndDate.Date.ToString().Trim() == "0001-1-1 0:00:00")
+            else if (dpStartDate.Date.ToString().Trim() != DateTime.MinValue.ToString() && dpEndDate.Date.ToString().Trim() == DateTime.MinValue.ToString())
             {
                 WhereStr = WhereStr + " and StartDate>'" + dpStartDate.Date + "'";
             }
-            else if (dpStartDate.Date.ToString().Trim() == "0001-1-1 0:00:00" && dpEndDate.Date.ToString().Trim() != "0001-1-1 0:00:00")
+            else if (dpStartDate.Date.ToString().Trim() == DateTime.MinValue.ToString() && dpEndDate.Date.ToString().Trim() != DateTime.MinValue.ToString())
             {
                 WhereStr = WhereStr + " and StartDate<'" + dpEndDate.Date + "'";
             }
         }
         else
         {
-            if (dpStartDate.Date.ToString().Trim() != "0001-1-1 0:00:00" && dpEndDate.Date.ToString().Trim() != "0001-1-1 0:00:00")
+            if (dpStartDate.Date.ToString().Trim() != DateTime.MinValue.ToString() && dpEndDate.Date.ToString().Trim() != DateTime.MinValue.ToString())
             {
                 WhereStr = WhereStr + " and EndDate>'" + dpStartDate.Date + "' and EndDate<'" + dpEndDate.Date + "'";;
             }
-            else if (dpStartDate.Date.ToString().Trim() != "0001-1-1 0:00:00" && dpEndDate.Date.ToString().Trim() == "0001-1-1 0:00:00")
+            else if (dpStartDate.Date.ToString().Trim() != DateTime.MinValue.ToString() && dpEndDate.Date.ToString().Trim() == DateTime.MinValue.ToString())
             {
                 WhereStr = WhereStr + " and EndDate>'" + dpStartDate.Date + "'";
             }
-            else if (dpStartDate.Date.ToString().Trim() == "0001-1-1 0:00:00" && dpEndDate.Date.ToString().Trim() != "0001-1-1 0:00:00")
+            else if (dpStartDate.Date.ToString().Trim() == DateTime.MinValue.ToString() && dpEndDate.Date.ToString().Trim() != DateTime.MinValue.ToString())
             {
                 WhereStr = WhereStr + " and EndDate<'" + dpEndDate.Date + "'";
             }

@@ -42,16 +42,16 @@ public partial class Customer_SelledHelpList : PageBase
             WhereStr = WhereStr + " and Title like '%" + tbServiceTitle.Text.Replace("'", "''") + "%'";
         }
         
-        if (dpStartDate.Date.ToString().Trim() != "0001-1-1 0:00:00")
+        if (dpStartDate.Date.ToString().Trim() != DateTime.MinValue.ToString())
         {
-            if (dpEndDate.Date.ToString().Trim() != "0001-1-1 0:00:00")
+            if (dpEndDate.Date.ToString().Trim() != DateTime.MinValue.ToString())
                 WhereStr = WhereStr + " and ServiceDate>'" + dpStartDate.Date + "' and ServiceDate<'" + dpEndDate.Date + "'";
-            else if (dpEndDate.Date.ToString().Trim() == "0001-1-1 0:00:00")
+            else if (dpEndDate.Date.ToString().Trim() == DateTime.MinValue.ToString())
                 WhereStr = WhereStr + " and ServiceDate>'" + dpStartDate.Date + "'";
         }
-        if (dpStartDate.Date.ToString().Trim() == "0001-1-1 0:00:00")
+        if (dpStartDate.Date.ToString().Trim() == DateTime.MinValue.ToString())
         {
-            if (dpEndDate.Date.ToString().Trim() != "0001-1-1 0:00:00")
+            if (dpEndDate.Date.ToString().Trim() != DateTime.MinValue.ToString())
                 WhereStr = WhereStr + " and ServiceDate<'" + dpEndDate.Date + "'";
         }
         this.ViewState["WhereStr"] = WhereStr;

@@ -26,6 +26,7 @@ namespace Com.Beldador.Storage
 			DataTable dt = DBClass.dataSetQuery("SELECT T.*,C.FullName as CustName FROM tContract as T LEFT JOIN tCustomer as C ON T.CustomerID=C.CustomerID WHERE T.ContractID=" + ID).Tables[0];
 			if (dt.Rows.Count == 0) return -1;
 			DataRow dr = dt.Rows[0];
+			CustomerID = dr["CustomerID"] == DBNull.Value ? 0 : Convert.ToInt32(dr["CustomerID"]);
 			CustomerName = dr["CustName"].ToString();
 			NO = dr["ContractNO"].ToString();
 			Title = dr["Title"].ToString();
@@ -55,6 +56,7 @@ namespace Com.Beldador.Storage
 		}
 
 		#region 属性
+		public int CustomerID { get; set; }
 		public string CustomerName { get; set; } = "";
 		public string NO { get; set; } = "";
 		public string Title { get; set; } = "";

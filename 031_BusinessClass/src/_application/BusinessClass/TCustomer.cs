@@ -36,6 +36,10 @@ namespace Com.Beldador.Storage
 			if (dt.Rows.Count == 0) return -1;
 			DataRow dr = dt.Rows[0];
 			CustNO = dr["CustNO"].ToString();
+			AreaID = dr["AreaID"] == DBNull.Value ? 0 : Convert.ToInt32(dr["AreaID"]);
+			CustomerTypeID = dr["CustomerTypeID"] == DBNull.Value ? 0 : Convert.ToInt32(dr["CustomerTypeID"]);
+			TransTypeID = dr["TransTypeID"] == DBNull.Value ? 0 : Convert.ToInt32(dr["TransTypeID"]);
+			EmpID = dr["EmpID"] == DBNull.Value ? 0 : Convert.ToInt32(dr["EmpID"]);
 			ShortName = dr["ShortName"].ToString();
 			FullName = dr["FullName"].ToString();
 			AreaName = dr["AreaName"].ToString();
@@ -179,6 +183,11 @@ namespace Com.Beldador.Storage
 
 		#region 属性
 		public string CustNO { get; set; } = "";
+		public int AreaID { get; set; }
+		public int CustomerTypeID { get; set; }
+		public int TransTypeID { get; set; }
+		/// <summary>业务员</summary>
+		public int EmpID { get; set; }
 		public string ShortName { get; set; } = "";
 		public string FullName { get; set; } = "";
 		public string AreaName { get; set; } = "";

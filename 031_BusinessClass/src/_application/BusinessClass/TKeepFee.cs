@@ -35,6 +35,7 @@ namespace Com.Beldador.Storage
 			Meno = dr["Memo"].ToString();
 			UseDate = dr["UseDate"].ToString();
 			PayType = dr["PayType"] == DBNull.Value ? 0 : Convert.ToInt32(dr["PayType"]);
+			States = Convert.ToInt32(dr["States"]);
 			Validity = true;
 			return 0;
 		}
@@ -66,6 +67,8 @@ namespace Com.Beldador.Storage
 		public string Meno { get; set; } = "";
 		public string UseDate { get; set; } = "";
 		public int PayType { get; set; }
+		/// <summary>1 已审核</summary>
+		public int States { get; set; }
 		#endregion
 	}
 }

@@ -53,7 +53,7 @@ public partial class Customer_Ascx_CustInfo : UserControlBase
     }
     private void bnSms_Click(object sender, EventArgs e)
     {
-        Response.Redirect("CustSMS.aspx?CutID=" + Label1.Text);
+        Response.Redirect("CustSms.aspx?CutID=" + Label1.Text);
     }
     private void Button1_Click(object sender, EventArgs e)
     {

@@ -1,0 +1,1 @@
+<%@ Control Language="C#" Inherits="Customer_Ascx_ServeInfo" %>

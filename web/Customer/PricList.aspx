@@ -1,0 +1,11 @@
+<%@ Page Language="C#" Inherits="Customer_PricList" %>
+<%@ Register TagPrefix="uc" TagName="CustShow" Src="~/Customer/CustShow.ascx" %>
+<html>
+<head><title>客户价格配置</title><script src="../js/common.js"></script></head>
+<body>
+<form id="Form1" runat="server">
+<h4>客户价格配置</h4>
+<uc:CustShow ID="CustShow1" runat="server" CustType="1" PriceDE="1" />
+</form>
+</body>
+</html>
