@@ -161,7 +161,7 @@ using System.Web.UI.HtmlControls;
 		{
 			if(args.Value != null)
 			{
-				bool uniqueName = objectstype.Exists(Int32.Parse(args.Value));
+				bool uniqueName = objects.GetList("Membernumber=" + Int32.Parse(args.Value)).Tables[0].Rows.Count > 0;
 				if (uniqueName)
 				{
 					args.IsValid = false;

@@ -99,7 +99,7 @@ namespace erp.M_membercard
 		{
 			if(args.Value != null)
 			{
-				bool uniqueName = objectstype.Exists(Int32.Parse(args.Value));
+				bool uniqueName = objects.GetList("Membernumber=" + Int32.Parse(args.Value) + " and id<>" + int.Parse(Request.QueryString["id"])).Tables[0].Rows.Count > 0;
 				if (uniqueName)
 				{
 					args.IsValid = false;

@@ -63,7 +63,7 @@ namespace erp.M_membercard
 		/// </summary>
 		private void InitializeComponent()
 		{    
-
+			this.btnupdate.Click += new System.Web.UI.ImageClickEventHandler(this.btnupdate_Click);
 		}
 		#endregion
 		private void btnupdate_Click(object sender, System.Web.UI.ImageClickEventArgs e)
