@@ -59,7 +59,7 @@ System.Web.SessionState.IRequiresSessionState
 				txSendPerson.Text=dm.SendName;
 				txSendCom.Text=dm.SendCompany;
 				txSendTime.Text=dm.SendTime;
-				if(dm.RevTime=="1900-1-1 0:00:00")
+				if(dm.RevTime==new DateTime(1900,1,1).ToString())
 				{
 					txRevTime.Text="";
 				}

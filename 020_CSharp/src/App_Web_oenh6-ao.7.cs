@@ -235,7 +235,7 @@ System.Web.SessionState.IRequiresSessionState
 				labcom.Text=dm.GetCompanyName(sendname);
 				//获取收稿时间
 				Label labtime = (Label)e.Item.FindControl("labRevTime");
-				if(revtime=="1900-1-1 0:00:00")
+				if(revtime==new DateTime(1900,1,1).ToString())
 				{
 					labtime.Text="";
 				}
@@ -260,15 +260,15 @@ System.Web.SessionState.IRequiresSessionState
 				//双击事件
 				if(rflag==1)
 				{
-					e.Item.Attributes.Add("onDblClick","OnSeeDbClick( this,'../Css/modalWin.htm?page=../AdminCenter/SeeReceive.aspx?revid="+revid+"',1000,640,'txReturn');");
+					e.Item.Attributes.Add("onDblClick","OnSeeDbClick( this,'../Css/modalWin.htm?page=../AdminCenter/seereceive.aspx?revid="+revid+"',1000,640,'txReturn');");
 				}
 				else if(rflag==2)
 				{
-					e.Item.Attributes.Add("onDblClick","OnSeeDbClick( this,'../Css/modalWin.htm?page=../AdminCenter/SeeReceive.aspx?revid="+revid+"',1000,640,'txReturn');");
+					e.Item.Attributes.Add("onDblClick","OnSeeDbClick( this,'../Css/modalWin.htm?page=../AdminCenter/seereceive.aspx?revid="+revid+"',1000,640,'txReturn');");
 				}
 				else if(rflag==3 ||rflag==4)
 				{
-					e.Item.Attributes.Add("onDblClick","OnSeeDbClick( this,'../Css/modalWin.htm?page=../AdminCenter/SeeReceive.aspx?revid="+revid+"',1000,640,'txReturn');");
+					e.Item.Attributes.Add("onDblClick","OnSeeDbClick( this,'../Css/modalWin.htm?page=../AdminCenter/seereceive.aspx?revid="+revid+"',1000,640,'txReturn');");
 				}
 			}
 	}

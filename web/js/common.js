@@ -40,7 +40,12 @@ function afterDialog(result, field) {
   var w = window.__lastDialog;
   if (!w) { done(result); return; }
   window.__lastDialog = null;
-  var t = setInterval(function () { if (w.closed) { clearInterval(t); done('1'); } }, 300);
+  // the dialog's own window.returnValue, read while it is open, is the result when it closes
+  var last = null;
+  var t = setInterval(function () {
+    try { if (w.returnValue != null) last = w.returnValue; } catch (e) { }
+    if (w.closed) { clearInterval(t); done(last == null ? '1' : last); }
+  }, 300);
 }
 
 // modalWin.htm?page=<url>: the page to show in the dialog.

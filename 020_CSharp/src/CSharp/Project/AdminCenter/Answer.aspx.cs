@@ -102,9 +102,9 @@ using Com.Beldador.Storage;
                 string show="";
                 string Fname=file.PostedFile.FileName;
                 string fname=Fname.Substring(Fname.LastIndexOf(".")+1);
-                string picurl="\\"+Fname.Substring(Fname.LastIndexOf("\\")+1);
+                string picurl="/"+Fname.Substring(Fname.LastIndexOf("\\")+1);
                 string url_sc=path+picurl;
-                file.PostedFile.SaveAs(MapPath("")+"\\"+url_sc);  
+                file.PostedFile.SaveAs(MapPath(".")+"/"+url_sc);  
                 string ftype=fname.ToLower();
                 if(ftype=="doc")
                 { 

@@ -288,9 +288,9 @@ public class AdminCenter_SeeSendRev : PageBase
             string Extension = "";
             string remoteFile = file.PostedFile.FileName;//取得上传文件的绝对路径
             string exten = remoteFile.Substring(remoteFile.LastIndexOf(".") + 1);
-            string f = "\\" + remoteFile.Substring(remoteFile.LastIndexOf("\\") + 1);
+            string f = "/" + remoteFile.Substring(remoteFile.LastIndexOf("\\") + 1);
             string url1 = path + f;
-            file.PostedFile.SaveAs(MapPath("") + "\\" + url1);
+            file.PostedFile.SaveAs(MapPath(".") + "/" + url1);
             string ext = exten.ToLower();
             if (ext == "doc")
             {

@@ -325,9 +325,9 @@ public class AdminCenter_SendDoc : PageBase
             string Extension = "";
             string remoteFile = file.PostedFile.FileName;//取得上传文件的绝对路径
             string exten = remoteFile.Substring(remoteFile.LastIndexOf(".") + 1).ToLower();
-            string f = "\\" + remoteFile.Substring(remoteFile.LastIndexOf("\\") + 1);
+            string f = "/" + remoteFile.Substring(remoteFile.LastIndexOf("\\") + 1);
             string url1 = path + f;
-            file.PostedFile.SaveAs(MapPath("") + "\\" + url1);
+            file.PostedFile.SaveAs(MapPath(".") + "/" + url1);
             if (exten == "doc")//判断文件类型，用来给上传文件的连接确定相应图片
             {
                 Extension = "../Images/word.gif";
