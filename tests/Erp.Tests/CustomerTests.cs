@@ -73,6 +73,32 @@ public class CustomerTests
     }
 
     [Fact]
+    public void RegisterShowsWhatTheRightsAllow()
+    {
+        // a salesman who may only open the register sees his own customers; 19009 shows those he manages; 11041 all
+        // (the register finds the company through tCompanyEmployee with the same EmpID: a number far above the sequences)
+        const int emp = 91017;
+        Site.Exec($@"insert into tEmployee (EmpID, CompID, DeptID, EmpNO, EmpName, Account) values ({emp}, 1, 1, 'CRM-S1', '业务员壬', 'crm-s1');
+            insert into tCompanyEmployee (EmpID, CompID, DeptID, EmpName) values ({emp}, 1, 1, '业务员壬');
+            insert into tRight (ObjType, ObjID, ModelID, Operator, Range) values ('W', '{emp}', 19001, 'Q', '')");
+        int own = NewCustomer("权限自己的客户"), managed = NewCustomer("权限管理的客户"), others = NewCustomer("权限别人的客户");
+        Site.Exec($"update tCustomer set EmpID={emp} where CustomerID={own}; update tCustomer set MangerID={emp} where CustomerID={managed}");
+        var site = new Site(emp);
+        var list = site.Get("/Customer/CustomerMeg.aspx");
+        Assert.Contains("权限自己的客户", list.Html);
+        Assert.DoesNotContain("权限管理的客户", list.Html);
+        Assert.DoesNotContain("权限别人的客户", list.Html);
+        Assert.Contains("alert(&#39;对不起！您没有权限...&#39;);return false;", list.Html);     // no A: the add button refuses
+        Assert.Contains("对不起！你没有权限", site.Get("/Customer/KeepFeeList.aspx").Html);    // no right on 19003
+
+        Site.Exec($"insert into tRight (ObjType, ObjID, ModelID, Operator, Range) values ('W', '{emp}', 19009, 'Q', '')");
+        list = site.Get("/Customer/CustomerMeg.aspx");
+        Assert.Contains("权限管理的客户", list.Html);
+        Assert.DoesNotContain("权限自己的客户", list.Html);
+        Assert.Contains("权限别人的客户", new Site().Get("/Customer/CustomerMeg.aspx").Html);
+    }
+
+    [Fact]
     public void FileTabsShowServiceRebatesSmsMoneyAndPrices()
     {
         int c = NewCustomer("标签客户");
@@ -282,14 +308,14 @@ public class CustomerTests
     [Fact]
     public void RebateFollowsTiersAndSalesAndIsOffset()
     {
-        int c = NewCustomer("返点客户"), other = NewCustomer("返点客户无销售");
+        int c = NewCustomer("返点客户"), other = NewCustomer("返点客户无销售"), common = NewCustomer("返点客户通用");
         Site.Exec("delete from tCommRakeOff where Year=2041; delete from tCommYearTaskMoney where Year=2041");
         Site.Exec($@"insert into tCommRakeOff (Year, LowValue, UpperValue, Rate) values (2041, 0, 100000, 1);
             insert into tCommYearTaskMoney (Year, TotalMoney, BaseRate, StartDate, EndDate) values (2041, 50000, 0, '2041-01-01', '2041-12-31');
             insert into tCustRakeOff (Year, CustomerID, LowValue, UpperValue, Rate) values (2041, {c}, 0, 10000, 5);
             insert into tYearTaskMoney (Year, CustomerID, TotalMoney, BaseRate, StartDate, EndDate) values (2041, {c}, 20000, 0, '2041-01-01', '2041-12-31');
             insert into tBillOfSell (CustomerID, SellDate, CountAllMoney, Status) values ({c}, '2041-03-01', 18000, 1), ({c}, '2041-12-31 15:00', 8000, 1),
-              ({c}, '2041-06-01', 90000, 0), ({c}, '2042-01-01', 70000, 1);");
+              ({c}, '2041-06-01', 90000, 0), ({c}, '2042-01-01', 70000, 1), ({common}, '2041-05-05', 60000, 1);");
         var site = new Site();
         var hint = site.Get("/Customer/BackPointHint.aspx");
         hint = site.Post(hint, "ddlYear", ("ddlYear", "2041"));
@@ -302,6 +328,8 @@ public class CustomerTests
         Assert.Equal(20000m, Site.Scalar($"select BaseMoney from tPayRakeOff where CustomerID={c} and Year=2041"));
         Assert.Equal(300m, Site.Scalar($"select RakeoffMoney from tPayRakeOff where CustomerID={c} and Year=2041"));
         Assert.Equal(0L, Site.Scalar($"select count(*) from tPayRakeOff where CustomerID={other}"));
+        // without its own quota and tiers a customer falls back on the common ones: (60000 - 50000) * 1%
+        Assert.Equal(100m, Site.Scalar($"select RakeoffMoney from tPayRakeOff where CustomerID={common} and Year=2041 and BaseMoney=50000 and Rate=1"));
         // a year without common tiers is refused
         var none = site.Post(site.Get("/Customer/BackPointHint.aspx"), "ddlYear", ("ddlYear", "2043"));
         Assert.Contains("无该年份通用超额返点率", site.Post(none, "bntBack").Html);

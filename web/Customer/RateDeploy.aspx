@@ -5,7 +5,7 @@
 <head><title>产品返点率配置</title><script src="../js/common.js"></script>
 <script type="text/javascript">
 function addBillDetail() {
-  var r = fnOpenModWinM('../js/modalWin.htm?page=../Buy/ASCX/SelectOnlyPro1.aspx', 'ProModl');
+  var r = fnOpenModWinM('../js/modalWin.htm?page=../Buy/ASCX/SelectOnlyPro.aspx', 'ProModl');
   if (r != null && r != '') { document.all.getNewProList.value = r; document.forms[0].submit(); }
   return false;
 }
