@@ -1717,6 +1717,17 @@ $$;
 -- ==== Base data (issue 6) ====
 
 -- ==== Organisation, settings, staff (issue 7) ====
+-- fnGetAreaClassStr(id,0,0): the area and all the areas under it, as a comma list of AreaIDs (the area itself first)
+-- that callers splice into "AreaID in (...)" (TCustomer, TSellPay.ReportList, the sales and purchase pickers).
+-- The two other arguments are passed as 0 by every caller and change nothing.
+create or replace function fnGetAreaClassStr(pAreaID int, pLevel int default 0, pFlag int default 0) returns varchar language sql stable as $$
+    with recursive down as (
+        select AreaID, 0 as lvl from tArea where AreaID = pAreaID
+        union all
+        select a.AreaID, d.lvl + 1 from tArea a join down d on a.ParentAreaID = d.AreaID)
+    select string_agg(AreaID::varchar, ',' order by lvl, AreaID) from down;
+$$;
+
 -- BackDB.BackDatabase (Config/Back_Database.aspx): writes a backup of the database into the file DiskUrl
 -- (the page's Config/DBBAK/<name>.bak, which its list shows). The database server writes it, as SQL Server's
 -- BACKUP DATABASE did: pg_dump of the current database (the stand-in serves one database, whatever name the
@@ -1780,16 +1791,6 @@ end $$;
 -- ==== Sales statistics (issue 11) ====
 
 -- ==== Finance (issue 12) ====
--- fnGetAreaClassStr(area, 0, 0): the area and all areas under it, as a comma-separated id list that
--- callers splice into "AreaID in (...)" (TSellPay.ReportList, the purchase-bill picker Finance/SelectBillofSell)
-create or replace function fnGetAreaClassStr(pAreaID int, pA int default 0, pB int default 0) returns varchar language sql stable as $$
-    with recursive down as (
-        select AreaID from tArea where AreaID = pAreaID
-        union all
-        select a.AreaID from tArea a join down on a.ParentAreaID = down.AreaID)
-    select string_agg(AreaID::varchar, ',' order by AreaID) from down;
-$$;
-
 -- ==== Production planning (issue 13) ====
 
 -- ==== Production execution (issue 14) ====
@@ -1799,7 +1800,6 @@ $$;
 -- ==== Quality (issue 16) ====
 
 -- ==== Customers (issue 17) ====
-
 -- ==== Member cards (issue 18) ====
 
 -- ==== Internal documents (issue 19) ====

@@ -64,7 +64,11 @@ function afterDialogRun(fn, result) {
   if (!w) { fn(result); return; }
   window.__lastDialog = null;
   window.__dialogReturn = undefined;
-  var t = setInterval(function () { if (w.closed) { clearInterval(t); fn(window.__dialogReturn); } }, 300);
+  var last;
+  var t = setInterval(function () {
+    try { if (w.returnValue != null) last = w.returnValue; } catch (e) { }
+    if (w.closed) { clearInterval(t); fn(window.__dialogReturn !== undefined ? window.__dialogReturn : last); }
+  }, 300);
 }
 // A dialog page opened as a plain window hands its window.returnValue to the page that opened it.
 if (window.opener) {
