@@ -33,10 +33,30 @@ insert into tModel (ModelID, ModelName, PModelID, OrderNums) values
 -- ==== Finance (issue 12) ====
 
 -- ==== Production planning (issue 13) ====
+-- sub-modules of 生产管理 (22); the ModelIDs are the ones the pages check (BuyApply* checks 22008)
+insert into tModel (ModelID, ModelName, PModelID, URL, OrderNums) values
+ (22001, '生产经营计划', 22, '../Produce/PdMainPlanView.aspx', 1),
+ (22004, '生产请求单', 22, '../Produce/PdPlanView.aspx', 2),
+ (22012, '生产工序定义', 22, '../Produce/PdWorkPreface.aspx', 3),
+ (22003, '生产工艺路线', 22, '../Produce/PdCrafRouteView.aspx', 4),
+ (22009, '产品配料单', 22, '../Produce/ProductInstallView.aspx', 5),
+ (22008, '采购申请单', 22, '../Produce/BuyApplyView.aspx', 6)
+on conflict (ModelID) do nothing;
+-- sheet numbers (TGlobal.GetSheetCode): 10 purchase request, 23 master plan, 24 send-worker (made by a
+-- production request's release), 25 craft route, 26 production request, 30 bill of material, 33 work step
+insert into tSheetCode (Code, CompID, SheetType, SheetName) values
+ ('CGSQ', 1, 10, '采购申请单'), ('SCJH', 1, 23, '生产经营计划'), ('PGD', 1, 24, '生产派工单'),
+ ('GYLX', 1, 25, '生产工艺路线'), ('SCQQ', 1, 26, '生产请求单'), ('PLD', 1, 30, '产品配料单'),
+ ('GX', 1, 33, '生产工序定义');
 
 -- ==== Production execution (issue 14) ====
 
 -- ==== Production cost (issue 15) ====
+insert into tModel (ModelID, ModelName, PModelID, URL, OrderNums) values
+ (22007, '生产成本核算', 22, '../Produce/PdCostOfProductView.aspx', 20),
+ (22020, '生产成本核算图表', 22, '../Produce/PdCostOfProductChart.aspx', 21)
+on conflict (ModelID) do nothing;
+insert into tSheetCode (Code, CompID, SheetType, SheetName) values ('CBHS', 1, 29, '生产成本核算');
 
 -- ==== Quality (issue 16) ====
 

@@ -1729,6 +1729,138 @@ $$;
 -- ==== Finance (issue 12) ====
 
 -- ==== Production planning (issue 13) ====
+-- Parameter names are the callers' (@sID -> sid); inside a body they are qualified with the function's
+-- name where a column has the same name.
+
+-- the ids of a comma list ('3,5,8'), as the pickers return them
+create or replace function fnPdIdList(ids varchar) returns setof int language sql immutable as $$
+    select btrim(x)::int from unnest(string_to_array(coalesce(ids, ''), ',')) x where btrim(x) ~ '^[0-9]+$';
+$$;
+
+-- TBillOfBuy.GetNewNo and PdPlanStat: the next sequence number of the purchase bills (also the purchasing
+-- module's function; created here only if that module has not)
+do $$ begin
+    if not exists (select 1 from pg_proc p join pg_namespace n on n.oid = p.pronamespace
+                   where n.nspname = 'dbo' and p.proname = 'fngetnewbillofbuyno') then
+        execute 'create function dbo.fnGetNewBillOfBuyNo() returns int language sql stable as
+                 $f$ select coalesce(max(SequenceNum), 0) + 1 from dbo.tBillOfBuy $f$';
+    end if;
+end $$;
+
+-- PdMainPlanEdit: the picked goods become lines of a master plan (price from the goods, quantities 0)
+create or replace function sp_AddMainPlanDetail(sid varchar, sheetid int) returns void language sql as $$
+    insert into tProductMainPlanDetail (SheetID, GoodsID, GoodsCode, GoodsName, Model, Spec, Unit, Price, pNumber, fNumber, PNO, Moneys)
+    select sp_AddMainPlanDetail.sheetid, g.GoodsID, g.GoodsCode, g.GoodsName, g.Model, g.Spec, g.UnitName, g.Price, 0, 0,
+           (select m.pNo from tProductMainPlan m where m.SheetID = sp_AddMainPlanDetail.sheetid), 0
+    from tGoods g where g.GoodsID in (select fnPdIdList(sp_AddMainPlanDetail.sid)) order by g.GoodsID;
+$$;
+
+-- PdPlanEdit: the picked goods become lines of a production request (nothing to release yet)
+create or replace function sp_AddPlanDetail(sid varchar, sheetid int) returns void language sql as $$
+    insert into tProductPlanDetail (SheetID, ProID, ProductNo, ProductName, Model, Spec, Unit, Price, Number, NoNums, IsNums, thisnums, PNO, Moneys, status)
+    select sp_AddPlanDetail.sheetid, g.GoodsID, g.GoodsCode, g.GoodsName, g.Model, g.Spec, g.UnitName, g.Price, 0, 0, 0, 0,
+           (select p.PNO from tProductPlan p where p.SheetID = sp_AddPlanDetail.sheetid), 0, 0
+    from tGoods g where g.GoodsID in (select fnPdIdList(sp_AddPlanDetail.sid)) order by g.GoodsID;
+$$;
+
+-- TPdPlan.CreatePlan (no page calls it): the lines of a sales order become lines of a production request
+create or replace function sp_AddPdplan(sheetid int, orderno varchar) returns void language sql as $$
+    insert into tProductPlanDetail (SheetID, ProID, ProductNo, ProductName, Model, Spec, Unit, Price, Number, NoNums, IsNums, thisnums, PNO, Moneys, status, CustID)
+    select sp_AddPdplan.sheetid, d.ProcID, d.GoodsCode, d.GoodsName, d.Model, d.Spec, d.UnitName, d.Price, d.Nums, d.Nums, 0, 0,
+           (select p.PNO from tProductPlan p where p.SheetID = sp_AddPdplan.sheetid), d.FactMoney, 0, o.CustomerID
+    from tDetailOfOrder d join tOrder o on o.OrderID = d.OrderID
+    where o.OrderNO = sp_AddPdplan.orderno order by d.DetailID;
+$$;
+
+-- PdPlanEdit "下达": a send-worker sheet (tSendWorker, status 0, no team yet: ClassID null) for the production
+-- request, with one line per released request line carrying the quantity released this time (thisnums);
+-- NoNums (not yet put in store) starts at that quantity. The page has already moved the quantities on the request.
+create or replace function sp_CreatePdSendWorker(sheetno varchar, planid int, detailid varchar) returns void language plpgsql as $$
+declare
+    sw int;
+begin
+    insert into tSendWorker (SheetNo, PlanID, RecordTime, StartTime, FinishTime, DeptID, ClassID, PNO, Status, TotalMoney)
+    select sp_CreatePdSendWorker.sheetno, p.SheetID, now(), p.StartWorkTime, p.FinishWorkTime, p.DeptID, null, p.PNO, 0, 0
+    from tProductPlan p where p.SheetID = sp_CreatePdSendWorker.planid
+    returning SheetID into sw;
+    if sw is null then
+        raise exception '生产请求单 % 不存在', sp_CreatePdSendWorker.planid;
+    end if;
+    insert into tSendWorkerDetail (SheetID, ProductID, ProductNo, ProductName, PNO, Model, Spec, Unit, Price, Number, NoNums, Moneys, CustID)
+    select sw, d.ProID, d.ProductNo, d.ProductName, p.PNO, d.Model, d.Spec, d.Unit, d.Price, d.thisnums, d.thisnums,
+           d.Price * d.thisnums, d.CustID
+    from tProductPlanDetail d join tProductPlan p on p.SheetID = d.SheetID
+    where d.SheetID = sp_CreatePdSendWorker.planid and d.DetailID in (select fnPdIdList(sp_CreatePdSendWorker.detailid))
+    order by d.DetailID;
+    update tSendWorker set TotalMoney = (select coalesce(sum(Moneys), 0) from tSendWorkerDetail where SheetID = sw) where SheetID = sw;
+end $$;
+
+-- PdPlanStat: the materials a production request needs: each product's bill of material (tProductInstall,
+-- tProductInstallDetail) times the planned quantity, summed per material, against the stock (tGoods.CurStoreNums).
+-- A product without a bill of material is listed itself with Number null ("此物料未配置").
+-- Grid columns: 0 GoodsCode .. 4 UnitName, 5 GoodsID, 6 Number (needed), 7 CurStoreNums, 8 GoodsType.
+create or replace function sp_MaterialCount(sheetid int)
+returns table (GoodsCode varchar, GoodsName varchar, Model varchar, Spec varchar, UnitName varchar, GoodsID int,
+               Number numeric, CurStoreNums numeric, GoodsType int) language sql stable as $$
+    select g.GoodsCode, g.GoodsName, g.Model, g.Spec, g.UnitName, g.GoodsID, n.Number, g.CurStoreNums, g.GoodsType
+    from (select i.ProductID as GoodsID, sum(i.Number * d.Number) as Number
+          from tProductPlanDetail d
+          join tProductInstall b on b.ProductID = d.ProID
+          join tProductInstallDetail i on i.InsID = b.InsID
+          where d.SheetID = sp_MaterialCount.sheetid
+          group by i.ProductID
+          union all
+          select d.ProID, null
+          from tProductPlanDetail d
+          where d.SheetID = sp_MaterialCount.sheetid
+            and not exists (select 1 from tProductInstall b where b.ProductID = d.ProID)
+          group by d.ProID) n
+    join tGoods g on g.GoodsID = n.GoodsID
+    order by n.Number is null, g.GoodsType, g.GoodsCode;
+$$;
+
+-- PdPlanStat "请购": a purchase bill (tBillOfBuy, status 0, number @SheetNo) for the materials whose need exceeds
+-- the stock, each line for the shortfall at the goods' purchase price (its price when it has none).
+-- ApplyCount = the number of lines; 0 (and no bill) when nothing is short.
+create or replace function sp_MaterialCountApply(sheetid int, sheetno varchar, applyperson varchar, tableperson varchar,
+                                                 deptid int, inout applycount int default null) language plpgsql as $$
+declare
+    bill int;
+    planno varchar;
+begin
+    select count(*) into applycount from sp_MaterialCount(sp_MaterialCountApply.sheetid) m
+    where m.Number is not null and m.Number > m.CurStoreNums;
+    if applycount = 0 then
+        return;
+    end if;
+    select p.SheetNo into planno from tProductPlan p where p.SheetID = sp_MaterialCountApply.sheetid;
+    insert into tBillOfBuy (BillNO, SequenceNum, BuyDate, WriteTime, WriteMan, ApplyPerson, ApplyTime, DeptID, BuyReason, Status)
+    values (sp_MaterialCountApply.sheetno, fnGetNewBillOfBuyNo(), now(), now(), sp_MaterialCountApply.tableperson,
+            sp_MaterialCountApply.applyperson, now(), sp_MaterialCountApply.deptid, '生产请求单' || coalesce(planno, '') || '物料不足', 0)
+    returning BillOfBuyID into bill;
+    insert into tDetailOfBuy (BillOfBuyID, GoodsID, GoodsCode, GoodsName, Model, Spec, Color, UnitID, UnitName, procType,
+                              Nums, Price, SubMoney, FactMoney, BuyDate)
+    select bill, g.GoodsID, g.GoodsCode, g.GoodsName, g.Model, g.Spec, g.Color, g.UnitID, g.UnitName, g.procType, s.Nums, s.Price,
+           s.Nums * s.Price, s.Nums * s.Price, now()
+    from (select m.GoodsID, m.Number - m.CurStoreNums as Nums from sp_MaterialCount(sp_MaterialCountApply.sheetid) m
+          where m.Number is not null and m.Number > m.CurStoreNums) sh
+    join tGoods g on g.GoodsID = sh.GoodsID
+    cross join lateral (select sh.Nums, case when g.BuyPrice > 0 then g.BuyPrice else g.Price end as Price) s
+    order by g.GoodsCode;
+    update tBillOfBuy set AllMoney = t.m, FactAllMoney = t.m, CountAllMoney = t.m, NoPayMoney = t.m
+    from (select coalesce(sum(FactMoney), 0) m from tDetailOfBuy where BillOfBuyID = bill) t
+    where BillOfBuyID = bill;
+end $$;
+
+-- PdCrafRouteEdit: the picked work steps become the steps of a craft route (fee 0)
+create or replace function sp_AddCrafRoute(sid varchar, crafid int) returns void language sql as $$
+    insert into tCrafRouteDetail (CrafID, WorkID, WorkName, EqName, Status, ProductFee, LinupTime, PreparTime, WaitTime,
+                                  ProcessTime, Conveyancetime, KeyWork)
+    select sp_AddCrafRoute.crafid, w.WorkID, w.WorkName, w.EqName, w.Status, 0, w.LineupTime, w.PreparTime, w.WaitTime,
+           w.ProcessTime, w.Conveyancetime, w.Keywork
+    from tWorkPreface w where w.WorkID in (select fnPdIdList(sp_AddCrafRoute.sid)) order by w.WorkID;
+$$;
+
 
 -- ==== Production execution (issue 14) ====
 

@@ -61,3 +61,17 @@ if (typeof ChkCZDate == 'undefined') {
     if (Trim(box.value) != '' && !Cal_datevalid(box.value)) { alert('日期格式：yyyy-mm-dd'); box.focus(); }
   };
 }
+
+// Numeric grid boxes (onblur="check(this)"): an entry that is not a number becomes 0.
+function check(box) {
+  var v = Trim(box.value);
+  if (v == '' || isNaN(Number(v))) box.value = '0';
+}
+// Links that open a page in a dialog (Openmform(url, width, height)).
+function Openmform(url, w, h) { return fnOpenModWinSize(url, '', w || 800, h || 500); }
+// The sum of the boxes whose ids a page lists ('id1,id2,'), for its footer totals.
+function SumBoxes(ids) {
+  var s = 0, a = String(ids || '').split(',');
+  for (var i = 0; i < a.length; i++) { var e = document.getElementById(a[i]); if (e) s += Number(e.value) || 0; }
+  return s;
+}

@@ -210,6 +210,16 @@ namespace IXRIRA.WebComponents
                 this.Columns[i].HeaderText = this.Columns[i].HeaderText.Replace("▼", "");
             }
         }
+        // Mono's DataGrid.LoadViewState reads the control-style slot (9) of its saved state as a column list and
+        // fails with InvalidCastException on every postback once the style changed (kDataGrid_Load sets
+        // HorizontalAlign). The style comes again from the markup and Load on each request, so it is not kept.
+        protected override object SaveViewState()
+        {
+            object[] state = base.SaveViewState() as object[];
+            if (state != null && state.Length > 9 && !(state[9] is object[])) state[9] = null;
+            return state;
+        }
+
         //根据字段排序本kDataGrid
         private void kDataGrid_SortCommand(Object source, DataGridSortCommandEventArgs e)
         {

@@ -271,7 +271,8 @@ public class Produce_PdPlanEdit : PageBase
                     //根据不同的类型选取值
                     TextBox JL = (TextBox)item.FindControl("txNumber");
                     decimal jls = Convert.ToDecimal(JL.Text);
-                    ppd.UpdateSheetDetail(0, code, jls, ((ArrayList)this.ViewState["sumMoney"])[item.ItemIndex].ToString(), colKeyStr2);
+                    decimal price = Convert.ToDecimal(((TextBox)item.FindControl("txPrice")).Text);
+                    ppd.UpdateSheetDetail(price, code, jls, ((TextBox)item.FindControl("txMoneys")).Text, colKeyStr2);
                 }
                 catch
                 {
@@ -709,7 +710,8 @@ public class Produce_PdPlanEdit : PageBase
         if (pp.CreatePdSendWorker(strSheetNo, txSheetID.Value, TempSheetID))
         {
             //更新订单是下达计划
-            pp.SetOrder(txOrderID.Value);
+            if (txOrderID.Value != "")
+                pp.SetOrder(txOrderID.Value);
             ZDClass.Tools.ShowMessage(KPopupWin1, "提示", "派工单已生成成功，现在可以打开派工单进行编辑！", 340, 180);
             if (pp.IsSenderAll(this.txSheetID.Value))
             {

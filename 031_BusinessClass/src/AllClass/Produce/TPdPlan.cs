@@ -55,7 +55,7 @@ namespace Com.Beldador.Storage
                 {
                     for (int i = 0; i < view.Count; i++)
                     {
-                        if (view[i]["NoNums"].ToString().Equals("0"))
+                        if (Convert.ToDecimal(view[i]["NoNums"]) == 0)
                         {
                             this.db.UpdateDataBase("update tProductPlanDetail set status = 1 where DetailID in(" + view[i]["DetailID"].ToString() + ")");
                         }
