@@ -45,7 +45,7 @@ on conflict (ModelID) do nothing;
 -- sheet numbers (TGlobal.GetSheetCode): 10 purchase request, 23 master plan, 24 send-worker (made by a
 -- production request's release), 25 craft route, 26 production request, 30 bill of material, 33 work step
 insert into tSheetCode (Code, CompID, SheetType, SheetName) values
- ('CGSQ', 1, 10, '采购申请单'), ('SCJH', 1, 23, '生产经营计划'), ('PGD', 1, 24, '生产派工单'),
+ ('CG', 1, 10, '采购申请单'), ('SCJH', 1, 23, '生产经营计划'), ('PGD', 1, 24, '生产派工单'),
  ('GYLX', 1, 25, '生产工艺路线'), ('SCQQ', 1, 26, '生产请求单'), ('PLD', 1, 30, '产品配料单'),
  ('GX', 1, 33, '生产工序定义');
 

@@ -1802,7 +1802,7 @@ end $$;
 create or replace function sp_MaterialCount(sheetid int)
 returns table (GoodsCode varchar, GoodsName varchar, Model varchar, Spec varchar, UnitName varchar, GoodsID int,
                Number numeric, CurStoreNums numeric, GoodsType int) language sql stable as $$
-    select g.GoodsCode, g.GoodsName, g.Model, g.Spec, g.UnitName, g.GoodsID, n.Number, g.CurStoreNums, g.GoodsType
+    select g.GoodsCode, g.GoodsName, g.Model, g.Spec, g.UnitName, g.GoodsID, n.Number::numeric(18,4), g.CurStoreNums, g.GoodsType
     from (select i.ProductID as GoodsID, sum(i.Number * d.Number) as Number
           from tProductPlanDetail d
           join tProductInstall b on b.ProductID = d.ProID

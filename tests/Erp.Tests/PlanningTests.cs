@@ -60,4 +60,150 @@ public class PlanningTests
         Assert.Contains("MPP" + U, site.Get("/Produce/PdMainPlanViewPrint.aspx").Html);
         Assert.Contains("MP" + U, site.Get($"/Produce/PdMainPlanEditPrint.aspx?SheetID={id}").Html);
     }
+
+    // ---- 2. production request ----
+
+    /// <summary>A new production request with one product, saved through the page; returns its SheetID.</summary>
+    static int NewRequest(Site site, int goods, string number, string money)
+    {
+        var page = site.Get("/Produce/PdPlanEdit.aspx");
+        string no = page["txSheetNo"];
+        Assert.StartsWith("SCQQ", no);
+        Assert.Equal(no, page["txPNO"]);                   // the batch defaults to the sheet's number
+        page = site.Post(page, "btnAddDetail", ("txTemp", goods.ToString()));
+        page = site.Post(page, "btnSave", ("txDeptID", "1"), ("txDeptName", "总经理室"), ("txStartTime", "2024-03-01"),
+            ("txEndTime", "2024-03-20"), ("txMemo", "请求" + U), (Row(page, "txNumber"), number), (Row(page, "txMoneys"), money));
+        Assert.Contains("数据保存成功", page.Html);
+        return Int(Site.Scalar($"select SheetID from tProductPlan where SheetNo = '{no}'"));
+    }
+
+    [Fact]
+    public void ProductionRequestIsSavedApprovedAndReleased()
+    {
+        var site = new Site();
+        int g = Goods("RQ", 2, 20m);
+        int id = NewRequest(site, g, "10", "200");
+        int detail = Int(Site.Scalar($"select DetailID from tProductPlanDetail where SheetID = {id}"));
+        Assert.Equal(10m, Dec(Site.Scalar($"select NoNums from tProductPlanDetail where DetailID = {detail}")));
+
+        // approve: the price stays, the release column appears
+        var page = site.Post(site.Get($"/Produce/PdPlanEdit.aspx?SheetID={id}"), "btnCheck");
+        Assert.Contains("数据审核成功", page.Html);
+        Assert.Equal(1, Int(Site.Scalar($"select Status from tProductPlan where SheetID = {id}")));
+        Assert.Equal(20m, Dec(Site.Scalar($"select Price from tProductPlanDetail where DetailID = {detail}")));
+
+        // release 4 of 10: a send-worker sheet with that line and quantity
+        page = site.Get($"/Produce/PdPlanEdit.aspx?SheetID={id}");
+        Assert.Contains("btnCreateWork", page.Html);
+        page = site.Post(page, "btnCreateWork", ("chkID", detail.ToString()), (Row(page, "txIsNums"), "4"));
+        Assert.Contains("派工单已生成成功", page.Html);
+        int sw = Int(Site.Scalar($"select SheetID from tSendWorker where PlanID = {id}"));
+        Assert.StartsWith("PGD", (string)Site.Scalar($"select SheetNo from tSendWorker where SheetID = {sw}"));
+        Assert.Equal(0, Int(Site.Scalar($"select Status from tSendWorker where SheetID = {sw}")));
+        Assert.Equal(4m, Dec(Site.Scalar($"select Number from tSendWorkerDetail where SheetID = {sw} and ProductID = {g}")));
+        Assert.Equal(80m, Dec(Site.Scalar($"select Moneys from tSendWorkerDetail where SheetID = {sw}")));
+        Assert.Equal("4.0000|6.0000|0", (string)Site.Scalar($"select IsNums || '|' || NoNums || '|' || status from tProductPlanDetail where DetailID = {detail}"));
+
+        // more than is left is refused; the rest releases the line, and the release and un-approve buttons go
+        page = site.Get($"/Produce/PdPlanEdit.aspx?SheetID={id}");
+        page = site.Post(page, "btnCreateWork", ("chkID", detail.ToString()), (Row(page, "txIsNums"), "7"));
+        Assert.Contains("已下达数量已超过未下达数量", page.Html);
+        page = site.Post(site.Get($"/Produce/PdPlanEdit.aspx?SheetID={id}"), "btnCreateWork", ("chkID", detail.ToString()), (Row(page, "txIsNums"), "6"));
+        Assert.Equal(2, Int(Site.Scalar($"select count(*) from tSendWorker where PlanID = {id}")));
+        Assert.Equal(1, Int(Site.Scalar($"select status from tProductPlanDetail where DetailID = {detail}")));
+        page = site.Get($"/Produce/PdPlanEdit.aspx?SheetID={id}");
+        Assert.Contains("已下达", page.Html);
+        Assert.DoesNotContain("btnCreateWork", page.Html);
+        Assert.DoesNotContain("btnUnCheck", page.Html);
+
+        // the list and its print
+        var list = site.Post(site.Get("/Produce/PdPlanView.aspx"), "btnSerch", ("txPlanNo", (string)Site.Scalar($"select SheetNo from tProductPlan where SheetID = {id}")));
+        Assert.Contains("已审核", list.Html);
+        Assert.Contains("请求" + U, site.Get("/Produce/PdPlanViewPrint.aspx").Html);
+        Assert.Contains("RQ" + U, site.Get($"/Produce/PdPlanEditPrint.aspx?SheetID={id}").Html);
+    }
+
+    [Fact]
+    public void RequestFromSalesOrdersTakesTheirLinesAndMovesTheOrders()
+    {
+        var site = new Site();
+        int g = Goods("SO", 2, 30m);
+        int cust = Int(Site.Scalar($"insert into tCustomer (ShortName) values ('客户{U}') returning CustomerID"));
+        int order = Int(Site.Scalar($"insert into tOrder (OrderNO, CustomerID, CustomerName, Status) values ('SO{U}', {cust}, '客户{U}', 1) returning OrderID"));
+        Site.Exec($"insert into tDetailOfOrder (OrderID, ProcID, GoodsCode, GoodsName, UnitName, Price, Nums, FactMoney) values ({order}, {g}, 'SO{U}', '名SO', '个', 30, 5, 150)");
+        Assert.Contains("SO" + U, site.Get("/Aspx/SelectSale.aspx?IsSingle=1").Html);
+
+        var page = site.Get("/Produce/PdPlanEdit.aspx");
+        string no = page["txSheetNo"];
+        page = site.Post(page, "btnOrderSelect", ("txOrderID", order.ToString()));
+        Assert.Contains("SO" + U, page.Html);
+        Assert.Equal("150", page["txToMoney"]);
+        page = site.Post(page, "btnSave", ("txDeptID", "1"), ("txStartTime", "2024-04-01"), ("txEndTime", "2024-04-09"));
+        int id = Int(Site.Scalar($"select SheetID from tProductPlan where SheetNo = '{no}'"));
+        Assert.Equal(order.ToString(), (string)Site.Scalar($"select OrderIDs from tProductPlan where SheetID = {id}"));
+        Assert.Equal("5.0000|150.0000", (string)Site.Scalar($"select Number || '|' || Moneys from tProductPlanDetail where SheetID = {id}"));
+
+        // approving marks the order planned (6); releasing marks it in production (4)
+        site.Post(site.Get($"/Produce/PdPlanEdit.aspx?SheetID={id}"), "btnCheck");
+        Assert.Equal(6, Int(Site.Scalar($"select Status from tOrder where OrderID = {order}")));
+        page = site.Get($"/Produce/PdPlanEdit.aspx?SheetID={id}");
+        Assert.Contains("SO" + U, page.Html.Substring(page.Html.IndexOf("ddlOrderNo")));
+        int detail = Int(Site.Scalar($"select DetailID from tProductPlanDetail where SheetID = {id}"));
+        site.Post(page, "btnCreateWork", ("chkID", detail.ToString()), (Row(page, "txIsNums"), "5"));
+        Assert.Equal(4, Int(Site.Scalar($"select Status from tOrder where OrderID = {order}")));
+    }
+
+    [Fact]
+    public void MaterialNeedsAreTheBillOfMaterialTimesThePlannedQuantity()
+    {
+        var site = new Site();
+        int p = Goods("MN", 2, 50m), m = Goods("MNM", 0, 3m, 5), a = Goods("MNA", 3, 1m, 100), q = Goods("MNQ", 2, 9m);
+        int ins = Int(Site.Scalar($"insert into tProductInstall (SheetNo, ProductID, ProductNo, ProductName, Number) values ('PLDMN{U}', {p}, 'MN{U}', '名MN', 1) returning InsID"));
+        Site.Exec($"insert into tProductInstallDetail (InsID, ProductID, sourceNo, sourceName, Number, GoodsType) values ({ins}, {m}, 'MNM{U}', '名MNM', 2, 0), ({ins}, {a}, 'MNA{U}', '名MNA', 1, 3)");
+        int id = NewRequest(site, p, "10", "500");
+        Site.Exec($"insert into tProductPlanDetail (SheetID, ProID, ProductNo, ProductName, Number, NoNums) values ({id}, {q}, 'MNQ{U}', '名MNQ', 1, 1)");
+
+        var page = site.Get($"/Produce/PdPlanStat.aspx?SheetID={id}");
+        var rows = Regex.Matches(page.Html, @"<tr[^>]*>\s*<td>(\w+)</td>(.*?)</tr>", RegexOptions.Singleline)
+            .ToDictionary(r => r.Groups[1].Value, r => Regex.Replace(r.Groups[2].Value, "(<[^>]+>)+", "|"));
+        Assert.Contains("|20.0000|5.0000|", rows["MNM" + U]);                 // 2 per product x 10, 5 in stock
+        Assert.Contains("库存不足", rows["MNM" + U]);
+        Assert.Contains("|10.0000|100.0000|", rows["MNA" + U]);
+        Assert.DoesNotContain("库存不足", rows["MNA" + U]);
+        Assert.Contains("此物料未配置", rows["MNQ" + U]);                      // a product without a bill of material
+
+        // 请购: a purchase bill for the shortfall only
+        string buyNo = page["txSheetNo"];
+        page = site.Post(page, "btnBuyApply", ("txBuyMan", "采购员" + U));
+        int bill = Int(Site.Scalar($"select BillOfBuyID from tBillOfBuy where BillNO = '{buyNo}'"));
+        Assert.Equal("采购员" + U, (string)Site.Scalar($"select ApplyPerson from tBillOfBuy where BillOfBuyID = {bill}"));
+        Assert.Equal($"{m}|15.0000|45.0000", (string)Site.Scalar($"select string_agg(GoodsID || '|' || Nums || '|' || FactMoney, ';') from tDetailOfBuy where BillOfBuyID = {bill}"));
+        Assert.Contains("BillOfBuy.aspx", page.Html);
+    }
+
+    [Fact]
+    public void UnapprovingReopensARequestAndApprovedOnesCannotBeDeleted()
+    {
+        var site = new Site();
+        int id = NewRequest(site, Goods("UC", 2, 5m), "3", "15");
+        site.Post(site.Get($"/Produce/PdPlanEdit.aspx?SheetID={id}"), "btnCheck");
+        var page = site.Get($"/Produce/PdPlanEdit.aspx?SheetID={id}");
+        Assert.DoesNotContain("btnSave", page.Html);
+        Assert.Contains("readonly", page.Html.Substring(page.Html.IndexOf("id=\"txPNO\"") - 80, 160).ToLower());
+
+        // an approved request is not deleted from the list
+        var list = site.Get("/Produce/PdPlanView.aspx");
+        list = site.Post(list, "btnDel", ("inputTemp", id.ToString()));
+        Assert.Contains("此单据已审核，不能删除", list.Html);
+        Assert.Equal(1, Int(Site.Scalar($"select count(*) from tProductPlan where SheetID = {id}")));
+
+        // un-approve: editable again, and then it can be deleted with its lines
+        page = site.Post(page, "btnUnCheck");
+        Assert.Contains("反审核成功", page.Html);
+        Assert.Equal(0, Int(Site.Scalar($"select Status from tProductPlan where SheetID = {id}")));
+        Assert.Contains("btnSave", site.Get($"/Produce/PdPlanEdit.aspx?SheetID={id}").Html);
+        site.Post(site.Get("/Produce/PdPlanView.aspx"), "btnDel", ("inputTemp", id.ToString()));
+        Assert.Equal(0, Int(Site.Scalar($"select count(*) from tProductPlanDetail where SheetID = {id}")));
+        Assert.Equal(0, Int(Site.Scalar($"select count(*) from tProductPlan where SheetID = {id}")));
+    }
 }
