@@ -181,6 +181,155 @@ public class PlanningTests
         Assert.Contains("BillOfBuy.aspx", page.Html);
     }
 
+    // ---- 3. work steps ----
+
+    static int WorkStep(Site site, string name, string eqId = "", string eqName = "")
+    {
+        var page = site.Get("/Produce/PdWorkPrefaceEdit.aspx");
+        Assert.StartsWith("GX", page["txPrefaceNO"]);
+        page = site.Post(page, "SaveImageButton", ("txPrefaceNO", name + U), ("txPrefaceName", "名" + name + U), ("txWCenter", "一车间"),
+            ("txJTime", "30"), ("txEqID", eqId), ("txEqName", eqName));
+        Assert.Contains("保存成功", page.Html);
+        return Int(Site.Scalar($"select WorkID from tWorkPreface where WorkNo = '{name}{U}'"));
+    }
+
+    [Fact]
+    public void WorkStepsAreDefinedWithTheirEquipmentEditedAndDeleted()
+    {
+        var site = new Site();
+        int eq = Int(Site.Scalar($"insert into tEquipmentsDoc (EqNo, EqName, Status) values ('EQ{U}', '车床{U}', 1) returning EqID"));
+        Assert.Contains("车床" + U, site.Get("/Aspx/SelectEquipmentsDoc.aspx?IsSingle=0").Html);
+        int w = WorkStep(site, "WS", eq.ToString(), "车床" + U);
+        Assert.Equal($"{eq}|车床{U}|30", (string)Site.Scalar($"select EqID || '|' || EqName || '|' || ProcessTime from tWorkPreface where WorkID = {w}"));
+
+        var page = site.Get($"/Produce/PdWorkPrefaceEdit.aspx?num={w}");
+        Assert.Equal("车床" + U, page["txEqName"]);
+        site.Post(page, "SaveImageButton", ("txJTime", "45"));
+        Assert.Equal("45", (string)Site.Scalar($"select ProcessTime from tWorkPreface where WorkID = {w}"));
+
+        var list = site.Post(site.Get("/Produce/PdWorkPreface.aspx"), "SearchImageButton", ("txPrefaceNO", "WS" + U));
+        Assert.Contains("名WS" + U, list.Html);
+        Assert.Contains("名WS" + U, site.Post(site.Get("/Produce/SelectWorkPreface.aspx"), "SearchImageButton", ("txPrefaceNO", "WS" + U)).Html);
+        site.Post(list, "DelImageButton", ("txTemp", w.ToString()));
+        Assert.Equal(0, Int(Site.Scalar($"select count(*) from tWorkPreface where WorkID = {w}")));
+    }
+
+    // ---- 4. craft routes ----
+
+    [Fact]
+    public void CraftRouteTakesStepsWithFeesAndAProductTakesOneRoute()
+    {
+        var site = new Site();
+        int p = Goods("CR", 2, 80m);
+        int w1 = WorkStep(site, "CRA"), w2 = WorkStep(site, "CRB"), w3 = WorkStep(site, "CRC");
+        var page = site.Get("/Produce/PdCrafRouteEdit.aspx");
+        string no = page["txNO"];
+        Assert.StartsWith("GYLX", no);
+        var product = new[] { ("txProductID", p.ToString()), ("txProNo", "CR" + U), ("txPName", "名CR"), ("txUnit", "个") };
+        page = site.Post(page, "btnSelectPName", product);
+        Assert.DoesNotContain("已配置了工艺路线", page.Html);
+        page = site.Post(page, "btnAddDetail", ("txTemp", $"{w1},{w2}"));
+        Assert.Contains("名CRB" + U, page.Html);
+        page = site.Post(page, "btnSave", ("txWName", "路线" + U), ("txToFee", "5.5"), (Row(page, "txPFee", 0), "2"), (Row(page, "txPFee", 1), "3.5"));
+        Assert.Contains("数据保存成功", page.Html);
+        int id = Int(Site.Scalar($"select CrafID from tCrafRoute where CrafNo = '{no}'"));
+        Assert.Equal("2.0000,3.5000", (string)Site.Scalar($"select string_agg(ProductFee::text, ',' order by ProductFee) from tCrafRouteDetail where CrafID = {id}"));
+
+        // a step added later through sp_AddCrafRoute; the route's fee is the sum of its steps' fees
+        page = site.Get($"/Produce/PdCrafRouteEdit.aspx?SheetID={id}");
+        page = site.Post(page, "btnAddDetail", ("txTemp", w3.ToString()));
+        Assert.Equal(w3, Int(Site.Scalar($"select WorkID from tCrafRouteDetail where CrafID = {id} and WorkName = '名CRC{U}'")));
+        page = site.Post(page, "btnSave", (Row(page, "txPFee", 2), "4"), ("txToFee", "9.5"));   // the page's script keeps the total
+        Assert.Equal("9.5", page["txToFee"]);                                                      // the saved steps' sum
+        Assert.Equal(9.5m, Dec(Site.Scalar($"select ToFee from tCrafRoute where CrafID = {id}")));
+
+        // the product already has its route
+        page = site.Post(site.Get("/Produce/PdCrafRouteEdit.aspx"), "btnSelectPName", product);
+        Assert.Contains("此产品已配置了工艺路线", page.Html);
+
+        var list = site.Post(site.Get("/Produce/PdCrafRouteView.aspx"), "btnSerch", ("txProductNo", "CR" + U));
+        Assert.Contains("路线" + U, list.Html);
+        Assert.Contains("路线" + U, site.Get("/Produce/PdCrafRouteViewPrint.aspx").Html);
+        Assert.Contains("名CRC" + U, site.Get($"/Produce/PdCrafRouteEditPrint.aspx?SheetID={id}").Html);
+        site.Post(list, "btnDel", ("inputTemp", id.ToString()));
+        Assert.Equal(0, Int(Site.Scalar($"select count(*) from tCrafRouteDetail where CrafID = {id}")));
+    }
+
+    // ---- 5. bills of material ----
+
+    [Fact]
+    public void BillOfMaterialHoldsMaterialsAndPartsAndAProductTakesOne()
+    {
+        var site = new Site();
+        int p = Goods("BM", 2, 60m), m = Goods("BMM", 0, 2m), a = Goods("BMA", 3, 1m), m2 = Goods("BMN", 1, 4m);
+        var page = site.Get("/Produce/ProductInstallEdit.aspx");
+        string no = page["txSheetNo"];
+        Assert.StartsWith("PLD", no);
+        var product = new[] { ("txProductID", p.ToString()), ("txProductNo", "BM" + U), ("txProductName", "名BM"), ("txUnit", "个") };
+        page = site.Post(page, "btnSelect", product);
+        page = site.Post(page, "btAddSource", ("txTemp", m.ToString()));
+        page = site.Post(page, "btAddPack", ("txTemp", a.ToString()));
+        page = site.Post(page, "tbSave", ("txMemo", "配料" + U), (Row(page, "txNumberEdit"), "2.5"), (Row(page, "txNumberPack"), "4"));
+        Assert.Contains("数据保存成功", page.Html);
+        int ins = Int(Site.Scalar($"select InsID from tProductInstall where SheetNo = '{no}'"));
+        Assert.Equal($"{m}:2.5000:0;{a}:4.0000:3", (string)Site.Scalar($"select string_agg(ProductID || ':' || Number || ':' || GoodsType, ';' order by GoodsType) from tProductInstallDetail where InsID = {ins}"));
+
+        // edit: another material, new quantities
+        page = site.Get($"/Produce/ProductInstallEdit.aspx?InsID={ins}");
+        page = site.Post(page, "btAddSource", ("txTemp", m2.ToString()));
+        page = site.Post(page, "tbSave", (Row(page, "txNumberEdit", 0), "3"), (Row(page, "txNumberEdit", 1), "1"));
+        Assert.Equal("0:3.0000;1:1.0000;3:4.0000", (string)Site.Scalar($"select string_agg(GoodsType || ':' || Number, ';' order by GoodsType) from tProductInstallDetail where InsID = {ins}"));
+
+        // one bill of material per product
+        page = site.Post(site.Get("/Produce/ProductInstallEdit.aspx"), "btnSelect", product);
+        Assert.Contains("此产品已配置了", page.Html);
+        Assert.Equal("", page["txProductNo"]);
+
+        var list = site.Post(site.Get("/Produce/ProductInstallView.aspx"), "tbSerch", ("productNotb", "BM" + U));
+        Assert.Contains(no, list.Html);
+        Assert.Contains(no, site.Get("/Produce/ProductInstallViewPrint.aspx").Html);
+        Assert.Contains("名BMN", site.Get($"/Produce/ProductInstallEditPrint.aspx?SheetID={ins}").Html);
+    }
+
+    // ---- 6. purchase requests ----
+
+    [Fact]
+    public void PurchaseRequestIsEnteredApprovedAndThenKept()
+    {
+        var site = new Site();
+        int g = Goods("PR", 0, 6m, 2);
+        int sup = Int(Site.Scalar($"insert into tCustomer (ShortName, Type) values ('供应商{U}', 0) returning CustomerID"));
+        Assert.Contains("供应商" + U, site.Get("/Aspx/SelectCustomer.aspx?IsSingle=0").Html);
+        var page = site.Get("/Produce/BuyApplyEdit.aspx");
+        string no = page["txSheetNo"];
+        Assert.StartsWith("CG", no);
+        page = site.Post(page, "btAddSource", ("txTemp", g.ToString()));
+        page = site.Post(page, "btnSave", ("ddlDept", "1"), ("txApplyMan", "申请人" + U), ("txReason", "缺料"),
+            ("txToMoney", "60"), (Row(page, "txUseNumber"), "8"), (Row(page, "txNumberEdit"), "10"), (Row(page, "txMoneys"), "60"));
+        Assert.Contains("数据保存成功", page.Html);                       // no supplier yet
+        int id = Int(Site.Scalar($"select SheetID from tBuyApply where SheetNo = '{no}'"));
+        Assert.Equal("1|60.0000", (string)Site.Scalar($"select DeptID || '|' || TotalMoney from tBuyApply where SheetID = {id} and SupplierID is null"));
+        Assert.Equal("8.0000|10.0000|2.0000", (string)Site.Scalar($"select UseNumber || '|' || Number || '|' || CurStoreNums from tBuyApplyDetail where SheetID = {id}"));
+
+        // edit: the supplier; the amount is price x purchase quantity (not the requested one); the total is the lines' sum
+        page = site.Get($"/Produce/BuyApplyEdit.aspx?SheetID={id}");
+        page = site.Post(page, "btnSave", ("txSupplierID", sup.ToString()), ("txSupplierName", "供应商" + U), (Row(page, "txPrice"), "7"), (Row(page, "txNumberEdit"), "12"));
+        Assert.Equal($"84.0000|84.0000|{sup}", (string)Site.Scalar($"select d.Moneys || '|' || a.TotalMoney || '|' || a.SupplierID from tBuyApplyDetail d join tBuyApply a on a.SheetID = d.SheetID where d.SheetID = {id}"));
+
+        // approve; an approved request is read-only and is not deleted
+        page = site.Post(site.Get($"/Produce/BuyApplyEdit.aspx?SheetID={id}"), "btnCheck");
+        Assert.Contains("审核成功", page.Html);
+        Assert.Equal(1, Int(Site.Scalar($"select Status from tBuyApply where SheetID = {id}")));
+        Assert.DoesNotContain("btnSave", site.Get($"/Produce/BuyApplyEdit.aspx?SheetID={id}").Html);
+        var list = site.Post(site.Get("/Produce/BuyApplyView.aspx"), "tbSerch", ("txSheetNo", no));
+        Assert.Contains("已审核", list.Html);
+        list = site.Post(list, "btnDel", ("InputTemp", id.ToString()));
+        Assert.Equal(1, Int(Site.Scalar($"select count(*) from tBuyApply where SheetID = {id}")));
+        Assert.Contains("申请人" + U, site.Get("/Produce/BuyApplyViewPrint.aspx").Html);
+        Assert.Contains("PR" + U, site.Get($"/Produce/BuyApplyEditPrint.aspx?SheetID={id}").Html);
+        Assert.Contains(no, site.Get("/Aspx/SelectBuyApply.aspx?IsSingle=1").Html);
+    }
+
     [Fact]
     public void UnapprovingReopensARequestAndApprovedOnesCannotBeDeleted()
     {

@@ -193,7 +193,7 @@ public partial class Produce_PdCrafRouteEdit : PageBase
             TextBox PriceTemp = (TextBox)DataItem.FindControl("txPFee");
             string fee = PriceTemp.Text;
             string ID = DataItem.Cells[1].Text;
-            if (ID != KDataGrid1.HideText)
+            if (ID != KDataGrid1.HideText && ID != "")
             {
                 cfd.UpdateSheetDetail(fee, ID);
 

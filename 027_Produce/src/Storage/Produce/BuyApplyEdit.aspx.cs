@@ -386,7 +386,7 @@ public partial class Produce_BuyApplyEdit : PageBase
         ba.DeptID = ddlDept.SelectedValue;
         ba.Memo = txMemo.Text;
 
-        ba.SupplierID = txSupplierID.Value;
+        ba.SupplierID = txSupplierID.Value == "" ? "null" : txSupplierID.Value;
         ba.SupplierName = txSupplierName.Text;
         ba.GetGoodsDate = txGetGoodsDate.Text == "" ? "null" : "'" + txGetGoodsDate.Text + "'";
 
@@ -406,7 +406,7 @@ public partial class Produce_BuyApplyEdit : PageBase
         ba.DeptID = ddlDept.SelectedValue;
         ba.Memo = txMemo.Text;
 
-        ba.SupplierID = txSupplierID.Value;
+        ba.SupplierID = txSupplierID.Value == "" ? "null" : txSupplierID.Value;
         ba.SupplierName = txSupplierName.Text;
         ba.GetGoodsDate = txGetGoodsDate.Text == "" ? "null" : "'" + txGetGoodsDate.Text + "'";
 

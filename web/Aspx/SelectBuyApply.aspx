@@ -1,0 +1,41 @@
+<%@ Page Language="C#" Inherits="Aspx_SelectBuyApply" %>
+<%@ Register TagPrefix="kc" Namespace="IXRIRA.WebComponents" Assembly="Erp" %>
+<html>
+<head><title>选择采购申请单</title><base target="_self" /><script src="../js/common.js"></script></head>
+<body>
+<form id="Form1" runat="server">
+<input type="hidden" id="txTemp" runat="server" />
+申请单号 <asp:TextBox ID="txSheetNo" runat="server" Width="100" />
+申请日期 <asp:TextBox ID="txDate" runat="server" Width="90" />
+状态 <asp:DropDownList ID="ddlStatus" runat="server">
+  <asp:ListItem Text="所有的" /><asp:ListItem Text="未审核" /><asp:ListItem Text="已审核" />
+</asp:DropDownList>
+<asp:ImageButton ID="tbSerch" runat="server" AlternateText="查询" />
+<kc:kDataGrid ID="KDataGrid1" runat="server" AutoGenerateColumns="false" Width="100%">
+  <Columns>
+    <asp:TemplateColumn HeaderText="选择"><ItemTemplate><asp:Label ID="lblchoice" runat="server" /></ItemTemplate></asp:TemplateColumn>
+    <asp:BoundColumn DataField="SheetID" Visible="false" />
+    <asp:BoundColumn DataField="SheetNo" HeaderText="申请单号" />
+    <asp:BoundColumn DataField="ApplyTime" HeaderText="申请日期" DataFormatString="{0:yyyy-MM-dd}" />
+    <asp:BoundColumn DataField="BuyReason" HeaderText="采购原因" />
+    <asp:BoundColumn DataField="DeptName" HeaderText="申请部门" />
+    <asp:BoundColumn DataField="ApplyPerson" HeaderText="申请人" />
+    <asp:BoundColumn DataField="TablePerson" HeaderText="制单人" />
+    <asp:BoundColumn DataField="WriteTime" HeaderText="制单日期" DataFormatString="{0:yyyy-MM-dd}" />
+    <asp:BoundColumn DataField="CheckPerson" HeaderText="审核人" />
+    <asp:BoundColumn DataField="CheckTime" HeaderText="审核日期" DataFormatString="{0:yyyy-MM-dd}" />
+    <asp:BoundColumn DataField="TotalMoney" HeaderText="总金额" />
+    <asp:BoundColumn DataField="Status" Visible="false" />
+    <asp:BoundColumn DataField="Memo" HeaderText="备注" />
+  </Columns>
+</kc:kDataGrid>
+<kc:kProcPage ID="KProcPage1" runat="server" />
+<asp:Panel ID="SelectPanel" runat="server" Visible="false">
+  <input type="checkbox" onclick="var c=document.getElementsByName('chkID');for(var i=0;i<c.length;i++)c[i].checked=this.checked;" />全选
+</asp:Panel>
+<asp:ImageButton ID="btnOk" runat="server" AlternateText="确定" />
+<input type="button" value="关闭" onclick="window.close();" />
+<kc:kPopupWin ID="KPopupWin1" runat="server" Width="300" Height="200" />
+</form>
+</body>
+</html>

@@ -1,0 +1,36 @@
+<%@ Page Language="C#" Inherits="Produce_ProductInstallView" %>
+<%@ Register TagPrefix="kc" Namespace="IXRIRA.WebComponents" Assembly="Erp" %>
+<%@ Register TagPrefix="xi" Namespace="xImageButton" Assembly="Erp" %>
+<html>
+<head><title>产品配料单</title><script src="../js/common.js"></script></head>
+<body>
+<form id="Form1" runat="server">
+<input type="hidden" id="inputTemp" runat="server" />
+<input type="hidden" id="txDbClick" runat="server" />
+<h4><asp:Label ID="labSheetName" runat="server" /></h4>
+产品编号 <asp:TextBox ID="productNotb" runat="server" Width="100" />
+产品名称 <asp:TextBox ID="productNametb" runat="server" Width="100" />
+<asp:ImageButton ID="tbSerch" runat="server" AlternateText="查询" />
+<div>
+  <xi:MouseImage ID="btnAdd" runat="server" AlternateText="新增" OnClientClick="OnGridFoucsDbClick(this,'../Css/modalWin.htm?page=../Produce/ProductInstallEdit.aspx',800,530,'txDbClick');return false;" />
+  <img id="btnEdit" runat="server" alt="修改" onclick="if(document.all.inputTemp.value==''){alert('请选择单据！');return false;}OnGridFoucsDbClick(this,'../Css/modalWin.htm?page=../Produce/ProductInstallEdit.aspx?InsID='+document.all.inputTemp.value,800,530,'txDbClick');" />
+  <asp:ImageButton ID="tbDel" runat="server" AlternateText="删除" OnClientClick="return confirm('你确定要删除此单据吗？');" />
+  <img alt="打印" onclick="window.open('ProductInstallViewPrint.aspx');" />
+</div>
+<kc:kDataGrid ID="KDataGrid1" runat="server" AutoGenerateColumns="false" ShowFooter="true" Width="100%">
+  <Columns>
+    <asp:BoundColumn DataField="SheetNo" HeaderText="配料单号" />
+    <asp:BoundColumn DataField="InsID" Visible="false" />
+    <asp:BoundColumn DataField="ProductNo" HeaderText="产品编号" />
+    <asp:BoundColumn DataField="ProductName" HeaderText="产品名称" />
+    <asp:BoundColumn DataField="Spec" HeaderText="规格" />
+    <asp:BoundColumn DataField="Unit" HeaderText="单位" />
+    <asp:BoundColumn DataField="Number" HeaderText="数量" />
+    <asp:BoundColumn DataField="Memo" HeaderText="备注" />
+  </Columns>
+</kc:kDataGrid>
+<kc:kProcPage ID="KProcPage1" runat="server" />
+<kc:kPopupWin ID="KPopupWin1" runat="server" Width="300" Height="200" />
+</form>
+</body>
+</html>
