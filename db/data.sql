@@ -53,8 +53,7 @@ insert into tSheetCode (Code, CompID, SheetType, SheetName) values
 
 -- ==== Production cost (issue 15) ====
 insert into tModel (ModelID, ModelName, PModelID, URL, OrderNums) values
- (22007, '生产成本核算', 22, '../Produce/PdCostOfProductView.aspx', 20),
- (22020, '生产成本核算图表', 22, '../Produce/PdCostOfProductChart.aspx', 21)
+ (22007, '生产成本核算', 22, '../Produce/PdCostOfProductView.aspx', 20)
 on conflict (ModelID) do nothing;
 insert into tSheetCode (Code, CompID, SheetType, SheetName) values ('CBHS', 1, 29, '生产成本核算');
 

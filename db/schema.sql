@@ -1865,6 +1865,55 @@ $$;
 -- ==== Production execution (issue 14) ====
 
 -- ==== Production cost (issue 15) ====
+-- The material issued for a batch (pNo): the lines of the approved get-material sheets (tGetMaterial.Status 1),
+-- each worth its quantity x price, of a kind: 1 raw and semi-finished (normal issue, GoodsType < 2), 2 parts
+-- (normal issue, GoodsType 3), 3 raw over-issued (TakeoutType 1).
+create or replace function fnPdCostMaterial(pno varchar)
+returns table (CostType int, GoodsID int, GoodsCode varchar, GoodsName varchar, Model varchar, Spec varchar, UnitName varchar,
+               OutNums numeric, Price numeric) language sql stable as $$
+    select case when g.TakeoutType = 1 then 3 when d.GoodsType = 3 then 2 else 1 end,
+           d.GoodsID, d.GoodsCode, d.GoodsName, d.Model, d.Spec, d.UnitName, d.OutNums, d.Price
+    from tGetMaterial g join tGetMaterialDetail d on d.BillOfTakeoutID = g.BillOfTakeoutID
+    where g.pNo = fnPdCostMaterial.pno and g.Status = 1
+      and (g.TakeoutType = 1 or coalesce(d.GoodsType, 0) < 2 or d.GoodsType = 3);
+$$;
+
+-- PdCostOfProductEdit "核算": the cost of a batch. Material1..3 as above and Material their sum; Calc the piece
+-- wages of its approved piece-work sheets (tCalcSheet.Status 1); Eq the manufacturing cost: each planned product's
+-- quantity x the fee of its craft route; AllCost = Material + Calc + Eq; Sale the planned lines' amount; Cost = Sale - AllCost.
+create or replace function sp_CostOfProduct(pno varchar)
+returns table (pNo varchar, Material1 numeric, Material2 numeric, Material3 numeric, Material numeric, Calc numeric, Eq numeric,
+               AllCost numeric, Sale numeric, Cost numeric) language sql stable as $$
+    with m as (select coalesce(sum(OutNums * Price) filter (where CostType = 1), 0)::numeric(18,4) as m1,
+                      coalesce(sum(OutNums * Price) filter (where CostType = 2), 0)::numeric(18,4) as m2,
+                      coalesce(sum(OutNums * Price) filter (where CostType = 3), 0)::numeric(18,4) as m3
+               from fnPdCostMaterial(sp_CostOfProduct.pno)),
+         c as (select coalesce(sum(d.ManFee), 0)::numeric(18,4) as calc
+               from tCalcSheet s join tCalcSheetDetail d on d.SheetID = s.SheetID
+               where s.pNo = sp_CostOfProduct.pno and s.Status = 1),
+         p as (select coalesce(sum(d.Number * coalesce((select r.ToFee from tCrafRoute r where r.ProductID = d.ProID
+                                                        order by r.CrafID limit 1), 0)), 0)::numeric(18,4) as eq,
+                      coalesce(sum(d.Moneys), 0)::numeric(18,4) as sale
+               from tProductPlan pl join tProductPlanDetail d on d.SheetID = pl.SheetID
+               where pl.PNO = sp_CostOfProduct.pno)
+    select sp_CostOfProduct.pno, m.m1, m.m2, m.m3, m.m1 + m.m2 + m.m3, c.calc, p.eq,
+           m.m1 + m.m2 + m.m3 + c.calc + p.eq, p.sale, p.sale - (m.m1 + m.m2 + m.m3 + c.calc + p.eq)
+    from m, c, p;
+$$;
+
+-- PdCostOfProductStat: the material behind a figure of the cost sheet, per goods and price
+-- (CostType 0 all, 1 raw, 2 parts, 3 over-issued); 金额 sums to that figure.
+create or replace function sp_CostOfProductDetail(pno varchar, costtype int)
+returns table ("货品编号" varchar, "货品名称" varchar, "型号" varchar, "规格" varchar, "单位" varchar,
+               "数量" numeric, "单价" numeric, "金额" numeric) language sql stable as $$
+    select m.GoodsCode, m.GoodsName, m.Model, m.Spec, m.UnitName, sum(m.OutNums)::numeric(18,4), m.Price,
+           sum(m.OutNums * m.Price)::numeric(18,4)
+    from fnPdCostMaterial(sp_CostOfProductDetail.pno) m
+    where sp_CostOfProductDetail.costtype = 0 or m.CostType = sp_CostOfProductDetail.costtype
+    group by m.GoodsID, m.GoodsCode, m.GoodsName, m.Model, m.Spec, m.UnitName, m.Price
+    order by m.GoodsCode, m.Price;
+$$;
+
 
 -- ==== Quality (issue 16) ====
 

@@ -39,6 +39,12 @@ public partial class Produce_PdCostOfProductChart : PageBase
         string dsName = "ChartDataSet";
         DataSet ds = null;
         object chartData = Cache[dsName];
+        // the cost list last shown (PdCostOfProductView) is newer than the cached one
+        if (TPdCostOfProduct.Dsprint != null && TPdCostOfProduct.Dsprint.Tables[0].Columns.Contains("CostMaterial"))
+        {
+            Cache.Insert(dsName, TPdCostOfProduct.Dsprint);
+            return TPdCostOfProduct.Dsprint;
+        }
 
         if (chartData != null)
         {
