@@ -331,6 +331,27 @@ public class PlanningTests
     }
 
     [Fact]
+    public void PlanningPagesOpenFromTheMenuAndFollowTheRights()
+    {
+        var menu = new Site().Get("/Main/menu.aspx").Html;
+        foreach (var url in new[] { "PdMainPlanView", "PdPlanView", "PdWorkPreface", "PdCrafRouteView", "ProductInstallView", "BuyApplyView", "PdCostOfProductView" })
+            Assert.Contains($"../Produce/{url}.aspx", menu);
+
+        // today's desk lists the requests made today
+        var site = new Site();
+        int id = NewRequest(site, Goods("DK", 2, 1m), "1", "1");
+        Assert.Contains((string)Site.Scalar($"select SheetNo from tProductPlan where SheetID = {id}"), site.Get("/Erpdesk.aspx").Html);
+
+        // a worker with no right on the production modules: buttons refuse, saving is hidden
+        int emp = Int(Site.Scalar($"insert into tEmployee (CompID, DeptID, EmpNO, EmpName, Account, Type, EnabledFlag, cEmpID) values (1, 1, 'N{U}', '无权{U}', 'n{U}', 1, 1, 1) returning EmpID"));
+        var clerk = new Site(emp);
+        var list = clerk.Get("/Produce/PdPlanView.aspx");
+        Assert.Matches("id=\"btnAdd\"[^>]*对不起！您没有权限", list.Html);
+        Assert.DoesNotContain("btnSave", clerk.Get($"/Produce/PdPlanEdit.aspx?SheetID={id}").Html);
+        Assert.DoesNotContain("btnSave", clerk.Get("/Produce/PdMainPlanEdit.aspx").Html);
+    }
+
+    [Fact]
     public void UnapprovingReopensARequestAndApprovedOnesCannotBeDeleted()
     {
         var site = new Site();
