@@ -21,6 +21,26 @@ insert into tModel (ModelID, ModelName, PModelID, OrderNums) values
 -- ==== Base data (issue 6) ====
 
 -- ==== Organisation, settings, staff (issue 7) ====
+-- pages of 系统设置 and 人力资源; the ModelIDs are the ones the pages check (TGlobal.HaveRight), except
+-- the pages that check another module's right (RetailStoreroom: 11020, DataClear: 11032) or none (Back_Database),
+-- which get menu rows of their own
+insert into tModel (ModelID, ModelName, PModelID, URL, OrderNums) values
+ (11001, '公司档案', 11, '../Config/TCompany.aspx', 1),
+ (11002, '部门档案', 11, '../Config/TDepartment.aspx', 2),
+ (11003, '系统用户', 11, '../Config/TEmployee.aspx', 3),
+ (11004, '仓库档案', 11, '../Config/StoreHouse.aspx', 4),
+ (11007, '单据编号设置', 11, '../Config/SheetCode.aspx', 7),
+ (11008, '区域档案', 11, '../Config/tArea.aspx', 8),
+ (11040, '公文头设置', 11, '../Config/DocHead.aspx', 40),
+ (11051, '公司列表', 11, '../Config/Company.aspx', 51),
+ (11052, '部门树形档案', 11, '../Config/DeptDoc.aspx', 52),
+ (11053, '仓库权限', 11, '../Config/RetailStoreroom.aspx', 53),
+ (11054, '数据备份', 11, '../Config/Back_Database.aspx', 54),
+ (11055, '业务数据清理', 11, '../Config/DataClear.aspx', 55),
+ (23002, '员工档案', 23, '../Humanres/EmployeeView.aspx', 2)
+on conflict (ModelID) do nothing;
+-- the system-user form (TEmpInPut) always stores a birthday and reads it back with DateTime.Parse
+update tEmployee set Birthday = '1980-01-01' where Account = 'admin' and Birthday is null;
 
 -- ==== Purchasing (issue 8) ====
 
@@ -31,6 +51,23 @@ insert into tModel (ModelID, ModelName, PModelID, OrderNums) values
 -- ==== Sales statistics (issue 11) ====
 
 -- ==== Finance (issue 12) ====
+-- finance pages under 财务管理 (18); the pages check 18001 receivables/receipts, 18002 sales-bill receipts,
+-- 18003 payables/payments, 18004 unpaid purchase bills, 18008 collection reports
+insert into tModel (ModelID, ModelName, PModelID, URL, OrderNums) values
+ (18001, '应收账款', 18, '../Finance/custaccept.aspx', 1),
+ (18002, '销售单收款', 18, '../Finance/selllist.aspx', 2),
+ (18005, '客户收款', 18, '../Finance/ReceiveList.aspx', 3),
+ (18006, '收款审核', 18, '../Finance/ReceiveList.aspx?Check=1', 4),
+ (18007, '收款销账', 18, '../Finance/SellMoneyClear.aspx', 5),
+ (18003, '应付账款', 18, '../Finance/custpay.aspx', 6),
+ (18010, '采购单付款', 18, '../Finance/StockList.aspx', 7),
+ (18004, '未付清采购单', 18, '../Finance/StockCheck.aspx', 8),
+ (18008, '回款统计', 18, '../Finance/SellReport.aspx', 9),
+ (18011, '回款统计表', 18, '../Finance/ReportList.aspx', 10),
+ (18012, '发票登记', 18, '../Finance/SelectFP.aspx', 11),
+ (18013, '费用单', 18, '../Finance/SelectFYD.aspx', 12);
+-- gathering types (收款/付款方式, tBaseData DataType 6 = TGlobal.C_GathType): receipts and payments need one
+insert into tBaseData (DataValue, DataType, Enabled) values ('现金', 6, 1), ('银行转帐', 6, 1);
 
 -- ==== Production planning (issue 13) ====
 -- sub-modules of 生产管理 (22); the ModelIDs are the ones the pages check (BuyApply* checks 22008)

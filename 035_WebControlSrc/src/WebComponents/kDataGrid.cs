@@ -108,6 +108,19 @@ namespace IXRIRA.WebComponents
             this.ItemDataBound += new DataGridItemEventHandler(this.kDataGrid_ItemDataBound);
         }
 
+        // Mono's DataGrid saves the control style (HorizontalAlign set in Load) in view-state slot 9 but reads
+        // it from slot 8 and then takes slot 9 for columns (InvalidCastException on postback): restore it here.
+        protected override void LoadViewState(object savedState)
+        {
+            object[] state = savedState as object[];
+            if (state == null || state.Length < 10 || state[9] == null) { base.LoadViewState(savedState); return; }
+            object controlStyle = state[9];
+            state = (object[])state.Clone();
+            state[9] = null;
+            base.LoadViewState(state);
+            ((IStateManager)ControlStyle).LoadViewState(controlStyle);
+        }
+
         private void kDataGrid_Load(System.Object sender, System.EventArgs e)
         {
             this.HorizontalAlign = HorizontalAlign.Center;  //全局置中
@@ -210,16 +223,6 @@ namespace IXRIRA.WebComponents
                 this.Columns[i].HeaderText = this.Columns[i].HeaderText.Replace("▼", "");
             }
         }
-        // Mono's DataGrid.LoadViewState reads the control-style slot (9) of its saved state as a column list and
-        // fails with InvalidCastException on every postback once the style changed (kDataGrid_Load sets
-        // HorizontalAlign). The style comes again from the markup and Load on each request, so it is not kept.
-        protected override object SaveViewState()
-        {
-            object[] state = base.SaveViewState() as object[];
-            if (state != null && state.Length > 9 && !(state[9] is object[])) state[9] = null;
-            return state;
-        }
-
         //根据字段排序本kDataGrid
         private void kDataGrid_SortCommand(Object source, DataGridSortCommandEventArgs e)
         {
