@@ -13,10 +13,10 @@ function CalMoney(p, u, n, m) {
   document.getElementById('SumMoney').value = document.getElementById('txToMoney').value = SumBoxes(TotalMoneyName);
 }
 function SelectSupplier() {
-  var r = fnOpenModWinM('../Css/modalWin.htm?page=../Aspx/SelectCustomer.aspx?IsSingle=0', '');
-  if (r == null || r == '') return;
-  var a = String(r).split('|');
-  document.getElementById('txSupplierID').value = a[0]; document.getElementById('txSupplierName').value = a[2];
+  Pick('../Css/modalWin.htm?page=../Aspx/SelectCustomer.aspx?IsSingle=0', function (r) {
+    var a = r.split('|');
+    document.getElementById('txSupplierID').value = a[0]; document.getElementById('txSupplierName').value = a[2];
+  });
 }
 </script></head>
 <body>
@@ -45,7 +45,7 @@ function SelectSupplier() {
   </tr>
 </table>
 <asp:Panel ID="plQc" runat="server" Visible="false">质检单 <asp:TextBox ID="txQcNo" runat="server" ReadOnly="true" /></asp:Panel>
-<input type="button" id="btAddSource" runat="server" value="添加货品" onclick="var r=fnOpenModWinM('../Css/modalWin.htm?page=../Aspx/SelectProduct.aspx?IsSingle=1&GoodsType=all','');if(r==null||r=='')return;document.all.txTemp.value=r;" />
+<input type="button" id="btAddSource" runat="server" value="添加货品" onclick="Pick('../Css/modalWin.htm?page=../Aspx/SelectProduct.aspx?IsSingle=1&GoodsType=all', function (v) { document.all.txTemp.value = v; __doPostBack('btAddSource', ''); }); return;" />
 <kc:kDataGrid ID="KDataGrid1" runat="server" AutoGenerateColumns="false" ShowFooter="true" Width="100%">
   <Columns>
     <asp:BoundColumn DataField="GoodsNo" HeaderText="编号" />

@@ -8,13 +8,14 @@
 function CalMoney() {
   document.getElementById('SumMoney').value = document.getElementById('txToFee').value = SumBoxes(TotalMoneyName);
 }
+// the product (one route each): the page is posted back to check it
 function SelectProduct() {
-  var r = fnOpenModWinM('../Css/modalWin.htm?page=../Aspx/SelectProduct.aspx?IsSingle=0&GoodsType=2', '');
-  if (r == null || r == '') return false;
-  var a = String(r).split('|');
-  document.getElementById('txProductID').value = a[0]; document.getElementById('txProNo').value = a[1];
-  document.getElementById('txPName').value = a[2]; document.getElementById('txUnit').value = a[5];
-  return true;
+  Pick('../Css/modalWin.htm?page=../Aspx/SelectProduct.aspx?IsSingle=0&GoodsType=2', function (r) {
+    var a = r.split('|');
+    document.getElementById('txProductID').value = a[0]; document.getElementById('txProNo').value = a[1];
+    document.getElementById('txPName').value = a[2]; document.getElementById('txUnit').value = a[5];
+    __doPostBack('btnSelectPName', '');
+  });
 }
 </script></head>
 <body>
@@ -31,7 +32,7 @@ function SelectProduct() {
   </tr>
   <tr>
     <td>产品编号</td><td><asp:TextBox ID="txProNo" runat="server" />
-      <input type="button" id="btnSelectPName" runat="server" value="选择产品" visible="false" onclick="if(!SelectProduct())return;" /></td>
+      <input type="button" id="btnSelectPName" runat="server" value="选择产品" visible="false" onclick="SelectProduct(); return;" /></td>
     <td>单位</td><td><asp:TextBox ID="txUnit" runat="server" /></td>
   </tr>
   <tr>
@@ -39,7 +40,7 @@ function SelectProduct() {
     <td>备注</td><td><asp:TextBox ID="txMemo" runat="server" /></td>
   </tr>
 </table>
-<input type="button" id="btnAddDetail" runat="server" value="添加工序" onclick="var r=fnOpenModWinM('../Css/modalWin.htm?page=../Produce/SelectWorkPreface.aspx','');if(r==null||r=='')return;document.all.txTemp.value=r;" />
+<input type="button" id="btnAddDetail" runat="server" value="添加工序" onclick="Pick('../Css/modalWin.htm?page=../Produce/SelectWorkPreface.aspx', function (v) { document.all.txTemp.value = v; __doPostBack('btnAddDetail', ''); }); return;" />
 <kc:kDataGrid ID="KDataGrid1" runat="server" AutoGenerateColumns="false" ShowFooter="true" Width="100%">
   <Columns>
     <asp:BoundColumn DataField="WorkName" HeaderText="工序名称" />

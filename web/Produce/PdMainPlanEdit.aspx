@@ -32,7 +32,7 @@ function CalMoney(p, n, f, m) {
     <td>备注</td><td><asp:TextBox ID="txMemo" runat="server" /></td>
   </tr>
 </table>
-<input type="button" id="btnAddDetail" runat="server" value="添加产品" onclick="var r=fnOpenModWinM('../Css/modalWin.htm?page=../Aspx/SelectProduct.aspx?IsSingle=1&GoodsType=2','');if(r==null||r=='')return;document.all.txTemp.value=r;" />
+<input type="button" id="btnAddDetail" runat="server" value="添加产品" onclick="Pick('../Css/modalWin.htm?page=../Aspx/SelectProduct.aspx?IsSingle=1&GoodsType=2', function (v) { document.all.txTemp.value = v; __doPostBack('btnAddDetail', ''); }); return;" />
 <kc:kDataGrid ID="KDataGrid1" runat="server" AutoGenerateColumns="false" ShowFooter="true" Width="100%">
   <Columns>
     <asp:BoundColumn DataField="GoodsCode" HeaderText="产品编号" />

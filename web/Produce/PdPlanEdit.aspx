@@ -3,16 +3,11 @@
 <html>
 <head><title>生产请求单</title><script src="../js/common.js"></script>
 <script type="text/javascript">
-function SelectOrders() {
-  var r = fnOpenModWinM('../Css/modalWin.htm?page=../Aspx/SelectSale.aspx?IsSingle=1', '');
-  if (r == null || r == '') return false;
-  document.getElementById('txOrderID').value = r; return true;
-}
 function SelectDept() {
-  var r = fnOpenModWin('../Css/modalWin.htm?page=../Aspx/SelectDepartment.aspx?IsSingle=0', '');
-  if (r == null || r == '') return;
-  var a = String(r).split('|');
-  document.getElementById('txDeptID').value = a[0]; document.getElementById('txDeptName').value = a[2];
+  Pick('../Css/modalWin.htm?page=../Aspx/SelectDepartment.aspx?IsSingle=0', function (r) {
+    var a = r.split('|');
+    document.getElementById('txDeptID').value = a[0]; document.getElementById('txDeptName').value = a[2];
+  });
 }
 </script></head>
 <body>
@@ -26,7 +21,7 @@ function SelectDept() {
   <tr>
     <td>单号</td><td><asp:TextBox ID="txSheetNo" runat="server" ReadOnly="true" /></td>
     <td>客户订单</td><td><asp:DropDownList ID="ddlOrderNo" runat="server" />
-      <input type="button" id="btnOrderSelect" runat="server" value="选择订单" onclick="if(!SelectOrders())return;" />
+      <input type="button" id="btnOrderSelect" runat="server" value="选择订单" onclick="Pick('../Css/modalWin.htm?page=../Aspx/SelectSale.aspx?IsSingle=1', function (v) { document.all.txOrderID.value = v; __doPostBack('btnOrderSelect', ''); }); return;" />
       <input type="button" id="btnOpenOrder" runat="server" value="查看订单" /></td>
     <td>下达部门</td><td><asp:TextBox ID="txDeptName" runat="server" ReadOnly="true" />
       <input type="button" id="btnSelectDept" runat="server" value="选择" onclick="SelectDept();" /></td>
@@ -41,7 +36,7 @@ function SelectDept() {
     <td>备注</td><td colspan="3"><asp:TextBox ID="txMemo" runat="server" Width="300" /></td>
   </tr>
 </table>
-<input type="button" id="btnAddDetail" runat="server" value="添加产品" onclick="var r=fnOpenModWinM('../Css/modalWin.htm?page=../Aspx/SelectProduct.aspx?IsSingle=1&GoodsType=2','');if(r==null||r=='')return;document.all.txTemp.value=r;" />
+<input type="button" id="btnAddDetail" runat="server" value="添加产品" onclick="Pick('../Css/modalWin.htm?page=../Aspx/SelectProduct.aspx?IsSingle=1&GoodsType=2', function (v) { document.all.txTemp.value = v; __doPostBack('btnAddDetail', ''); }); return;" />
 <kc:kDataGrid ID="KDataGrid1" runat="server" AutoGenerateColumns="false" ShowFooter="true" Width="100%">
   <Columns>
     <asp:BoundColumn DataField="ProductNo" HeaderText="产品编号" />

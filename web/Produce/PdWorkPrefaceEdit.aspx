@@ -4,10 +4,10 @@
 <head><title>生产工序定义</title><script src="../js/common.js"></script>
 <script type="text/javascript">
 function SelectEq() {
-  var r = fnOpenModWinM('../Css/modalWin.htm?page=../Aspx/SelectEquipmentsDoc.aspx?IsSingle=0', '');
-  if (r == null || r == '') return;
-  var a = String(r).split('|');
-  document.getElementById('txEqID').value = a[0]; document.getElementById('txEqName').value = a[2];
+  Pick('../Css/modalWin.htm?page=../Aspx/SelectEquipmentsDoc.aspx?IsSingle=0', function (r) {
+    var a = r.split('|');
+    document.getElementById('txEqID').value = a[0]; document.getElementById('txEqName').value = a[2];
+  });
 }
 </script></head>
 <body>

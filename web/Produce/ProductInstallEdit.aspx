@@ -5,19 +5,21 @@
 <script type="text/javascript">
 function CalMoney() { document.getElementById('SumNum').value = SumBoxes(TotalNumName); }
 function CalMoneyPack() { document.getElementById('SumNumPack').value = SumBoxes(TotalNumNamePack); }
+// the product (one bill of material each): the page is posted back to check it
 function SelectProduct() {
-  var r = fnOpenModWinM('../Css/modalWin.htm?page=../Aspx/SelectProduct.aspx?IsSingle=0&GoodsType=2', '');
-  if (r == null || r == '') return false;
-  var a = String(r).split('|');
-  document.getElementById('txProductID').value = a[0]; document.getElementById('txProductNo').value = a[1];
-  document.getElementById('txProductName').value = a[2]; document.getElementById('txSpec').value = a[4];
-  document.getElementById('txUnit').value = a[5];
-  return true;
+  Pick('../Css/modalWin.htm?page=../Aspx/SelectProduct.aspx?IsSingle=0&GoodsType=2', function (r) {
+    var a = r.split('|');
+    document.getElementById('txProductID').value = a[0]; document.getElementById('txProductNo').value = a[1];
+    document.getElementById('txProductName').value = a[2]; document.getElementById('txSpec').value = a[4];
+    document.getElementById('txUnit').value = a[5];
+    __doPostBack('btnSelect', '');
+  });
 }
-function SelectGoods(type) {
-  var r = fnOpenModWinM('../Css/modalWin.htm?page=../Aspx/SelectProduct.aspx?IsSingle=1&GoodsType=' + type, '');
-  if (r == null || r == '') return false;
-  document.getElementById('txTemp').value = r; return true;
+// materials (raw and semi-finished, '01') or parts ('3'), added by the given button
+function SelectGoods(type, button) {
+  Pick('../Css/modalWin.htm?page=../Aspx/SelectProduct.aspx?IsSingle=1&GoodsType=' + type, function (r) {
+    document.getElementById('txTemp').value = r; __doPostBack(button, '');
+  });
 }
 </script></head>
 <body>
@@ -30,7 +32,7 @@ function SelectGoods(type) {
 <table>
   <tr>
     <td>产品编号</td><td><asp:TextBox ID="txProductNo" runat="server" />
-      <input type="button" id="btnSelect" runat="server" value="选择产品" visible="false" onclick="if(!SelectProduct())return;" /></td>
+      <input type="button" id="btnSelect" runat="server" value="选择产品" visible="false" onclick="SelectProduct(); return;" /></td>
     <td>产品名称</td><td><asp:TextBox ID="txProductName" runat="server" /></td>
     <td>规格</td><td><asp:TextBox ID="txSpec" runat="server" /></td>
   </tr>
@@ -40,7 +42,7 @@ function SelectGoods(type) {
     <td>备注</td><td><asp:TextBox ID="txMemo" runat="server" /></td>
   </tr>
 </table>
-<input type="button" id="btAddSource" runat="server" value="添加原料" onclick="if(!SelectGoods('01'))return;" />
+<input type="button" id="btAddSource" runat="server" value="添加原料" onclick="SelectGoods('01', 'btAddSource'); return;" />
 <kc:kDataGrid ID="KDataGrid1" runat="server" AutoGenerateColumns="false" ShowFooter="true" Width="100%">
   <Columns>
     <asp:BoundColumn DataField="sourceNo" HeaderText="原料编号" />
@@ -55,7 +57,7 @@ function SelectGoods(type) {
     <asp:ButtonColumn CommandName="Delete" Text="删除" HeaderText="删除" />
   </Columns>
 </kc:kDataGrid>
-<input type="button" id="btAddPack" runat="server" value="添加配件" onclick="if(!SelectGoods('3'))return;" />
+<input type="button" id="btAddPack" runat="server" value="添加配件" onclick="SelectGoods('3', 'btAddPack'); return;" />
 <kc:kDataGrid ID="KDataGrid2" runat="server" AutoGenerateColumns="false" ShowFooter="true" Width="100%">
   <Columns>
     <asp:BoundColumn DataField="sourceNo" HeaderText="配件编号" />

@@ -93,3 +93,8 @@ function SumBoxes(ids) {
   for (var i = 0; i < a.length; i++) { var e = document.getElementById(a[i]); if (e) s += Number(e.value) || 0; }
   return s;
 }
+// A picker dialog: fn gets its answer (window.returnValue) once it is closed, unless it was cancelled.
+function Pick(url, fn) {
+  var r = fnOpenModWinM(url, '');
+  afterDialogRun(function (v) { if (v != null && v !== '') fn(String(v)); }, r);
+}
