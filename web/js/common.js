@@ -83,3 +83,22 @@ function Cal_datevalid(s) {
   if (s && s.value !== undefined) s = s.value;
   return /^\d{4}[-\/]\d{1,2}[-\/]\d{1,2}$/.test(Trim(s));
 }
+
+// Numeric grid boxes (onblur="check(this)"): an entry that is not a number becomes 0.
+function check(box) {
+  var v = Trim(box.value);
+  if (v == '' || isNaN(Number(v))) box.value = '0';
+}
+// Links that open a page in a dialog (Openmform(url, width, height)).
+function Openmform(url, w, h) { return fnOpenModWinSize(url, '', w || 800, h || 500); }
+// The sum of the boxes whose ids a page lists ('id1,id2,'), for its footer totals.
+function SumBoxes(ids) {
+  var s = 0, a = String(ids || '').split(',');
+  for (var i = 0; i < a.length; i++) { var e = document.getElementById(a[i]); if (e) s += Number(e.value) || 0; }
+  return s;
+}
+// A picker dialog: fn gets its answer (window.returnValue) once it is closed, unless it was cancelled.
+function Pick(url, fn) {
+  var r = fnOpenModWinM(url, '');
+  afterDialogRun(function (v) { if (v != null && v !== '') fn(String(v)); }, r);
+}
