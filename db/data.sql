@@ -17,8 +17,52 @@ insert into tModel (ModelID, ModelName, PModelID, OrderNums) values
  (25, '会员卡', null, 13);
 
 -- ==== Rights, modules and menus (issue 5) ====
+-- under 系统设置 (11); 11019-11021 and 11027 are the ModelIDs the pages check, the others check none
+insert into tModel (ModelID, ModelName, PModelID, URL, OrderNums) values
+ (11501, '模块管理', 11, '../Power/ModelList.aspx', 101),
+ (11502, '菜单设置', 11, '../Power/MenuList.aspx', 102),
+ (11027, '权限组', 11, '../Config/PowerEmpList.aspx', 103),
+ (11020, '人员授权', 11, '../Power/RightSetWorker.aspx', 104),
+ (11019, '权限组授权', 11, '../Power/RightSetRole.aspx', 105),
+ (11021, '模块授权', 11, '../Power/RightSetModel.aspx', 106);
 
 -- ==== Base data (issue 6) ====
+-- under 系统设置 (11), with the ModelIDs the pages check; ExesType and PayType check 11028 and PowerGroup 11027,
+-- so their menu rows have ids of their own
+insert into tModel (ModelID, ModelName, PModelID, URL, OrderNums) values
+ (11009, '客户类别', 11, '../Config/webCustomerType.aspx', 201),
+ (11010, '运输方式', 11, '../Config/webTranType.aspx', 202),
+ (11011, '颜色', 11, '../Config/webColor.aspx', 203),
+ (11012, '产品类别', 11, '../Config/webProcType.aspx', 204),
+ (11015, '收款方式', 11, '../Config/webGathType.aspx', 205),
+ (11016, '客户维护费用类别', 11, '../Config/webFeeType.aspx', 206),
+ (11017, '物料类别', 11, '../Config/wuliaoleibie.aspx', 207),
+ (11018, '公司类别', 11, '../Config/gongsileibie.aspx', 208),
+ (11026, '产品状态', 11, '../Config/ProcdutStatus.aspx', 209),
+ (11031, '供应商类别', 11, '../Config/ProviderType.aspx', 210),
+ (11032, '员工类别', 11, '../Config/EmpType.aspx', 211),
+ (11033, '员工职务', 11, '../Config/EmpJob.aspx', 212),
+ (11042, '入库类别', 11, '../Config/webPutinType.aspx', 213),
+ (11043, '出库类别', 11, '../Config/webTakeoutType.aspx', 214),
+ (11044, '设备类别', 11, '../Config/EquipmentsType.aspx', 215),
+ (11603, '权限组名称', 11, '../Config/PowerGroup.aspx', 216),
+ (11030, '原料类型', 11, '../Config/MaterielType.aspx', 221),
+ (11029, '半成品类型', 11, '../Config/MidProcType.aspx', 222),
+ (11028, '产品类型', 11, '../Config/ProductType.aspx', 223),
+ (11034, '配件类型', 11, '../Config/PackType.aspx', 224),
+ (11037, '易耗用品类型', 11, '../Config/OfficeType.aspx', 225),
+ (11601, '费用类别', 11, '../Config/ExesType.aspx', 226),
+ (11602, '帐户类别', 11, '../Config/PayType.aspx', 227),
+ (11023, '原材料型号', 11, '../Config/MaterielModel.aspx', 231),
+ (11025, '原材料规格', 11, '../Config/MaterielSpec.aspx', 232),
+ (11022, '半成品型号', 11, '../Config/MidProcModel.aspx', 233),
+ (11024, '半成品规格', 11, '../Config/MidProcSpec.aspx', 234),
+ (11013, '产品型号', 11, '../Config/ProductModel.aspx', 235),
+ (11014, '产品规格', 11, '../Config/ProductSpec.aspx', 236),
+ (11035, '配件型号', 11, '../Config/PackModel.aspx', 237),
+ (11036, '配件规格', 11, '../Config/PackSpec.aspx', 238),
+ (11039, '易耗用品规格', 11, '../Config/OfficeSpec.aspx', 239),
+ (11005, '计量单位', 11, '../Config/tUnit.aspx', 241);
 
 -- ==== Organisation, settings, staff (issue 7) ====
 

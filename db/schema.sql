@@ -1713,8 +1713,113 @@ create or replace function sp_GetRoleMenu(pPModelID int, pWorkerNo varchar) retu
 $$;
 
 -- ==== Rights, modules and menus (issue 5) ====
+-- Rights are rows of tRight: ObjType 'W' (a worker, ObjID = EmpID) or 'R' (a rights group, ObjID = tBaseData DataID),
+-- Operator a comma list of Q/A/M/D/C, Range free text.
+
+-- the sub-modules of a module, at any depth, in menu order (the rows the rights pages list)
+create or replace function fnSubModels(pTopID int) returns table(ModelID int, ModelName varchar, PModelID int, SortPath int[]) language sql stable as $$
+    with recursive sub as (
+        select m.ModelID, m.ModelName, m.PModelID, array[m.OrderNums, m.ModelID] as SortPath from tModel m where m.PModelID = pTopID
+        union all
+        select c.ModelID, c.ModelName, c.PModelID, sub.SortPath || array[c.OrderNums, c.ModelID] from tModel c join sub on c.PModelID = sub.ModelID)
+    select ModelID, ModelName, PModelID, SortPath from sub;
+$$;
+
+-- the HTML cells of one object's right on one module: the operation boxes op_<key> and the range box ra_<key>
+create or replace function fnRightOperatorHtml(pKey varchar, pOperator varchar) returns varchar language sql immutable as $$
+    select string_agg('<input type=checkbox name=op_' || pKey || ' value=' || o.op
+                      || case when position(o.op in coalesce(pOperator, '')) > 0 then ' checked' else '' end || '>' || o.name, ' ' order by o.n)::varchar
+    from (values (1, 'Q', '查询'), (2, 'A', '新增'), (3, 'M', '修改'), (4, 'D', '删除'), (5, 'C', '审核')) o(n, op, name);
+$$;
+
+create or replace function fnRightRangeHtml(pKey varchar, pRange varchar) returns varchar language sql immutable as $$
+    select ('<input type=text size=10 name=ra_' || pKey || ' value="'
+            || replace(replace(replace(coalesce(pRange, ''), '&', '&amp;'), '"', '&quot;'), '<', '&lt;') || '">')::varchar;
+$$;
+
+-- TRight.getOneObjsRight (Power_RightSetWorker pObjType 1, Power_RightSetRole 2): one row per sub-module of the top
+-- module pModelID, with the object's present right ticked
+create or replace function sp_GetObjRightList(pObjID varchar, pModelID int, pObjType int)
+returns table(PModelName varchar, ModelName varchar, objChk varchar, Operator varchar, Range varchar) language sql stable as $$
+    select p.ModelName, s.ModelName,
+           ('<input type=checkbox name=chkID value=' || s.ModelID || case when r.ModelID is null then '' else ' checked' end || '>')::varchar,
+           fnRightOperatorHtml(s.ModelID::varchar, r.Operator),
+           fnRightRangeHtml(s.ModelID::varchar, r.Range)
+    from fnSubModels(sp_GetObjRightList.pModelID) s
+    join tModel p on p.ModelID = s.PModelID
+    left join tRight r on r.ObjType = case pObjType when 2 then 'R' else 'W' end and r.ObjID = pObjID and r.ModelID = s.ModelID
+    order by s.SortPath;
+$$;
+
+-- TRight.getOneModelsRight (Power_RightSetModel): every worker ('W', by company and department) or every enabled
+-- rights group ('R') with its right on module pModelID
+create or replace function sp_GetModelRightList(pModelID int, pObjType varchar)
+returns table(PCompName varchar, PDeptName varchar, objChk varchar, objName varchar, Operator varchar, Range varchar) language sql stable as $$
+    select o.PCompName, o.PDeptName,
+           ('<input type=checkbox name=chkID value=' || o.ObjID || case when r.ModelID is null then '' else ' checked' end || '>')::varchar,
+           o.ObjName, fnRightOperatorHtml(o.ObjID, r.Operator), fnRightRangeHtml(o.ObjID, r.Range)
+    from (select coalesce(fnGetParentCompanyStr(e.CompID), '')::varchar as PCompName, coalesce(fnGetParentDeptStr(e.DeptID), '')::varchar as PDeptName,
+                 e.EmpID::varchar as ObjID, e.EmpName as ObjName, e.CompID as k1, e.DeptID as k2, e.EmpID as k3
+          from tEmployee e where upper(pObjType) = 'W'
+          union all
+          select ''::varchar, ''::varchar, b.DataID::varchar, b.DataValue, 0, 0, b.DataID
+          from tBaseData b where b.DataType = 15 and b.Enabled = 1 and upper(pObjType) = 'R') o
+    left join tRight r on r.ObjType = upper(pObjType) and r.ObjID = o.ObjID and r.ModelID = pModelID
+    order by o.k1, o.PDeptName, o.k2, o.k3;
+$$;
+
+-- TRight.SaveForObj: replaces the object's rights on the sub-modules of top module pPModelID by the ticked ones.
+-- pModelID: comma list of module ids; pOperator, pRange: '/' lists, one item per module ("0" = nothing ticked). RETURN 0.
+create or replace function sp_SaveRightForObj(pObjID varchar, pModelID varchar, pOperator varchar, pRange varchar, pObjType varchar, pPModelID int)
+returns int language plpgsql as $$
+declare
+    ids text[] := string_to_array(coalesce(pModelID, ''), ',');
+    ops text[] := string_to_array(coalesce(pOperator, ''), '/');
+    rgs text[] := string_to_array(coalesce(pRange, ''), '/');
+begin
+    delete from tRight r where r.ObjType = upper(pObjType) and r.ObjID = pObjID
+       and r.ModelID in (select s.ModelID from fnSubModels(pPModelID) s);
+    for i in 1 .. coalesce(array_length(ids, 1), 0) loop
+        continue when trim(ids[i]) = '';
+        insert into tRight (ObjType, ObjID, ModelID, Operator, Range)
+        values (upper(pObjType), pObjID, trim(ids[i])::int,
+                case when coalesce(ops[i], '0') = '0' then '' else ops[i] end,
+                case when coalesce(rgs[i], '0') = '0' then '' else rgs[i] end)
+        on conflict (ObjType, ObjID, ModelID) do update set Operator = excluded.Operator, Range = excluded.Range;
+    end loop;
+    return 0;
+end $$;
+
+-- TRight.SaveForModel: replaces every worker's (or every group's) right on module pModelID by the ticked ones.
+-- pObjID: comma list of object ids; pOperator, pRange: '/' lists as above. RETURN 0.
+create or replace function sp_SaveRightForModel(pModelID int, pObjID varchar, pOperator varchar, pRange varchar, pObjType varchar)
+returns int language plpgsql as $$
+declare
+    ids text[] := string_to_array(coalesce(pObjID, ''), ',');
+    ops text[] := string_to_array(coalesce(pOperator, ''), '/');
+    rgs text[] := string_to_array(coalesce(pRange, ''), '/');
+begin
+    delete from tRight r where r.ObjType = upper(pObjType) and r.ModelID = pModelID;
+    for i in 1 .. coalesce(array_length(ids, 1), 0) loop
+        continue when trim(ids[i]) = '';
+        insert into tRight (ObjType, ObjID, ModelID, Operator, Range)
+        values (upper(pObjType), trim(ids[i]), pModelID,
+                case when coalesce(ops[i], '0') = '0' then '' else ops[i] end,
+                case when coalesce(rgs[i], '0') = '0' then '' else rgs[i] end)
+        on conflict (ObjType, ObjID, ModelID) do update set Operator = excluded.Operator, Range = excluded.Range;
+    end loop;
+    return 0;
+end $$;
 
 -- ==== Base data (issue 6) ====
+-- Config_tUnit: a unit's conversions to other units (the global ones, GoodID null), e.g. "1箱=12个 1箱=2打"
+create or replace function fnUnitConversion(pUnitID int) returns varchar language sql stable as $$
+    select coalesce(string_agg('1' || u.UnitName || '=' || trim_scale(c.Nums)::text || v.UnitName, ' ' order by c.ConvID), '')::varchar
+    from tUnitConversion c
+    join tUnit u on u.UnitID = c.UnitID
+    join tUnit v on v.UnitID = c.ConvUnitID
+    where c.UnitID = pUnitID and c.GoodID is null;
+$$;
 
 -- ==== Organisation, settings, staff (issue 7) ====
 

@@ -94,7 +94,7 @@ public partial class Power_MenuList : PageBase
             strConfigID = ToIdList(Request.Form["chkID1"].ToString());
             try
             {
-                db.UpdateDataBase("delete from tMenuOfPerson where MenuID in(" + strConfigID + ")");
+                db.UpdateDataBase("delete from tMenuOfPerson where MenuID in(" + strConfigID + ") and EmpID=" + strEmpID);
             }
             catch
             {

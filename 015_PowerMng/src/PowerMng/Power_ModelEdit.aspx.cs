@@ -70,7 +70,7 @@ public partial class Power_ModelEdit : PageBase
         }
         this.tbID.Text = _BaseObjectComp.PModelID;
         this.tbName.Text = _BaseObjectComp.ModelName;
-        this.tbCoding.Text = _BaseObjectComp.OrderNums.ToString();
+        this.tbCoding.Text = this.lbID.Text;
     }
 
     private void ibnEdit_Click(object sender, System.Web.UI.ImageClickEventArgs e)

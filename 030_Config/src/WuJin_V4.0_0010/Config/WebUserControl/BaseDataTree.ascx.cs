@@ -280,7 +280,10 @@ public partial class Config_BaseDataTree : UserControlBase
     private void ibtnDel_Click(object sender, System.Web.UI.ImageClickEventArgs e)
     {
 
-        if (db.UpdateDataBase("delete from tBaseDataTree where DataID=" + SqlNum(txID.Value)) <= 0)
+        int iDel;
+        try { iDel = db.UpdateDataBase("delete from tBaseDataTree where DataID=" + SqlNum(txID.Value)); }
+        catch (System.Data.SqlClient.SqlException) { iDel = 0; }
+        if (iDel <= 0)
         {
             Tools.ShowMessage(KPopupWin1, "提示", "此级有下一级或下在使用！", 200, 150);
             return;
@@ -289,7 +292,7 @@ public partial class Config_BaseDataTree : UserControlBase
         Page_Load(null, null);
         if (IsRoot())
         {
-            Microsoft.Web.UI.WebControls.TreeNode selectNode = TreeView1.GetNodeFromIndex(TreeView1.SelectedNodeIndex);
+            Microsoft.Web.UI.WebControls.TreeNode selectNode = TreeView1.GetNodeFromIndex(TreeView1.SelectedNodeIndex) ?? TreeView1.Nodes[0];
             txID.Value = selectNode.NodeData;
         }
 

@@ -1,0 +1,12 @@
+<%@ Page Language="C#" Inherits="Config_ExesType" %>
+<%@ Register TagPrefix="uc" TagName="BaseDataTree" Src="~/Config/BaseDataTree.ascx" %>
+<html>
+<head><title>费用类别</title>
+<script src="../js/common.js"></script>
+</head>
+<body>
+<form id="Form1" runat="server">
+<uc:BaseDataTree ID="BaseDataTree1" runat="server" />
+</form>
+</body>
+</html>

@@ -1,0 +1,12 @@
+<%@ Page Language="C#" Inherits="Config_webPutinType" %>
+<%@ Register TagPrefix="uc" TagName="BaseData" Src="~/Config/BaseData.ascx" %>
+<html>
+<head><title>入库类别</title>
+<script src="../js/common.js"></script>
+</head>
+<body>
+<form id="Form1" runat="server">
+<uc:BaseData ID="BaseData1" runat="server" />
+</form>
+</body>
+</html>
