@@ -3,6 +3,7 @@
 <html>
 <head><title>基础数据</title>
 <base target="_self" />
+<script src="../js/common.js"></script>
 <script type="text/javascript">
 function SaveClick() {
   if (document.getElementById('TextBox1').value.replace(/\s/g, '') == '') { alert('名称不能为空！'); return false; }

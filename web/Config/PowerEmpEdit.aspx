@@ -10,8 +10,9 @@ function SaveClick() {
 }
 // the employee picker returns the chosen EmpIDs, comma separated; the form then posts them in getNewProList
 function MoreEmp() {
+  window.onDialogClosed = function (v) { document.getElementById('getNewProList').value = v ? v : ''; };
   var r = fnOpenModWinM('../Customer/EmpSearch.aspx?MoreCheck=1&rand=' + Math.random(), 'emp');
-  document.getElementById('getNewProList').value = r ? r : '';
+  if (!window.__lastDialog) window.onDialogClosed(r);
 }
 </script>
 </head>
@@ -26,7 +27,7 @@ function MoreEmp() {
       <asp:ListItem Value="1" Text="使用" Selected="True" />
       <asp:ListItem Value="0" Text="禁用" />
     </asp:RadioButtonList></td></tr>
-  <tr><td colspan="2">成员：<asp:Button ID="btnAddEmp" runat="server" Text="添加人员" />
+  <tr><td colspan="2">成员：<asp:Button ID="btnAddEmp" runat="server" Text="添加人员" UseSubmitBehavior="false" />
     <input type="hidden" id="getNewProList" name="getNewProList" value="" />
     <asp:DataGrid ID="dgEmpList" runat="server" AutoGenerateColumns="false" DataKeyField="EmpID" Width="100%">
       <Columns>

@@ -61,3 +61,30 @@ if (typeof ChkCZDate == 'undefined') {
     if (Trim(box.value) != '' && !Cal_datevalid(box.value)) { alert('日期格式：yyyy-mm-dd'); box.focus(); }
   };
 }
+
+// While a dialog opened through the plain-window fallback above is open, the page's own form.submit() waits
+// for it to close, as the script after showModalDialog waited for the modal dialog (the list that posts back
+// after its editor is then read again with the editor's changes). Before that submit, window.onDialogClosed
+// (if the page set one) gets the dialog's window.returnValue.
+(function () {
+  if (!window.HTMLFormElement) return;
+  var submit = HTMLFormElement.prototype.submit;
+  HTMLFormElement.prototype.submit = function () {
+    var f = this, w = window.__lastDialog;
+    if (!w || w.closed) { submit.call(f); return; }
+    window.__lastDialog = null;
+    window.__dialogPending = true;
+    var t = setInterval(function () {
+      if (!w.closed) return;
+      clearInterval(t);
+      if (window.onDialogClosed) { try { window.onDialogClosed(w.returnValue); } catch (e) { } }
+      submit.call(f);
+    }, 200);
+  };
+})();
+
+// An editor opened through the fallback that saved: the list that opened it, if it is not already waiting to
+// post back (above), is read again.
+function fnRefreshOpener() {
+  try { if (window.opener && !window.opener.closed && !window.opener.__dialogPending) window.opener.location.href = window.opener.location.href; } catch (e) { }
+}

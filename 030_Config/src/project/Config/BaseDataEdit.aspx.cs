@@ -89,7 +89,7 @@ public class Config_BaseDataEdit : PageBase
         if (iResult == 0)
         {
             R.Text = "ok";
-            Response.Write("<script language=javascript>alert('" + (Type == "updata" ? "修改成功！" : "添加成功！") + "');window.returnValue='ok';window.close();</script>");
+            Page.ClientScript.RegisterStartupScript(GetType(), "done", "alert('" + (Type == "updata" ? "修改成功！" : "添加成功！") + "');window.returnValue='ok';fnRefreshOpener();window.close();", true);
         }
         else
         {
