@@ -38,7 +38,7 @@ command -v mono >/dev/null || missing+=(mono-complete)
 command -v fastcgi-mono-server4 >/dev/null || missing+=(mono-fastcgi-server4)
 command -v nginx >/dev/null || missing+=(nginx)
 [ -x "$PGBIN/postgres" ] || missing+=(postgresql-15)
-fc-list 2>/dev/null | grep -qi wenquanyi || missing+=(fonts-wqy-microhei)
+fc-list 2>/dev/null | grep -i wenquanyi >/dev/null || missing+=(fonts-wqy-microhei)
 if [ ${#missing[@]} -gt 0 ]; then
   SUDO=; [ "$(id -u)" = 0 ] || SUDO=sudo
   $SUDO apt-get update -qq
@@ -77,6 +77,9 @@ for _ in $(seq 1 60); do (exec 3<>/dev/tcp/127.0.0.1/"$TDS_PORT") 2>/dev/null &&
 if ! grep -q "127.0.0.1,$TDS_PORT;" "$WEB_ROOT/Web.config"; then
   sed -i "s/127\.0\.0\.1,[0-9]*;/127.0.0.1,$TDS_PORT;/" "$WEB_ROOT/Web.config"
 fi
+
+# The database server (user postgres) writes the backups that Config/Back_Database.aspx lists
+chmod a+rwx "$WEB_ROOT/Config/DBBAK"
 
 # ASP.NET on Mono through FastCGI
 nohup fastcgi-mono-server4 --applications=/:"$WEB_ROOT" --socket=tcp:127.0.0.1:"$FCGI_PORT" \

@@ -102,10 +102,23 @@ namespace IXRIRA.WebComponents
         }
         private void kDataGrid_Init(Object sender, System.EventArgs e)
         {
-            this.kDataGrid_Load(sender, e); // set before view state is tracked: Mono's DataGrid.LoadViewState misreads a saved ControlStyle
+            this.Load += new System.EventHandler(this.kDataGrid_Load);
             this.SortCommand += new DataGridSortCommandEventHandler(this.kDataGrid_SortCommand);
             this.PageIndexChanged += new DataGridPageChangedEventHandler(this.kDataGrid_PageIndexChanged);
             this.ItemDataBound += new DataGridItemEventHandler(this.kDataGrid_ItemDataBound);
+        }
+
+        // Mono's DataGrid saves the control style (HorizontalAlign set in Load) in view-state slot 9 but reads
+        // it from slot 8 and then takes slot 9 for columns (InvalidCastException on postback): restore it here.
+        protected override void LoadViewState(object savedState)
+        {
+            object[] state = savedState as object[];
+            if (state == null || state.Length < 10 || state[9] == null) { base.LoadViewState(savedState); return; }
+            object controlStyle = state[9];
+            state = (object[])state.Clone();
+            state[9] = null;
+            base.LoadViewState(state);
+            ((IStateManager)ControlStyle).LoadViewState(controlStyle);
         }
 
         private void kDataGrid_Load(System.Object sender, System.EventArgs e)
