@@ -100,6 +100,7 @@ http {
     listen 127.0.0.1:$HTTP_PORT;
     root $WEB_ROOT;
     index Default.aspx;
+    charset utf-8;
     location / {
       include /etc/nginx/fastcgi_params;
       fastcgi_param PATH_INFO "";
