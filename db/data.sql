@@ -23,10 +23,43 @@ insert into tModel (ModelID, ModelName, PModelID, OrderNums) values
 -- ==== Organisation, settings, staff (issue 7) ====
 
 -- ==== Purchasing (issue 8) ====
+-- 13001 purchase bill editor, 13002 returns against a bill, 13003 statistics (the rights the pages check);
+-- the other rows are menu entries (13005 is the supplier archive of the customers issue)
+insert into tModel (ModelID, ModelName, PModelID, URL, OrderNums) values
+ (13001, '新建采购单（原料）', 13, '../Buy/BillOfBuyEdit.aspx?ProcType=0', 1),
+ (13019, '新建采购单（半成品）', 13, '../Buy/BillOfBuyEdit.aspx?ProcType=1', 2),
+ (13020, '新建采购单（配件）', 13, '../Buy/BillOfBuyEdit.aspx?ProcType=3', 3),
+ (13021, '新建采购单（易耗品）', 13, '../Buy/BillOfBuyEdit.aspx?ProcType=4', 4),
+ (13010, '采购单审核', 13, '../Buy/BillOfBuyList.aspx', 5),
+ (13011, '已审核采购单', 13, '../Buy/BillOfBuyQuery.aspx', 6),
+ (13002, '采购单退货', 13, '../Buy/BillOfBuyBackList.aspx', 7),
+ (13016, '按供应商退货', 13, '../BuyBack/BuyBackList.aspx', 8),
+ (13017, '新建退货单（原料）', 13, '../BuyBack/BuyBackMaster.aspx?ProcType=0', 9),
+ (13018, '新建退货单（配件）', 13, '../BuyBack/BuyBackPack.aspx?ProcType=3', 10),
+ (13014, '采购明细查询', 13, '../Buy/BuyProductsList.aspx', 11),
+ (13003, '采购统计（货品）', 13, '../Buy/CalBuyOfProducts.aspx', 12),
+ (13012, '采购统计（采购员）', 13, '../Buy/CalBuyProductOfBuyer.aspx', 13),
+ (13013, '采购统计（供应商）', 13, '../Buy/CalBuyProductOfProvider.aspx', 14),
+ (13015, '采购询价', 13, '../Buy/BillOfBuyPrice.aspx', 15);
+-- bill-number prefixes: purchase bills and supplier returns (TGlobal.C_BillType_Buy)
+insert into tSheetCode (Code, CompID, SheetType, SheetName) values ('CG', 1, 10, '采购单');
 
 -- ==== Sales (issue 9) ====
 
 -- ==== Goods and storeroom (issue 10) ====
+-- the goods archives (ucGoodsList checks 12001..12008 by goods type and mode) and the storekeeper setting
+insert into tModel (ModelID, ModelName, PModelID, URL, OrderNums) values
+ (12001, '产品档案', 12, '../Product/GoodsList.aspx?GoodsType=2', 1),
+ (12002, '半成品档案', 12, '../Product/GoodsList.aspx?GoodsType=1', 2),
+ (12003, '原材料档案', 12, '../Product/GoodsList.aspx?GoodsType=0', 3),
+ (12007, '配件档案', 12, '../Product/GoodsList.aspx?GoodsType=3', 4),
+ (12008, '易耗品档案', 12, '../Product/GoodsList.aspx?GoodsType=4', 5),
+ (12004, '产品价格', 12, '../Product/GoodsList.aspx?GoodsType=2&VisibleD=1', 6),
+ (12006, '单位换算', 12, '../Product/GoodsList.aspx?GoodsType=2&UnitDep=1', 7),
+ (12010, '库管员设置', 12, '../Storeroom/SetStorer.aspx', 8);
+-- bill-number prefixes: put-in, take-out, stock-take, transfer
+insert into tSheetCode (Code, CompID, SheetType, SheetName) values
+ ('RK', 1, 11, '入库单'), ('CK', 1, 12, '出库单'), ('PD', 1, 13, '盘点单'), ('DB', 1, 14, '调拨单');
 
 -- ==== Sales statistics (issue 11) ====
 

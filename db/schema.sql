@@ -1719,10 +1719,171 @@ $$;
 -- ==== Organisation, settings, staff (issue 7) ====
 
 -- ==== Purchasing (issue 8) ====
+-- next sequence number of a purchase bill / supplier return (used inside the INSERT and, padded, in the bill number)
+create or replace function fnGetNewBillOfBuyNo() returns int language sql volatile as $$
+    select coalesce(max(SequenceNum), 0) + 1 from tBillOfBuy;
+$$;
+
+create or replace function fnGetNewBuyBackNo() returns int language sql volatile as $$
+    select coalesce(max(SequenceNum), 0) + 1 from tBuyBack;
+$$;
+
+-- purchase statistics: quantity and amount (after discount) of approved bills (Status >= 1) in months
+-- pStartMonth..pEndMonth of the current year, beside the same months of last year
+create or replace function sp_CalBuyProduct(pCurYear varchar, pLastYear varchar, pStartMonth varchar default '1', pEndMonth varchar default '12',
+                                            GoodsType int default null, pProClassID int default null, pProID int default null)
+returns table(GoodsID int, GoodsCode varchar, GoodsName varchar, Model varchar, Spec varchar, UnitName varchar,
+              CurNums numeric, CurMoney numeric, LastNums numeric, LastMoney numeric)
+language plpgsql stable as $$
+begin
+    return query
+    with recursive cls as (
+        select t.DataID from tBaseDataTree t where t.DataID = pProClassID
+        union all
+        select t.DataID from tBaseDataTree t join cls on t.ParentDataID = cls.DataID),
+    lines as (
+        select d.GoodsID as gid, extract(year from b.BuyDate)::int as y, d.Nums, d.FactMoney
+        from tDetailOfBuy d join tBillOfBuy b on b.BillOfBuyID = d.BillOfBuyID
+        where b.Status >= 1
+          and extract(month from b.BuyDate) between pStartMonth::int and pEndMonth::int
+          and extract(year from b.BuyDate)::int in (pCurYear::int, pLastYear::int))
+    select g.GoodsID, g.GoodsCode, g.GoodsName, g.Model, g.Spec, g.UnitName,
+           coalesce(sum(l.Nums) filter (where l.y = pCurYear::int), 0)::numeric,
+           coalesce(sum(l.FactMoney) filter (where l.y = pCurYear::int), 0)::numeric,
+           coalesce(sum(l.Nums) filter (where l.y = pLastYear::int), 0)::numeric,
+           coalesce(sum(l.FactMoney) filter (where l.y = pLastYear::int), 0)::numeric
+    from lines l join tGoods g on g.GoodsID = l.gid
+    where (sp_CalBuyProduct.GoodsType is null or g.GoodsType = sp_CalBuyProduct.GoodsType)
+      and (pProClassID is null or g.GoodsTypeID in (select cls.DataID from cls))
+      and (pProID is null or g.GoodsID = pProID)
+    group by g.GoodsID, g.GoodsCode, g.GoodsName, g.Model, g.Spec, g.UnitName
+    order by g.GoodsCode;
+end $$;
+
+-- the same per buyer (tBillOfBuy.BuyerID); pProID 0 = all goods
+create or replace function sp_CalBuyProductOfBuyer(pCurYear varchar, pLastYear varchar, pStartMonth varchar default '1', pEndMonth varchar default '12',
+                                                   pBuyerID int default null, pProID int default 0)
+returns table(BuyerID int, BuyerName varchar, CurNums numeric, CurMoney numeric, LastNums numeric, LastMoney numeric)
+language plpgsql stable as $$
+begin
+    return query
+    select b.BuyerID, max(e.EmpName)::varchar,
+           coalesce(sum(d.Nums) filter (where extract(year from b.BuyDate)::int = pCurYear::int), 0)::numeric,
+           coalesce(sum(d.FactMoney) filter (where extract(year from b.BuyDate)::int = pCurYear::int), 0)::numeric,
+           coalesce(sum(d.Nums) filter (where extract(year from b.BuyDate)::int = pLastYear::int), 0)::numeric,
+           coalesce(sum(d.FactMoney) filter (where extract(year from b.BuyDate)::int = pLastYear::int), 0)::numeric
+    from tDetailOfBuy d join tBillOfBuy b on b.BillOfBuyID = d.BillOfBuyID
+    left join tEmployee e on e.EmpID = b.BuyerID
+    where b.Status >= 1
+      and extract(month from b.BuyDate) between pStartMonth::int and pEndMonth::int
+      and extract(year from b.BuyDate)::int in (pCurYear::int, pLastYear::int)
+      and (pBuyerID is null or b.BuyerID = pBuyerID)
+      and (coalesce(pProID, 0) = 0 or d.GoodsID = pProID)
+    group by b.BuyerID
+    order by b.BuyerID;
+end $$;
+
+-- the same per supplier; pCustomerID 0 = all suppliers
+create or replace function sp_CalBuyProductOfProvider(pCurYear varchar, pLastYear varchar, pStartMonth varchar default '1', pEndMonth varchar default '12',
+                                                      pCustomerID int default 0, pProID int default null)
+returns table(CustomerID int, CustomerName varchar, CurNums numeric, CurMoney numeric, LastNums numeric, LastMoney numeric)
+language plpgsql stable as $$
+begin
+    return query
+    select b.CustomerID, max(b.CustomerName)::varchar,
+           coalesce(sum(d.Nums) filter (where extract(year from b.BuyDate)::int = pCurYear::int), 0)::numeric,
+           coalesce(sum(d.FactMoney) filter (where extract(year from b.BuyDate)::int = pCurYear::int), 0)::numeric,
+           coalesce(sum(d.Nums) filter (where extract(year from b.BuyDate)::int = pLastYear::int), 0)::numeric,
+           coalesce(sum(d.FactMoney) filter (where extract(year from b.BuyDate)::int = pLastYear::int), 0)::numeric
+    from tDetailOfBuy d join tBillOfBuy b on b.BillOfBuyID = d.BillOfBuyID
+    where b.Status >= 1
+      and extract(month from b.BuyDate) between pStartMonth::int and pEndMonth::int
+      and extract(year from b.BuyDate)::int in (pCurYear::int, pLastYear::int)
+      and (coalesce(pCustomerID, 0) = 0 or b.CustomerID = pCustomerID)
+      and (pProID is null or d.GoodsID = pProID)
+    group by b.CustomerID
+    order by max(b.CustomerName);
+end $$;
 
 -- ==== Sales (issue 9) ====
 
 -- ==== Goods and storeroom (issue 10) ====
+-- stock of a goods in a storehouse (0 when it has none there)
+create or replace function fnGetGoodsStoreNums(pGoodsID int, pStoreHouseID int) returns numeric language sql stable as $$
+    select coalesce((select CurStoreNums from tProductStoreNums where GoodsID = pGoodsID and StoreHouseID = pStoreHouseID), 0);
+$$;
+
+-- default price of a goods for a customer or supplier: the price agreed with it (tCustomerProductPrice), else the goods' price
+create or replace function fnGetProductPrice(pGoodsID int, pCustomerID int) returns numeric language sql stable as $$
+    select coalesce((select p.Price from tCustomerProductPrice p where p.GoodsID = pGoodsID and p.CustomerID = pCustomerID
+                     order by p.PriceID desc limit 1),
+                    (select g.Price from tGoods g where g.GoodsID = pGoodsID), 0);
+$$;
+
+-- a goods category and all its sub-categories (tBaseDataTree), as a comma list of DataIDs
+create or replace function fnGetClassStr(pClassID int, pGoodsType int) returns varchar language sql stable as $$
+    with recursive cls as (
+        select DataID from tBaseDataTree where DataID = pClassID
+        union all
+        select t.DataID from tBaseDataTree t join cls on t.ParentDataID = cls.DataID)
+    select coalesce(string_agg(DataID::varchar, ',' order by DataID), pClassID::varchar) from cls;
+$$;
+
+-- the full name of a goods category, from the top category down, joined by '-'
+create or replace function fnGetParentClassStr(pClassID int, pGoodsType int) returns varchar language sql stable as $$
+    with recursive up as (
+        select DataID, ParentDataID, DataValue, 0 as lvl from tBaseDataTree where DataID = pClassID
+        union all
+        select t.DataID, t.ParentDataID, t.DataValue, up.lvl + 1 from tBaseDataTree t join up on t.DataID = up.ParentDataID)
+    select coalesce(string_agg(DataValue, '-' order by lvl desc), '') from up;
+$$;
+
+-- the category of a goods
+create or replace function fnGetProClassID(pGoodsID int) returns int language sql stable as $$
+    select GoodsTypeID from tGoods where GoodsID = pGoodsID;
+$$;
+
+-- the full name of a storehouse, from the top storehouse down, joined by '-' (the code spells it "Houe")
+create or replace function fnGetStoreHoueFullName(pStoreHouseID int) returns varchar language sql stable as $$
+    with recursive up as (
+        select StoreHouseID, ParentHouseID, HouseName, 0 as lvl from tStoreHouse where StoreHouseID = pStoreHouseID
+        union all
+        select s.StoreHouseID, s.ParentHouseID, s.HouseName, up.lvl + 1 from tStoreHouse s join up on s.StoreHouseID = up.ParentHouseID)
+    select coalesce(string_agg(HouseName, '-' order by lvl desc), '') from up;
+$$;
+
+-- next sequence number of a transfer bill of a goods type
+create or replace function fnGetMaxSqueOfBillOfExchange(pGoodsType int) returns int language sql volatile as $$
+    select coalesce(max(SequenceNum), 0) + 1 from tBillOfExchange where GoodsType = pGoodsType;
+$$;
+
+-- TBillOfExchange.Check(ids, man): approve the unapproved transfer bills of a comma list of IDs; RETURN -1 on a bad list
+create or replace function sp_CheckMutiBillOfExchange(pIDS varchar, pCheckMan varchar) returns int language plpgsql as $$
+declare ids int[];
+begin
+    begin
+        ids := string_to_array(regexp_replace(coalesce(pIDS, ''), '\s', '', 'g'), ',')::int[];
+    exception when others then
+        return -1;
+    end;
+    update tBillOfExchange set Status = 1, CheckMan = pCheckMan, CheckTime = localtimestamp(0)
+    where BillOfExchangeID = any(ids) and Status = 0;
+    return 0;
+end $$;
+
+-- TBillOfExchange.Delete(ids): delete the unapproved transfer bills of a comma list of IDs and their lines
+create or replace function sp_DelMutiBillOfExchange(pIDS varchar) returns int language plpgsql as $$
+declare ids int[];
+begin
+    begin
+        ids := string_to_array(regexp_replace(coalesce(pIDS, ''), '\s', '', 'g'), ',')::int[];
+    exception when others then
+        return -1;
+    end;
+    delete from tDetailOfExchange where BillOfExchangeID in (select BillOfExchangeID from tBillOfExchange where BillOfExchangeID = any(ids) and Status = 0);
+    delete from tBillOfExchange where BillOfExchangeID = any(ids) and Status = 0;
+    return 0;
+end $$;
 
 -- ==== Sales statistics (issue 11) ====
 

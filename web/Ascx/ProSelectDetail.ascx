@@ -13,7 +13,8 @@ function JumpStoreroom(nameBox, idBox) {
 <tr>
   <td valign="top" width="180">
     <asp:Label ID="LblClass" runat="server" /><br />
-    <uc:TreeView ID="TvproClassList" runat="server" />
+    <uc:TreeView ID="TvproClassList" runat="server" UsingUrlLink="false" />
+    <input type="hidden" name="id" />
   </td>
   <td valign="top">
     <asp:Label ID="lblClassName" runat="server" /><br />

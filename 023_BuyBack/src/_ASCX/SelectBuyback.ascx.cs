@@ -96,9 +96,9 @@ public class BuyBack_ASCX_SelectBuyBack :UserControlBase
         tmpStr.Append("{\n");
         tmpStr.Append("var tmpObj;\n");
         tmpStr.Append("if(GoodsType=='0')\n");
-        tmpStr.Append("tmpObj=fnOpenModWinL1('../Buyback/BuyBackMaster.aspx?ProcType=0&&ID='+billID,'');\n");
+        tmpStr.Append("tmpObj=fnOpenModWinL1('../BuyBack/BuyBackMaster.aspx?ProcType=0&&ID='+billID,'');\n");
         tmpStr.Append("else\n");
-        tmpStr.Append("tmpObj=fnOpenModWinL1('../Buyback/BuyBackPack.aspx?ProcType=3&&ID='+billID,'');\n");
+        tmpStr.Append("tmpObj=fnOpenModWinL1('../BuyBack/BuyBackPack.aspx?ProcType=3&&ID='+billID,'');\n");
         tmpStr.Append("}\n");
         tmpStr.Append("</script>\n");
         Page.ClientScript.RegisterStartupScript(this.GetType(), "GotoPage", tmpStr.ToString());

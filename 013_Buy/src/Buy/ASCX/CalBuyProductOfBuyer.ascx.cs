@@ -84,7 +84,7 @@ namespace Com.Beldador.WebApp
 		private void InitYear(DropDownList obj)
 		{
 			obj.Items.Clear();
-			string sSql="select distinct year(selldate) AS YEAR from tDetailOfSell order by year(selldate) desc";
+			string sSql="select distinct year(BuyDate) AS YEAR from tDetailOfBuy order by year(BuyDate) desc";
 			SqlDataReader myReader=ZDClass.DBClass.Query(sSql);
 			if(myReader.HasRows)
 			{

@@ -51,7 +51,7 @@ public class Product_Ascx_ucGoodsList : UserControlBase
         clsObj.GoodsType = this._InitType;
         DataSet ds = clsObj.getList(Convert.ToInt32(_ClassID.Equals("") ? "0" : _ClassID), txNO.Text.Trim(), txName.Text.Trim(),
             Convert.ToInt32(ddlModal.SelectedItem.Value), Convert.ToInt32(ddlSpec.SelectedItem.Value), ddlProcType.SelectedItem.Value,
-            CurPage, out AllPage, out RowCount);
+            CurPage, out RowCount, out AllPage);
         dgProducts.DataSource = ds;
         dgProducts.DataBind();
         AspNetPager1.RecordCount = RowCount;
@@ -402,7 +402,7 @@ public class Product_Ascx_ucGoodsList : UserControlBase
         StringBuilder Script = new StringBuilder();
         Script.Append("<script language=javascript>function JumpEdit(ID)");
         Script.Append("{");
-        Script.Append("var result = fnOpenModWinM1('../product/ProductEdit.aspx?GoodsType=" + lbType.Text + "&objID='+ID,'');");
+        Script.Append("var result = fnOpenModWinM1('../Product/ProductEdit.aspx?GoodsType=" + lbType.Text + "&objID='+ID,'');");
         Script.Append("if(result!='edited'){return false;}else{document.forms[0].submit();}");
         Script.Append("}</script>");
         Page.ClientScript.RegisterStartupScript(GetType(), "eee", Script.ToString());

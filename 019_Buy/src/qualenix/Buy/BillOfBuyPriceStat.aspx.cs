@@ -92,7 +92,7 @@ public partial class Buy_BillOfBuyPriceStat : PageBase
     }
     private DataSet GetDataSet()
     {
-        string cachekey = "ChartPriceSet";
+        string cachekey = "ChartPriceSet" + Request.QueryString["Goods"];
         DataSet ds = null;
         Object dv = Cache[cachekey];
 
@@ -102,7 +102,7 @@ public partial class Buy_BillOfBuyPriceStat : PageBase
         }
         else
         {
-            ds = new DataSet();
+            ds = ZDClass.DBClass.dataSetQuery("select C.ShortName,A.Price from tCustomerProductPrice A inner join tCustomer C on C.CustomerID=A.CustomerID where C.Type=0 and A.GoodsID=" + int.Parse(Request.QueryString["Goods"]) + " order by A.PriceID");
             Cache.Add(cachekey, ds, null, DateTime.MaxValue, TimeSpan.Zero, System.Web.Caching.CacheItemPriority.Normal, null);
             return ds;
         }

@@ -89,9 +89,9 @@ public class BuyBack_ASCX_BuyBackList : UserControlBase
         tmpStr.Append("{\n");
         tmpStr.Append("var tmpObj;\n");
         tmpStr.Append("if(GoodsType=='0')\n");
-        tmpStr.Append("tmpObj=fnOpenModWinL1('../Buyback/BuyBackMaster.aspx?ProcType=0&&ID='+billID,'');\n");
+        tmpStr.Append("tmpObj=fnOpenModWinL1('../BuyBack/BuyBackMaster.aspx?ProcType=0&&ID='+billID,'');\n");
         tmpStr.Append("else\n");
-        tmpStr.Append("tmpObj=fnOpenModWinL1('../Buyback/BuyBackPack.aspx?ProcType=3&&ID='+billID,'');\n");
+        tmpStr.Append("tmpObj=fnOpenModWinL1('../BuyBack/BuyBackPack.aspx?ProcType=3&&ID='+billID,'');\n");
         tmpStr.Append("if((tmpObj!='')&&(tmpObj!=undefined))\n");
         tmpStr.Append("document.forms[0].submit();\n");
         tmpStr.Append("}\n");

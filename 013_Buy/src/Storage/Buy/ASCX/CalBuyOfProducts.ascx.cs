@@ -67,7 +67,7 @@ public class Buy_ASCX_CalBuyOfProducts : UserControlBase
     {
 
         obj.Items.Clear();
-        String sql = "select distinct year(selldate) AS YEAR from tDetailOfSell order by year(selldate) desc";
+        String sql = "select distinct year(BuyDate) AS YEAR from tDetailOfBuy order by year(BuyDate) desc";
 
         SqlDataReader dr = DBClass.Query(sql);
 

@@ -352,7 +352,7 @@ public class Buy_ASCX_BillOfBuyBackEdit : UserControlBase
 		if ( !int.Parse( this.txBillID.Text ).Equals( 0 ) )
 		{
 			this.miPrint.Visible = true;
-			this.miPrint.Attributes.Add( "onclick", "window.open('../billPrint/BillOfBuyBackPrint.aspx?id=" + txBillID.Text + "','printWin','width=960,height=700,menubar=no,scrollbars=yes,left=0,top=0');return false;" );
+			this.miPrint.Attributes.Add( "onclick", "window.open('../BillPrint/BillOfBuyBackPrint.aspx?id=" + txBillID.Text + "','printWin','width=960,height=700,menubar=no,scrollbars=yes,left=0,top=0');return false;" );
 		}
 		checkRight();
 

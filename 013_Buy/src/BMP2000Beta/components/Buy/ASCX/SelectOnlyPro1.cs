@@ -13,5 +13,8 @@ public class Buy_ASCX_SelectOnlyPro1 : PageBase
 	protected void Page_Load(object sender, System.EventArgs e)
 	{
 		// 在此处放置用户代码以初始化页面
+		if (Request.QueryString["GoodsType"] != null)
+			ProSelectDetail1.InitType = int.Parse(Request.QueryString["GoodsType"]);
+		ProSelectDetail1.ShowStorePro = Request.QueryString["storeRoomID"] != null;
 	}
 }

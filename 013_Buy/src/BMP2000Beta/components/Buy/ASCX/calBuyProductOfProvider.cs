@@ -44,7 +44,7 @@ public class Buy_ASCX_CalBuyProductOfProvider : UserControlBase
 	{						
 		//初始化销售年的下拉列表框
 		obj.Items.Clear();
-		string strQry = "select distinct year(selldate) AS YEAR from tDetailOfSell order by year(selldate) desc";
+		string strQry = "select distinct year(BuyDate) AS YEAR from tDetailOfBuy order by year(BuyDate) desc";
 		System.Data.SqlClient.SqlDataReader Objj = DBClass.Query( strQry );
         if( Objj.HasRows )
         {

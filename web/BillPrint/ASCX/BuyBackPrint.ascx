@@ -1,0 +1,36 @@
+<%@ Control Language="C#" Inherits="BillPrint_ASCX_BuyBackPrint" %>
+<%@ Register TagPrefix="xi" Namespace="xImageButton" Assembly="Erp" %>
+<asp:Label ID="lblCaption" runat="server" />
+<p><xi:MouseImage ID="miPreview" runat="server" AlternateText="预览" />
+<xi:MouseImage ID="miPrintSetup" runat="server" AlternateText="打印设置" />
+<xi:MouseImage ID="miPrint" runat="server" AlternateText="打印" />
+<xi:MouseImage ID="miClose" runat="server" AlternateText="关闭" /></p>
+<table width="100%">
+<tr><td><asp:Image ID="imgLogo" runat="server" AlternateText="" /></td>
+  <td align="center"><h3><asp:Label ID="lblTitle" runat="server" /></h3></td>
+  <td align="right">No. <asp:Label ID="lblOrderNo" runat="server" /><br /><img id="imgBarCard" runat="server" alt="" /></td></tr>
+</table>
+<table width="100%">
+<tr>
+  <td>供应商</td><td><asp:TextBox ID="txCustomerName" runat="server" ReadOnly="true" /></td>
+  <td>电话</td><td><asp:TextBox ID="txTel" runat="server" ReadOnly="true" /></td>
+  <td>退货日期</td><td><asp:TextBox ID="txBuyDate" runat="server" ReadOnly="true" /></td>
+</tr><tr>
+  <td>退货金额</td><td><asp:TextBox ID="txAllMoney" runat="server" ReadOnly="true" /></td>
+</tr>
+</table>
+<asp:DataGrid ID="dgList" runat="server" AutoGenerateColumns="false" Width="100%">
+  <Columns>
+    <asp:BoundColumn DataField="GoodsCode" HeaderText="编号" />
+    <asp:BoundColumn DataField="GoodsName" HeaderText="名称" />
+    <asp:BoundColumn DataField="Model" HeaderText="型号" />
+    <asp:BoundColumn DataField="Spec" HeaderText="规格" />
+    <asp:BoundColumn DataField="Color" HeaderText="颜色" />
+    <asp:BoundColumn DataField="UnitName" HeaderText="单位" />
+    <asp:BoundColumn DataField="CancelNums" HeaderText="数量" />
+    <asp:BoundColumn DataField="Price" HeaderText="单价" />
+    <asp:BoundColumn DataField="CancelMoney" HeaderText="金额" />
+    <asp:BoundColumn DataField="CancelReason" HeaderText="原因" />
+  </Columns>
+</asp:DataGrid>
+<p></p>

@@ -1,0 +1,25 @@
+<%@ Control Language="C#" Inherits="Com.Beldador.WebApp.Buy_ASCX_CalBuyProductOfBuyer" %>
+<%@ Register TagPrefix="xi" Namespace="xImageButton" Assembly="Erp" %>
+<%@ Register TagPrefix="wd" Namespace="Wuqi.Webdiyer" Assembly="AspNetPager" %>
+<h3>采购统计（按采购员）</h3>
+<table>
+<tr><td>年份</td><td><asp:DropDownList ID="ddlYear" runat="server" /></td>
+  <td>季度</td><td><asp:DropDownList ID="ddlQuarter" runat="server"><asp:ListItem Value="--所有--" /><asp:ListItem Value="1" /><asp:ListItem Value="2" /><asp:ListItem Value="3" /><asp:ListItem Value="4" /></asp:DropDownList></td>
+  <td>月份</td><td><asp:DropDownList ID="ddlMonth" runat="server"><asp:ListItem Value="--所有--" /><asp:ListItem Value="1" /><asp:ListItem Value="2" /><asp:ListItem Value="3" /><asp:ListItem Value="4" /><asp:ListItem Value="5" /><asp:ListItem Value="6" /><asp:ListItem Value="7" /><asp:ListItem Value="8" /><asp:ListItem Value="9" /><asp:ListItem Value="10" /><asp:ListItem Value="11" /><asp:ListItem Value="12" /></asp:DropDownList></td></tr>
+<tr><td>采购员</td><td><asp:DropDownList ID="ddlSellerID" runat="server" DataTextField="empName" DataValueField="empID" /></td>
+  <td>货品</td><td colspan="3"><asp:TextBox ID="txProName" runat="server" /> 编号 <asp:TextBox ID="txProID" runat="server" Width="40" />
+  <input type="button" value="选择" onclick="var r=fnOpenModWinL1('../Buy/ASCX/SelectOnlyPro.aspx?GoodsType='+document.getElementById(clientName+'_txProcType').value,'');if(r){var a=String(r).split(',');document.getElementById(clientName+'_txProID').value=a[0];document.getElementById(clientName+'_txProName').value=a[0];}" />
+  <asp:TextBox ID="txProcType" runat="server" style="display:none" /></td></tr>
+</table>
+<asp:Button ID="btnSearch" runat="server" Text="统计" /> <xi:MouseImage ID="miClose" runat="server" AlternateText="关闭" />
+<asp:DataGrid ID="dgProOfSell" runat="server" AutoGenerateColumns="false" AllowPaging="true" Width="100%">
+  <PagerStyle Visible="false" />
+  <Columns>
+    <asp:BoundColumn DataField="BuyerName" HeaderText="采购员" />
+    <asp:BoundColumn DataField="CurNums" HeaderText="本期数量" DataFormatString="{0:0.##}" />
+    <asp:BoundColumn DataField="CurMoney" HeaderText="本期金额" DataFormatString="{0:0.00}" />
+    <asp:BoundColumn DataField="LastNums" HeaderText="去年同期数量" DataFormatString="{0:0.##}" />
+    <asp:BoundColumn DataField="LastMoney" HeaderText="去年同期金额" DataFormatString="{0:0.00}" />
+  </Columns>
+</asp:DataGrid>
+<wd:AspNetPager ID="pager" runat="server" OnPageChanged="Pager_PageChanged_1" />
