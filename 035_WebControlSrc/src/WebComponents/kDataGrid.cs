@@ -102,7 +102,7 @@ namespace IXRIRA.WebComponents
         }
         private void kDataGrid_Init(Object sender, System.EventArgs e)
         {
-            this.Load += new System.EventHandler(this.kDataGrid_Load);
+            this.kDataGrid_Load(sender, e);    // at Init, before view-state tracking: Mono's DataGrid fails to reload a control style changed later
             this.SortCommand += new DataGridSortCommandEventHandler(this.kDataGrid_SortCommand);
             this.PageIndexChanged += new DataGridPageChangedEventHandler(this.kDataGrid_PageIndexChanged);
             this.ItemDataBound += new DataGridItemEventHandler(this.kDataGrid_ItemDataBound);
