@@ -167,7 +167,7 @@ public class BuyBack_ASCX_BuyBackList : UserControlBase
         int intRecordCount = 0;
         if (ViewState["BillOfSellSQL"] != null)
         {
-            System.Data.DataSet tmpDs = new TBuyBack().MultPageList(ViewState["BillOfSellSQL"].ToString(), Pager.CurrentPageIndex, TGlobal.PAGESIZE, ref intPageCount, ref intRecordCount);
+            System.Data.DataSet tmpDs = new TBuyBack().MultPageList(ViewState["BillOfSellSQL"].ToString(), Pager.CurrentPageIndex, TGlobal.PAGESIZE, ref intRecordCount, ref intPageCount);
             dgBillOfSellList.DataSource = tmpDs;
             dgBillOfSellList.DataBind();
             Pager.PageSize = TGlobal.PAGESIZE;

@@ -156,7 +156,7 @@ public class Buy_ASCX_SelectBillOfBuy : UserControlBase
         vsScript.Append("function showBillDetail(billID)//显示销售单详细内容\n");
         vsScript.Append("{\n");
         vsScript.Append("var tmpObj;\n");
-        vsScript.Append("tmpObj=fnOpenModWinL1('../Buy/billOfBuyEdit.aspx?ProcType=" + this._GoodsType.ToString() + "&ID='+billID,'');\n");
+        vsScript.Append("tmpObj=fnOpenModWinL1('../Buy/BillOfBuyEdit.aspx?ProcType=" + this._GoodsType.ToString() + "&ID='+billID,'');\n");
         vsScript.Append("}\n");
         vsScript.Append("</script>\n");
 
