@@ -37,6 +37,8 @@ public class GoodsTests
             + $"update tGoods set CurStoreNums = 5 where GoodsID = {g1}; update tGoods set CurStoreNums = 3 where GoodsID = {g2}");
         p = site.Get($"/Buy/ASCX/SelectOnlyPro.aspx?GoodsType=0&storeRoomID={s1}");
         Assert.Equal("甲库" + u, p["txStoreroomName"]);
+        Assert.Contains("JumpStoreroom(&#39;ProSelectDetail1_txStoreroomName&#39;,&#39;ProSelectDetail1_txStoreroomID&#39;)", p.Html);
+        Assert.Contains("showModalDialog('/Ascx/cwSelectStoreroom.aspx'", p.Html);
         p = site.PostBack(p, "", "", ("id", top.ToString()));
         Assert.Equal(new[] { "PA" + u, "PA" + u + "名" }, Trade.Row(p, "PA" + u)[1..3]);
         Assert.Equal("5", Trade.Row(p, "PA" + u)[7].Split('.')[0]);

@@ -5,7 +5,7 @@
 <script type="text/javascript">
 function closeWin() { window.close(); }
 function JumpStoreroom(nameBox, idBox) {
-  var r = window.showModalDialog('../Ascx/cwSelectStoreroom.aspx', '', 'dialogWidth:400px;dialogHeight:400px');
+  var r = window.showModalDialog('<%= ResolveUrl("~/Ascx/cwSelectStoreroom.aspx") %>', '', 'dialogWidth:400px;dialogHeight:400px');
   if (r) { var a = String(r).split(','); document.getElementById(idBox).value = a[0]; document.getElementById(nameBox).value = a[1]; }
 }
 </script>
