@@ -5,7 +5,7 @@
 <script type="text/javascript">
 function closeWin() { window.close(); }
 function JumpStoreroom(nameBox, idBox) {
-  var r = window.showModalDialog('../Ascx/cwSelectStoreroom.aspx', '', 'dialogWidth:400px;dialogHeight:400px');
+  var r = window.showModalDialog('<%= ResolveUrl("~/Ascx/cwSelectStoreroom.aspx") %>', '', 'dialogWidth:400px;dialogHeight:400px');
   if (r) { var a = String(r).split(','); document.getElementById(idBox).value = a[0]; document.getElementById(nameBox).value = a[1]; }
 }
 </script>
@@ -13,7 +13,8 @@ function JumpStoreroom(nameBox, idBox) {
 <tr>
   <td valign="top" width="180">
     <asp:Label ID="LblClass" runat="server" /><br />
-    <uc:TreeView ID="TvproClassList" runat="server" />
+    <uc:TreeView ID="TvproClassList" runat="server" UsingUrlLink="false" />
+    <input type="hidden" name="id" />
   </td>
   <td valign="top">
     <asp:Label ID="lblClassName" runat="server" /><br />
