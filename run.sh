@@ -19,7 +19,11 @@ as_pg() { if [ "$(id -u)" = 0 ]; then runuser -u postgres -- "$@"; else "$@"; fi
 
 stop_pid() {
   local f="$RUN_DIR/$1.pid"
-  if [ -f "$f" ]; then kill "$(cat "$f")" 2>/dev/null || true; rm -f "$f"; fi
+  if [ -f "$f" ]; then
+    local p; p=$(cat "$f"); kill "$p" 2>/dev/null || true
+    for _ in 1 2 3 4 5 6 7 8 9 10; do kill -0 "$p" 2>/dev/null || break; sleep 0.5; done
+    kill -9 "$p" 2>/dev/null || true; rm -f "$f"
+  fi
 }
 
 stop() {

@@ -88,12 +88,15 @@ namespace C1.Win.C1Chart
         /// <summary>Draws the chart into a new bitmap of the given size (the format is the caller's to save it in).</summary>
         public Image GetImage(ImageFormat format, Size imageSize)
         {
-            Size = imageSize;
-            ChartLayout l = GetLayout();
-            Bitmap bmp = new Bitmap(size.Width, size.Height, PixelFormat.Format24bppRgb);
-            using (Graphics g = Graphics.FromImage(bmp))
-                ChartRenderer.Draw(this, l, g);
-            return bmp;
+            lock (ChartRenderer.Gdi)
+            {
+                Size = imageSize;
+                ChartLayout l = GetLayout();
+                Bitmap bmp = new Bitmap(size.Width, size.Height, PixelFormat.Format24bppRgb);
+                using (Graphics g = Graphics.FromImage(bmp))
+                    ChartRenderer.Draw(this, l, g);
+                return bmp;
+            }
         }
 
         public Image GetImage(ImageFormat format) { return GetImage(format, size); }

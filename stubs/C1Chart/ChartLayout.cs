@@ -131,12 +131,13 @@ namespace C1.Win.C1Chart
         public ChartLayout(C1Chart chart, Size size, int version)
         {
             Chart = chart; Size = size; Version = version;
-            using (Bitmap bmp = new Bitmap(1, 1))
-            using (Graphics g = Graphics.FromImage(bmp))
-            {
-                g.TextRenderingHint = TextRenderingHint.AntiAlias;
-                Compute(g);
-            }
+            lock (ChartRenderer.Gdi)
+                using (Bitmap bmp = new Bitmap(1, 1))
+                using (Graphics g = Graphics.FromImage(bmp))
+                {
+                    g.TextRenderingHint = TextRenderingHint.AntiAlias;
+                    Compute(g);
+                }
         }
 
         // ---------------------------------------------------------------- helpers

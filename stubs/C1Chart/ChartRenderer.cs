@@ -10,6 +10,9 @@ namespace C1.Win.C1Chart
 {
     internal static class ChartRenderer
     {
+        /// <summary>libgdiplus (with pango) draws text from one thread at a time: every drawing holds this lock.</summary>
+        internal static readonly object Gdi = new object();
+
         static readonly Color Grid = Color.FromArgb(0xE2, 0xE2, 0xE2);
         static readonly Color Frame = Color.FromArgb(0x90, 0x90, 0x90);
 

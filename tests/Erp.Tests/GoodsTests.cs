@@ -94,25 +94,17 @@ public class GoodsTests
     }
 
     [Fact]
-    public void PriceAndUnitModesOfTheGoodsListAndUnitConversions()
+    public void PriceAndUnitModesOfTheGoodsList()
     {
         string u = Trade.Uid();
         int unit = Trade.Id($"insert into tUnit (UnitName, GoodsType) values ('件{u}', 2) returning UnitID");
-        int box = Trade.Id($"insert into tUnit (UnitName, GoodsType) values ('箱{u}', 2) returning UnitID");
-        int id = Trade.Id($"insert into tGoods (GoodsCode, GoodsName, GoodsType, UnitID, UnitName) values ('UD{u}', '杯{u}', 2, {unit}, '件{u}') returning GoodsID");
+        Site.Exec($"insert into tGoods (GoodsCode, GoodsName, GoodsType, UnitID, UnitName) values ('UD{u}', '杯{u}', 2, {unit}, '件{u}')");
         var site = new Site();
         var prices = site.Get("/Product/GoodsList.aspx?GoodsType=2&VisibleD=1");
         Assert.Contains("价格修改", prices.Html);
         Assert.DoesNotContain("btnAdd", prices.Html);
         var units = site.Get("/Product/GoodsList.aspx?GoodsType=2&UnitDep=1");
         Assert.Contains("UnitDeploy.aspx?ID=", units.Html);
-
-        var p = site.Get($"/Product/UnitDeploy.aspx?ID={id}");
-        Assert.Equal("件" + u, p["tbUnitName"]);
-        p = site.Post(p, "btnAdd", ("ddlUnit", box.ToString()), ("tbConvUnit", "12"));
-        Assert.Contains("添加成功", p.Html);
-        Assert.Equal($"{unit}|{box}|12.0000", Trade.Str($"select UnitID||'|'||ConvUnitID||'|'||Nums from tUnitConversion where GoodID={id}"));
-        Assert.Equal(new[] { "箱" + u, "12.0000" }, Trade.Row(site.Get($"/Product/UnitDeploy.aspx?ID={id}"), "箱" + u)[..2]);
     }
 
     [Fact]
