@@ -1721,10 +1721,206 @@ $$;
 -- ==== Purchasing (issue 8) ====
 
 -- ==== Sales (issue 9) ====
+-- new bill numbers: the next SequenceNum of the table (used inside the INSERT and, padded, in the bill number)
+create or replace function fnGetNewBillOfSellNo() returns int language sql volatile as $$
+    select coalesce(max(SequenceNum), 0) + 1 from tBillOfSell;
+$$;
+
+create or replace function fnGetNewOrderOfSellNo() returns int language sql volatile as $$
+    select coalesce(max(SequenceNum), 0) + 1 from tOrder;
+$$;
+
+create or replace function fnGetNewSellBackNo() returns int language sql volatile as $$
+    select coalesce(max(SequenceNum), 0) + 1 from tSellBack;
+$$;
+
+-- an area and all its sub-areas, as a comma list for "AreaID in (...)" (the two other arguments are unused)
+create or replace function fnGetAreaClassStr(pAreaID int, pType int default 0, pFlag int default 0) returns varchar language sql stable as $$
+    with recursive down as (
+        select AreaID from tArea where AreaID = pAreaID
+        union all
+        select a.AreaID from tArea a join down on a.ParentAreaID = down.AreaID)
+    select coalesce((select string_agg(AreaID::varchar, ',' order by AreaID) from down), pAreaID::varchar);
+$$;
+
+-- a customer's short name; a goods category's name
+create or replace function fnGeCustomerName(pCustomerID int) returns varchar language sql stable as $$
+    select ShortName from tCustomer where CustomerID = pCustomerID;
+$$;
+
+create or replace function fnGeClassName(pClassID int) returns varchar language sql stable as $$
+    select DataValue from tBaseDataTree where DataID = pClassID;
+$$;
+
+-- Goods functions the sales pages call (issue 10 writes them in the Goods section; the lead keeps one copy).
+-- the price for a customer: the customer's own price for the goods, else the goods' price
+create or replace function fnGetProductPrice(pGoodsID int, pCustomerID int) returns numeric language sql stable as $$
+    select coalesce((select p.Price from tCustomerProductPrice p where p.GoodsID = pGoodsID and p.CustomerID = pCustomerID
+                     order by p.PriceID desc limit 1),
+                    (select g.Price from tGoods g where g.GoodsID = pGoodsID), 0);
+$$;
+
+-- a category and all its descendants, as a comma list (tested as ','+list+',' like '%,'+id+',%')
+create or replace function fnGetClassStr(pClassID int, pGoodsType int default 0) returns varchar language sql stable as $$
+    with recursive down as (
+        select DataID from tBaseDataTree where DataID = pClassID
+        union all
+        select t.DataID from tBaseDataTree t join down on t.ParentDataID = down.DataID)
+    select coalesce((select string_agg(DataID::varchar, ',' order by DataID) from down), pClassID::varchar);
+$$;
+
+-- the category path from the root down to the category, joined by '-'
+create or replace function fnGetParentClassStr(pClassID int, pGoodsType int default 0) returns varchar language sql stable as $$
+    with recursive up as (
+        select DataID, ParentDataID, DataValue, 0 as lvl from tBaseDataTree where DataID = pClassID
+        union all
+        select t.DataID, t.ParentDataID, t.DataValue, up.lvl + 1 from tBaseDataTree t join up on t.DataID = up.ParentDataID)
+    select coalesce(string_agg(DataValue, '-' order by lvl desc), '') from up;
+$$;
+
+-- the category of a goods
+create or replace function fnGetProClassID(pGoodsID int) returns int language sql stable as $$
+    select GoodsTypeID from tGoods where GoodsID = pGoodsID;
+$$;
+
 
 -- ==== Goods and storeroom (issue 10) ====
 
 -- ==== Sales statistics (issue 11) ====
+-- The sales statistics count approved sales bills (Status=1) by their SellDate, net of what was returned:
+-- a line counts Nums-CancelNums and FactMoney-CancelMoney (returns against the bill), and the lines of
+-- approved customer returns (tSellBack Status=1, by SellBackDate) count negatively. A return carries no
+-- salesman or department: those of its customer (tCustomer.EmpID, DeptID) stand for them.
+-- Dates arrive as the page's short date text; '' or year 1 (an empty date box) leaves that end open.
+create or replace function fnSellPeriodDate(pDate varchar) returns timestamp language sql immutable as $$
+    select case when coalesce(trim(pDate), '') = '' or trim(pDate) like '0001%' then null else trim(pDate)::timestamp end;
+$$;
+
+-- the sales lines behind the statistics: one row per sales line or customer-return line
+create or replace function fnSellStatLines(pStartDate varchar, pEndDate varchar)
+returns table(CompID int, DeptID int, SellerID int, CustomerID int, CustomerName varchar, AreaID int, GoodsID int,
+              GoodsCode varchar, GoodsName varchar, Spec varchar, UnitName varchar, GoodsTypeID int, SellDate timestamp,
+              BillNO varchar, Nums numeric, Price numeric, Money numeric)
+language sql stable as $$
+    select b.CompID, b.DeptID, b.SellerID, b.CustomerID, b.CustomerName, b.AreaID, d.ProcID,
+           g.GoodsCode, g.GoodsName, g.Spec, g.UnitName, g.GoodsTypeID, b.SellDate, b.BillNO,
+           d.Nums - d.CancelNums, d.Price, d.FactMoney - d.CancelMoney
+    from tDetailOfSell d join tBillOfSell b on b.BillOfSellID = d.BillOfSellID join tGoods g on g.GoodsID = d.ProcID
+    where b.Status = 1
+      and (fnSellPeriodDate(pStartDate) is null or b.SellDate >= fnSellPeriodDate(pStartDate))
+      and (fnSellPeriodDate(pEndDate) is null or b.SellDate < fnSellPeriodDate(pEndDate) + interval '1 day')
+    union all
+    select s.CompID, c.DeptID, c.EmpID, s.CustomerID, s.CustomerName, s.AreaID, r.ProcID,
+           g.GoodsCode, g.GoodsName, g.Spec, g.UnitName, g.GoodsTypeID, s.SellBackDate, s.SellBackNO,
+           -r.CancelNums, r.Price, -r.CancelMoney
+    from tDetailOfSellBack r join tSellBack s on s.SellBackID = r.SellBackID join tGoods g on g.GoodsID = r.ProcID
+    left join tCustomer c on c.CustomerID = s.CustomerID
+    where s.Status = 1
+      and (fnSellPeriodDate(pStartDate) is null or s.SellBackDate >= fnSellPeriodDate(pStartDate))
+      and (fnSellPeriodDate(pEndDate) is null or s.SellBackDate < fnSellPeriodDate(pEndDate) + interval '1 day');
+$$;
+
+-- sales by goods (CalSellOfProducts, CalSellOfProductsPrint): company, department, goods, category subtree
+create or replace function sp_CalSellProduct(PstartDate varchar default '', PendDate varchar default '', CompID int default null,
+                                             PdeptID int default null, PproID int default null, PproClassID int default null)
+returns table(GoodsID int, GoodsCode varchar, GoodsName varchar, Spec varchar, UnitName varchar, SellNums numeric, SellMoney numeric)
+language sql stable as $$
+    select l.GoodsID, max(l.GoodsCode)::varchar, max(l.GoodsName)::varchar, max(l.Spec)::varchar, max(l.UnitName)::varchar,
+           sum(l.Nums), sum(l.Money)
+    from fnSellStatLines(sp_CalSellProduct.PstartDate, sp_CalSellProduct.PendDate) l
+    where (sp_CalSellProduct.CompID is null or l.CompID = sp_CalSellProduct.CompID)
+      and (sp_CalSellProduct.PdeptID is null or l.DeptID = sp_CalSellProduct.PdeptID)
+      and (sp_CalSellProduct.PproID is null or l.GoodsID = sp_CalSellProduct.PproID)
+      and (sp_CalSellProduct.PproClassID is null
+           or ',' || fnGetClassStr(sp_CalSellProduct.PproClassID, 2) || ',' like '%,' || l.GoodsTypeID || ',%')
+    group by l.GoodsID
+    order by sum(l.Money) desc, max(l.GoodsCode);
+$$;
+
+-- sales by area (CalSellProductOfArea, its print): the area and its sub-areas, goods
+create or replace function sp_CalSellProductOfArea(PstartDate varchar default '', PendDate varchar default '',
+                                                   areaID int default null, PproID int default null)
+returns table(AreaID int, AreaName varchar, SellNums numeric, SellMoney numeric)
+language sql stable as $$
+    select l.AreaID, coalesce(max(a.AreaName), '')::varchar, sum(l.Nums), sum(l.Money)
+    from fnSellStatLines(sp_CalSellProductOfArea.PstartDate, sp_CalSellProductOfArea.PendDate) l
+    left join tArea a on a.AreaID = l.AreaID
+    where (sp_CalSellProductOfArea.areaID is null
+           or ',' || fnGetAreaClassStr(sp_CalSellProductOfArea.areaID, 0, 0) || ',' like '%,' || l.AreaID || ',%')
+      and (sp_CalSellProductOfArea.PproID is null or l.GoodsID = sp_CalSellProductOfArea.PproID)
+    group by l.AreaID
+    order by sum(l.Money) desc, l.AreaID;
+$$;
+
+-- sales by customer (CalSellProductOfCustomer, its print): company, department, customer, goods
+create or replace function sp_CalSellProductOfCustomer(PstartDate varchar default '', PendDate varchar default '', CompID int default null,
+                                                       PdeptID int default null, PcustomerID int default null, PproID int default null)
+returns table(CustomerID int, CustNo varchar, ShortName varchar, SellNums numeric, SellMoney numeric)
+language sql stable as $$
+    select l.CustomerID, coalesce(max(c.CustNO), '')::varchar, coalesce(max(c.ShortName), max(l.CustomerName))::varchar,
+           sum(l.Nums), sum(l.Money)
+    from fnSellStatLines(sp_CalSellProductOfCustomer.PstartDate, sp_CalSellProductOfCustomer.PendDate) l
+    left join tCustomer c on c.CustomerID = l.CustomerID
+    where (sp_CalSellProductOfCustomer.CompID is null or l.CompID = sp_CalSellProductOfCustomer.CompID)
+      and (sp_CalSellProductOfCustomer.PdeptID is null or l.DeptID = sp_CalSellProductOfCustomer.PdeptID)
+      and (sp_CalSellProductOfCustomer.PcustomerID is null or l.CustomerID = sp_CalSellProductOfCustomer.PcustomerID)
+      and (sp_CalSellProductOfCustomer.PproID is null or l.GoodsID = sp_CalSellProductOfCustomer.PproID)
+    group by l.CustomerID
+    order by sum(l.Money) desc, l.CustomerID;
+$$;
+
+-- sales by salesman with each one's share (percent) of the whole period's sales (company and customer
+-- filters apply to the whole too; the salesman filter picks rows only)
+create or replace function sp_CalSellProductOfSeller(PstartDate varchar default '', PendDate varchar default '', CompID int default null,
+                                                     PsellerID int default null, CustomerID int default null)
+returns table(EmpID int, EmpNo varchar, EmpName varchar, DeptName varchar, SellNums numeric, SellMoney numeric, SellShare numeric)
+language sql stable as $$
+    with l as (
+        select * from fnSellStatLines(sp_CalSellProductOfSeller.PstartDate, sp_CalSellProductOfSeller.PendDate) l
+        where (sp_CalSellProductOfSeller.CompID is null or l.CompID = sp_CalSellProductOfSeller.CompID)
+          and (sp_CalSellProductOfSeller.CustomerID is null or l.CustomerID = sp_CalSellProductOfSeller.CustomerID)),
+    total as (select sum(Money) as money from l)
+    select l.SellerID, coalesce(max(e.EmpNO), '')::varchar, coalesce(max(e.EmpName), '')::varchar, coalesce(max(d.DeptName), '')::varchar,
+           sum(l.Nums), sum(l.Money),
+           case when coalesce((select money from total), 0) = 0 then 0
+                else round(sum(l.Money) * 100 / (select money from total), 2) end
+    from l left join tEmployee e on e.EmpID = l.SellerID left join tDepartment d on d.DeptID = e.DeptID
+    where sp_CalSellProductOfSeller.PsellerID is null or l.SellerID = sp_CalSellProductOfSeller.PsellerID
+    group by l.SellerID
+    order by sum(l.Money) desc, l.SellerID;
+$$;
+
+-- Distributor check-in report (NewCheckinReport): a new tCheckinReport row for the period and category
+-- (0 = all), the approved sales lines of the period sold to the root distributors (tCustomer.CustType=1)
+-- and to their sub customers in the current relation template (tCustomerRelation CheckinReportID=0) as
+-- TCalCheckinReportData rows, and a copy of that template kept with the report.
+create or replace function sp_CalCheckinProList(pBeginDate varchar default '', pEndDate varchar default '', pProClassID int default 0)
+returns void language plpgsql as $$
+declare
+    rid int;
+begin
+    insert into tCheckinReport (CheckinDate, ProClassID, BeginDate, EndDate)
+    values (localtimestamp(0), coalesce(pProClassID, 0), fnSellPeriodDate(pBeginDate), fnSellPeriodDate(pEndDate))
+    returning CheckinReportID into rid;
+
+    insert into TCalCheckinReportData (CheckinReportID, SellerName, CheckInDate, CustomerName, GoodsName, BuyNums, BuyPrice, BuyMoney, BatchNO)
+    select rid, e.EmpName, b.SellDate, b.CustomerName, d.GoodsName, d.Nums - d.CancelNums, d.Price, d.FactMoney - d.CancelMoney, b.BillNO
+    from tDetailOfSell d join tBillOfSell b on b.BillOfSellID = d.BillOfSellID
+    join tGoods g on g.GoodsID = d.ProcID
+    left join tEmployee e on e.EmpID = b.SellerID
+    where b.Status = 1
+      and (fnSellPeriodDate(pBeginDate) is null or b.SellDate >= fnSellPeriodDate(pBeginDate))
+      and (fnSellPeriodDate(pEndDate) is null or b.SellDate < fnSellPeriodDate(pEndDate) + interval '1 day')
+      and (coalesce(pProClassID, 0) = 0 or ',' || fnGetClassStr(pProClassID, 2) || ',' like '%,' || g.GoodsTypeID || ',%')
+      and (b.CustomerID in (select CustomerID from tCustomer where CustType = 1 and Type = 1)
+           or b.CustomerID in (select SubCustomerID from tCustomerRelation where CheckinReportID = 0))
+    order by b.SellDate, d.DetailID;
+
+    insert into tCustomerRelation (CheckinReportID, RootCustomerID, SubCustomerID)
+    select rid, RootCustomerID, SubCustomerID from tCustomerRelation where CheckinReportID = 0;
+end;
+$$;
+
 
 -- ==== Finance (issue 12) ====
 

@@ -61,3 +61,7 @@ if (typeof ChkCZDate == 'undefined') {
     if (Trim(box.value) != '' && !Cal_datevalid(box.value)) { alert('日期格式：yyyy-mm-dd'); box.focus(); }
   };
 }
+
+// Print pages (BillPrint): IE's print preview and page setup; the browser's print dialog stands for both.
+function printview() { window.print(); }
+function printsetup() { window.print(); }

@@ -1,0 +1,10 @@
+<%@ Page Language="C#" Inherits="PageBase" %>
+<%@ Register TagPrefix="uc" TagName="BillOfSellPrint" Src="~/BillPrint/ASCX/BillOfSellPrint.ascx" %>
+<html>
+<head><title>打印</title><style type="text/css">@media print { .noprint { display: none; } }</style><script src="../js/common.js"></script></head>
+<body>
+<form id="Form1" runat="server">
+<uc:BillOfSellPrint ID="BillOfSellPrint1" runat="server" />
+</form>
+</body>
+</html>
