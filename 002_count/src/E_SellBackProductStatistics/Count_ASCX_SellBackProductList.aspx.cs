@@ -214,7 +214,7 @@ public partial class Count_ASCX_SellBackProductList : UserControlBase
     private void miPrint_Click(object sender, System.Web.UI.ImageClickEventArgs e)
     {
         Page.ClientScript.RegisterClientScriptBlock(Page.GetType(), "print", "<script language='JavaScript' >\n" +
-            "window.open('../billPrint/SellBackProductListPrint.aspx?StartDate=" + HttpUtility.UrlEncode(dpFromDate.Date.ToShortDateString())
+            "window.open('../BillPrint/SellBackProductListPrint.aspx?StartDate=" + HttpUtility.UrlEncode(dpFromDate.Date.ToShortDateString())
         + "&EndDate=" + HttpUtility.UrlEncode(dpTillDate.Date.ToShortDateString())
         + "&CsrID=" + HttpUtility.UrlEncode(txCsrID.Text)
         + "&CsrName=" + HttpUtility.UrlEncode(txCsrName.Text)

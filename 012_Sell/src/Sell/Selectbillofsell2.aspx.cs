@@ -168,7 +168,7 @@ namespace erp.Sell
 		/// </summary>
 		/// <param name="src"></param>
 		/// <param name="e"></param>
-		private void Pager_PageChanged_1(object src, Wuqi.Webdiyer.PageChangedEventArgs e)
+		protected void Pager_PageChanged_1(object src, Wuqi.Webdiyer.PageChangedEventArgs e)
 		{
 			this.ViewState["CurrentPageIndex"]=e.NewPageIndex;
 			this.Pager.CurrentPageIndex=e.NewPageIndex;

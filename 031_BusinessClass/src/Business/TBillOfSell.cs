@@ -418,7 +418,6 @@ namespace Com.Beldador.Storage
                     this.IsPayAllMoney = int.Parse(dr["IsPayAllMoney"].ToString());
                     this.TransTypeID = int.Parse(dr["TransTypeID"].ToString());
                     this.DeptID = int.Parse(dr["DeptID"].ToString());
-                    this.DeptName = GetDeptName(this.DeptID);
                     if (dr["OrderID"].ToString().Equals(""))
                     {
                         this.OrderID = 0;
@@ -427,9 +426,10 @@ namespace Com.Beldador.Storage
                     {
                         this.OrderID = int.Parse(dr["OrderID"].ToString());
                     }
-                    this.OrderNo = GetOrderNo(this.OrderID);
                     dr.Close();
                     ZDClass.DBClass.CloseConnection();
+                    this.DeptName = GetDeptName(this.DeptID);
+                    this.OrderNo = GetOrderNo(this.OrderID);
                     this.Validity = true;
                     return 1;
                 }

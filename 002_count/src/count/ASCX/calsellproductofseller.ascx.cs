@@ -108,7 +108,7 @@ public class Count_ASCX_calsellproductofseller : UserControlBase
 	private void miPrint_Click(object sender, System.Web.UI.ImageClickEventArgs e)
 	{
 		this.Page.ClientScript.RegisterClientScriptBlock(this.Page.GetType(),"print","<script language='JavaScript' >"+
-			"\nwindow.open('../billPrint/CalSellProductOfSellerPrint.aspx?StartDate="+
+			"\nwindow.open('../BillPrint/CalSellProductOfSellerPrint.aspx?StartDate="+
 			this.DpStartDate.Date.ToShortDateString()+"&EndDate="+this.DpEndDate.Date.ToShortDateString()+
 			"&CsrID="+this.txCrsID.Text+"&CsrName="+this.txCsrName.Text+"&SellerID="+this.ddlSellerID.SelectedValue+
 			"','printWin','width=960,height=700,menubar=no,scrollbars=yes,left=0,top=0');\n</script>\n");
@@ -183,8 +183,8 @@ public class Count_ASCX_calsellproductofseller : UserControlBase
    if(e.Item.ItemIndex == -1)
      return;
 
-		e.Item.Cells[3].Text = e.Item.Cells[3].Text+" 占总额的 "+double.Parse(e.Item.Cells[3].Text)/sumAllmoney+"%";
-		e.Item.Cells[4].Text = e.Item.Cells[4].Text+" 占总额的 "+double.Parse(e.Item.Cells[4].Text)/sumPaymoney+"%";
+		e.Item.Cells[3].Text = e.Item.Cells[3].Text+" 占总额的 "+double.Parse(e.Item.Cells[3].Text)*100/sumAllmoney+"%";
+		e.Item.Cells[4].Text = e.Item.Cells[4].Text+" 占总额的 "+double.Parse(e.Item.Cells[4].Text)*100/sumPaymoney+"%";
 	}
 
 	protected System.Web.Profile.DefaultProfile Profile { 

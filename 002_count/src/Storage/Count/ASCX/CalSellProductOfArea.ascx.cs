@@ -185,7 +185,7 @@ public class Count_ASCX_CalSellProductOfArea : UserControlBase
 	private void miPrint_Click(object sender, System.Web.UI.ImageClickEventArgs e)
 	{
 		Page.ClientScript.RegisterClientScriptBlock(Page.GetType(),"print","<script language='JavaScript' >\n" 
-			+ "window.open('../billPrint/CalSellProductOfAreaPrint.aspx?StartDate="+this.DpStartDate.Date.ToShortDateString()
+			+ "window.open('../BillPrint/CalSellProductOfAreaPrint.aspx?StartDate="+this.DpStartDate.Date.ToShortDateString()
 			+ "&EndDate="+this.DpEndDate.Date.ToShortDateString()
 			+ "&ProName="+this.txProName.Text
 			+ "&AreaName="+this.txAreaName.Text

@@ -191,7 +191,7 @@ public class Count_ASCX_CalSellProductOfCustomer : UserControlBase
 	private void miPrint_Click(object sender, System.Web.UI.ImageClickEventArgs e)
 	{
 		Page.ClientScript.RegisterClientScriptBlock(Page.GetType(),"print","<script language='JavaScript' >\n" 
-			+ "window.open('../billPrint/CalSellProductOfCustomerPrint.aspx?StartDate="+this.DpStartDate.Date.ToShortDateString()
+			+ "window.open('../BillPrint/CalSellProductOfCustomerPrint.aspx?StartDate="+this.DpStartDate.Date.ToShortDateString()
 			+ "&EndDate="+this.DpEndDate.Date.ToShortDateString()
 			+ "&ProName="+this.txProName.Text
 			+ "&CsrName="+this.txCsrName.Text

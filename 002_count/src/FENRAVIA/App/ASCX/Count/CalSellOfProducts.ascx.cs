@@ -178,7 +178,7 @@ public partial class Count_ASCX_CalSellOfProducts : UserControlBase
                this.Page.GetType(),
                "print",
                "<script language='JavaScript' >\n" +
-               "window.open('../billPrint/CalSellProductsPrint.aspx?StartDate=" + DpStartDate.Date.ToShortDateString() + "&EndDate=" + DpEndDate.Date.ToShortDateString() + "" +
+               "window.open('../BillPrint/CalSellProductsPrint.aspx?StartDate=" + DpStartDate.Date.ToShortDateString() + "&EndDate=" + DpEndDate.Date.ToShortDateString() + "" +
                "&ProName=" + HttpUtility.JavaScriptStringEncode(txProName.Text) +
                "&ProClassName=" + HttpUtility.JavaScriptStringEncode(txProClassName.Text) +
                "&ProID=" + HttpUtility.JavaScriptStringEncode(txProID.Text) +

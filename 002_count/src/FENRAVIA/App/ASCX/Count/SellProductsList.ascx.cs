@@ -176,7 +176,7 @@ public partial class Count_ASCX_SellProductsList : UserControlBase
                 this.Page.GetType(),
                 "print",
                 "<script language='JavaScript' >\n" +
-                "window.open('../billPrint/SellProductsListPrint.aspx?StartDate=" + dpFromDate.Date.ToShortDateString() + "&EndDate=" + dpTillDate.Date.ToShortDateString() + "" +
+                "window.open('../BillPrint/SellProductsListPrint.aspx?StartDate=" + dpFromDate.Date.ToShortDateString() + "&EndDate=" + dpTillDate.Date.ToShortDateString() + "" +
                 "&ProClassName=" + HttpUtility.JavaScriptStringEncode(txProClassName.Text) +
                 "&ProClassID=" + HttpUtility.JavaScriptStringEncode(txProClassID.Text) +
                 "&SellerID=" + HttpUtility.JavaScriptStringEncode(ddlSellerID.SelectedValue) +

@@ -76,7 +76,7 @@ public partial class SellBack_ASCX_SellBackList : UserControlBase
         sb.Append("function showBillDetail(billID)//显示销售单详细内容\n");
         sb.Append("{\n");
         sb.Append("var tmpObj;\n");
-        sb.Append("tmpObj=fnOpenModWinL1('../sellback/sellBackEdit.aspx?ID='+billID,'');\n");
+        sb.Append("tmpObj=fnOpenModWinL1('../sellBack/SellBackEdit.aspx?ID='+billID,'');\n");
         sb.Append("if((tmpObj!='')&&(tmpObj!=undefined))\n");
         sb.Append("document.forms[0].submit();\n");
         sb.Append("}\n");
