@@ -89,7 +89,7 @@ public class Count_ASCX_NewCheckinReport : UserControlBase
 		}
 		f.Close();
 		this.Page.ClientScript.RegisterClientScriptBlock(this.Page.GetType(),"SAVE","<script language='JavaScript' >\n"+
-			"window.open('../ASCX/downloadFile.asp?url=/ExportReport/"+FileName+"','','');\n"+
+			"window.open('../ExportReport/"+FileName+"','','');\n"+
 			"</script>\n");
 	}
 	private void IbExport_Click(object sender, System.Web.UI.ImageClickEventArgs e)
