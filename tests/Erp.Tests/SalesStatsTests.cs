@@ -244,4 +244,20 @@ public class SalesStatsTests
         Assert.Equal(0L, Site.Scalar($"select count(*) from tCheckinReport where CheckinReportID={report}"));
         Assert.Equal(0L, Site.Scalar($"select count(*) from TCalCheckinReportData where CheckinReportID={report}"));
     }
+
+    [Fact]
+    public void MenuOpensEveryStatisticsPage()
+    {
+        var site = new Site();
+        string menu = site.Get("/Main/menu.aspx").Html;
+        foreach (var url in new[] { "../Count/CalSellOfProducts.aspx", "../Count/CalSellProductOfArea.aspx", "../Count/CalSellProductOfCustomer.aspx",
+                                    "../Count/calsellproductofseller.aspx", "../Count/SellProductsList.aspx", "../Count/SellBackProductList.aspx",
+                                    "../Count/SellWar.aspx", "../Count/CheckinReportList.aspx", "../Count/NewCheckinReport.aspx", "../Count/SetCustomerRelation.aspx" })
+        {
+            Assert.Contains(url, menu);
+            var page = site.Get("/Main/" + url);
+            Assert.True(page.Status == 200 && !page.Html.Contains("Exception") && !page.Html.Contains("你没有操作权限"), url);
+        }
+    }
+
 }

@@ -311,4 +311,59 @@ public class SalesTests
         Assert.DoesNotContain("name=\"miSave\"", page.Html);
     }
 
+    [Fact]
+    public void MenuOpensEveryOrderAndSalesPage()
+    {
+        var site = new Site();
+        string menu = site.Get("/Main/menu.aspx").Html;
+        foreach (var url in new[] { "../Order/OrderOfSellCheck.aspx", "../Order/OrderEdit.aspx", "../Order/OrderOfSellQuery.aspx", "../Order/OrderOfSellPrintList.aspx",
+                                    "../Order/SelectBillOfOrder.aspx", "../Sell/BillofSellsearch.aspx", "../Sell/billofsellback.aspx", "../SellBack/SellBackList.aspx",
+                                    "../sellBack/SellBackEdit.aspx", "../Sell/SelectBillofSell.aspx", "../Sell/Selectbillofsell2.aspx", "../Buy/ASCX/BillOfSellDetail.aspx",
+                                    "../Ascx/SelectSellBack.aspx" })
+        {
+            Assert.Contains(url, menu);
+            var page = site.Get("/Main/" + url);
+            Assert.True(page.Status == 200 && !page.Html.Contains("Exception") && !page.Html.Contains("你没有操作权限"), url);
+        }
+    }
+
+    [Fact]
+    public void RightsDecideWhoMayApproveOrdersBillsAndReturns()
+    {
+        string n = Unique("权限");
+        int emp = Convert.ToInt32(Site.Scalar($"insert into tEmployee (CompID, DeptID, EmpNO, EmpName, Account, Type, EnabledFlag) values (1, 1, '{n}', '{n}', '{n}', 1, 1) returning EmpID"));
+        Site.Exec($"insert into tRight (ObjType, ObjID, ModelID, Operator, Range) values ('W', '{emp}', 15001, 'Q', ''), ('W', '{emp}', 16001, 'Q', '')");
+        int cust = Customer(n);
+        int goods = Goods(n);
+        int bill = Bill(n, cust, n, 0, "2026-03-05", (goods, 1, 10));
+        var clerk = new Site(emp);
+
+        var order = clerk.Get("/Order/OrderEdit.aspx");
+        Assert.DoesNotContain("name=\"miSave\"", order.Html);
+        Assert.DoesNotContain("name=\"miCheck\"", order.Html);
+        var view = clerk.Get($"/sell/billOfSellView.aspx?ID={bill}");
+        Assert.Contains(n, view.Html);
+        Assert.DoesNotContain("name=\"miCheck\"", view.Html);
+        // no right on customer returns at all
+        Assert.Contains("你没有操作权限", clerk.Get("/sellBack/SellBackEdit.aspx").Html);
+        Assert.Equal(0, Convert.ToInt32(Site.Scalar($"select Status from tBillOfSell where BillOfSellID={bill}")));
+    }
+
+    [Fact]
+    public void PickerPagesThroughLongLists()
+    {
+        string n = Unique("页");
+        int cust = Customer(n);
+        Site.Exec($"insert into tBillOfSell (BillNO, SequenceNum, CompID, CustomerID, CustomerName, AreaID, SellDate, MakeBillDate, Status, CGstatus) select '{n}-' || lpad(i::text, 2, '0'), 0, 1, {cust}, '{n}', 0, '2026-03-05', '2026-03-05', 1, 0 from generate_series(1, 17) i");
+        Site.Exec($"insert into tDetailOfSell (BillOfSellID, ProcID, Nums) select BillOfSellID, 0, 1 from tBillOfSell where BillNO like '{n}-%'");
+        var site = new Site();
+        var page = site.Post(site.Get("/Sell/Selectbillofsell2.aspx?buy=1"), "btnSearch", ("txBillOfSellNo", n));
+        int first = Regex.Matches(page.Html, ">" + n + "-").Count;
+        page = site.PostBack(page, "Pager", "2");
+        int second = Regex.Matches(page.Html, ">" + n + "-").Count;
+        Assert.Equal(15, first);
+        Assert.Equal(2, second);
+    }
+
+
 }
