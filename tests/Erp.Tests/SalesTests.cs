@@ -365,5 +365,27 @@ public class SalesTests
         Assert.Equal(2, second);
     }
 
+    [Fact]
+    public void ApprovingABillMadeFromAnOrderTakesTheOrderOffTheOpenList()
+    {
+        string n = Unique("订转销");
+        int cust = Customer(n);
+        int goods = Goods(n);
+        int store = Store(n);
+        Stock(goods, store, 5);
+        int order = Order(n, cust, 1, 0);
+        int bill = Bill(n + "-B", cust, n, 0, "2026-03-05", (goods, 1, 10));
+        Site.Exec($"update tBillOfSell set OrderID={order} where BillOfSellID={bill}");
+        var site = new Site();
+        Assert.Contains($"window.returnValue='{order}'", site.Post(site.Get("/Order/SelectBillOfOrder.aspx"), "btnSearch", ("txBillOfSellNo", n)).Html);
+
+        var view = site.Post(site.Get($"/sell/billOfSellView.aspx?ID={bill}"), "miCheck", ("ddlStoreHouse", store.ToString()));
+        Assert.Contains("销售单审核成功", view.Html);
+        Assert.Contains(n, view.Html);   // the order number on the bill
+        Assert.Equal(1, Convert.ToInt32(Site.Scalar($"select Processed from tOrder where OrderID={order}")));
+        Assert.DoesNotContain($"window.returnValue='{order}'", site.Post(site.Get("/Order/SelectBillOfOrder.aspx"), "btnSearch", ("txBillOfSellNo", n)).Html);
+    }
+
+
 
 }
