@@ -129,3 +129,7 @@ function Pick(url, fn) {
 function fnRefreshOpener() {
   try { if (window.opener && !window.opener.closed && !window.opener.__dialogPending) window.opener.location.href = window.opener.location.href; } catch (e) { }
 }
+
+// Print pages (BillPrint): IE's print preview and page setup; the browser's print dialog stands for both.
+function printview() { window.print(); }
+function printsetup() { window.print(); }
