@@ -1731,10 +1731,149 @@ $$;
 -- ==== Production planning (issue 13) ====
 
 -- ==== Production execution (issue 14) ====
+-- ids of a comma list ('3,5,8') as integers; blanks and non-numbers are skipped
+create or replace function produce_id_list(pIDs varchar) returns setof int language sql immutable as $$
+    select trim(x)::int from unnest(string_to_array(coalesce(pIDs, ''), ',')) x where trim(x) ~ '^[0-9]+$';
+$$;
+
+-- TPdSendWorker.CreateWork: the chosen goods become lines of the send-worker sheet (quantity 0, batch of the sheet)
+create or replace function sp_AddSendWorker(sID varchar, SheetID int) returns void language sql as $$
+    insert into tSendWorkerDetail (SheetID, ProductID, ProductNo, ProductName, PNO, Model, Spec, Unit, Price, Number, Moneys)
+    select sp_AddSendWorker.SheetID, g.GoodsID, g.GoodsCode, g.GoodsName, (select w.PNO from tSendWorker w where w.SheetID = sp_AddSendWorker.SheetID),
+           g.Model, g.Spec, g.UnitName, g.Price, 0, 0
+    from tGoods g where g.GoodsID in (select produce_id_list(sID)) order by g.GoodsID;
+$$;
+
+-- TPdSendWorker.CreateGetMaterial (material generation): one row per bill-of-material line of each product on the
+-- send-worker sheet: the component (productid), the formula of its quantity per product (GS, in 长/宽 of the
+-- product when it has them; here the BOM quantity), the dispatched quantity (tsnumber) and the fixed quantity of an
+-- accessory (number).
+create or replace function sp_getGS(SheetID int)
+returns table (productid int, height varchar, width varchar, GS varchar, tsnumber numeric, number numeric) language sql stable as $$
+    select d.ProductID, null::varchar, null::varchar, trim_scale(d.Number)::varchar, b.Number, d.Number
+    from tSendWorkerDetail b
+    join tProductInstall c on c.ProductID = b.ProductID
+    join tProductInstallDetail d on d.InsID = c.InsID
+    where b.SheetID = sp_getGS.SheetID
+    order by b.DetailID, d.DetailID;
+$$;
+
+-- One get-material sheet (number SheetNo) for all the materials a send-worker sheet needs: BOM quantity x dispatched
+-- quantity per component, with the component's price and stock; the send-worker's batch and team.
+create or replace function sp_CreateGetMaterial(SheetNo varchar, MakeBillMan varchar, SheetID int) returns void language plpgsql as $$
+declare vID int;
+begin
+    insert into tGetMaterial (BillNO, MakeBillMan, MakeBillDate, pNo, ClassID, TakeoutType, SendWorkID, Status)
+    select sp_CreateGetMaterial.SheetNo, sp_CreateGetMaterial.MakeBillMan, localtimestamp, w.PNO, w.ClassID, 0, w.SheetID, 0
+    from tSendWorker w where w.SheetID = sp_CreateGetMaterial.SheetID
+    returning BillOfTakeoutID into vID;
+    if vID is null then return; end if;
+    insert into tGetMaterialDetail (BillOfTakeoutID, GoodsID, GoodsCode, GoodsName, Model, Spec, Price, pNo, OutNums, UnitName,
+                                    AllMoney, CurStoreNums, GoodsType, CustID)
+    select vID, g.GoodsID, g.GoodsCode, g.GoodsName, g.Model, g.Spec, g.Price, min(w.PNO), sum(d.Number * b.Number), g.UnitName,
+           0, g.CurStoreNums, g.GoodsType, min(b.CustID)
+    from tSendWorker w
+    join tSendWorkerDetail b on b.SheetID = w.SheetID
+    join tProductInstall c on c.ProductID = b.ProductID
+    join tProductInstallDetail d on d.InsID = c.InsID
+    join tGoods g on g.GoodsID = d.ProductID
+    where w.SheetID = sp_CreateGetMaterial.SheetID
+    group by g.GoodsID, g.GoodsCode, g.GoodsName, g.Model, g.Spec, g.Price, g.UnitName, g.CurStoreNums, g.GoodsType
+    order by g.GoodsID;
+end $$;
+
+-- A put-in bill (number SheetNo, production put-in) for the finished goods of a send-worker sheet
+create or replace function sp_CreatePutIn(SheetNo varchar, SheetID int) returns void language plpgsql as $$
+declare vID int;
+begin
+    insert into tBillOfPutin (BillNO, GoodsType, PutinType, PutinTime, AllMoney, FromBillID, WriteMan, WriteTime, Status, QcID, Memo)
+    select sp_CreatePutIn.SheetNo, 2, 2, localtimestamp, w.TotalMoney, w.SheetID, w.TablePerson, localtimestamp, 0, w.QcID,
+           '派工单' || coalesce(w.SheetNo, '')
+    from tSendWorker w where w.SheetID = sp_CreatePutIn.SheetID
+    returning BillOfPutinID into vID;
+    if vID is null then return; end if;
+    insert into tDetailOfPutin (BillOfPutinID, GoodsID, GoodsCode, GoodsName, Model, Spec, UnitName, CustomerID, Price, Nums,
+                                AllMoney, CurStoreNums, GoodsType, PutinType, BatchNO, MadeDate, FromDetailID)
+    select vID, b.ProductID, b.ProductNo, b.ProductName, b.Model, b.Spec, b.Unit, b.CustID, b.Price, b.Number, b.Moneys,
+           g.CurStoreNums, coalesce(g.GoodsType, 2), 2, b.PNO, w.FinishTime, b.DetailID
+    from tSendWorkerDetail b join tSendWorker w on w.SheetID = b.SheetID left join tGoods g on g.GoodsID = b.ProductID
+    where b.SheetID = sp_CreatePutIn.SheetID order by b.DetailID;
+end $$;
+
+-- TGetMaterialDetail.AddDetail: the chosen goods become lines of the get-material sheet (SheetID), quantity 0
+create or replace function sp_AddDetailOfTakeout(sID varchar, SheetID int) returns void language sql as $$
+    insert into tGetMaterialDetail (BillOfTakeoutID, GoodsID, GoodsCode, GoodsName, Model, Spec, Price, pNo, OutNums, UnitName,
+                                    AllMoney, CurStoreNums, GoodsType)
+    select sp_AddDetailOfTakeout.SheetID, g.GoodsID, g.GoodsCode, g.GoodsName, g.Model, g.Spec, g.Price,
+           (select m.pNo from tGetMaterial m where m.BillOfTakeoutID = sp_AddDetailOfTakeout.SheetID), 0, g.UnitName,
+           0, g.CurStoreNums, g.GoodsType
+    from tGoods g where g.GoodsID in (select produce_id_list(sID)) order by g.GoodsID;
+$$;
+
+-- Piece work. The quota (tCalcUnit) of a goods gives its piece rate: CalcFee per unit.
+-- sp_GetCalcFee: the piece fee of a whole send-worker sheet = sum of dispatched quantity x rate
+create or replace function sp_GetCalcFee(SheetID int, out Fee float) language sql stable as $$
+    select coalesce(sum(b.Number * coalesce((select u.CalcFee from tCalcUnit u where u.GoodsID = b.ProductID order by u.CalcID limit 1), 0)), 0)::float
+    from tSendWorkerDetail b where b.SheetID = sp_GetCalcFee.SheetID;
+$$;
+
+-- TPdCalcDetail.AddDetail: the chosen employees join the piece-work sheet (SheetID), with its batch, today as the
+-- calculation date and the send-worker sheet's start and finish
+create or replace function sp_AddPdCalcDetail(sID varchar, SheetID int) returns void language sql as $$
+    insert into tCalcSheetDetail (SheetID, EmpID, EmpName, pNo, CalcDate, StartDate, CompleteDate, ManFee)
+    select c.SheetID, e.EmpID, e.EmpName, c.pNo, current_date, w.StartTime, w.FinishTime, 0
+    from tCalcSheet c
+    join tCompanyEmployee e on e.EmpID in (select produce_id_list(sID))
+    left join tSendWorker w on w.SheetID = c.SendWorkID
+    where c.SheetID = sp_AddPdCalcDetail.SheetID
+    order by e.EmpID;
+$$;
+
+-- The piece lines (tCalcDetail) of the employees of the piece-work sheet made for send-worker sheet SheetID: one line
+-- per dispatched goods at the quota's rate. sp_CreateCalcWage (on saving the new sheet) shares each dispatched
+-- quantity equally among the sheet's employees; sp_CreateCalcWageAdd gives employees added later their lines with
+-- quantity 0 (their pieces are entered in PdCalcWork). Employees who already have lines keep them.
+create or replace function sp_CreateCalcWage(SheetID int) returns void language sql as $$
+    insert into tCalcDetail (DetailID, GoodsID, Unit, Number, Fee)
+    select s.DetailID, b.ProductID, b.Unit,
+           round(b.Number / (select count(*) from tCalcSheetDetail x where x.SheetID = s.SheetID), 4),
+           coalesce((select u.CalcFee from tCalcUnit u where u.GoodsID = b.ProductID order by u.CalcID limit 1), 0)
+    from tCalcSheet c
+    join tCalcSheetDetail s on s.SheetID = c.SheetID
+    join tSendWorkerDetail b on b.SheetID = c.SendWorkID
+    where c.SendWorkID = sp_CreateCalcWage.SheetID
+      and not exists (select 1 from tCalcDetail d where d.DetailID = s.DetailID)
+    order by s.DetailID, b.DetailID;
+$$;
+
+create or replace function sp_CreateCalcWageAdd(SheetID int, EmpIDs varchar) returns void language sql as $$
+    insert into tCalcDetail (DetailID, GoodsID, Unit, Number, Fee)
+    select s.DetailID, b.ProductID, b.Unit, 0,
+           coalesce((select u.CalcFee from tCalcUnit u where u.GoodsID = b.ProductID order by u.CalcID limit 1), 0)
+    from tCalcSheet c
+    join tCalcSheetDetail s on s.SheetID = c.SheetID
+    join tSendWorkerDetail b on b.SheetID = c.SendWorkID
+    where c.SendWorkID = sp_CreateCalcWageAdd.SheetID
+      and s.EmpID in (select produce_id_list(EmpIDs))
+      and not exists (select 1 from tCalcDetail d where d.DetailID = s.DetailID)
+    order by s.DetailID, b.DetailID;
+$$;
+
+-- TPdCalc.CalcWage: each employee's piece wage = sum of his piece lines' quantity x rate
+create or replace function sp_CalcWage(SheetID int) returns void language sql as $$
+    update tCalcSheetDetail s set ManFee = coalesce((select sum(d.Number * d.Fee) from tCalcDetail d where d.DetailID = s.DetailID), 0)
+    where s.SheetID = sp_CalcWage.SheetID;
+$$;
 
 -- ==== Production cost (issue 15) ====
 
 -- ==== Quality (issue 16) ====
+-- TQualityCheckRecordDetail.AddDetail: the chosen check standards become the items of the inspection record
+create or replace function sp_AddQCRecord(sID varchar, RecordID int) returns void language sql as $$
+    insert into tProductQCRecDetail (RecordID, ProjectID, QCProject, QCStandard)
+    select sp_AddQCRecord.RecordID, s.ProjectID, s.CheckProject, s.CheckStandard
+    from tQuantityCheckstandard s where s.ProjectID in (select produce_id_list(sID)) order by s.ProjectID;
+$$;
 
 -- ==== Customers (issue 17) ====
 

@@ -210,6 +210,23 @@ namespace IXRIRA.WebComponents
                 this.Columns[i].HeaderText = this.Columns[i].HeaderText.Replace("▼", "");
             }
         }
+        // Mono's DataGrid saves the control style in slot 9 of its view state but reads slot 9 back as the
+        // auto-generated columns (InvalidCastException on every postback once HorizontalAlign is set in Load):
+        // the control style is taken out of slot 9 and loaded here.
+        protected override void LoadViewState(object savedState)
+        {
+            object[] pieces = savedState as object[];
+            if (pieces != null && pieces.Length > 9 && pieces[9] != null && !(pieces[9] is object[]))
+            {
+                object style = pieces[9];
+                pieces[9] = null;
+                base.LoadViewState(pieces);
+                ((IStateManager)ControlStyle).LoadViewState(style);
+                return;
+            }
+            base.LoadViewState(savedState);
+        }
+
         //根据字段排序本kDataGrid
         private void kDataGrid_SortCommand(Object source, DataGridSortCommandEventArgs e)
         {
