@@ -64,4 +64,120 @@ public class ExecutionTests
         list = site.Post(list, "btnSerch", ("txPNO", pno));
         Assert.Contains("已审核", list.Html);
     }
+
+    /// <summary>A product with a bill of materials: per product 2 of a raw material and 3 of an accessory.</summary>
+    internal static (int product, int raw, int acc) ProductWithBom(decimal rawStock, decimal accStock)
+    {
+        string unit = U("台");
+        Site.Exec($"insert into tUnit (UnitName, GoodsType) values ('{unit}', 2)");
+        int product = Goods(U("P"), 2, 100, 0, unit), raw = Goods(U("R"), 0, 3, rawStock, "米"), acc = Goods(U("A"), 3, 0.5m, accStock, "个");
+        int ins = Id($"insert into tProductInstall (SheetNo, ProductID, ProductNo, ProductName, Number) values ('{U("BOM")}', {product}, 'x', 'x', 1) returning InsID");
+        Site.Exec($"insert into tProductInstallDetail (InsID, ProductID, sourceNo, sourceName, unit, Number, GoodsType) values ({ins}, {raw}, 'r', 'r', '米', 2, 0), ({ins}, {acc}, 'a', 'a', '个', 3, 3)");
+        return (product, raw, acc);
+    }
+
+    [Fact]
+    public void MaterialSheetsFollowTheBillOfMaterialAndTheDispatchedQuantity()
+    {
+        var site = new Site();
+        var (product, raw, acc) = ProductWithBom(8, 100);
+        int id = NewSendWorker(site, product, 100, 5, Team(U("T")), U("B"));
+        var page = site.Post(site.Get("/Produce/PdSendWorkerEdit.aspx?SheetID=" + id), "btnCheck");
+        page = site.Post(page, "btnMaterialNeed");
+        Assert.Contains("领料单已生成成功", page.Html);
+        Assert.Equal(2, Id($"select Status from tSendWorker where SheetID = {id}"));
+        string no = Site.Scalar($"select BillNO from tGetMaterial where SendWorkID = {id} and BillNO like '%Y'").ToString();
+        Assert.Equal(10m, Convert.ToDecimal(Site.Scalar($"select OutNums from tGetMaterialDetail d join tGetMaterial m on m.BillOfTakeoutID = d.BillOfTakeoutID where m.SendWorkID = {id} and d.GoodsID = {raw}")));
+        Assert.Equal(15m, Convert.ToDecimal(Site.Scalar($"select OutNums from tGetMaterialDetail d join tGetMaterial m on m.BillOfTakeoutID = d.BillOfTakeoutID where m.SendWorkID = {id} and d.GoodsID = {acc} and m.BillNO like '%B'")));
+
+        // the raw-material sheet needs 10 but 8 are in stock: approval is refused until the stock is refreshed
+        int sheet = Id($"select BillOfTakeoutID from tGetMaterial where BillNO = '{no}'");
+        var list = site.Get("/Produce/GetMaterialView.aspx");
+        Assert.Contains(no, list.Html);
+        page = site.Get("/Produce/GetMaterialEdit.aspx?SheetID=" + sheet);
+        Assert.Contains("库存量不足", page.Html);
+        page = site.Post(page, "btnCheck");
+        Assert.Contains("领用量大于当前库存量", page.Html);
+        Assert.Equal(0, Id($"select Status from tGetMaterial where BillOfTakeoutID = {sheet}"));
+        Site.Exec($"update tGoods set CurStoreNums = 12 where GoodsID = {raw}");
+        page = site.Post(page, "btnStoreNums");
+        Assert.Equal(12m, Convert.ToDecimal(Site.Scalar($"select CurStoreNums from tGetMaterialDetail where BillOfTakeoutID = {sheet}")));
+        page = site.Post(page, "btnCheck");
+        Assert.Contains("数据审核成功", page.Html);
+        Assert.Equal(1, Id($"select Status from tGetMaterial where BillOfTakeoutID = {sheet}"));
+    }
+
+    [Fact]
+    public void ExtraMaterialIsIssuedByHandAndAnUncheckedSheetIsDeleted()
+    {
+        var site = new Site();
+        int raw = Goods(U("R"), 0, 2, 50), raw2 = Goods(U("R"), 1, 4, 50);
+        int team = Team(U("T"));
+        string pno = U("B");
+        var page = site.Get("/Produce/GetMaterialEdit.aspx");
+        Assert.Equal("超领原料", page["txOutType"]);
+        string no = page["txSheetNo"];
+        page = site.Post(page, "btAddSource", ("txTemp", raw.ToString()));
+        page = site.Post(page, "btnSave", ("txPNO", pno), ("txClassID", team.ToString()), ("txNumberEdit", "6"));
+        Assert.Contains("数据保存成功", page.Html);
+        int sheet = Id($"select BillOfTakeoutID from tGetMaterial where BillNO = '{no}'");
+        Assert.Equal(1, Id($"select TakeoutType from tGetMaterial where BillOfTakeoutID = {sheet}"));
+        Assert.Equal(team, Id($"select ClassID from tGetMaterial where BillOfTakeoutID = {sheet}"));
+        Assert.Equal(6m, Convert.ToDecimal(Site.Scalar($"select OutNums from tGetMaterialDetail where BillOfTakeoutID = {sheet} and GoodsID = {raw}")));
+
+        // the saved sheet takes more goods through sp_AddDetailOfTakeout
+        page = site.Get("/Produce/GetMaterialEdit.aspx?SheetID=" + sheet);
+        page = site.Post(page, "btAddSource", ("txTemp", raw2.ToString()));
+        Assert.Equal(pno, Site.Scalar($"select pNo from tGetMaterialDetail where BillOfTakeoutID = {sheet} and GoodsID = {raw2}"));
+
+        var list = site.Get("/Produce/GetMaterialView.aspx");
+        list = site.Post(list, "DelImageButton", ("txTemp", sheet.ToString()));
+        Assert.Equal(0L, Site.Scalar($"select count(*) from tGetMaterial where BillOfTakeoutID = {sheet}"));
+        Assert.Equal(0L, Site.Scalar($"select count(*) from tGetMaterialDetail where BillOfTakeoutID = {sheet}"));
+    }
+
+    /// <summary>A signed-in user whose staff record is a member of the team; returns (user, staff record, number).</summary>
+    internal static (int user, int hr, string no) Worker(int team)
+    {
+        string no = U("W");
+        int hr = Id($"insert into tCompanyEmployee (CompID, DeptID, EmpNO, EmpName, ClassID) values (1, 1, '{no}', '{no}', {team}) returning EmpID");
+        int user = Id($"insert into tEmployee (CompID, DeptID, EmpNO, EmpName, Account, Password, Type, EnabledFlag, cEmpID) values (1, 1, '{no}', '{no}', '{no}', 'x', 0, 1, {hr}) returning EmpID");
+        return (user, hr, no);
+    }
+
+    [Fact]
+    public void CalendarStartsAndEndsTheTeamsSheetsAndKeepsReminders()
+    {
+        int team = Team(U("T"));
+        var (user, _, no) = Worker(team);
+        var site = new Site(user);
+        var admin = new Site();
+        int id = NewSendWorker(admin, Goods(U("P"), 2, 1, 0), 1, 1, team, U("B"));
+        admin.Post(admin.Get("/Produce/PdSendWorkerEdit.aspx?SheetID=" + id), "btnCheck");
+        string sheetNo = Site.Scalar($"select SheetNo from tSendWorker where SheetID = {id}").ToString();
+
+        var page = site.Get("/Produce/WorkCarDate.aspx");
+        Assert.Contains("今天是：" + DateTime.Today.Year + "年", page.Html);
+        Assert.Contains(sheetNo, page.Html);
+        Assert.Contains("今天的任务单号是", page.Html);     // it starts today
+        string start = Regex.Match(page.Html, "name=\"(KDataGrid1\\$[^\"]+)\" value=\"开工\"").Groups[1].Value;
+        page = site.Post(page, start, ("inputTemp", id.ToString()));
+        Assert.Equal(3, Id($"select Status from tSendWorker where SheetID = {id}"));
+        Assert.Contains("正在生产", page.Html);
+        string end = Regex.Match(page.Html, "name=\"(KDataGrid1\\$[^\"]+)\" value=\"完工\"").Groups[1].Value;
+        page = site.Post(page, end, ("inputTemp", id.ToString()));
+        Assert.Equal(4, Id($"select Status from tSendWorker where SheetID = {id}"));
+        Assert.Contains("已完成", page.Html);
+
+        // a reminder for tomorrow is written in WorkCarDateLog and listed in the calendar
+        var log = site.Get("/Produce/WorkCarDateLog.aspx");
+        Assert.Equal(no, log["txEmpNo"]);
+        log = site.Post(log, "SaveImageButton", ("txCallDate", DateTime.Today.AddDays(1).ToString("yyyy-MM-dd")), ("txReadme", "检修设备" + no));
+        Assert.Contains("window.close", log.Html);
+        int day = Id($"select DayID from tClassDocLog where EmpNo = '{no}'");
+        page = site.Get("/Produce/WorkCarDate.aspx");
+        Assert.Contains("检修设备" + no, page.Html);
+        log = site.Post(site.Get("/Produce/WorkCarDateLog.aspx?ID=" + day), "SaveImageButton", ("txReadme", "改期" + no));
+        Assert.Equal("改期" + no, Site.Scalar($"select Readme from tClassDocLog where DayID = {day}"));
+    }
 }
