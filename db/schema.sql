@@ -1812,7 +1812,7 @@ $$;
 
 -- Piece work. The quota (tCalcUnit) of a goods gives its piece rate: CalcFee per unit.
 -- sp_GetCalcFee: the piece fee of a whole send-worker sheet = sum of dispatched quantity x rate
-create or replace function sp_GetCalcFee(SheetID int, out Fee float) language sql stable as $$
+create or replace function sp_GetCalcFee(SheetID int, inout Fee float default null) language sql stable as $$
     select coalesce(sum(b.Number * coalesce((select u.CalcFee from tCalcUnit u where u.GoodsID = b.ProductID order by u.CalcID limit 1), 0)), 0)::float
     from tSendWorkerDetail b where b.SheetID = sp_GetCalcFee.SheetID;
 $$;

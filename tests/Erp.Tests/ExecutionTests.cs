@@ -180,4 +180,66 @@ public class ExecutionTests
         log = site.Post(site.Get("/Produce/WorkCarDateLog.aspx?ID=" + day), "SaveImageButton", ("txReadme", "改期" + no));
         Assert.Equal("改期" + no, Site.Scalar($"select Readme from tClassDocLog where DayID = {day}"));
     }
+
+    [Fact]
+    public void PieceWagesFollowTheQuantitiesAndTheQuotaRate()
+    {
+        var site = new Site();
+        int team = Team(U("T"));
+        var (_, hr1, w1) = Worker(team);
+        var (_, hr2, _) = Worker(team);
+        int product = Goods(U("P"), 2, 30, 0);
+        Site.Exec($"insert into tCalcUnit (GoodsID, GoodsCode, GoodsName, Number, CalcFee) values ({product}, 'x', 'x', 1, 2)");
+        string pno = U("B");
+        int sw = NewSendWorker(site, product, 30, 10, team, pno);
+        site.Post(site.Get("/Produce/PdSendWorkerEdit.aspx?SheetID=" + sw), "btnCheck");
+        string swNo = Site.Scalar($"select SheetNo from tSendWorker where SheetID = {sw}").ToString();
+
+        // the picker offers the checked sheet and returns its id, number, batch and team
+        var pick = site.Get("/Produce/SelectSendWorker.aspx");
+        Assert.Contains(swNo, pick.Html);
+        pick = site.Post(pick, "btnOk", ("radID", sw.ToString()));
+        Assert.Contains($"'{sw}|{swNo}|{pno}|{team}'", pick.Html);
+
+        var page = site.Get("/Produce/PdCalcEdit.aspx");
+        string no = page["txNO"];
+        page = site.Post(page, "btnSendWork", ("txSendWorkID", sw.ToString()), ("txSendWorkNo", swNo), ("txPNO", pno), ("txClassID", team.ToString()));
+        Assert.Contains(w1, page.Html);
+        Assert.Equal(20m, decimal.Parse(page["txTFee"]));
+        page = site.Post(page, "btnSave");
+        Assert.Contains("数据保存成功", page.Html);
+        int sheet = Id($"select SheetID from tCalcSheet where SheetNo = '{no}'");
+        int d1 = Id($"select DetailID from tCalcSheetDetail where SheetID = {sheet} and EmpID = {hr1}");
+        Assert.Equal(2L, Site.Scalar($"select count(*) from tCalcSheetDetail where SheetID = {sheet}"));
+        Assert.Equal(5m, Convert.ToDecimal(Site.Scalar($"select Number from tCalcDetail where DetailID = {d1}")));
+
+        // compute: each worker's share of the dispatched quantity at the quota rate
+        page = site.Post(site.Get("/Produce/PdCalcEdit.aspx?SheetID=" + sheet), "btnCalc");
+        Assert.Equal(10m, Convert.ToDecimal(Site.Scalar($"select ManFee from tCalcSheetDetail where DetailID = {d1}")));
+
+        // the first worker made 7 pieces: his line is edited in PdCalcWork and the wage computed again
+        var work = site.Get("/Produce/PdCalcWork.aspx?SheetID=" + d1);
+        Assert.Equal(w1, work["txEmpName"]);
+        work = site.Post(work, "btnSave", ("txNumberEdit", "7"));
+        Assert.Contains("数据保存成功", work.Html);
+        page = site.Post(site.Get("/Produce/PdCalcEdit.aspx?SheetID=" + sheet), "btnCalc");
+        Assert.Equal(14m, Convert.ToDecimal(Site.Scalar($"select ManFee from tCalcSheetDetail where DetailID = {d1}")));
+        Assert.Equal(10m, Convert.ToDecimal(Site.Scalar($"select ManFee from tCalcSheetDetail where SheetID = {sheet} and EmpID = {hr2}")));
+
+        page = site.Post(page, "btnCheck");
+        Assert.Contains("数据审核成功", page.Html);
+        Assert.Equal(1, Id($"select Status from tCalcSheet where SheetID = {sheet}"));
+        var list = site.Post(site.Get("/Produce/PdCalcView.aspx"), "btnDel", ("inputTemp", sheet.ToString()));
+        Assert.Contains("此单据已审核，不能删除", list.Html);
+
+        // a second piece-work sheet for the same send-worker sheet is refused
+        page = site.Post(site.Get("/Produce/PdCalcEdit.aspx"), "btnSendWork", ("txSendWorkID", sw.ToString()), ("txSendWorkNo", swNo), ("txPNO", pno), ("txClassID", team.ToString()));
+        Assert.Contains("此派工单已计件", page.Html);
+
+        // the worker's piece wages
+        var wage = site.Get("/Produce/PdCalcWage.aspx?EmpID=" + hr1);
+        Assert.Contains(pno, wage.Html);
+        Assert.Contains("14.00", wage.Html);
+        Assert.Contains("14.00", site.Get("/Produce/PdCalcWagePrint.aspx?SheetID=" + hr1).Html);
+    }
 }

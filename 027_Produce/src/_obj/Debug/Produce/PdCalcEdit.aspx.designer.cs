@@ -10,7 +10,7 @@ public partial class Produce_PdCalcEdit {
     protected global::System.Web.UI.HtmlControls.HtmlInputButton btnSendWork;
     protected global::System.Web.UI.WebControls.Label labSheetName;
     protected global::System.Web.UI.WebControls.TextBox txCDate;
-    protected global::System.Web.UI.HtmlControls.HtmlInputHidden txCName;
+    protected global::System.Web.UI.HtmlControls.HtmlInputText txCName;
     protected global::System.Web.UI.WebControls.TextBox txCPerson;
     protected global::System.Web.UI.HtmlControls.HtmlInputHidden txClassID;
     protected global::System.Web.UI.HtmlControls.HtmlInputHidden txCompID;
@@ -19,7 +19,7 @@ public partial class Produce_PdCalcEdit {
     protected global::System.Web.UI.WebControls.TextBox txNO;
     protected global::System.Web.UI.WebControls.TextBox txPNO;
     protected global::System.Web.UI.HtmlControls.HtmlInputHidden txSendWorkID;
-    protected global::System.Web.UI.HtmlControls.HtmlInputHidden txSendWorkNo;
+    protected global::System.Web.UI.HtmlControls.HtmlInputText txSendWorkNo;
     protected global::System.Web.UI.HtmlControls.HtmlInputHidden txSheetID;
     protected global::System.Web.UI.WebControls.TextBox txTFee;
     protected global::System.Web.UI.WebControls.TextBox txTableDate;
