@@ -242,4 +242,31 @@ public class ExecutionTests
         Assert.Contains("14.00", wage.Html);
         Assert.Contains("14.00", site.Get("/Produce/PdCalcWagePrint.aspx?SheetID=" + hr1).Html);
     }
+
+    [Fact]
+    public void OneQuotaPerGoodsIsKeptWithItsSpec()
+    {
+        var site = new Site();
+        string code = U("P");
+        int goods = Goods(code, 2, 10, 0);
+        (string, string)[] pick = { ("txGoodsID", goods.ToString()), ("txGoodsCode", code), ("txGoodsName", code + "名"), ("txModel", "M1"), ("txSpec", "S1"), ("txUnit", "件") };
+        var page = site.Post(site.Get("/Produce/PdCalcUnitEdit.aspx"), "btnSelect", pick);
+        page = site.Post(page, "SaveImageButton", ("txNumber", "100"), ("txCalcFee", "1.5"));
+        Assert.Contains("保存成功", page.Html);
+        int id = Id($"select CalcID from tCalcUnit where GoodsID = {goods}");
+        Assert.Equal("S1", Site.Scalar($"select Spec from tCalcUnit where CalcID = {id}"));
+        Assert.Equal(1.5m, Convert.ToDecimal(Site.Scalar($"select CalcFee from tCalcUnit where CalcID = {id}")));
+
+        // the same goods cannot get a second quota
+        page = site.Post(site.Get("/Produce/PdCalcUnitEdit.aspx"), "btnSelect", pick);
+        Assert.Contains("该产品己配置了", page.Html);
+        Assert.Equal("", page["txGoodsCode"]);
+
+        var list = site.Post(site.Get("/Produce/PdCalcUnit.aspx"), "SearchImageButton", ("txGoodsCode", code));
+        Assert.Contains(code + "名", list.Html);
+        page = site.Post(site.Get("/Produce/PdCalcUnitEdit.aspx?CalcID=" + id), "SaveImageButton", ("txCalcFee", "2"));
+        Assert.Equal(2m, Convert.ToDecimal(Site.Scalar($"select CalcFee from tCalcUnit where CalcID = {id}")));
+        list = site.Post(list, "DelImageButton", ("txTemp", id.ToString()));
+        Assert.Equal(0L, Site.Scalar($"select count(*) from tCalcUnit where CalcID = {id}"));
+    }
 }

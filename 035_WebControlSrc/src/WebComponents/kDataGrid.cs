@@ -108,6 +108,19 @@ namespace IXRIRA.WebComponents
             this.ItemDataBound += new DataGridItemEventHandler(this.kDataGrid_ItemDataBound);
         }
 
+        // Mono's DataGrid saves the control style (HorizontalAlign set in Load) in view-state slot 9 but reads
+        // it from slot 8 and then takes slot 9 for columns (InvalidCastException on postback): restore it here.
+        protected override void LoadViewState(object savedState)
+        {
+            object[] state = savedState as object[];
+            if (state == null || state.Length < 10 || state[9] == null) { base.LoadViewState(savedState); return; }
+            object controlStyle = state[9];
+            state = (object[])state.Clone();
+            state[9] = null;
+            base.LoadViewState(state);
+            ((IStateManager)ControlStyle).LoadViewState(controlStyle);
+        }
+
         private void kDataGrid_Load(System.Object sender, System.EventArgs e)
         {
             this.HorizontalAlign = HorizontalAlign.Center;  //全局置中
@@ -210,23 +223,6 @@ namespace IXRIRA.WebComponents
                 this.Columns[i].HeaderText = this.Columns[i].HeaderText.Replace("▼", "");
             }
         }
-        // Mono's DataGrid saves the control style in slot 9 of its view state but reads slot 9 back as the
-        // auto-generated columns (InvalidCastException on every postback once HorizontalAlign is set in Load):
-        // the control style is taken out of slot 9 and loaded here.
-        protected override void LoadViewState(object savedState)
-        {
-            object[] pieces = savedState as object[];
-            if (pieces != null && pieces.Length > 9 && pieces[9] != null && !(pieces[9] is object[]))
-            {
-                object style = pieces[9];
-                pieces[9] = null;
-                base.LoadViewState(pieces);
-                ((IStateManager)ControlStyle).LoadViewState(style);
-                return;
-            }
-            base.LoadViewState(savedState);
-        }
-
         //根据字段排序本kDataGrid
         private void kDataGrid_SortCommand(Object source, DataGridSortCommandEventArgs e)
         {

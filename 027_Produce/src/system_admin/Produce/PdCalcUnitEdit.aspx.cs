@@ -176,7 +176,6 @@ public partial class Produce_PdCalcUnitEdit : PageBase
             this.txUnit.Text = "";
         }
         this.txGoodsCode.ReadOnly = true;
-        this.txSpec.Text = this.txModel.Text;
         this.txSpec.Text = this.txSpec.Text;
         this.txUnit.Text = this.txUnit.Text;
     }
