@@ -269,4 +269,103 @@ public class ExecutionTests
         list = site.Post(list, "DelImageButton", ("txTemp", id.ToString()));
         Assert.Equal(0L, Site.Scalar($"select count(*) from tCalcUnit where CalcID = {id}"));
     }
+
+    [Fact]
+    public void EquipmentIsRegisteredEditedAndScrapped()
+    {
+        var site = new Site();
+        string kind = U("车床");
+        Site.Exec($"insert into tBaseData (DataValue, DataType) values ('{kind}', 25)");
+        var page = site.Get("/Produce/PdEquipmentsEdit.aspx");
+        string no = page["txENO"];
+        Assert.StartsWith("SB", no);
+        string name = U("数控车床");
+        page = site.Post(page, "SaveImageButton", ("txEName", name), ("ddlType", kind), ("DDLSection", "1"), ("txSValue", "12000"), ("txManger", "张三"), ("ddlCurStatus", "使用"));
+        Assert.Contains("保存成功", page.Html);
+        int id = Id($"select EqID from tEquipmentsDoc where EqName = '{name}'");
+        Assert.Equal(kind, Site.Scalar($"select EqType from tEquipmentsDoc where EqID = {id}"));
+        Assert.Equal(1, Id($"select Status from tEquipmentsDoc where EqID = {id}"));
+
+        page = site.Get("/Produce/PdEquipmentsEdit.aspx?num=" + id);
+        Assert.Equal(name, page["txEName"]);
+        page = site.Post(page, "SaveImageButton", ("ddlCurStatus", "故障"));
+        Assert.Equal(2, Id($"select Status from tEquipmentsDoc where EqID = {id}"));
+
+        var list = site.Post(site.Get("/Produce/PdEquipments.aspx"), "SearchImageButton", ("txEName", name), ("ddlDept", "全部"), ("ddlType", "全部"), ("ddCurStatus", "3"));
+        Assert.Contains(no, list.Html);
+        Assert.Contains("故障", list.Html);
+        list = site.Post(list, "DelImageButton", ("txTemp", id.ToString()));
+        Assert.Equal(4, Id($"select Status from tEquipmentsDoc where EqID = {id}"));
+    }
+
+    /// <summary>The dotted index of the tree node showing the text, from the tree's markup.</summary>
+    static string Node(Page page, string text) =>
+        Regex.Match(page.Html, @"(?:'|&#39;)([0-9.]+)(?:'|&#39;)\);[^<>]*>" + Regex.Escape(text) + "<").Groups[1].Value;
+
+    [Fact]
+    public void WorkshopsFormATreeAndTeamsTakeTheirMembers()
+    {
+        var site = new Site();
+        string a = U("车间A"), b = U("工段B"), c = U("车间C");
+        // a workshop at the top level (the first one of an empty tree, or beside the first one)
+        var page = site.Get("/Produce/PdCar.aspx");
+        if (page.Images.Contains("btnEditUp")) page = site.Post(page, "btnEditUp");
+        page = site.Post(page, "btnSave", ("txCarName", a), ("txManger", "王工"));
+        int idA = Id($"select ClassID from tClassDoc where ClassName = '{a}' and Type = 0");
+
+        // a section below it, chosen in the tree
+        page = site.PostBack(page, "TreeView1", Node(page, a));
+        Assert.Equal(idA.ToString(), page["txID"]);
+        page = site.Post(site.Post(page, "btnEditDown"), "btnSave", ("txCarName", b));
+        int idB = Id($"select ClassID from tClassDoc where ClassName = '{b}'");
+        Assert.Equal(idA, Id($"select ParentID from tClassDoc where ClassID = {idB}"));
+        page = site.Post(site.Post(page, "btnEditUp"), "btnSave", ("txCarName", c));
+        int idC = Id($"select ClassID from tClassDoc where ClassName = '{c}'");
+
+        // a workshop with a section below it is not deleted
+        page = site.PostBack(page, "TreeView1", Node(page, a));
+        page = site.Post(page, "btnDel");
+        Assert.Contains("此级有下一级或下在使用", page.Html);
+        // the section moves under C (the picker leaves the section itself out) and A can go
+        var pick = site.Get("/Aspx/SelectCarProject.aspx?ID=" + idB);
+        Assert.DoesNotContain(">" + b + "<", pick.Html);
+        pick = site.Post(pick, "btnOK", ("txTemp", idC.ToString()));
+        Assert.Matches($"'{idC}\\|[0-9]*\\|{c}'", pick.Html);
+        page = site.PostBack(page, "TreeView1", Node(page, b));
+        page = site.Post(page, "btnMove", ("txMove", idC.ToString()));
+        Assert.Equal(idC, Id($"select ParentID from tClassDoc where ClassID = {idB}"));
+        page = site.PostBack(page, "TreeView1", Node(page, a));
+        page = site.Post(page, "btnDel");
+        Assert.Equal(0L, Site.Scalar($"select count(*) from tClassDoc where ClassID = {idA}"));
+
+        // a team of section B, with a member from the staff records
+        var team = site.Get("/Produce/PdClassEdit.aspx");
+        string no = team["txClassNO"];
+        Assert.StartsWith("BZ", no);
+        string name = U("一班");
+        team = site.Post(team, "BtnSave", ("txCarName", b), ("txparecp", idB.ToString()), ("txClassName", name), ("txClassType", "李四"));
+        Assert.Contains("保存成功", team.Html);
+        int teamId = Id($"select ClassID from tClassDoc where ClassNo = '{no}'");
+        Assert.Equal(idB, Id($"select ParentID from tClassDoc where ClassID = {teamId}"));
+        var (_, hr, wno) = Worker(Team(U("T")));
+        team = site.Post(site.Get("/Produce/PdClassEdit.aspx?num=" + teamId), "BtnAddWorker", ("txTemp2", hr.ToString()));
+        Assert.Contains(wno, team.Html);
+        Assert.Equal(teamId, Id($"select ClassID from tCompanyEmployee where EmpID = {hr}"));
+
+        // the team is listed under its section and picked from SelectClass
+        var list = site.Get("/Produce/PdClass.aspx");
+        list = site.PostBack(list, "TreeView1", Node(list, b));
+        Assert.Contains(name, list.Html);
+        var sel = site.Post(site.Get("/Produce/SelectClass.aspx"), "ConfirmImageButton", ("chkID", teamId.ToString()));
+        Assert.Contains($"'{teamId}|{no}|{name}|李四'", sel.Html);
+
+        // a team with members is not deleted; without them it is
+        list = site.Post(list, "DelImageButton", ("txTemp", teamId.ToString()));
+        Assert.Contains("此班组下有成员", list.Html);
+        string remove = Regex.Match(team.Html, "name=\"(KDataGrid1\\$[^\"]+)\" value=\"移出\"").Groups[1].Value;
+        team = site.Post(team, remove);
+        Assert.Null(Site.Scalar($"select ClassID from tCompanyEmployee where EmpID = {hr}") as int?);
+        list = site.Post(list, "DelImageButton", ("txTemp", teamId.ToString()));
+        Assert.Equal(0L, Site.Scalar($"select count(*) from tClassDoc where ClassID = {teamId}"));
+    }
 }

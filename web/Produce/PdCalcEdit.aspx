@@ -14,7 +14,7 @@ function SelectSendWork() {
   return true;
 }
 function AddEmployee() {
-  var r = fnOpenModWinSize('../Css/modalWin.htm?page=../Humanres/SelectCompEmployee.aspx', '', 800, 520);
+  var r = fnOpenModWinSize('../Css/modalWin.htm?page=../Humanres/SelectCompEmployee.aspx?IsSingle=1', '', 800, 520);
   if (!r) return false;
   $id('txTemp').value = r;
   return true;

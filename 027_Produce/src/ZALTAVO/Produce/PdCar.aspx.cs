@@ -258,7 +258,7 @@ public partial class Produce_PdCar : PageBase
 
     private string GetParentID(string ID)
     {
-        DataView dv = new DataView(pc.GetDataSet(true, "").Tables[0]);
+        DataView dv = new DataView(pc.GetDataSet(true, " and ClassID=" + ID).Tables[0]);
         if (dv.Count != 0)
             return dv[0]["ParentID"].ToString();
         else

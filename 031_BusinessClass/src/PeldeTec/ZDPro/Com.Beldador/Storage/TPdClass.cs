@@ -38,7 +38,8 @@ namespace Com.Beldador.Storage
 
         public int DelCarData(string ClassID)
         {
-            return db.UpdateDataBase("delete from tClassDoc where ClassID=" + ClassID);
+            try { return db.UpdateDataBase("delete from tClassDoc where ClassID=" + ClassID); }
+            catch (System.Data.SqlClient.SqlException) { return 0; }   // still has teams or sub-workshops
         }
 
         public int DelCountWorker(string EmpID)
