@@ -87,11 +87,12 @@ public class ExecutionTests
         Assert.Contains("领料单已生成成功", page.Html);
         Assert.Equal(2, Id($"select Status from tSendWorker where SheetID = {id}"));
         string no = Site.Scalar($"select BillNO from tGetMaterial where SendWorkID = {id} and BillNO like '%Y'").ToString();
+        Assert.Equal(1L, Site.Scalar($"select count(*) from tGetMaterial where BillNO = '{no}'"));   // numbered after the earlier Y/B sheets
         Assert.Equal(10m, Convert.ToDecimal(Site.Scalar($"select OutNums from tGetMaterialDetail d join tGetMaterial m on m.BillOfTakeoutID = d.BillOfTakeoutID where m.SendWorkID = {id} and d.GoodsID = {raw}")));
         Assert.Equal(15m, Convert.ToDecimal(Site.Scalar($"select OutNums from tGetMaterialDetail d join tGetMaterial m on m.BillOfTakeoutID = d.BillOfTakeoutID where m.SendWorkID = {id} and d.GoodsID = {acc} and m.BillNO like '%B'")));
 
         // the raw-material sheet needs 10 but 8 are in stock: approval is refused until the stock is refreshed
-        int sheet = Id($"select BillOfTakeoutID from tGetMaterial where BillNO = '{no}'");
+        int sheet = Id($"select BillOfTakeoutID from tGetMaterial where SendWorkID = {id} and BillNO like '%Y'");
         var list = site.Get("/Produce/GetMaterialView.aspx");
         Assert.Contains(no, list.Html);
         page = site.Get("/Produce/GetMaterialEdit.aspx?SheetID=" + sheet);

@@ -43,7 +43,7 @@ namespace ZDClass
 			int next = 1;
 			foreach (System.Data.DataRow row in Database.dataSetQuery("select " + noCol + " from " + table + " " + cond).Tables[0].Rows)
 			{
-				string tail = row[0].ToString().Substring(prefix.Length);
+				string tail = System.Text.RegularExpressions.Regex.Match(row[0].ToString().Substring(prefix.Length), "^[0-9]*").Value;   // a suffix (…Y, …B) after the number
 				int n;
 				if (int.TryParse(tail, out n) && n >= next) next = n + 1;
 			}
