@@ -58,7 +58,7 @@ public partial class QualityCheck_QualityRecordEditPrint : PageBase
                 txGrade.Text = qcr.Grade;
                 txCP.Text = qcr.CheckPerson;
                 txCTime.Text = qcr.QCTime == "" ? "" : DateTime.Parse(qcr.QCTime).ToString("yyyy-MM-dd");
-                txCCP.Text = ((TBaseQualityCheck)qcr).CheckMan;
+                txCCP.Text = qcr.QCPerson;
 
                 //质检报告详细
                 KDataGrid1.ConnDs = qcrd.GetDetailPages(txSheetID.Value);
