@@ -38,29 +38,28 @@ insert into tModel (ModelID, ModelName, PModelID, OrderNums) values
 -- modules of the production pages (rights 22002..22013 as the pages check them; 22101.. are menu entries of pages
 -- without a right check). 22008 is the right of the send-worker editor; the purchase-request list checks it too.
 insert into tModel (ModelID, ModelName, PModelID, URL, OrderNums, Stauts) values
- (22002, '生产派工单', 22, '../Produce/PdSendWorkerView.aspx', 22002, 1),
- (22005, '生产领料单', 22, '../Produce/GetMaterialView.aspx', 22005, 1),
- (22006, '生产计件单', 22, '../Produce/PdCalcView.aspx', 22006, 1),
- (22008, '派工单编辑', 22, null, 22008, 0),
- (22010, '车间班组', 22, '../Produce/PdClass.aspx', 22010, 1),
- (22011, '设备管理档案', 22, '../Produce/PdEquipments.aspx', 22011, 1),
- (22013, '计件定额', 22, '../Produce/PdCalcUnit.aspx', 22013, 1),
- (22101, '车间设置', 22, '../Produce/PdCar.aspx', 22101, 1),
- (22102, '车间日历', 22, '../Produce/WorkCarDate.aspx', 22102, 1),
- (22103, '领料统计', 22, '../Produce/GetMaterialStat.aspx', 22103, 1),
- (22104, '计件工资', 22, '../Produce/PdCalcWage.aspx?EmpID=0', 22104, 1)
+ (22002, '生产派工单', 22, '../Produce/PdSendWorkerView.aspx', 7, 1),
+ (22005, '生产领料单', 22, '../Produce/GetMaterialView.aspx', 8, 1),
+ (22006, '生产计件单', 22, '../Produce/PdCalcView.aspx', 11, 1),
+ (22008, '派工单编辑', 22, null, 30, 0),
+ (22010, '车间班组', 22, '../Produce/PdClass.aspx', 15, 1),
+ (22011, '设备管理档案', 22, '../Produce/PdEquipments.aspx', 16, 1),
+ (22013, '计件定额', 22, '../Produce/PdCalcUnit.aspx', 12, 1),
+ (22101, '车间设置', 22, '../Produce/PdCar.aspx', 14, 1),
+ (22102, '车间日历', 22, '../Produce/WorkCarDate.aspx', 10, 1),
+ (22103, '领料统计', 22, '../Produce/GetMaterialStat.aspx', 9, 1),
+ (22104, '计件工资', 22, '../Produce/PdCalcWage.aspx?EmpID=0', 13, 1)
 on conflict (ModelID) do nothing;
--- document numbers: send-worker 24, get-material 27, piece work 28, team 31, equipment 32
+-- document numbers: get-material 27, piece work 28, team 31, equipment 32 (send-worker 24: planning's section)
 insert into tSheetCode (Code, CompID, SheetType, SheetName) values
- ('PG', 1, 24, '生产派工单'), ('LL', 1, 27, '生产领料单'), ('JJ', 1, 28, '生产计件单'), ('BZ', 1, 31, '车间班组'),
- ('SB', 1, 32, '设备档案');
+ ('LL', 1, 27, '生产领料单'), ('JJ', 1, 28, '生产计件单'), ('BZ', 1, 31, '车间班组'), ('SB', 1, 32, '设备档案');
 
 -- ==== Production cost (issue 15) ====
 
 -- ==== Quality (issue 16) ====
 insert into tModel (ModelID, ModelName, PModelID, URL, OrderNums, Stauts) values
- (21001, '质量检测标准', 21, '../QualityCheck/QualityStandard.aspx', 21001, 1),
- (21002, '质量检验报告', 21, '../QualityCheck/QualityRecordView.aspx', 21002, 1)
+ (21001, '质量检测标准', 21, '../QualityCheck/QualityStandard.aspx', 1, 1),
+ (21002, '质量检验报告', 21, '../QualityCheck/QualityRecordView.aspx', 2, 1)
 on conflict (ModelID) do nothing;
 -- document numbers: inspection record 22
 insert into tSheetCode (Code, CompID, SheetType, SheetName) values ('ZJ', 1, 22, '质量检验报告');
