@@ -1713,22 +1713,483 @@ create or replace function sp_GetRoleMenu(pPModelID int, pWorkerNo varchar) retu
 $$;
 
 -- ==== Rights, modules and menus (issue 5) ====
+-- Rights are rows of tRight: ObjType 'W' (a worker, ObjID = EmpID) or 'R' (a rights group, ObjID = tBaseData DataID),
+-- Operator a comma list of Q/A/M/D/C, Range free text.
+
+-- the sub-modules of a module, at any depth, in menu order (the rows the rights pages list)
+create or replace function fnSubModels(pTopID int) returns table(ModelID int, ModelName varchar, PModelID int, SortPath int[]) language sql stable as $$
+    with recursive sub as (
+        select m.ModelID, m.ModelName, m.PModelID, array[m.OrderNums, m.ModelID] as SortPath from tModel m where m.PModelID = pTopID
+        union all
+        select c.ModelID, c.ModelName, c.PModelID, sub.SortPath || array[c.OrderNums, c.ModelID] from tModel c join sub on c.PModelID = sub.ModelID)
+    select ModelID, ModelName, PModelID, SortPath from sub;
+$$;
+
+-- the HTML cells of one object's right on one module: the operation boxes op_<key> and the range box ra_<key>
+create or replace function fnRightOperatorHtml(pKey varchar, pOperator varchar) returns varchar language sql immutable as $$
+    select string_agg('<input type=checkbox name=op_' || pKey || ' value=' || o.op
+                      || case when position(o.op in coalesce(pOperator, '')) > 0 then ' checked' else '' end || '>' || o.name, ' ' order by o.n)::varchar
+    from (values (1, 'Q', '查询'), (2, 'A', '新增'), (3, 'M', '修改'), (4, 'D', '删除'), (5, 'C', '审核')) o(n, op, name);
+$$;
+
+create or replace function fnRightRangeHtml(pKey varchar, pRange varchar) returns varchar language sql immutable as $$
+    select ('<input type=text size=10 name=ra_' || pKey || ' value="'
+            || replace(replace(replace(coalesce(pRange, ''), '&', '&amp;'), '"', '&quot;'), '<', '&lt;') || '">')::varchar;
+$$;
+
+-- TRight.getOneObjsRight (Power_RightSetWorker pObjType 1, Power_RightSetRole 2): one row per sub-module of the top
+-- module pModelID, with the object's present right ticked
+create or replace function sp_GetObjRightList(pObjID varchar, pModelID int, pObjType int)
+returns table(PModelName varchar, ModelName varchar, objChk varchar, Operator varchar, Range varchar) language sql stable as $$
+    select p.ModelName, s.ModelName,
+           ('<input type=checkbox name=chkID value=' || s.ModelID || case when r.ModelID is null then '' else ' checked' end || '>')::varchar,
+           fnRightOperatorHtml(s.ModelID::varchar, r.Operator),
+           fnRightRangeHtml(s.ModelID::varchar, r.Range)
+    from fnSubModels(sp_GetObjRightList.pModelID) s
+    join tModel p on p.ModelID = s.PModelID
+    left join tRight r on r.ObjType = case pObjType when 2 then 'R' else 'W' end and r.ObjID = pObjID and r.ModelID = s.ModelID
+    order by s.SortPath;
+$$;
+
+-- TRight.getOneModelsRight (Power_RightSetModel): every worker ('W', by company and department) or every enabled
+-- rights group ('R') with its right on module pModelID
+create or replace function sp_GetModelRightList(pModelID int, pObjType varchar)
+returns table(PCompName varchar, PDeptName varchar, objChk varchar, objName varchar, Operator varchar, Range varchar) language sql stable as $$
+    select o.PCompName, o.PDeptName,
+           ('<input type=checkbox name=chkID value=' || o.ObjID || case when r.ModelID is null then '' else ' checked' end || '>')::varchar,
+           o.ObjName, fnRightOperatorHtml(o.ObjID, r.Operator), fnRightRangeHtml(o.ObjID, r.Range)
+    from (select coalesce(fnGetParentCompanyStr(e.CompID), '')::varchar as PCompName, coalesce(fnGetParentDeptStr(e.DeptID), '')::varchar as PDeptName,
+                 e.EmpID::varchar as ObjID, e.EmpName as ObjName, e.CompID as k1, e.DeptID as k2, e.EmpID as k3
+          from tEmployee e where upper(pObjType) = 'W'
+          union all
+          select ''::varchar, ''::varchar, b.DataID::varchar, b.DataValue, 0, 0, b.DataID
+          from tBaseData b where b.DataType = 15 and b.Enabled = 1 and upper(pObjType) = 'R') o
+    left join tRight r on r.ObjType = upper(pObjType) and r.ObjID = o.ObjID and r.ModelID = pModelID
+    order by o.k1, o.PDeptName, o.k2, o.k3;
+$$;
+
+-- TRight.SaveForObj: replaces the object's rights on the sub-modules of top module pPModelID by the ticked ones.
+-- pModelID: comma list of module ids; pOperator, pRange: '/' lists, one item per module ("0" = nothing ticked). RETURN 0.
+create or replace function sp_SaveRightForObj(pObjID varchar, pModelID varchar, pOperator varchar, pRange varchar, pObjType varchar, pPModelID int)
+returns int language plpgsql as $$
+declare
+    ids text[] := string_to_array(coalesce(pModelID, ''), ',');
+    ops text[] := string_to_array(coalesce(pOperator, ''), '/');
+    rgs text[] := string_to_array(coalesce(pRange, ''), '/');
+begin
+    delete from tRight r where r.ObjType = upper(pObjType) and r.ObjID = pObjID
+       and r.ModelID in (select s.ModelID from fnSubModels(pPModelID) s);
+    for i in 1 .. coalesce(array_length(ids, 1), 0) loop
+        continue when trim(ids[i]) = '';
+        insert into tRight (ObjType, ObjID, ModelID, Operator, Range)
+        values (upper(pObjType), pObjID, trim(ids[i])::int,
+                case when coalesce(ops[i], '0') = '0' then '' else ops[i] end,
+                case when coalesce(rgs[i], '0') = '0' then '' else rgs[i] end)
+        on conflict (ObjType, ObjID, ModelID) do update set Operator = excluded.Operator, Range = excluded.Range;
+    end loop;
+    return 0;
+end $$;
+
+-- TRight.SaveForModel: replaces every worker's (or every group's) right on module pModelID by the ticked ones.
+-- pObjID: comma list of object ids; pOperator, pRange: '/' lists as above. RETURN 0.
+create or replace function sp_SaveRightForModel(pModelID int, pObjID varchar, pOperator varchar, pRange varchar, pObjType varchar)
+returns int language plpgsql as $$
+declare
+    ids text[] := string_to_array(coalesce(pObjID, ''), ',');
+    ops text[] := string_to_array(coalesce(pOperator, ''), '/');
+    rgs text[] := string_to_array(coalesce(pRange, ''), '/');
+begin
+    delete from tRight r where r.ObjType = upper(pObjType) and r.ModelID = pModelID;
+    for i in 1 .. coalesce(array_length(ids, 1), 0) loop
+        continue when trim(ids[i]) = '';
+        insert into tRight (ObjType, ObjID, ModelID, Operator, Range)
+        values (upper(pObjType), trim(ids[i]), pModelID,
+                case when coalesce(ops[i], '0') = '0' then '' else ops[i] end,
+                case when coalesce(rgs[i], '0') = '0' then '' else rgs[i] end)
+        on conflict (ObjType, ObjID, ModelID) do update set Operator = excluded.Operator, Range = excluded.Range;
+    end loop;
+    return 0;
+end $$;
 
 -- ==== Base data (issue 6) ====
+-- Config_tUnit: a unit's conversions to other units (the global ones, GoodID null), e.g. "1箱=12个 1箱=2打"
+create or replace function fnUnitConversion(pUnitID int) returns varchar language sql stable as $$
+    select coalesce(string_agg('1' || u.UnitName || '=' || trim_scale(c.Nums)::text || v.UnitName, ' ' order by c.ConvID), '')::varchar
+    from tUnitConversion c
+    join tUnit u on u.UnitID = c.UnitID
+    join tUnit v on v.UnitID = c.ConvUnitID
+    where c.UnitID = pUnitID and c.GoodID is null;
+$$;
 
 -- ==== Organisation, settings, staff (issue 7) ====
+-- fnGetAreaClassStr(id,0,0): the area and all the areas under it, as a comma list of AreaIDs (the area itself first)
+-- that callers splice into "AreaID in (...)" (TCustomer, TSellPay.ReportList, the sales and purchase pickers).
+-- The two other arguments are passed as 0 by every caller and change nothing.
+create or replace function fnGetAreaClassStr(pAreaID int, pLevel int default 0, pFlag int default 0) returns varchar language sql stable as $$
+    with recursive down as (
+        select AreaID, 0 as lvl from tArea where AreaID = pAreaID
+        union all
+        select a.AreaID, d.lvl + 1 from tArea a join down d on a.ParentAreaID = d.AreaID)
+    select string_agg(AreaID::varchar, ',' order by lvl, AreaID) from down;
+$$;
+
+-- BackDB.BackDatabase (Config/Back_Database.aspx): writes a backup of the database into the file DiskUrl
+-- (the page's Config/DBBAK/<name>.bak, which its list shows). The database server writes it, as SQL Server's
+-- BACKUP DATABASE did: pg_dump of the current database (the stand-in serves one database, whatever name the
+-- page gives in DBName), run through COPY TO PROGRAM as the server's user. RETURN 0 on success; a failure
+-- raises an error, which the page reports as 备份失败.
+create or replace function sp_BackDatabase(DBName varchar default 'myerp', DiskUrl varchar default null) returns int language plpgsql as $$
+declare
+    bindir text;
+begin
+    if coalesce(DiskUrl, '') = '' then
+        return 1;
+    end if;
+    select setting into bindir from pg_config where name = 'BINDIR';
+    execute format('copy (select 1) to program %L',
+        format('%s/pg_dump -h 127.0.0.1 -p %s -U %s -f %s %s', bindir, current_setting('port'), current_user,
+               '''' || replace(DiskUrl, '''', '''\''''') || '''', current_database()));
+    return 0;
+end $$;
+
+-- Config/DataClear.aspx: deletes the business documents (bills and their lines) dated before the day
+-- PgetDate ('yyyy-MM-dd'); later ones stay. A bill's day is its own date (buy, sell, put-in, take-out ...),
+-- or the day it was written when that is empty. RETURN 0.
+create or replace function sp_CleanBizData(PgetDate varchar) returns int language plpgsql as $$
+declare
+    d timestamp := PgetDate::date;
+begin
+    delete from tDetailOfBuy where BillOfBuyID in (select BillOfBuyID from tBillOfBuy where coalesce(BuyDate, WriteTime) < d);
+    delete from tBillOfBuy where coalesce(BuyDate, WriteTime) < d;
+    delete from tBuyPay where coalesce(PayTime, WriteTime) < d;
+    delete from tDetailOfBuyBack where SellBackID in (select SellBackID from tBuyBack where coalesce(SellBackDate, WriteTime) < d);
+    delete from tBuyBack where coalesce(SellBackDate, WriteTime) < d;
+    delete from tBuyApplyDetail where SheetID in (select SheetID from tBuyApply where coalesce(ApplyTime, WriteTime) < d);
+    delete from tBuyApply where coalesce(ApplyTime, WriteTime) < d;
+    delete from tDetailOfOrder where OrderID in (select OrderID from tOrder where coalesce(BuyDate, WriteTime) < d);
+    delete from tOrder where coalesce(BuyDate, WriteTime) < d;
+    delete from tDetailOfSell where BillOfSellID in (select BillOfSellID from tBillOfSell where coalesce(MakeBillDate, SellDate) < d);
+    delete from tBillOfSell where coalesce(MakeBillDate, SellDate) < d;
+    delete from tSellPay where coalesce(PayTime, WriteTime) < d;
+    delete from tDetailOfSellBack where SellBackID in (select SellBackID from tSellBack where coalesce(SellBackDate, WriteTime) < d);
+    delete from tSellBack where coalesce(SellBackDate, WriteTime) < d;
+    delete from tDetailOfPutin where BillOfPutinID in (select BillOfPutinID from tBillOfPutin where coalesce(PutinTime, WriteTime) < d);
+    delete from tBillOfPutin where coalesce(PutinTime, WriteTime) < d;
+    delete from tDetailOfTakeout where BillOfTakeoutID in (select BillOfTakeoutID from tBillOfTakeout where coalesce(TakeoutTime, WriteTime) < d);
+    delete from tBillOfTakeout where coalesce(TakeoutTime, WriteTime) < d;
+    delete from tDetailOfExchange where BillOfExchangeID in (select BillOfExchangeID from tBillOfExchange where coalesce(ExchangeDate, MakeBillDate) < d);
+    delete from tBillOfExchange where coalesce(ExchangeDate, MakeBillDate) < d;
+    delete from tDetailOfCheckTable where CheckTableID in (select CheckTableID from tCheckTable where coalesce(CheckTime, WriteTime) < d);
+    delete from tCheckTable where coalesce(CheckTime, WriteTime) < d;
+    delete from tDetailOfExes where BillofExesCode in (select ExesCode from tBillOfExes where makedate < d);
+    delete from tBillOfExes where makedate < d;
+    delete from tbilloffp where makedate < d;
+    return 0;
+end $$;
 
 -- ==== Purchasing (issue 8) ====
+-- next sequence number of a purchase bill / supplier return (used inside the INSERT and, padded, in the bill number)
+create or replace function fnGetNewBillOfBuyNo() returns int language sql volatile as $$
+    select coalesce(max(SequenceNum), 0) + 1 from tBillOfBuy;
+$$;
+
+create or replace function fnGetNewBuyBackNo() returns int language sql volatile as $$
+    select coalesce(max(SequenceNum), 0) + 1 from tBuyBack;
+$$;
+
+-- purchase statistics: quantity and amount (after discount) of approved bills (Status >= 1) in months
+-- pStartMonth..pEndMonth of the current year, beside the same months of last year
+create or replace function sp_CalBuyProduct(pCurYear varchar, pLastYear varchar, pStartMonth varchar default '1', pEndMonth varchar default '12',
+                                            GoodsType int default null, pProClassID int default null, pProID int default null)
+returns table(GoodsID int, GoodsCode varchar, GoodsName varchar, Model varchar, Spec varchar, UnitName varchar,
+              CurNums numeric, CurMoney numeric, LastNums numeric, LastMoney numeric)
+language plpgsql stable as $$
+begin
+    return query
+    with recursive cls as (
+        select t.DataID from tBaseDataTree t where t.DataID = pProClassID
+        union all
+        select t.DataID from tBaseDataTree t join cls on t.ParentDataID = cls.DataID),
+    lines as (
+        select d.GoodsID as gid, extract(year from b.BuyDate)::int as y, d.Nums, d.FactMoney
+        from tDetailOfBuy d join tBillOfBuy b on b.BillOfBuyID = d.BillOfBuyID
+        where b.Status >= 1
+          and extract(month from b.BuyDate) between pStartMonth::int and pEndMonth::int
+          and extract(year from b.BuyDate)::int in (pCurYear::int, pLastYear::int))
+    select g.GoodsID, g.GoodsCode, g.GoodsName, g.Model, g.Spec, g.UnitName,
+           coalesce(sum(l.Nums) filter (where l.y = pCurYear::int), 0)::numeric,
+           coalesce(sum(l.FactMoney) filter (where l.y = pCurYear::int), 0)::numeric,
+           coalesce(sum(l.Nums) filter (where l.y = pLastYear::int), 0)::numeric,
+           coalesce(sum(l.FactMoney) filter (where l.y = pLastYear::int), 0)::numeric
+    from lines l join tGoods g on g.GoodsID = l.gid
+    where (sp_CalBuyProduct.GoodsType is null or g.GoodsType = sp_CalBuyProduct.GoodsType)
+      and (pProClassID is null or g.GoodsTypeID in (select cls.DataID from cls))
+      and (pProID is null or g.GoodsID = pProID)
+    group by g.GoodsID, g.GoodsCode, g.GoodsName, g.Model, g.Spec, g.UnitName
+    order by g.GoodsCode;
+end $$;
+
+-- the same per buyer (tBillOfBuy.BuyerID); pProID 0 = all goods
+create or replace function sp_CalBuyProductOfBuyer(pCurYear varchar, pLastYear varchar, pStartMonth varchar default '1', pEndMonth varchar default '12',
+                                                   pBuyerID int default null, pProID int default 0)
+returns table(BuyerID int, BuyerName varchar, CurNums numeric, CurMoney numeric, LastNums numeric, LastMoney numeric)
+language plpgsql stable as $$
+begin
+    return query
+    select b.BuyerID, max(e.EmpName)::varchar,
+           coalesce(sum(d.Nums) filter (where extract(year from b.BuyDate)::int = pCurYear::int), 0)::numeric,
+           coalesce(sum(d.FactMoney) filter (where extract(year from b.BuyDate)::int = pCurYear::int), 0)::numeric,
+           coalesce(sum(d.Nums) filter (where extract(year from b.BuyDate)::int = pLastYear::int), 0)::numeric,
+           coalesce(sum(d.FactMoney) filter (where extract(year from b.BuyDate)::int = pLastYear::int), 0)::numeric
+    from tDetailOfBuy d join tBillOfBuy b on b.BillOfBuyID = d.BillOfBuyID
+    left join tEmployee e on e.EmpID = b.BuyerID
+    where b.Status >= 1
+      and extract(month from b.BuyDate) between pStartMonth::int and pEndMonth::int
+      and extract(year from b.BuyDate)::int in (pCurYear::int, pLastYear::int)
+      and (pBuyerID is null or b.BuyerID = pBuyerID)
+      and (coalesce(pProID, 0) = 0 or d.GoodsID = pProID)
+    group by b.BuyerID
+    order by b.BuyerID;
+end $$;
+
+-- the same per supplier; pCustomerID 0 = all suppliers
+create or replace function sp_CalBuyProductOfProvider(pCurYear varchar, pLastYear varchar, pStartMonth varchar default '1', pEndMonth varchar default '12',
+                                                      pCustomerID int default 0, pProID int default null)
+returns table(CustomerID int, CustomerName varchar, CurNums numeric, CurMoney numeric, LastNums numeric, LastMoney numeric)
+language plpgsql stable as $$
+begin
+    return query
+    select b.CustomerID, max(b.CustomerName)::varchar,
+           coalesce(sum(d.Nums) filter (where extract(year from b.BuyDate)::int = pCurYear::int), 0)::numeric,
+           coalesce(sum(d.FactMoney) filter (where extract(year from b.BuyDate)::int = pCurYear::int), 0)::numeric,
+           coalesce(sum(d.Nums) filter (where extract(year from b.BuyDate)::int = pLastYear::int), 0)::numeric,
+           coalesce(sum(d.FactMoney) filter (where extract(year from b.BuyDate)::int = pLastYear::int), 0)::numeric
+    from tDetailOfBuy d join tBillOfBuy b on b.BillOfBuyID = d.BillOfBuyID
+    where b.Status >= 1
+      and extract(month from b.BuyDate) between pStartMonth::int and pEndMonth::int
+      and extract(year from b.BuyDate)::int in (pCurYear::int, pLastYear::int)
+      and (coalesce(pCustomerID, 0) = 0 or b.CustomerID = pCustomerID)
+      and (pProID is null or d.GoodsID = pProID)
+    group by b.CustomerID
+    order by max(b.CustomerName);
+end $$;
 
 -- ==== Sales (issue 9) ====
 
 -- ==== Goods and storeroom (issue 10) ====
+-- stock of a goods in a storehouse (0 when it has none there)
+create or replace function fnGetGoodsStoreNums(pGoodsID int, pStoreHouseID int) returns numeric language sql stable as $$
+    select coalesce((select CurStoreNums from tProductStoreNums where GoodsID = pGoodsID and StoreHouseID = pStoreHouseID), 0);
+$$;
+
+-- default price of a goods for a customer or supplier: the price agreed with it (tCustomerProductPrice), else the goods' price
+create or replace function fnGetProductPrice(pGoodsID int, pCustomerID int) returns numeric language sql stable as $$
+    select coalesce((select p.Price from tCustomerProductPrice p where p.GoodsID = pGoodsID and p.CustomerID = pCustomerID
+                     order by p.PriceID desc limit 1),
+                    (select g.Price from tGoods g where g.GoodsID = pGoodsID), 0);
+$$;
+
+-- a goods category and all its sub-categories (tBaseDataTree), as a comma list of DataIDs
+create or replace function fnGetClassStr(pClassID int, pGoodsType int) returns varchar language sql stable as $$
+    with recursive cls as (
+        select DataID from tBaseDataTree where DataID = pClassID
+        union all
+        select t.DataID from tBaseDataTree t join cls on t.ParentDataID = cls.DataID)
+    select coalesce(string_agg(DataID::varchar, ',' order by DataID), pClassID::varchar) from cls;
+$$;
+
+-- the full name of a goods category, from the top category down, joined by '-'
+create or replace function fnGetParentClassStr(pClassID int, pGoodsType int) returns varchar language sql stable as $$
+    with recursive up as (
+        select DataID, ParentDataID, DataValue, 0 as lvl from tBaseDataTree where DataID = pClassID
+        union all
+        select t.DataID, t.ParentDataID, t.DataValue, up.lvl + 1 from tBaseDataTree t join up on t.DataID = up.ParentDataID)
+    select coalesce(string_agg(DataValue, '-' order by lvl desc), '') from up;
+$$;
+
+-- the category of a goods
+create or replace function fnGetProClassID(pGoodsID int) returns int language sql stable as $$
+    select GoodsTypeID from tGoods where GoodsID = pGoodsID;
+$$;
+
+-- the full name of a storehouse, from the top storehouse down, joined by '-' (the code spells it "Houe")
+create or replace function fnGetStoreHoueFullName(pStoreHouseID int) returns varchar language sql stable as $$
+    with recursive up as (
+        select StoreHouseID, ParentHouseID, HouseName, 0 as lvl from tStoreHouse where StoreHouseID = pStoreHouseID
+        union all
+        select s.StoreHouseID, s.ParentHouseID, s.HouseName, up.lvl + 1 from tStoreHouse s join up on s.StoreHouseID = up.ParentHouseID)
+    select coalesce(string_agg(HouseName, '-' order by lvl desc), '') from up;
+$$;
+
+-- next sequence number of a transfer bill of a goods type
+create or replace function fnGetMaxSqueOfBillOfExchange(pGoodsType int) returns int language sql volatile as $$
+    select coalesce(max(SequenceNum), 0) + 1 from tBillOfExchange where GoodsType = pGoodsType;
+$$;
+
+-- TBillOfExchange.Check(ids, man): approve the unapproved transfer bills of a comma list of IDs; RETURN -1 on a bad list
+create or replace function sp_CheckMutiBillOfExchange(pIDS varchar, pCheckMan varchar) returns int language plpgsql as $$
+declare ids int[];
+begin
+    begin
+        ids := string_to_array(regexp_replace(coalesce(pIDS, ''), '\s', '', 'g'), ',')::int[];
+    exception when others then
+        return -1;
+    end;
+    update tBillOfExchange set Status = 1, CheckMan = pCheckMan, CheckTime = localtimestamp(0)
+    where BillOfExchangeID = any(ids) and Status = 0;
+    return 0;
+end $$;
+
+-- TBillOfExchange.Delete(ids): delete the unapproved transfer bills of a comma list of IDs and their lines
+create or replace function sp_DelMutiBillOfExchange(pIDS varchar) returns int language plpgsql as $$
+declare ids int[];
+begin
+    begin
+        ids := string_to_array(regexp_replace(coalesce(pIDS, ''), '\s', '', 'g'), ',')::int[];
+    exception when others then
+        return -1;
+    end;
+    delete from tDetailOfExchange where BillOfExchangeID in (select BillOfExchangeID from tBillOfExchange where BillOfExchangeID = any(ids) and Status = 0);
+    delete from tBillOfExchange where BillOfExchangeID = any(ids) and Status = 0;
+    return 0;
+end $$;
 
 -- ==== Sales statistics (issue 11) ====
 
 -- ==== Finance (issue 12) ====
-
 -- ==== Production planning (issue 13) ====
+-- Parameter names are the callers' (@sID -> sid); inside a body they are qualified with the function's
+-- name where a column has the same name.
+
+-- the ids of a comma list ('3,5,8'), as the pickers return them
+create or replace function fnPdIdList(ids varchar) returns setof int language sql immutable as $$
+    select btrim(x)::int from unnest(string_to_array(coalesce(ids, ''), ',')) x where btrim(x) ~ '^[0-9]+$';
+$$;
+
+-- TBillOfBuy.GetNewNo and PdPlanStat: the next sequence number of the purchase bills (also the purchasing
+-- module's function; created here only if that module has not)
+do $$ begin
+    if not exists (select 1 from pg_proc p join pg_namespace n on n.oid = p.pronamespace
+                   where n.nspname = 'dbo' and p.proname = 'fngetnewbillofbuyno') then
+        execute 'create function dbo.fnGetNewBillOfBuyNo() returns int language sql stable as
+                 $f$ select coalesce(max(SequenceNum), 0) + 1 from dbo.tBillOfBuy $f$';
+    end if;
+end $$;
+
+-- PdMainPlanEdit: the picked goods become lines of a master plan (price from the goods, quantities 0)
+create or replace function sp_AddMainPlanDetail(sid varchar, sheetid int) returns void language sql as $$
+    insert into tProductMainPlanDetail (SheetID, GoodsID, GoodsCode, GoodsName, Model, Spec, Unit, Price, pNumber, fNumber, PNO, Moneys)
+    select sp_AddMainPlanDetail.sheetid, g.GoodsID, g.GoodsCode, g.GoodsName, g.Model, g.Spec, g.UnitName, g.Price, 0, 0,
+           (select m.pNo from tProductMainPlan m where m.SheetID = sp_AddMainPlanDetail.sheetid), 0
+    from tGoods g where g.GoodsID in (select fnPdIdList(sp_AddMainPlanDetail.sid)) order by g.GoodsID;
+$$;
+
+-- PdPlanEdit: the picked goods become lines of a production request (nothing to release yet)
+create or replace function sp_AddPlanDetail(sid varchar, sheetid int) returns void language sql as $$
+    insert into tProductPlanDetail (SheetID, ProID, ProductNo, ProductName, Model, Spec, Unit, Price, Number, NoNums, IsNums, thisnums, PNO, Moneys, status)
+    select sp_AddPlanDetail.sheetid, g.GoodsID, g.GoodsCode, g.GoodsName, g.Model, g.Spec, g.UnitName, g.Price, 0, 0, 0, 0,
+           (select p.PNO from tProductPlan p where p.SheetID = sp_AddPlanDetail.sheetid), 0, 0
+    from tGoods g where g.GoodsID in (select fnPdIdList(sp_AddPlanDetail.sid)) order by g.GoodsID;
+$$;
+
+-- TPdPlan.CreatePlan (no page calls it): the lines of a sales order become lines of a production request
+create or replace function sp_AddPdplan(sheetid int, orderno varchar) returns void language sql as $$
+    insert into tProductPlanDetail (SheetID, ProID, ProductNo, ProductName, Model, Spec, Unit, Price, Number, NoNums, IsNums, thisnums, PNO, Moneys, status, CustID)
+    select sp_AddPdplan.sheetid, d.ProcID, d.GoodsCode, d.GoodsName, d.Model, d.Spec, d.UnitName, d.Price, d.Nums, d.Nums, 0, 0,
+           (select p.PNO from tProductPlan p where p.SheetID = sp_AddPdplan.sheetid), d.FactMoney, 0, o.CustomerID
+    from tDetailOfOrder d join tOrder o on o.OrderID = d.OrderID
+    where o.OrderNO = sp_AddPdplan.orderno order by d.DetailID;
+$$;
+
+-- PdPlanEdit "下达": a send-worker sheet (tSendWorker, status 0, no team yet: ClassID null) for the production
+-- request, with one line per released request line carrying the quantity released this time (thisnums);
+-- NoNums (not yet put in store) starts at that quantity. The page has already moved the quantities on the request.
+create or replace function sp_CreatePdSendWorker(sheetno varchar, planid int, detailid varchar) returns void language plpgsql as $$
+declare
+    sw int;
+begin
+    insert into tSendWorker (SheetNo, PlanID, RecordTime, StartTime, FinishTime, DeptID, ClassID, PNO, Status, TotalMoney)
+    select sp_CreatePdSendWorker.sheetno, p.SheetID, now(), p.StartWorkTime, p.FinishWorkTime, p.DeptID, null, p.PNO, 0, 0
+    from tProductPlan p where p.SheetID = sp_CreatePdSendWorker.planid
+    returning SheetID into sw;
+    if sw is null then
+        raise exception '生产请求单 % 不存在', sp_CreatePdSendWorker.planid;
+    end if;
+    insert into tSendWorkerDetail (SheetID, ProductID, ProductNo, ProductName, PNO, Model, Spec, Unit, Price, Number, NoNums, Moneys, CustID)
+    select sw, d.ProID, d.ProductNo, d.ProductName, p.PNO, d.Model, d.Spec, d.Unit, d.Price, d.thisnums, d.thisnums,
+           d.Price * d.thisnums, d.CustID
+    from tProductPlanDetail d join tProductPlan p on p.SheetID = d.SheetID
+    where d.SheetID = sp_CreatePdSendWorker.planid and d.DetailID in (select fnPdIdList(sp_CreatePdSendWorker.detailid))
+    order by d.DetailID;
+    update tSendWorker set TotalMoney = (select coalesce(sum(Moneys), 0) from tSendWorkerDetail where SheetID = sw) where SheetID = sw;
+end $$;
+
+-- PdPlanStat: the materials a production request needs: each product's bill of material (tProductInstall,
+-- tProductInstallDetail) times the planned quantity, summed per material, against the stock (tGoods.CurStoreNums).
+-- A product without a bill of material is listed itself with Number null ("此物料未配置").
+-- Grid columns: 0 GoodsCode .. 4 UnitName, 5 GoodsID, 6 Number (needed), 7 CurStoreNums, 8 GoodsType.
+create or replace function sp_MaterialCount(sheetid int)
+returns table (GoodsCode varchar, GoodsName varchar, Model varchar, Spec varchar, UnitName varchar, GoodsID int,
+               Number numeric, CurStoreNums numeric, GoodsType int) language sql stable as $$
+    select g.GoodsCode, g.GoodsName, g.Model, g.Spec, g.UnitName, g.GoodsID, n.Number::numeric(18,4), g.CurStoreNums, g.GoodsType
+    from (select i.ProductID as GoodsID, sum(i.Number * d.Number) as Number
+          from tProductPlanDetail d
+          join tProductInstall b on b.ProductID = d.ProID
+          join tProductInstallDetail i on i.InsID = b.InsID
+          where d.SheetID = sp_MaterialCount.sheetid
+          group by i.ProductID
+          union all
+          select d.ProID, null
+          from tProductPlanDetail d
+          where d.SheetID = sp_MaterialCount.sheetid
+            and not exists (select 1 from tProductInstall b where b.ProductID = d.ProID)
+          group by d.ProID) n
+    join tGoods g on g.GoodsID = n.GoodsID
+    order by n.Number is null, g.GoodsType, g.GoodsCode;
+$$;
+
+-- PdPlanStat "请购": a purchase bill (tBillOfBuy, status 0, number @SheetNo) for the materials whose need exceeds
+-- the stock, each line for the shortfall at the goods' purchase price (its price when it has none).
+-- ApplyCount = the number of lines; 0 (and no bill) when nothing is short.
+create or replace function sp_MaterialCountApply(sheetid int, sheetno varchar, applyperson varchar, tableperson varchar,
+                                                 deptid int, inout applycount int default null) language plpgsql as $$
+declare
+    bill int;
+    planno varchar;
+begin
+    select count(*) into applycount from sp_MaterialCount(sp_MaterialCountApply.sheetid) m
+    where m.Number is not null and m.Number > m.CurStoreNums;
+    if applycount = 0 then
+        return;
+    end if;
+    select p.SheetNo into planno from tProductPlan p where p.SheetID = sp_MaterialCountApply.sheetid;
+    insert into tBillOfBuy (BillNO, SequenceNum, BuyDate, WriteTime, WriteMan, ApplyPerson, ApplyTime, DeptID, BuyReason, Status)
+    values (sp_MaterialCountApply.sheetno, fnGetNewBillOfBuyNo(), now(), now(), sp_MaterialCountApply.tableperson,
+            sp_MaterialCountApply.applyperson, now(), sp_MaterialCountApply.deptid, '生产请求单' || coalesce(planno, '') || '物料不足', 0)
+    returning BillOfBuyID into bill;
+    insert into tDetailOfBuy (BillOfBuyID, GoodsID, GoodsCode, GoodsName, Model, Spec, Color, UnitID, UnitName, procType,
+                              Nums, Price, SubMoney, FactMoney, BuyDate)
+    select bill, g.GoodsID, g.GoodsCode, g.GoodsName, g.Model, g.Spec, g.Color, g.UnitID, g.UnitName, g.procType, s.Nums, s.Price,
+           s.Nums * s.Price, s.Nums * s.Price, now()
+    from (select m.GoodsID, m.Number - m.CurStoreNums as Nums from sp_MaterialCount(sp_MaterialCountApply.sheetid) m
+          where m.Number is not null and m.Number > m.CurStoreNums) sh
+    join tGoods g on g.GoodsID = sh.GoodsID
+    cross join lateral (select sh.Nums, case when g.BuyPrice > 0 then g.BuyPrice else g.Price end as Price) s
+    order by g.GoodsCode;
+    update tBillOfBuy set AllMoney = t.m, FactAllMoney = t.m, CountAllMoney = t.m, NoPayMoney = t.m
+    from (select coalesce(sum(FactMoney), 0) m from tDetailOfBuy where BillOfBuyID = bill) t
+    where BillOfBuyID = bill;
+end $$;
+
+-- PdCrafRouteEdit: the picked work steps become the steps of a craft route (fee 0)
+create or replace function sp_AddCrafRoute(sid varchar, crafid int) returns void language sql as $$
+    insert into tCrafRouteDetail (CrafID, WorkID, WorkName, EqName, Status, ProductFee, LinupTime, PreparTime, WaitTime,
+                                  ProcessTime, Conveyancetime, KeyWork)
+    select sp_AddCrafRoute.crafid, w.WorkID, w.WorkName, w.EqName, w.Status, 0, w.LineupTime, w.PreparTime, w.WaitTime,
+           w.ProcessTime, w.Conveyancetime, w.Keywork
+    from tWorkPreface w where w.WorkID in (select fnPdIdList(sp_AddCrafRoute.sid)) order by w.WorkID;
+$$;
+
 
 -- ==== Production execution (issue 14) ====
 -- ids of a comma list ('3,5,8') as integers; blanks and non-numbers are skipped
@@ -1866,6 +2327,55 @@ create or replace function sp_CalcWage(SheetID int) returns void language sql as
 $$;
 
 -- ==== Production cost (issue 15) ====
+-- The material issued for a batch (pNo): the lines of the approved get-material sheets (tGetMaterial.Status 1),
+-- each worth its quantity x price, of a kind: 1 raw and semi-finished (normal issue, GoodsType < 2), 2 parts
+-- (normal issue, GoodsType 3), 3 raw over-issued (TakeoutType 1).
+create or replace function fnPdCostMaterial(pno varchar)
+returns table (CostType int, GoodsID int, GoodsCode varchar, GoodsName varchar, Model varchar, Spec varchar, UnitName varchar,
+               OutNums numeric, Price numeric) language sql stable as $$
+    select case when g.TakeoutType = 1 then 3 when d.GoodsType = 3 then 2 else 1 end,
+           d.GoodsID, d.GoodsCode, d.GoodsName, d.Model, d.Spec, d.UnitName, d.OutNums, d.Price
+    from tGetMaterial g join tGetMaterialDetail d on d.BillOfTakeoutID = g.BillOfTakeoutID
+    where g.pNo = fnPdCostMaterial.pno and g.Status = 1
+      and (g.TakeoutType = 1 or coalesce(d.GoodsType, 0) < 2 or d.GoodsType = 3);
+$$;
+
+-- PdCostOfProductEdit "核算": the cost of a batch. Material1..3 as above and Material their sum; Calc the piece
+-- wages of its approved piece-work sheets (tCalcSheet.Status 1); Eq the manufacturing cost: each planned product's
+-- quantity x the fee of its craft route; AllCost = Material + Calc + Eq; Sale the planned lines' amount; Cost = Sale - AllCost.
+create or replace function sp_CostOfProduct(pno varchar)
+returns table (pNo varchar, Material1 numeric, Material2 numeric, Material3 numeric, Material numeric, Calc numeric, Eq numeric,
+               AllCost numeric, Sale numeric, Cost numeric) language sql stable as $$
+    with m as (select coalesce(sum(OutNums * Price) filter (where CostType = 1), 0)::numeric(18,4) as m1,
+                      coalesce(sum(OutNums * Price) filter (where CostType = 2), 0)::numeric(18,4) as m2,
+                      coalesce(sum(OutNums * Price) filter (where CostType = 3), 0)::numeric(18,4) as m3
+               from fnPdCostMaterial(sp_CostOfProduct.pno)),
+         c as (select coalesce(sum(d.ManFee), 0)::numeric(18,4) as calc
+               from tCalcSheet s join tCalcSheetDetail d on d.SheetID = s.SheetID
+               where s.pNo = sp_CostOfProduct.pno and s.Status = 1),
+         p as (select coalesce(sum(d.Number * coalesce((select r.ToFee from tCrafRoute r where r.ProductID = d.ProID
+                                                        order by r.CrafID limit 1), 0)), 0)::numeric(18,4) as eq,
+                      coalesce(sum(d.Moneys), 0)::numeric(18,4) as sale
+               from tProductPlan pl join tProductPlanDetail d on d.SheetID = pl.SheetID
+               where pl.PNO = sp_CostOfProduct.pno)
+    select sp_CostOfProduct.pno, m.m1, m.m2, m.m3, m.m1 + m.m2 + m.m3, c.calc, p.eq,
+           m.m1 + m.m2 + m.m3 + c.calc + p.eq, p.sale, p.sale - (m.m1 + m.m2 + m.m3 + c.calc + p.eq)
+    from m, c, p;
+$$;
+
+-- PdCostOfProductStat: the material behind a figure of the cost sheet, per goods and price
+-- (CostType 0 all, 1 raw, 2 parts, 3 over-issued); 金额 sums to that figure.
+create or replace function sp_CostOfProductDetail(pno varchar, costtype int)
+returns table ("货品编号" varchar, "货品名称" varchar, "型号" varchar, "规格" varchar, "单位" varchar,
+               "数量" numeric, "单价" numeric, "金额" numeric) language sql stable as $$
+    select m.GoodsCode, m.GoodsName, m.Model, m.Spec, m.UnitName, sum(m.OutNums)::numeric(18,4), m.Price,
+           sum(m.OutNums * m.Price)::numeric(18,4)
+    from fnPdCostMaterial(sp_CostOfProductDetail.pno) m
+    where sp_CostOfProductDetail.costtype = 0 or m.CostType = sp_CostOfProductDetail.costtype
+    group by m.GoodsID, m.GoodsCode, m.GoodsName, m.Model, m.Spec, m.UnitName, m.Price
+    order by m.GoodsCode, m.Price;
+$$;
+
 
 -- ==== Quality (issue 16) ====
 -- TQualityCheckRecordDetail.AddDetail: the chosen check standards become the items of the inspection record
@@ -1876,7 +2386,6 @@ create or replace function sp_AddQCRecord(sID varchar, RecordID int) returns voi
 $$;
 
 -- ==== Customers (issue 17) ====
-
 -- ==== Member cards (issue 18) ====
 
 -- ==== Internal documents (issue 19) ====

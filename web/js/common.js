@@ -33,14 +33,10 @@ function OnGridFoucsDbClick(row, url, w, h, field) {
 }
 function OnSeeDbClick(row, url, w, h, field) { OnGridFoucsDbClick(row, url, w, h, field); }
 function afterDialog(result, field) {
-  var done = function (value) {
+  afterDialogRun(function (value) {
     var f = field && (document.getElementById(field) || document.getElementsByName(field)[0]);
     if (f) { f.value = value == null ? '1' : value; document.forms[0].submit(); }
-  };
-  var w = window.__lastDialog;
-  if (!w) { done(result); return; }
-  window.__lastDialog = null;
-  var t = setInterval(function () { if (w.closed) { clearInterval(t); done('1'); } }, 300);
+  }, result);
 }
 
 // modalWin.htm?page=<url>: the page to show in the dialog.
@@ -55,9 +51,81 @@ function Cal_dropdown(box) {
   var v = prompt('日期（yyyy-mm-dd）', box.value);
   if (v != null) box.value = Trim(v);
 }
-function Cal_datevalid(s) { return /^\d{4}-\d{1,2}-\d{1,2}$/.test(Trim(s)); }
 if (typeof ChkCZDate == 'undefined') {
   window.ChkCZDate = function (box) {
     if (Trim(box.value) != '' && !Cal_datevalid(box.value)) { alert('日期格式：yyyy-mm-dd'); box.focus(); }
   };
+}
+
+// Runs fn(value) once the dialog just opened is closed: value is what the dialog page put in
+// window.returnValue (for a real modal dialog, pass its result as the second argument).
+function afterDialogRun(fn, result) {
+  var w = window.__lastDialog;
+  if (!w) { fn(result); return; }
+  window.__lastDialog = null;
+  window.__dialogReturn = undefined;
+  var last;
+  var t = setInterval(function () {
+    try { if (w.returnValue != null) last = w.returnValue; } catch (e) { }
+    if (w.closed) { clearInterval(t); fn(window.__dialogReturn !== undefined ? window.__dialogReturn : last); }
+  }, 300);
+}
+// A dialog page opened as a plain window hands its window.returnValue to the page that opened it.
+if (window.opener) {
+  try {
+    Object.defineProperty(window, 'returnValue', { configurable: true,
+      get: function () { return window.__returnValue; },
+      set: function (v) { window.__returnValue = v; try { window.opener.__dialogReturn = v; } catch (e) { } } });
+  } catch (e) { }
+}
+// The DatePicker checks its box with Cal_datevalid(box, min, max) and shows dates as yyyy/m/d.
+function Cal_datevalid(s) {
+  if (s && s.value !== undefined) s = s.value;
+  return /^\d{4}[-\/]\d{1,2}[-\/]\d{1,2}$/.test(Trim(s));
+}
+
+// Numeric grid boxes (onblur="check(this)"): an entry that is not a number becomes 0.
+function check(box) {
+  var v = Trim(box.value);
+  if (v == '' || isNaN(Number(v))) box.value = '0';
+}
+// Links that open a page in a dialog (Openmform(url, width, height)).
+function Openmform(url, w, h) { return fnOpenModWinSize(url, '', w || 800, h || 500); }
+// The sum of the boxes whose ids a page lists ('id1,id2,'), for its footer totals.
+function SumBoxes(ids) {
+  var s = 0, a = String(ids || '').split(',');
+  for (var i = 0; i < a.length; i++) { var e = document.getElementById(a[i]); if (e) s += Number(e.value) || 0; }
+  return s;
+}
+// A picker dialog: fn gets its answer (window.returnValue) once it is closed, unless it was cancelled.
+function Pick(url, fn) {
+  var r = fnOpenModWinM(url, '');
+  afterDialogRun(function (v) { if (v != null && v !== '') fn(String(v)); }, r);
+}
+
+// While a dialog opened through the plain-window fallback above is open, the page's own form.submit() waits
+// for it to close, as the script after showModalDialog waited for the modal dialog (the list that posts back
+// after its editor is then read again with the editor's changes). Before that submit, window.onDialogClosed
+// (if the page set one) gets the dialog's window.returnValue.
+(function () {
+  if (!window.HTMLFormElement) return;
+  var submit = HTMLFormElement.prototype.submit;
+  HTMLFormElement.prototype.submit = function () {
+    var f = this, w = window.__lastDialog;
+    if (!w || w.closed) { submit.call(f); return; }
+    window.__lastDialog = null;
+    window.__dialogPending = true;
+    var t = setInterval(function () {
+      if (!w.closed) return;
+      clearInterval(t);
+      if (window.onDialogClosed) { try { window.onDialogClosed(w.returnValue !== undefined ? w.returnValue : window.__dialogReturn); } catch (e) { } }
+      submit.call(f);
+    }, 200);
+  };
+})();
+
+// An editor opened through the fallback that saved: the list that opened it, if it is not already waiting to
+// post back (above), is read again.
+function fnRefreshOpener() {
+  try { if (window.opener && !window.opener.closed && !window.opener.__dialogPending) window.opener.location.href = window.opener.location.href; } catch (e) { }
 }

@@ -115,7 +115,7 @@ namespace erp.Finance
         {
             Database.SQLOperation("update tbilloffp set status=1,checkdate='" + System.DateTime.Now.ToShortDateString() + "',checkmanid=" +Session["EmpId"].ToString() + " where billfpid=" +_SqlNumber(Request["objid"]));
             //金额相等时将发票状态设置为已完成
-            if (txFPmoney.Text == txWKJE.Text)
+            if (double.Parse(txFPmoney.Text) == double.Parse(txWKJE.Text))
             {
                 if (ddlTakeoutTypeID.SelectedItem.Text == "销售开票")
                 {//销售发票需将销售单状态设为已开票
@@ -300,7 +300,7 @@ namespace erp.Finance
                     txCusName.Text = Database.QueryScalar("select CustomerName from tbillofsell where billofsellid=" + strBillOfSellBuyId);
                     cusid.Value = Database.QueryScalar("select CustomerID from tbillofsell where billofsellid=" + strBillOfSellBuyId);
                     //获取已开票金额
-                    string strStr = Database.QueryScalar("select sum(fmoney) from tbilloffp where status=1 and billofsellbuyid=" + strBillOfSellBuyId);
+                    string strStr = Database.QueryScalar("select sum(fmoney) from tbilloffp where status=1 and type=0 and billofsellbuyid=" + strBillOfSellBuyId);
                     double dblFmoney=0;
                     if(strStr!="")
                     {
@@ -321,7 +321,7 @@ namespace erp.Finance
                     txCusName.Text = Database.QueryScalar("select CustomerName from tbillofbuy where billofbuyid=" + strBillOfSellBuyId);
                     cusid.Value = Database.QueryScalar("select CustomerID from tbillofbuy where billofbuyid=" + strBillOfSellBuyId);
                     //获取已开票金额
-                    string strStr = Database.QueryScalar("select sum(fmoney) from tbilloffp where status=1 and billofsellbuyid=" + strBillOfSellBuyId);
+                    string strStr = Database.QueryScalar("select sum(fmoney) from tbilloffp where status=1 and type=1 and billofsellbuyid=" + strBillOfSellBuyId);
                     double dblFmoney = 0;
                     if (strStr != "")
                         dblFmoney = double.Parse(strStr);
@@ -343,7 +343,7 @@ namespace erp.Finance
 
         private string getCode()
         {
-            string ret =Database.QueryScalar("select isnull(max(billFPid),1) from tbillofFP");
+            string ret =Database.QueryScalar("select isnull(max(billFPid),0)+1 from tbillofFP");
             string str="FP-" + System.DateTime.Now.Year+System.DateTime.Now.Month+System.DateTime.Now.Day+ ret;
             return str;
         }

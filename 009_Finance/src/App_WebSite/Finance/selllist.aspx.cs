@@ -76,16 +76,16 @@ public class Finance_selllist : PageBase
         {
             WhereStr = WhereStr + " and B.CustomerName like '%" + this.txCusName.Text.Replace("'", "''") + "%'";
         }
-        if (dpStartDate.Date.ToString().Trim() != "0001-1-1 0:00:00" && dpEndDate.Date.ToString().Trim() != "0001-1-1 0:00:00")
+        if (dpStartDate.Date != DateTime.MinValue && dpEndDate.Date != DateTime.MinValue)
         {
             WhereStr = WhereStr + " and MakeBillDate>'" + dpStartDate.Date + "' and MakeBillDate<'" + dpEndDate.Date + "'";
         }
-        else if (dpStartDate.Date.ToString().Trim() != "0001-1-1 0:00:00" && dpEndDate.Date.ToString().Trim() == "0001-1-1 0:00:00")
+        else if (dpStartDate.Date != DateTime.MinValue && dpEndDate.Date == DateTime.MinValue)
         {
             WhereStr = WhereStr + " and MakeBillDate>'" + dpStartDate.Date + "'";
 
         }
-        else if (dpStartDate.Date.ToString().Trim() == "0001-1-1 0:00:00" && dpEndDate.Date.ToString().Trim() != "0001-1-1 0:00:00")
+        else if (dpStartDate.Date == DateTime.MinValue && dpEndDate.Date != DateTime.MinValue)
         {
             WhereStr = WhereStr + " and MakeBillDate<'" + dpEndDate.Date + "'";
         }
@@ -100,6 +100,7 @@ public class Finance_selllist : PageBase
     private void InitializeComponent()
     {
         this.imbSearch.Click += new System.Web.UI.ImageClickEventHandler(this.imbSearch_Click);
+        this.anpGet.PageChanged += new Wuqi.Webdiyer.PageChangedEventHandler(this.Pager_PageChanged_1);
     }
     /// <summary>
     /// 判断权限,看是否可以浏览,修改,删除,添加

@@ -120,11 +120,11 @@ namespace erp.Finance
                 BillOfSellSQL += "and checkman is null ";
             }
 
-            if (dpFromDate.Date.ToString() != "0001-1-1 0:00:00")
+            if (dpFromDate.Date != DateTime.MinValue)
             {
                 BillOfSellSQL += "and a.makedate>='" + dpFromDate.Date.ToString() + "' ";
             }
-            if (dpTillDate.Date.ToString() != "0001-1-1 0:00:00")
+            if (dpTillDate.Date != DateTime.MinValue)
             {
                 BillOfSellSQL += "and a.makedate<='" + dpTillDate.Date.ToString() + "' ";
             }
@@ -180,6 +180,7 @@ namespace erp.Finance
             this.miBtn.Click += new System.Web.UI.ImageClickEventHandler(this.miBtn_Click);
             this.btnSearch.Click += new System.Web.UI.ImageClickEventHandler(this.btnSearch_Click);
             this.dgBillOfSellList.ItemDataBound += new System.Web.UI.WebControls.DataGridItemEventHandler(this.dgBillOfSellList_ItemDataBound);
+            this.Pager.PageChanged += new Wuqi.Webdiyer.PageChangedEventHandler(this.Pager_PageChanged_1);
         }
 
         /// <summary>

@@ -56,6 +56,7 @@ namespace erp.Finance
 		{    
 			this.btnSearch.Click += new ImageClickEventHandler(this.btnSearch_Click);
 			this.dgBillOfSellList.ItemDataBound += new DataGridItemEventHandler(this.dgBillOfSellList_ItemDataBound);
+			this.Pager.PageChanged += new Wuqi.Webdiyer.PageChangedEventHandler(this.Pager_PageChanged_1);
 		}
 
 		#endregion
@@ -103,7 +104,7 @@ namespace erp.Finance
 			sb.Append("function showBillDetail(billID)//显示销售单详细内容\n");
 			sb.Append("{\n");
 			sb.Append("var tmpObj;\n");
-			sb.Append("tmpObj=fnOpenModWinL1('../Buy/billOfBuyEdit.aspx?ProcType=" + _GoodsType.ToString() +"&ID='+billID,'');\n");
+			sb.Append("tmpObj=fnOpenModWinL1('../Buy/BillOfBuyEdit.aspx?ProcType=" + _GoodsType.ToString() +"&ID='+billID,'');\n");
 			sb.Append("}\n");
 			sb.Append("</script>\n");
 			Page.ClientScript.RegisterStartupScript(GetType(), "GotoPage", sb.ToString());
