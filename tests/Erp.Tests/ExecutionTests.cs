@@ -59,9 +59,8 @@ public class ExecutionTests
         Assert.Equal(1, Id($"select Status from tSendWorker where SheetID = {id}"));
         Assert.Equal(4, Id($"select p.Status from tProductPlan p join tSendWorker w on w.PlanID = p.SheetID where w.SheetID = {id}"));
 
-        var list = site.Get("/Produce/PdSendWorkerView.aspx");
+        var list = site.Post(site.Get("/Produce/PdSendWorkerView.aspx"), "btnSerch", ("txPNO", pno));
         Assert.Contains(pno, list.Html);
-        list = site.Post(list, "btnSerch", ("txPNO", pno));
         Assert.Contains("已审核", list.Html);
     }
 
@@ -93,7 +92,7 @@ public class ExecutionTests
 
         // the raw-material sheet needs 10 but 8 are in stock: approval is refused until the stock is refreshed
         int sheet = Id($"select BillOfTakeoutID from tGetMaterial where SendWorkID = {id} and BillNO like '%Y'");
-        var list = site.Get("/Produce/GetMaterialView.aspx");
+        var list = site.Post(site.Get("/Produce/GetMaterialView.aspx"), "SearchImageButton", ("number", no));
         Assert.Contains(no, list.Html);
         page = site.Get("/Produce/GetMaterialEdit.aspx?SheetID=" + sheet);
         Assert.Contains("库存量不足", page.Html);

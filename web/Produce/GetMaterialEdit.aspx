@@ -6,19 +6,14 @@
 <script type="text/javascript">
 function $id(id) { return document.getElementById(id); }
 function SelectpNo() {
-  var r = fnOpenModWinSize('../Css/modalWin.htm?page=../Produce/SelectSendWorker.aspx', '', 800, 520);
-  if (r) { var a = String(r).split('|'); $id('txPNO').value = a[2]; if ($id('txClassID').value == '') $id('txClassID').value = a[3]; }
+  Pick('../Css/modalWin.htm?page=../Produce/SelectSendWorker.aspx', function (r) { var a = String(r).split('|'); $id('txPNO').value = a[2]; if ($id('txClassID').value == '') $id('txClassID').value = a[3]; });
 }
 function SelectClass() {
-  var r = fnOpenModWinSize('../Css/modalWin.htm?page=../Produce/SelectClass.aspx', '', 700, 480);
-  if (r) { var a = String(r).split('|'); $id('txClassID').value = a[0]; $id('txClassName').value = a[2]; }
+  Pick('../Css/modalWin.htm?page=../Produce/SelectClass.aspx', function (r) { var a = String(r).split('|'); $id('txClassID').value = a[0]; $id('txClassName').value = a[2]; });
 }
 function SeeSendWork() { fnOpenModWinSize('../Css/modalWin.htm?page=../Produce/PdSendWorkerEdit.aspx?SheetID=' + $id('txSendWorkID').value, '', 850, 560); }
 function AddGoods() {
-  var r = fnOpenModWinSize('../Css/modalWin.htm?page=../Aspx/SelectProduct.aspx?IsSingle=1%26GoodsType=01', '', 800, 520);
-  if (!r) return false;
-  $id('txTemp').value = r;
-  return true;
+  Pick('../Css/modalWin.htm?page=../Aspx/SelectProduct.aspx?IsSingle=1&GoodsType=01', function (r) { $id('txTemp').value = r; __doPostBack('btAddSource', ''); });
 }
 function PrintSheet() { window.open('GetMaterialEditPrint.aspx?SheetID=' + $id('txSheetID').value); }
 </script>
@@ -50,7 +45,7 @@ function PrintSheet() { window.open('GetMaterialEditPrint.aspx?SheetID=' + $id('
   <input type="button" id="btnSelectOutID" runat="server" value="查看" /></td></tr>
 </asp:Panel>
 </table>
-<input type="submit" id="btAddSource" runat="server" value="添加物料" onclick="return AddGoods();" />
+<input type="button" id="btAddSource" runat="server" value="添加物料" onclick="AddGoods(); return;" />
 <kc:kDataGrid ID="KDataGrid1" runat="server" AutoGenerateColumns="false" ShowFooter="true" PageSize="10">
   <Columns>
     <asp:BoundColumn DataField="GoodsCode" HeaderText="物料编号" />

@@ -7,17 +7,14 @@
 <script type="text/javascript">
 function $id(id) { return document.getElementById(id); }
 function SelectSendWork() {
-  var r = fnOpenModWinSize('../Css/modalWin.htm?page=../Produce/SelectSendWorker.aspx', '', 850, 520);
-  if (!r) return false;
-  var a = String(r).split('|');
-  $id('txSendWorkID').value = a[0]; $id('txSendWorkNo').value = a[1]; $id('txPNO').value = a[2]; $id('txClassID').value = a[3];
-  return true;
+  Pick('../Css/modalWin.htm?page=../Produce/SelectSendWorker.aspx', function (r) {
+    var a = r.split('|');
+    $id('txSendWorkID').value = a[0]; $id('txSendWorkNo').value = a[1]; $id('txPNO').value = a[2]; $id('txClassID').value = a[3];
+    __doPostBack('btnSendWork', '');
+  });
 }
 function AddEmployee() {
-  var r = fnOpenModWinSize('../Css/modalWin.htm?page=../Humanres/SelectCompEmployee.aspx?IsSingle=1', '', 800, 520);
-  if (!r) return false;
-  $id('txTemp').value = r;
-  return true;
+  Pick('../Css/modalWin.htm?page=../Humanres/SelectCompEmployee.aspx?IsSingle=1', function (r) { $id('txTemp').value = r; __doPostBack('btnAddDetail', ''); });
 }
 function PrintSheet() { window.open('PdCalcEditPrint.aspx?SheetID=' + $id('txSheetID').value); }
 </script>
@@ -36,7 +33,7 @@ function PrintSheet() { window.open('PdCalcEditPrint.aspx?SheetID=' + $id('txShe
 <tr>
   <td>计件单号</td><td><asp:TextBox ID="txNO" runat="server" ReadOnly="true" /></td>
   <td>派工单</td><td><input type="text" id="txSendWorkNo" runat="server" readonly="readonly" />
-    <input type="submit" id="btnSendWork" runat="server" value="..." onclick="return SelectSendWork();" /></td>
+    <input type="button" id="btnSendWork" runat="server" value="..." onclick="SelectSendWork(); return;" /></td>
   <td>班组</td><td><input type="text" id="txCName" runat="server" /></td>
 </tr>
 <tr>
@@ -45,7 +42,7 @@ function PrintSheet() { window.open('PdCalcEditPrint.aspx?SheetID=' + $id('txShe
   <td>备注</td><td><asp:TextBox ID="txMemo" runat="server" /></td>
 </tr>
 </table>
-<input type="submit" id="btnAddDetail" runat="server" value="添加员工" onclick="return AddEmployee();" />
+<input type="button" id="btnAddDetail" runat="server" value="添加员工" onclick="AddEmployee(); return;" />
 <kc:kDataGrid ID="KDataGrid1" runat="server" AutoGenerateColumns="false" ShowFooter="true" PageSize="10">
   <Columns>
     <asp:BoundColumn DataField="EmpName" HeaderText="员工" />

@@ -6,12 +6,12 @@
 <script type="text/javascript">
 function $id(id) { return document.getElementById(id); }
 function SelectGoods() {
-  var r = fnOpenModWinSize('../Css/modalWin.htm?page=../Aspx/SelectProduct.aspx?IsSingle=0%26GoodsType=all', '', 800, 520);
-  if (!r) return false;
-  var a = String(r).split('|');
-  $id('txGoodsID').value = a[0]; $id('txGoodsCode').value = a[1]; $id('txGoodsName').value = a[2];
-  $id('txModel').value = a[3]; $id('txSpec').value = a[4]; $id('txUnit').value = a[5];
-  return true;
+  Pick('../Css/modalWin.htm?page=../Aspx/SelectProduct.aspx?IsSingle=0&GoodsType=all', function (r) {
+    var a = r.split('|');
+    $id('txGoodsID').value = a[0]; $id('txGoodsCode').value = a[1]; $id('txGoodsName').value = a[2];
+    $id('txModel').value = a[3]; $id('txSpec').value = a[4]; $id('txUnit').value = a[5];
+    __doPostBack('btnSelect', '');
+  });
 }
 </script>
 </head>
@@ -22,7 +22,7 @@ function SelectGoods() {
 <h3><asp:Label ID="labSheetName" runat="server" /></h3>
 <table>
 <tr><td>产品名称</td><td><asp:TextBox ID="txGoodsName" runat="server" />
-  <input type="submit" id="btnSelect" runat="server" value="..." onclick="return SelectGoods();" /></td>
+  <input type="button" id="btnSelect" runat="server" value="..." onclick="SelectGoods(); return;" /></td>
   <td>产品编号</td><td><asp:TextBox ID="txGoodsCode" runat="server" /></td></tr>
 <tr><td>型号</td><td><asp:TextBox ID="txModel" runat="server" /></td>
   <td>规格</td><td><asp:TextBox ID="txSpec" runat="server" /></td></tr>

@@ -14,8 +14,7 @@ function EditSheet() {
   OpenSheet(document.getElementById('inputTemp').value);
 }
 function SelectClass() {
-  var r = fnOpenModWinSize('../Css/modalWin.htm?page=../Produce/SelectClass.aspx', '', 700, 480);
-  if (r) { var a = String(r).split('|'); document.getElementById('txClassID').value = a[0]; document.getElementById('txClassName').value = a[2]; }
+  Pick('../Css/modalWin.htm?page=../Produce/SelectClass.aspx', function (r) { var a = String(r).split('|'); document.getElementById('txClassID').value = a[0]; document.getElementById('txClassName').value = a[2]; });
 }
 </script>
 </head>

@@ -6,10 +6,12 @@
 <head><title>车间设置</title>
 <script src="../js/common.js"></script>
 <script type="text/javascript">
+// the move button posts once a workshop is picked
 function SelectCar() {
-  var r = fnOpenModWinSize('../Css/modalWin.htm?page=../Aspx/SelectCarProject.aspx?ID=' + document.getElementById('txID').value, '', 400, 450);
-  if (r) { document.getElementById('txMove').value = String(r).split('|')[0]; }
-  else { var e = window.event; if (e && e.preventDefault) e.preventDefault(); }
+  var e = window.event; if (e && e.preventDefault) e.preventDefault();
+  Pick('../Css/modalWin.htm?page=../Aspx/SelectCarProject.aspx?ID=' + document.getElementById('txID').value, function (r) {
+    document.getElementById('txMove').value = r.split('|')[0]; __doPostBack('btnMove', '');
+  });
 }
 </script>
 </head>

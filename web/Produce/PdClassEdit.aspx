@@ -6,13 +6,12 @@
 <script type="text/javascript">
 function $id(id) { return document.getElementById(id); }
 function SelectCar() {
-  var r = fnOpenModWinSize('../Css/modalWin.htm?page=../Aspx/SelectCarProject.aspx', '', 400, 450);
-  if (r) { var a = String(r).split('|'); $id('txparecp').value = a[0]; $id('txCarName').value = a[2]; }
+  Pick('../Css/modalWin.htm?page=../Aspx/SelectCarProject.aspx', function (r) { var a = String(r).split('|'); $id('txparecp').value = a[0]; $id('txCarName').value = a[2]; });
 }
+// the add button posts once the staff are picked
 function AddWorker() {
-  var r = fnOpenModWinSize('../Css/modalWin.htm?page=../Humanres/SelectCompEmployee.aspx?IsSingle=1', '', 800, 520);
-  if (r) { $id('txTemp2').value = r; }
-  else { var e = window.event; if (e && e.preventDefault) e.preventDefault(); }
+  var e = window.event; if (e && e.preventDefault) e.preventDefault();
+  Pick('../Css/modalWin.htm?page=../Humanres/SelectCompEmployee.aspx?IsSingle=1', function (r) { $id('txTemp2').value = r; __doPostBack('BtnAddWorker', ''); });
 }
 function CalcList() { fnOpenModWinSize('../Css/modalWin.htm?page=../Produce/PdCalcView.aspx?ClassID=' + $id('txTemp').value, '', 900, 560); }
 </script>

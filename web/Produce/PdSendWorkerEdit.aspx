@@ -6,25 +6,21 @@
 <script type="text/javascript">
 function $id(id) { return document.getElementById(id); }
 function SelectPlan() {
-  var r = fnOpenModWinSize('../Css/modalWin.htm?page=../Produce/SelectPdplan.aspx?IsSingle=0', '', 800, 520);
-  if (r) { var a = String(r).split('|'); $id('txPlanID').value = a[0]; $id('txPlanNo').value = a[1]; $id('txPNO').value = a[2];
-           if (a[3]) $id('txStartTime').value = a[3]; if (a[4]) $id('txEndTime').value = a[4]; }
+  Pick('../Css/modalWin.htm?page=../Produce/SelectPdplan.aspx?IsSingle=0', function (r) {
+    var a = r.split('|'); $id('txPlanID').value = a[0]; $id('txPlanNo').value = a[1]; $id('txPNO').value = a[2];
+    if (a[3]) $id('txStartTime').value = a[3]; if (a[4]) $id('txEndTime').value = a[4];
+  });
 }
 function SeePlan() { fnOpenModWinSize('../Css/modalWin.htm?page=../Produce/PdPlanEdit.aspx?SheetID=' + $id('txTemp2').value, '', 850, 560); }
 function SelectClass() {
-  var r = fnOpenModWinSize('../Css/modalWin.htm?page=../Produce/SelectClass.aspx', '', 700, 480);
-  if (r) { var a = String(r).split('|'); $id('txClassID').value = a[0]; $id('txPdClassName').value = a[2]; }
+  Pick('../Css/modalWin.htm?page=../Produce/SelectClass.aspx', function (r) { var a = String(r).split('|'); $id('txClassID').value = a[0]; $id('txPdClassName').value = a[2]; });
 }
 function SelectDept() {
-  var r = fnOpenModWinSize('../Css/modalWin.htm?page=../Aspx/SelectDepartment.aspx?IsSingle=0', '', 700, 480);
-  if (r) { var a = String(r).split('|'); $id('txDeptID').value = a[0]; $id('txDeptName').value = a.length > 2 ? a[2] : a[1]; }
+  Pick('../Css/modalWin.htm?page=../Aspx/SelectDepartment.aspx?IsSingle=0', function (r) { var a = String(r).split('|'); $id('txDeptID').value = a[0]; $id('txDeptName').value = a.length > 2 ? a[2] : a[1]; });
 }
 function SeeQc() { fnOpenModWinSize('../Css/modalWin.htm?page=../QualityCheck/QualityRecordEdit.aspx?num=' + $id('txTemp').value, '', 850, 600); }
 function AddGoods() {
-  var r = fnOpenModWinSize('../Css/modalWin.htm?page=../Aspx/SelectProduct.aspx?IsSingle=1%26GoodsType=2', '', 800, 520);
-  if (!r) return false;
-  $id('txTemp').value = r;
-  return true;
+  Pick('../Css/modalWin.htm?page=../Aspx/SelectProduct.aspx?IsSingle=1&GoodsType=2', function (r) { $id('txTemp').value = r; __doPostBack('btAddSource', ''); });
 }
 function PrintSheet() { window.open('PdSendWorkerEditPrint.aspx?SheetID=' + $id('txSheetID').value); }
 </script>
@@ -66,7 +62,7 @@ function PrintSheet() { window.open('PdSendWorkerEditPrint.aspx?SheetID=' + $id(
 <tr><td>备注</td><td colspan="5"><asp:TextBox ID="txMemo" runat="server" Width="500" /></td></tr>
 </table>
 <input type="button" id="btnSee" runat="server" value="查看质检单" onclick="SeeQc()" />
-<input type="submit" id="btAddSource" runat="server" value="添加产品" onclick="return AddGoods();" />
+<input type="button" id="btAddSource" runat="server" value="添加产品" onclick="AddGoods(); return;" />
 <kc:kDataGrid ID="KDataGrid1" runat="server" AutoGenerateColumns="false" ShowFooter="true" PageSize="10">
   <Columns>
     <asp:BoundColumn DataField="ProductNo" HeaderText="产品编号" />

@@ -7,28 +7,26 @@
 function $id(id) { return document.getElementById(id); }
 // the source sheet and its product, from the picker of the record's type
 function SelectSource() {
-  var t = $id('DDLCType').value, r, a;
-  if (t == '采购入库') {
-    r = fnOpenModWinSize('../Css/modalWin.htm?page=../Aspx/SelectBillOfBuy.aspx', '', 800, 520);
-    if (!r) return false; a = String(r).split('|');
+  var t = $id('DDLCType').value;
+  if (t == '采购入库') Pick('../Css/modalWin.htm?page=../Aspx/SelectBillOfBuy.aspx', function (r) {
+    var a = r.split('|');
     $id('QcSheetID').value = a[0]; $id('txProNo').value = a[4]; $id('txName').value = a[5]; $id('txSpec').value = a[7]; $id('txNum').value = a[9];
-  } else if (t == '销售出库') {
-    r = fnOpenModWinSize('../Css/modalWin.htm?page=../Aspx/SelectBillOfTakeout.aspx', '', 800, 520);
-    if (!r) return false; a = String(r).split('|');
+    $id('txShowName').value = $id('txName').value;
+  });
+  else if (t == '销售出库') Pick('../Css/modalWin.htm?page=../Aspx/SelectBillOfTakeout.aspx', function (r) {
+    var a = r.split('|');
     $id('QcSheetID').value = a[0]; $id('txName').value = a[1]; $id('txProNo').value = a[5]; $id('txSpec').value = a[7]; $id('txPNO').value = a[8]; $id('txNum').value = a[10];
-  } else {
-    r = fnOpenModWinSize('../Css/modalWin.htm?page=../Aspx/SelectSendWorkerDetail.aspx?IsSingle=0', '', 850, 560);
-    if (!r) return false; a = String(r).split('|');
+    $id('txShowName').value = $id('txName').value;
+  });
+  else Pick('../Css/modalWin.htm?page=../Aspx/SelectSendWorkerDetail.aspx?IsSingle=0', function (r) {
+    var a = r.split('|');
     $id('QcSheetID').value = a[0]; $id('txProNo').value = a[3]; $id('txName').value = a[4]; $id('txSpec').value = a[5]; $id('txNum').value = a[9]; $id('txPNO').value = a[10];
-  }
-  $id('txShowName').value = $id('txName').value;
+    $id('txShowName').value = $id('txName').value;
+  });
   return false;
 }
 function AddItems() {
-  var r = fnOpenModWinSize('../Css/modalWin.htm?page=../QualityCheck/SelectQualityStandard.aspx', '', 800, 520);
-  if (!r) return false;
-  $id('txTemp').value = r;
-  return true;
+  Pick('../Css/modalWin.htm?page=../QualityCheck/SelectQualityStandard.aspx', function (r) { $id('txTemp').value = r; __doPostBack('btAddSource', ''); });
 }
 function OpenSheet() {
   var t = $id('DDLCType').value, id = $id('QcSheetID').value;
@@ -80,7 +78,7 @@ function PrintSheet() { window.open('QualityRecordEditPrint.aspx?SheetID=' + $id
   <td></td><td></td>
 </tr>
 </table>
-<input type="submit" id="btAddSource" runat="server" value="添加检验项目" onclick="return AddItems();" />
+<input type="button" id="btAddSource" runat="server" value="添加检验项目" onclick="AddItems(); return;" />
 <kc:kDataGrid ID="KDataGrid1" runat="server" AutoGenerateColumns="false" PageSize="10" IsAddnull="false">
   <Columns>
     <asp:BoundColumn DataField="QCProject" HeaderText="检验项目" />

@@ -5,8 +5,7 @@
 <script src="../js/common.js"></script>
 <script type="text/javascript">
 function SelectProject() {
-  var r = fnOpenModWinSize('../Css/modalWin.htm?page=../Aspx/SelectQcProject.aspx?DataID=' + document.getElementById('txparecp').value, '', 400, 450);
-  if (r) { var a = String(r).split('|'); document.getElementById('txparecp').value = a[0]; document.getElementById('txProName').value = a[2]; }
+  Pick('../Css/modalWin.htm?page=../Aspx/SelectQcProject.aspx?DataID=' + document.getElementById('txparecp').value, function (r) { var a = String(r).split('|'); document.getElementById('txparecp').value = a[0]; document.getElementById('txProName').value = a[2]; });
 }
 </script>
 </head>
