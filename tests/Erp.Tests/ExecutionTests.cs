@@ -99,6 +99,14 @@ public class ExecutionTests
         page = site.Post(page, "btnCheck");
         Assert.Contains("领用量大于当前库存量", page.Html);
         Assert.Equal(0, Id($"select Status from tGetMaterial where BillOfTakeoutID = {sheet}"));
+
+        // the shortage (10 needed, 8 in stock) becomes a purchase bill, opened in the purchase bill list
+        page = site.Post(page, "btnBuyApply");
+        Assert.Contains("../Buy/BillOfBuy.aspx", page.Html);
+        int buy = Id($"select BillOfBuyID from tDetailOfBuy where GoodsID = {raw}");
+        Assert.Equal(2m, Convert.ToDecimal(Site.Scalar($"select Nums from tDetailOfBuy where BillOfBuyID = {buy}")));
+        Assert.Contains(Site.Scalar($"select BillNO from tBillOfBuy where BillOfBuyID = {buy}").ToString(), site.Get("/Buy/BillOfBuy.aspx").Html);
+
         Site.Exec($"update tGoods set CurStoreNums = 12 where GoodsID = {raw}");
         page = site.Post(page, "btnStoreNums");
         Assert.Equal(12m, Convert.ToDecimal(Site.Scalar($"select CurStoreNums from tGetMaterialDetail where BillOfTakeoutID = {sheet}")));

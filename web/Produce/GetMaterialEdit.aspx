@@ -5,6 +5,8 @@
 <script src="../js/common.js"></script>
 <script type="text/javascript">
 function $id(id) { return document.getElementById(id); }
+// the footer sum of the quantities
+function CalMoney() { if ($id('SumNum')) $id('SumNum').value = SumBoxes(TotalNumName); }
 function SelectpNo() {
   Pick('../Css/modalWin.htm?page=../Produce/SelectSendWorker.aspx', function (r) { var a = String(r).split('|'); $id('txPNO').value = a[2]; if ($id('txClassID').value == '') $id('txClassID').value = a[3]; });
 }

@@ -4,6 +4,10 @@
 <html>
 <head><title>生产计件工资单</title>
 <script src="../js/common.js"></script>
+<script type="text/javascript">
+// the footer sum of the piece quantities
+function CalMoney() { if (document.getElementById('SumNum')) document.getElementById('SumNum').value = SumBoxes(TotalNumName); }
+</script>
 </head>
 <body>
 <form id="Form1" runat="server">

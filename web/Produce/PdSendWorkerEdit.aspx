@@ -5,6 +5,14 @@
 <script src="../js/common.js"></script>
 <script type="text/javascript">
 function $id(id) { return document.getElementById(id); }
+// a line's amount = price x quantity; the footer sums and the sheet's amount follow
+function CalMoney(p, n, m) {
+  $id(m).value = ((Number($id(p).value) || 0) * (Number($id(n).value) || 0)).toFixed(2);
+  if ($id('SumNum')) $id('SumNum').value = SumBoxes(TotalNumName);
+  var sum = SumBoxes(TotalMoneyName).toFixed(2);
+  if ($id('SumMoney')) $id('SumMoney').value = sum;
+  $id('txToMoney').value = sum;
+}
 function SelectPlan() {
   Pick('../Css/modalWin.htm?page=../Produce/SelectPdplan.aspx?IsSingle=0', function (r) {
     var a = r.split('|'); $id('txPlanID').value = a[0]; $id('txPlanNo').value = a[1]; $id('txPNO').value = a[2];
