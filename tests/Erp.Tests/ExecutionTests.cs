@@ -59,9 +59,13 @@ public class ExecutionTests
         Assert.Equal(1, Id($"select Status from tSendWorker where SheetID = {id}"));
         Assert.Equal(4, Id($"select p.Status from tProductPlan p join tSendWorker w on w.PlanID = p.SheetID where w.SheetID = {id}"));
 
-        var list = site.Post(site.Get("/Produce/PdSendWorkerView.aspx"), "btnSerch", ("txPNO", pno));
+        string planNo = Site.Scalar($"select p.SheetNo from tProductPlan p join tSendWorker w on w.PlanID = p.SheetID where w.SheetID = {id}").ToString();
+        var list = site.Post(site.Get("/Produce/PdSendWorkerView.aspx"), "btnSerch", ("txPlanNo", planNo));
         Assert.Contains(pno, list.Html);
         Assert.Contains("已审核", list.Html);
+        Assert.Contains(pno, site.Get("/Produce/PdSendWorkerViewPrint.aspx").Html);
+        string sheetNo = Site.Scalar($"select SheetNo from tSendWorker where SheetID = {id}").ToString();
+        Assert.Contains(sheetNo, site.Get("/Produce/PdSendWorkerEditPrint.aspx?SheetID=" + id).Html);
     }
 
     /// <summary>A product with a bill of materials: per product 2 of a raw material and 3 of an accessory.</summary>
@@ -80,7 +84,8 @@ public class ExecutionTests
     {
         var site = new Site();
         var (product, raw, acc) = ProductWithBom(8, 100);
-        int id = NewSendWorker(site, product, 100, 5, Team(U("T")), U("B"));
+        string pno = U("B");
+        int id = NewSendWorker(site, product, 100, 5, Team(U("T")), pno);
         var page = site.Post(site.Get("/Produce/PdSendWorkerEdit.aspx?SheetID=" + id), "btnCheck");
         page = site.Post(page, "btnMaterialNeed");
         Assert.Contains("领料单已生成成功", page.Html);
@@ -113,6 +118,14 @@ public class ExecutionTests
         page = site.Post(page, "btnCheck");
         Assert.Contains("数据审核成功", page.Html);
         Assert.Equal(1, Id($"select Status from tGetMaterial where BillOfTakeoutID = {sheet}"));
+        Assert.Contains(no, site.Get("/Produce/GetMaterialEditPrint.aspx?SheetID=" + sheet).Html);
+
+        // the statistics list the batch's issued lines; an approved sheet is not deleted
+        var stat = site.Post(site.Get("/Produce/GetMaterialStat.aspx"), "SearchImageButton", ("txpNo", pno));
+        Assert.Contains(no, stat.Html);
+        Assert.Contains(no.TrimEnd('Y') + "B", stat.Html);
+        list = site.Post(list, "DelImageButton", ("txTemp", sheet.ToString()));
+        Assert.Contains("此单据已审核，不能删除", list.Html);
     }
 
     [Fact]
@@ -204,7 +217,7 @@ public class ExecutionTests
         string swNo = Site.Scalar($"select SheetNo from tSendWorker where SheetID = {sw}").ToString();
 
         // the picker offers the checked sheet and returns its id, number, batch and team
-        var pick = site.Get("/Produce/SelectSendWorker.aspx");
+        var pick = site.Post(site.Get("/Produce/SelectSendWorker.aspx"), "btnSerch", ("txWorkNo", swNo));
         Assert.Contains(swNo, pick.Html);
         pick = site.Post(pick, "btnOk", ("radID", sw.ToString()));
         Assert.Contains($"'{sw}|{swNo}|{pno}|{team}'", pick.Html);
@@ -375,5 +388,22 @@ public class ExecutionTests
         Assert.Null(Site.Scalar($"select ClassID from tCompanyEmployee where EmpID = {hr}") as int?);
         list = site.Post(list, "DelImageButton", ("txTemp", teamId.ToString()));
         Assert.Equal(0L, Site.Scalar($"select count(*) from tClassDoc where ClassID = {teamId}"));
+    }
+
+    [Fact]
+    public void ProductionPagesOpenFromTheMenuAndCheckTheUsersRights()
+    {
+        var menu = new Site().Get("/Main/menu.aspx").Html;
+        foreach (var url in new[] { "PdSendWorkerView.aspx", "GetMaterialView.aspx", "GetMaterialStat.aspx", "WorkCarDate.aspx", "PdCalcView.aspx",
+                                    "PdCalcUnit.aspx", "PdCalcWage.aspx", "PdCar.aspx", "PdClass.aspx", "PdEquipments.aspx" })
+            Assert.Contains("../Produce/" + url, menu);
+
+        var (user, _, _) = Worker(Team(U("T")));
+        var clerk = new Site(user);
+        Assert.DoesNotContain("PdSendWorkerView.aspx", clerk.Get("/Main/menu.aspx").Html);
+        Assert.Contains("对不起！您没有权限", clerk.Get("/Produce/PdSendWorkerView.aspx").Html);
+        Assert.DoesNotContain("name=\"btnSave\"", clerk.Get("/Produce/PdSendWorkerEdit.aspx").Html);
+        Site.Exec($"insert into tRight (ObjType, ObjID, ModelID, Operator, Range) values ('W', '{user}', 22008, 'Q,M', '')");
+        Assert.Contains("name=\"btnSave\"", clerk.Get("/Produce/PdSendWorkerEdit.aspx").Html);
     }
 }

@@ -134,5 +134,18 @@ public class QualityTests
         Assert.Equal(0L, Site.Scalar($"select count(*) from tProductQCRecDetail where RecordID = {rec2}"));
     }
 
+    [Fact]
+    public void QualityPagesOpenFromTheMenuAndCheckTheUsersRights()
+    {
+        var menu = new Site().Get("/Main/menu.aspx").Html;
+        Assert.Contains("../QualityCheck/QualityStandard.aspx", menu);
+        Assert.Contains("../QualityCheck/QualityRecordView.aspx", menu);
+        string t = U("Q");
+        int clerk = Id($"insert into tEmployee (CompID, DeptID, EmpNO, EmpName, Account, Type, EnabledFlag) values (1, 1, '{t}', '{t}', '{t}', 0, 1) returning EmpID");
+        var guest = new Site(clerk);
+        Assert.Contains("对不起！您没有权限", guest.Get("/QualityCheck/QualityRecordView.aspx").Html);
+        Assert.DoesNotContain("name=\"SaveImageButton\"", guest.Get("/QualityCheck/QualityStandardEdit.aspx").Html);
+    }
+
     static string WebUtility(string html) => System.Net.WebUtility.HtmlDecode(html);
 }

@@ -155,7 +155,7 @@ public partial class Produce_PdSendWorkerView : PageBase
 		}
 		if(txPlanNo.Text!="")
 		{
-            strsql = strsql + "AND PlanNO = '" + txPlanNo.Text.Replace("'", "''") + "'";
+            strsql = strsql + "AND (select SheetNo from tProductPlan where SheetID=A.PlanID) = '" + txPlanNo.Text.Replace("'", "''") + "'";
 		}
 		if(txClassName.Text!="" && int.TryParse(txClassID2.Value, out classID2))
 		{
