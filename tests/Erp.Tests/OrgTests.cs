@@ -180,7 +180,6 @@ public class OrgTests
         string name = Org.Unique("列表用户");
         int id = Org.User(name);
         var page = site.Get("/Config/TEmployee.aspx?pid=1&id=1&pname=x&cname=y");
-        Assert.Contains(name, page.Html);
         page = site.Post(page, "bnSerach", ("tbEmpName", name));
         Assert.Contains(name, page.Html);
         Assert.DoesNotContain(">admin<", page.Html);

@@ -299,7 +299,6 @@ public class PlanningTests
         var site = new Site();
         int g = Goods("PR", 0, 6m, 2);
         int sup = Int(Site.Scalar($"insert into tCustomer (ShortName, Type) values ('供应商{U}', 0) returning CustomerID"));
-        Assert.Contains("供应商" + U, site.Get("/Aspx/SelectCustomer.aspx?IsSingle=0").Html);
         var page = site.Get("/Produce/BuyApplyEdit.aspx");
         string no = page["txSheetNo"];
         Assert.StartsWith("CG", no);

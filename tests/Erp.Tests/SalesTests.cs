@@ -375,7 +375,7 @@ public class SalesTests
         Stock(goods, store, 5);
         int order = Order(n, cust, 1, 0);
         int bill = Bill(n + "-B", cust, n, 0, "2026-03-05", (goods, 1, 10));
-        Site.Exec($"update tBillOfSell set OrderID={order} where BillOfSellID={bill}");
+        Site.Exec($"update tBillOfSell set OrderID={order} where BillOfSellID={bill}; insert into tBillOfTakeout (BillNO) values ('{n}-T')");   // other take-out bills don't matter
         var site = new Site();
         Assert.Contains($"window.returnValue='{order}'", site.Post(site.Get("/Order/SelectBillOfOrder.aspx"), "btnSearch", ("txBillOfSellNo", n)).Html);
 

@@ -747,7 +747,7 @@ namespace Com.Beldador.Storage
                         if (this.OrderID > 0)
                         {
                             //调用此方法时已检测
-                            string judge = ZDClass.DBClass.QueryScalar("if((select count(*) from tbilloftakeout)=0) select 0 else select Processed from  tbilloftakeout where BillOfTakeoutID=" + this.OrderID);
+                            string judge = ZDClass.DBClass.QueryScalar("if((select count(*) from tbilloftakeout where BillOfTakeoutID=" + this.OrderID + ")=0) select 0 else select Processed from  tbilloftakeout where BillOfTakeoutID=" + this.OrderID);
 
                             if (int.Parse(judge) == 0)
                             {
