@@ -11,7 +11,8 @@
 <tr>
   <td valign="top" width="180">
     <asp:Label ID="LblClass" runat="server" /><br />
-    <uc:TreeView ID="TvproClassList" runat="server" />
+    <uc:TreeView ID="TvproClassList" runat="server" UsingUrlLink="false" />
+    <input type="hidden" name="id" />
   </td>
   <td valign="top">
     <asp:TextBox ID="tbGoodsCode" runat="server" style="display:none" />

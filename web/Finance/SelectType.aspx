@@ -12,7 +12,8 @@
 <tr>
   <td valign="top" width="180">
     <asp:Label ID="LblClass" runat="server" /><br />
-    <uc:TreeView ID="TvproClassList" runat="server" />
+    <uc:TreeView ID="TvproClassList" runat="server" UsingUrlLink="false" />
+    <input type="hidden" name="id" />
   </td>
   <td valign="top">
     <asp:Label ID="lblProCode" runat="server" /> <asp:TextBox ID="tbGoodsCode" runat="server" Width="90" OnTextChanged="tbGoodsCode_TextChanged" />
