@@ -47,6 +47,19 @@ public class CustomerTests
     }
 
     [Fact]
+    public void SupplierIsAddedThroughTheSupplierRegister()
+    {
+        var site = new Site();
+        var done = site.Post(site.Get("/Customer/CustomerAE.aspx?Type=0&CompID=1"), "ibnSave", ("tbCustNO", "CRM-P1"), ("tbShortName", "登记供应商乙"),
+            ("tbFullName", "登记供应商乙公司"), ("tbCreditDays", "0"), ("tbCreditMondy", "0"));
+        Assert.Contains("保存成功", done.Html);
+        Assert.Equal(0, Site.Scalar("select Type from tCustomer where CustNO='CRM-P1'"));
+        var providers = site.Get("/Customer/ProviderList.aspx");
+        Assert.Contains("CustomerAE.aspx?Type=0&CompID=", providers.Html);
+        Assert.Contains("CRM-P1", site.Post(providers, "BtnSerch", ("tbCustName", "登记供应商乙")).Html);
+    }
+
+    [Fact]
     public void RegisterFiltersByAreaTreeAndProvidersAreApart()
     {
         int north = Convert.ToInt32(Site.Scalar("insert into tArea (AreaName) values ('华北测区') returning AreaID"));

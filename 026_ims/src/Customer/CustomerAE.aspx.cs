@@ -6,7 +6,8 @@ using System.Web.UI.WebControls;
 using Com.Beldador.Storage;
 
 /// <summary>
-/// 客户档案的添加（CustomerAE.aspx?CompID=）与修改（CustomerAE.aspx?CutID=）：tCustomer（Type=1 客户）
+/// 客户档案的添加（CustomerAE.aspx?CompID=）与修改（CustomerAE.aspx?CutID=）：tCustomer（Type=1 客户）；
+/// 带 Type=0 时为供应商档案（Type=0 供应商）
 /// </summary>
 public partial class Customer_CustomerAE : PageBase
 {
@@ -23,6 +24,14 @@ public partial class Customer_CustomerAE : PageBase
     }
     #endregion
 
+    /// <summary>
+    /// 1 客户，0 供应商
+    /// </summary>
+    private int CustKind
+    {
+        get { return Request.Params["Type"] == "0" ? 0 : 1; }
+    }
+
     private void Page_Load(object sender, EventArgs e)
     {
         if (!IsPostBack)
@@ -30,7 +39,7 @@ public partial class Customer_CustomerAE : PageBase
             btnClose.Attributes.Add("onclick", "window.close();");
             ibnSave.Attributes.Add("onclick", "return SaveClick()");
             TCustomer cust = new TCustomer();
-            BindList(ddlCustType, cust, TGlobal.C_CustomerType);
+            BindList(ddlCustType, cust, CustKind == 1 ? TGlobal.C_CustomerType : TGlobal.C_ProviderType);
             BindList(ddlTransType, cust, TGlobal.C_TransType);
             lbCompID.Text = Request.Params["CompID"] != null ? Convert.ToInt32(Request.Params["CompID"]).ToString() : Session["CompID"].ToString();
             if (Request.Params["CutID"] != null)
@@ -117,7 +126,7 @@ public partial class Customer_CustomerAE : PageBase
         if (lbID.Text == "")
         {
             iResult = new TCustomer().Add(string.Join(",", sCols) + ",Type,DelFlag,CompID,DeptID,MangerID",
-                string.Join(",", sVals) + ",1,1," + SqlID(lbCompID.Text) + "," + SqlID(Session["DeptID"].ToString()) + "," + SqlID(Session["EmpID"].ToString()));
+                string.Join(",", sVals) + "," + CustKind + ",1," + SqlID(lbCompID.Text) + "," + SqlID(Session["DeptID"].ToString()) + "," + SqlID(Session["EmpID"].ToString()));
         }
         else
         {

@@ -167,7 +167,7 @@ public partial class Customer_CustShow : UserControlBase
         }
         else
         {
-            Jscript.Append("var RE=fnOpenModWinM('../js/modalWin.htm?page=../Customer/ProviderEdit.aspx?CutID='+ID,'window');");
+            Jscript.Append("var RE=fnOpenModWinM('../js/modalWin.htm?page=../Customer/CustomerAE.aspx?Type=0&CutID='+ID,'window');");
         }
         Jscript.Append("if(RE!=null){");
         Jscript.Append("if(RE!=''){document.all." + PG.ClientID + ".value='ok';document.forms[0].submit();}}");
@@ -180,7 +180,7 @@ public partial class Customer_CustShow : UserControlBase
         }
         else
         {
-            Jscript.Append("var RE=fnOpenModWinM('../js/modalWin.htm?page=../Customer/ProviderEdit.aspx?CompID='+document.all.CustShow1_txCompID.value,'CustAddModl');");
+            Jscript.Append("var RE=fnOpenModWinM('../js/modalWin.htm?page=../Customer/CustomerAE.aspx?Type=0&CompID='+document.all.CustShow1_txCompID.value,'CustAddModl');");
         }
         Jscript.Append("if(RE!=null){if(RE!=''){");
         Jscript.Append("document.all." + PG.ClientID + ".value='ok';document.forms[0].submit();}}");
