@@ -63,6 +63,7 @@ namespace ZDClass
 		{
 			SqlConnection conn = Open();
 			if (_openReaders == null) _openReaders = new List<SqlConnection>();
+			_openReaders.RemoveAll(c => c.State == ConnectionState.Closed);
 			_openReaders.Add(conn);
 			return new SqlCommand(sql, conn).ExecuteReader(CommandBehavior.CloseConnection);
 		}
