@@ -379,13 +379,7 @@ namespace SqlServerStandIn
                 if (tr.Sql.Length == 0) return 0;
                 curSql = tr.Sql;
                 using var cmd = Command(tr.Sql);
-                NpgsqlDataReader reader;
-                try { reader = cmd.ExecuteReader(); }
-                catch (PostgresException e) when (e.SqlState == "22P02" && e.MessageText.EndsWith(": \"\"") && BlankToZero(tr.Sql))
-                {
-                    reader = cmd.ExecuteReader();
-                }
-                using var r = reader;
+                using var r = cmd.ExecuteReader();
                 if (tr.AssignVars != null)
                 {
                     object[] last = null; int n = 0;
@@ -408,35 +402,6 @@ namespace SqlServerStandIn
             });
             lastError = 0;
             return Flow.Next;
-        }
-
-        // SQL Server converts an empty string parameter to 0 where it lands in an integer or float slot
-        // (and to 1900-01-01 in a datetime slot); PostgreSQL refuses ''. After that error, learn the slots'
-        // types (PREPARE, pg_prepared_statements) and send those blank parameters converted; true if any changed.
-        bool BlankToZero(string sql)
-        {
-            if (inTran) Exec("ROLLBACK TO SAVEPOINT tsql_sp");
-            if (!curParams.Any(p => p.NpgsqlDbType == NpgsqlDbType.Unknown && p.Value is string v && v.Trim().Length == 0)) return false;
-            string[] types;
-            Exec("PREPARE tsql_probe AS " + sql);
-            try
-            {
-                using var c = new NpgsqlCommand("SELECT parameter_types::text[] FROM pg_prepared_statements WHERE name = 'tsql_probe'", pg);
-                types = (string[])c.ExecuteScalar();
-            }
-            finally { Exec("DEALLOCATE tsql_probe"); }
-            bool changed = false;
-            for (int i = 0; i < curParams.Count && i < types.Length; i++)
-            {
-                var p = curParams[i];
-                if (p.NpgsqlDbType != NpgsqlDbType.Unknown || !(p.Value is string v) || v.Trim().Length != 0) continue;
-                switch (types[i])
-                {
-                    case "integer": case "bigint": case "smallint": case "real": case "double precision": p.Value = "0"; changed = true; break;
-                    case "timestamp without time zone": case "date": p.Value = "1900-01-01"; changed = true; break;
-                }
-            }
-            return changed;
         }
 
         // ---------------- results ----------------
