@@ -12,13 +12,13 @@ function setBill(r) {
 }
 function fnSelBillOfSell() { setBill(fnOpenModWinL1('../Sell/SelectBillofSell.aspx', '')); }
 function fnSelBillOfBuy() { setBill(fnOpenModWinL1('SelectBillofSell.aspx', '')); }
-// 经手人：选择器返回 "员工ID,姓名"
+// 经手人：员工选择器（单选）返回 "员工ID|编号|姓名|…"
 function doGetRetValue() {
-  var r = fnOpenModWin('../Humanres/SelectCompEmployee.aspx?IsSingle=1', '');
+  var r = fnOpenModWin('../Humanres/SelectCompEmployee.aspx?IsSingle=0', '');
   if (!r) return;
-  var a = String(r).split(',');
+  var a = String(r).split('|');
   document.getElementById('empid').value = a[0];
-  if (a.length > 1) document.getElementById('txtEmpName').value = a[1];
+  if (a.length > 2) document.getElementById('txtEmpName').value = a[2];
 }
 </script></head>
 <body>

@@ -7,7 +7,7 @@
 // 新增付款：EditCheck.aspx?SaveID=采购单，关闭后重新读取列表
 function JumpReg() {
   fnOpenModWin('../js/modalWin.htm?page=../Finance/EditCheck.aspx?SaveID=' + document.getElementById('SellID').value, 'ServoceMod');
-  reloadAfterDialog();
+  afterDialogRun(function () { location.href = location.href; });
 }
 </script></head>
 <body>

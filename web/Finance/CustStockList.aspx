@@ -8,7 +8,7 @@
 // 结算单的调整项目：EditCheck.aspx?EndID=结算单&SaveID=供应商，关闭后列出该结算单的调整明细
 function adjust(esID) {
   fnOpenModWin('../js/modalWin.htm?page=../Finance/EditCheck.aspx?EndID=' + esID + '&SaveID=' + document.getElementById('tbID').value, 'ServoceMod');
-  afterDialogValue('R', esID);
+  document.getElementById('R').value = esID; document.forms[0].submit();
 }
 </script></head>
 <body>

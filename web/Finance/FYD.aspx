@@ -18,6 +18,14 @@ function pick(url, nameBox, idBox, nameFirst) {
   document.getElementById(idBox).value = nameFirst ? a[1] : a[0];
   document.getElementById(nameBox).value = nameFirst ? a[0] : (a[1] || '');
 }
+// 经手人：员工选择器（单选）返回 "员工ID|编号|姓名|…"
+function selJSR() {
+  var r = fnOpenModWin('../Humanres/SelectCompEmployee.aspx?IsSingle=0', '');
+  if (!r) return;
+  var a = String(r).split('|');
+  document.getElementById('txJSRID').value = a[0];
+  if (a.length > 2) document.getElementById('txJSR').value = a[2];
+}
 // 明细金额合计为实付金额
 function sumMoney(id) {
   var sum = 0, boxes = document.getElementsByTagName('input');
@@ -46,7 +54,7 @@ function SaveValidate() {
       <td>付款帐户</td><td><asp:TextBox ID="txPayName" runat="server" ReadOnly="true" /><input type="button" value="..." onclick="pick('SelectType.aspx','txPayName','txPayID',true)" /></td></tr>
   <tr><td>部门</td><td><asp:TextBox ID="txDeptName" runat="server" /></td>
       <td>客户</td><td><asp:TextBox ID="txCustName" runat="server" /></td></tr>
-  <tr><td>经手人</td><td><asp:TextBox ID="txJSR" runat="server" /><input type="button" value="..." onclick="pick('../Humanres/SelectCompEmployee.aspx?IsSingle=1','txJSR','txJSRID',false)" /></td>
+  <tr><td>经手人</td><td><asp:TextBox ID="txJSR" runat="server" /><input type="button" value="..." onclick="selJSR()" /></td>
       <td>说明</td><td><asp:TextBox ID="txTx" runat="server" /></td></tr>
   <tr><td colspan="4">
     <asp:Button ID="btnAdd" runat="server" Text="添加费用项目" />

@@ -8,7 +8,7 @@
 // 帐期的收款记录：SellPayList.aspx?ID=帐期&Check=，关闭后按当前页重新读取
 function payList(id) {
   fnOpenModWinM('../js/modalWin.htm?page=../Finance/SellPayList.aspx?ID=' + id + '&Check=' + document.getElementById('tbCheck').value, 'ServoceMod');
-  afterDialogValue('PG', 'ok');
+  document.getElementById('PG').value = 'ok'; document.forms[0].submit();
 }
 </script></head>
 <body>

@@ -7,12 +7,12 @@
 // 打开发票（无编号为新增），关闭后重新查询
 function doJumpBillEdit(id) {
   fnOpenModWinM('../js/modalWin.htm?page=../Finance/BillofFP.aspx' + (id ? '?objid=' + id : ''), '');
-  whenDialogClosed(function () { document.forms[0].submit(); });
+  document.forms[0].submit();
 }
 // 经手人
 function doGetRetValue() {
-  var r = fnOpenModWin('../Humanres/SelectCompEmployee.aspx?IsSingle=1', '');
-  if (r) document.getElementById('empid').value = String(r).split(',')[0];
+  var r = fnOpenModWin('../Humanres/SelectCompEmployee.aspx?IsSingle=0', '');
+  if (r) document.getElementById('empid').value = String(r).split('|')[0];
 }
 </script></head>
 <body>

@@ -10,13 +10,13 @@ function dbc(code) {
   fnOpenModWinL1('../js/modalWin.htm?page=../Finance/FYD.aspx?id=' + code, '');
   afterDialogRun(function () { document.forms[0].submit(); });
 }
-// 经手人：选择器返回 "员工ID,姓名"
+// 经手人：员工选择器（单选）返回 "员工ID|编号|姓名|…"
 function selJSR() {
-  var r = fnOpenModWin('../Humanres/SelectCompEmployee.aspx?IsSingle=1', '');
+  var r = fnOpenModWin('../Humanres/SelectCompEmployee.aspx?IsSingle=0', '');
   if (!r) return;
-  var a = String(r).split(',');
+  var a = String(r).split('|');
   document.getElementById('txJSRID').value = a[0];
-  if (a.length > 1) document.getElementById('txJSR').value = a[1];
+  if (a.length > 2) document.getElementById('txJSR').value = a[2];
 }
 </script></head>
 <body>

@@ -7,7 +7,7 @@
 // 收款记录：CheckSellPay.aspx?EditID=收款（修改、审核、删除），关闭后重新读取
 function editPay(id) {
   fnOpenModWin('CheckSellPay.aspx?EditID=' + id, '');
-  reloadAfterDialog();
+  afterDialogRun(function () { location.href = location.href; });
 }
 </script></head>
 <body>

@@ -7,7 +7,7 @@
 // 新增收款：SellBackEdit.aspx?PayID=帐期，关闭后重新读取
 function JumpReg() {
   fnOpenModWin('../js/modalWin.htm?page=../Finance/SellBackEdit.aspx?PayID=' + document.getElementById('SellID').value, 'ServoceMod');
-  reloadAfterDialog();
+  afterDialogRun(function () { location.href = location.href; });
 }
 </script></head>
 <body>

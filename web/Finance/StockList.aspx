@@ -8,7 +8,7 @@
 // 采购单的付款记录：CheckList.aspx?ID=采购单，关闭后按当前页重新读取
 function payList(id) {
   fnOpenModWinM('../js/modalWin.htm?page=../Finance/CheckList.aspx?ID=' + id, 'ServoceMod');
-  afterDialogValue('PG', 'ok');
+  document.getElementById('PG').value = 'ok'; document.forms[0].submit();
 }
 </script></head>
 <body>

@@ -8,7 +8,7 @@
 // 销售单的收款记录：SelectSellPay.aspx?billofsellid=销售单，关闭后重新读取
 function payList(id) {
   fnOpenModWinM('../js/modalWin.htm?page=../Finance/SelectSellPay.aspx?billofsellid=' + id, 'ServoceMod');
-  afterDialogValue('PG', 'ok');
+  document.getElementById('PG').value = 'ok'; document.forms[0].submit();
 }
 </script></head>
 <body>

@@ -1,11 +1,41 @@
 // Client-side helpers that the pages' code and markup call.
 
-// Modal dialogs: browsers without showModalDialog get a plain window instead.
+// Modal dialogs: browsers without showModalDialog get a plain window instead. The script that opened it goes on at
+// once with no answer. Once the window is closed with an answer (its window.returnValue), the event handler or
+// function that started the script is run again, with its this and arguments, and this time the dialog call returns
+// that answer at once, as showModalDialog did; unless something of the script waits for the window itself
+// (afterDialogRun, Pick).
 if (!window.showModalDialog) {
-  window.showModalDialog = function (url, args, features) {
+  window.showModalDialog = function dialog(url, args, features) {
+    if (window.__replay) { var v = window.__replay.value; window.__replay = null; return v; }
     var f = String(features || '').replace(/dialog(Width|Height|Left|Top)\s*:\s*(\d+)(px)?/gi,
       function (m, k, v) { return { Width: 'width', Height: 'height', Left: 'left', Top: 'top' }[k] + '=' + v; }).replace(/;/g, ',');
-    window.__lastDialog = window.open(url, '_blank', f);
+    var w = window.__lastDialog = window.open(url, '_blank', f), again = window.__runAgain = runAgain(dialog.caller);
+    window.__dialogReturn = undefined;
+    setTimeout(function () {
+      if (window.__lastDialog === w && again) afterDialogRun(again);
+    }, 0);
+  };
+}
+// The handler or function that started the script calling the dialog, as a function that runs it again and has the
+// dialog call answer v (null: the dialog was cancelled, nothing is run again). A submit button whose click opened the
+// dialog posts its form only then, as after a modal dialog, if the script let it.
+function runAgain(start) {
+  var n = 0, ev = window.event, args;
+  try { while (start && start.caller && n++ < 30) start = start.caller; args = [].slice.call(start.arguments); } catch (e) { return null; }
+  var self = ev && ev.currentTarget || window, posts = false;
+  var button = ev && ev.type == 'click' && self.form && /^(submit|image)$/.test(self.type);
+  if (button) document.addEventListener('click', function held(e) {
+    document.removeEventListener('click', held);
+    if (e == ev) { posts = !e.defaultPrevented; e.preventDefault(); }
+  });
+  return function (v) {
+    if (v != null) {
+      window.__replay = { value: v };
+      posts = start.apply(self, args) !== false;
+      window.__replay = null;
+    }
+    if (button && posts) self.form.requestSubmit(self);
   };
 }
 function fnOpenModWinSize(url, name, w, h) {
@@ -71,11 +101,14 @@ function afterDialogRun(fn, result) {
   }, 300);
 }
 // A dialog page opened as a plain window hands its window.returnValue to the page that opened it.
+// (A value a script written ahead of this file set is handed on too.)
 if (window.opener) {
   try {
+    var early = window.returnValue;
     Object.defineProperty(window, 'returnValue', { configurable: true,
       get: function () { return window.__returnValue; },
       set: function (v) { window.__returnValue = v; try { window.opener.__dialogReturn = v; } catch (e) { } } });
+    if (early !== undefined) window.returnValue = early;
   } catch (e) { }
 }
 // The DatePicker checks its box with Cal_datevalid(box, min, max) and shows dates as yyyy/m/d.
@@ -111,15 +144,17 @@ function Pick(url, fn) {
   if (!window.HTMLFormElement) return;
   var submit = HTMLFormElement.prototype.submit;
   HTMLFormElement.prototype.submit = function () {
-    var f = this, w = window.__lastDialog;
+    var f = this, w = window.__lastDialog, again = window.__runAgain;
     if (!w || w.closed) { submit.call(f); return; }
     window.__lastDialog = null;
     window.__dialogPending = true;
     var t = setInterval(function () {
       if (!w.closed) return;
       clearInterval(t);
-      if (window.onDialogClosed) { try { window.onDialogClosed(w.returnValue !== undefined ? w.returnValue : window.__dialogReturn); } catch (e) { } }
-      submit.call(f);
+      var v = w.returnValue !== undefined ? w.returnValue : window.__dialogReturn;
+      if (window.onDialogClosed) { try { window.onDialogClosed(v); } catch (e) { } }
+      // a script that posts after reading the dialog's answer is run again with it, and posts then itself
+      if (v != null && again) again(v); else submit.call(f);
     }, 200);
   };
 })();

@@ -659,7 +659,7 @@ public class Produce_GetMaterialEdit : PageBase
     #region 弹出出库单信息
     private void btnSelectOutID_ServerClick(object sender, System.EventArgs e)
     {
-        Response.Write("<script language='JavaScript'>window.showModalDialog('../Css/modalWin.htm?page=../Storeroom/BillOfTakeoutMateQuery.aspx?SheetID=" + ddlOutID.SelectedValue + "','Order','dialogWidth:800px;dialogHeight:480px;center=yes;help:no;status:no');</script>");
+        ClientScript.RegisterStartupScript(GetType(), "dialog", "<script language='JavaScript'>window.showModalDialog('../Css/modalWin.htm?page=../Storeroom/BillOfTakeoutMateQuery.aspx?SheetID=" + ddlOutID.SelectedValue + "','Order','dialogWidth:800px;dialogHeight:480px;center=yes;help:no;status:no');</script>");
         KDataGrid1.BindGrid();
     }
     #endregion
@@ -699,7 +699,7 @@ public class Produce_GetMaterialEdit : PageBase
         if (BA.GetMaterialBuyApply(tSheetID, tSheetNo, Session["EmpName"].ToString(), Session["EmpName"].ToString())>0)
         {
             bb.GetBuyID(tSheetNo);
-            Response.Write("<script language='JavaScript'>window.showModalDialog('../Css/modalWin.htm?page=../Buy/BillOfBuy.aspx','BillOfBuyEdit','dialogWidth:850px;dialogHeight:600px;center=yes;help:no;status:no');</script>");
+            ClientScript.RegisterStartupScript(GetType(), "dialog", "<script language='JavaScript'>window.showModalDialog('../Css/modalWin.htm?page=../Buy/BillOfBuy.aspx','BillOfBuyEdit','dialogWidth:850px;dialogHeight:600px;center=yes;help:no;status:no');</script>");
         }
 
         //绑定dataGrid数据

@@ -84,7 +84,7 @@ public partial class Produce_PdPlanStat : PageBase
             string buyID = bb.GetBuyID(buyNo);
             string site = "'../Css/modalWin.htm?page=../Buy/BillOfBuy.aspx'";
             string opt = "'BillOfBuyEdit','dialogWidth:850px;dialogHeight:600px;center=yes;help:no;status:no'";
-            Response.Write("<script language='JavaScript'>window.showModalDialog(" + site + "," + opt + ");</script>");
+            ClientScript.RegisterStartupScript(GetType(), "dialog", "<script language='JavaScript'>window.showModalDialog(" + site + "," + opt + ");</script>");
         }
     }
 

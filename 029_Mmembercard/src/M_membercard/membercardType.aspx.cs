@@ -79,7 +79,7 @@ namespace erp.M_membercard
 		#endregion
 		private void btnSave_Click(object sender, System.Web.UI.ImageClickEventArgs e)
 		{
-            Response.Write("<script>window.showModalDialog('membercardType_add.aspx','新增会员卡类别','height=200,width=300,left=0,top=100,menubar=no,scrollbars=auto,location=no,resizable=no,status=no,target=_self');</script>");
+            ClientScript.RegisterStartupScript(GetType(), "dialog", "<script>window.showModalDialog('membercardType_add.aspx','新增会员卡类别','height=200,width=300,left=0,top=100,menubar=no,scrollbars=auto,location=no,resizable=no,status=no,target=_self');</script>");
 		}
 
 		private void btnupdate_Click(object sender, System.Web.UI.ImageClickEventArgs e)

@@ -636,7 +636,7 @@ public class Produce_PdPlanEdit : PageBase
     /// <param name="e"></param>
     private void btnOpenOrder_ServerClick(object sender, System.EventArgs e)
     {
-        Response.Write("<script language='JavaScript'>window.showModalDialog('../Css/modalWin.htm?page=../Order/OrderEdit.aspx?ID=" + this.ddlOrderNo.SelectedValue + "','Order','dialogWidth:800px;dialogHeight:480px;center=yes;help:no;status:no');</script>");
+        ClientScript.RegisterStartupScript(GetType(), "dialog", "<script language='JavaScript'>window.showModalDialog('../Css/modalWin.htm?page=../Order/OrderEdit.aspx?ID=" + this.ddlOrderNo.SelectedValue + "','Order','dialogWidth:800px;dialogHeight:480px;center=yes;help:no;status:no');</script>");
         this.KDataGrid1.BindGrid();
 
 
