@@ -99,6 +99,37 @@ public class FinanceTests
         Assert.Equal(0, Id($"select count(*) from tSellPay where PayID={second}"));
     }
 
+    [Fact]
+    public void ReceiptsOnASalesBillReachTheCustomersNextSettlementAndTheCollectionReport()
+    {
+        string t = Tag();
+        int seller = Id($"insert into tEmployee (CompID, DeptID, EmpNO, EmpName, Type) values (1, 1, '{t}', '业务员{t}', 1) returning EmpID");
+        int customer = Customer("来款" + t);
+        int bill = SellBill(customer, "L" + t, 1000m, "'2025-05-10'", seller);
+        var page = site.Get($"/Finance/CustSellList.aspx?ID={customer}");
+        site.Post(page, "btnTotalEnd", (Dates(page)[1], "2025-05-31"));              // the first settlement: 1000 owed
+        SellBill(customer, "M" + t, 500m, "'2025-06-10'", seller);
+
+        // a receipt of 400 and a rebate of 50, entered on the bill and approved
+        foreach (var (amount, type) in new[] { ("400", "0"), ("50", "2") })
+        {
+            var add = site.Get($"/Finance/CheckSellPay.aspx?sellid={bill}");
+            site.Post(add, "SaveButton", ("tbAllMoney", amount), ("ddlPayType", type), (Dates(add)[0], "2025-06-05"));
+            site.Post(site.Get($"/Finance/CheckSellPay.aspx?EditID={Id($"select max(PayID) from tSellPay where BillOfSellID={bill}")}"), "tbLook");
+        }
+        page = site.Get($"/Finance/CustSellList.aspx?ID={customer}");
+        site.Post(page, "btnTotalEnd", (Dates(page)[1], DateTime.Today.AddDays(1).ToString("yyyy-MM-dd")));
+        int next = Id($"select max(EsID) from tEndSell where CustomerID={customer}");
+        Assert.Equal(400m, Money($"select FrontPayMoney from tEndSell where EsID={next}"));            // received
+        Assert.Equal(450m, Money($"select FrontMoney from tEndSell where EsID={next}"));               // the rebate taken off
+        Assert.Equal(1100m, Money($"select EndMoney from tEndSell where EsID={next}"));
+        Assert.Equal(next, Id($"select EsID from tSellPay where BillOfSellID={bill} and Type=2"));    // and listed with it
+
+        var form = site.Get("/Finance/SellReport.aspx");
+        site.Post(form, "bnSerach", ("tbEmpID", seller.ToString()), (Dates(form)[0], "2025-06-01"), (Dates(form)[1], "2025-06-30"));
+        Assert.Equal(400m, Money($"select PayMoney from tSellReport where EmpID={seller}"));
+    }
+
     // ---- job 1: receivables by customer and period settlement ----
 
     [Fact]
@@ -355,6 +386,20 @@ public class FinanceTests
         site.Post(list, "btnDel", chosen);
         Assert.Equal(0, Id($"select count(*) from tbilloffp where billfpid={pending}"));
         Assert.Equal(1, Id($"select count(*) from tbilloffp where billfpid={approved}"));
+    }
+
+    [Fact]
+    public void ASalesInvoiceIsFoundByTheNumberOfTheBillPickedForIt()
+    {
+        string t = Tag();
+        int bill = SellBill(Customer("票号" + t), "N" + t, 300m);
+        int handler = Id($"insert into tCompanyEmployee (CompID, DeptID, EmpNO, EmpName) values (1, 1, '{t}', '经手{t}') returning EmpID");
+        // the sales picker answers "id,number", as setBill reads it: the id, then the row's number cell
+        var picker = site.Post(site.Get("/Sell/SelectBillofSell.aspx"), "btnSearch", ("txBillOfSellNo", "N" + t)).Html;
+        Assert.Matches($@"returnValue='{bill},'\+this\.parentNode\.parentNode\.cells\[1\]\.innerText;[^>]*>选择</a></td>\s*<td>N{t}</td>", picker);
+        NewInvoice(bill, "N" + t, "100", handler);
+        string fp = (string)Site.Scalar($"select billFPno from tbilloffp where billofsellbuyid={bill} and type=0");
+        Assert.Contains(fp, site.Post(site.Get("/Finance/SelectFP.aspx"), "btnQuery", ("txBillNO", "N" + t)).Html);
     }
 
     // ---- job 8: expense bills ----

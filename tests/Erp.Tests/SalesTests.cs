@@ -203,7 +203,7 @@ public class SalesTests
         var site = new Site();
 
         var fp = site.Post(site.Get("/Sell/SelectBillofSell.aspx"), "btnSearch", ("txBillOfSellNo", n));
-        Assert.Contains($"window.returnValue='{open}'", fp.Html);
+        Assert.Contains($"window.returnValue='{open},'", fp.Html);
         Assert.DoesNotContain(n + "-2", fp.Html);
         Assert.DoesNotContain(n + "-3", fp.Html);
         Assert.Contains(n + "-4", fp.Html);

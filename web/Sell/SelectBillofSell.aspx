@@ -19,7 +19,7 @@
 <tr><td>
   <asp:DataGrid ID="dgBillOfSellList" runat="server" AutoGenerateColumns="false" DataKeyField="BillOfSellID" Width="100%">
     <Columns>
-      <asp:BoundColumn DataField="BillOfSellID" HeaderText="选择" DataFormatString="<a href='#' onclick=&quot;window.returnValue='[data]';window.close();return false;&quot;>选择</a>" />
+      <asp:BoundColumn DataField="BillOfSellID" HeaderText="选择" DataFormatString="<a href='#' onclick=&quot;window.returnValue='[data],'+this.parentNode.parentNode.cells[1].innerText;window.close();return false;&quot;>选择</a>" />
       <asp:BoundColumn DataField="BillOfSellID" Visible="false" />
       <asp:BoundColumn DataField="BillNO" HeaderText="销售单号" />
       <asp:BoundColumn DataField="MakeBillDate" HeaderText="开单日期" DataFormatString="{0:yyyy-MM-dd}" />

@@ -213,8 +213,8 @@ namespace erp.Finance
 			string strSQLA = "";
 			if(PayID.Text=="")
 			{
-				strSQLA = "insert into tsellpay (BillOfSellID,PayMan,PayMoney,PayTime,RecvedMan,Memo,PayTypeID,Type,WriteMan,WriteTime)" + 
-					" values('" + SqlText(lblSellID.Text) + "','"+ SqlText(tbFMan.Text) + "','" + SqlText(tbAllMoney.Text) + "','" + dtpTime.Date.ToShortDateString() 
+				strSQLA = "insert into tsellpay (BillOfSellID,CustomerID,PayMan,PayMoney,PayTime,RecvedMan,Memo,PayTypeID,Type,WriteMan,WriteTime)" + 
+					" values('" + SqlText(lblSellID.Text) + "',(select CustomerID from tBillOfSell where BillOfSellID='" + SqlText(lblSellID.Text) + "'),'"+ SqlText(tbFMan.Text) + "','" + SqlText(tbAllMoney.Text) + "','" + dtpTime.Date.ToShortDateString() 
 					+ "','" + SqlText(tbSMan.Text) + "','" + SqlText(tbMome.Text) + "'," + ddlType.SelectedValue + "," + ddlPayType.SelectedValue + ",'" 
                     + SqlText(Session["EmpName"].ToString()) + "','" + DateTime.Now + "')";
 				
