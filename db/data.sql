@@ -83,6 +83,8 @@ insert into tModel (ModelID, ModelName, PModelID, URL, OrderNums) values
  (11055, '业务数据清理', 11, '../Config/DataClear.aspx', 55),
  (23002, '员工档案', 23, '../Humanres/EmployeeView.aspx', 2)
 on conflict (ModelID) do nothing;
+-- employee types (tBaseData DataType 17, 员工类型): the staff form stores the chosen one and needs one to choose
+insert into tBaseData (DataValue, DataType, Enabled) values ('正式工', 17, 1), ('临时工', 17, 1);
 -- the system-user form (TEmpInPut) always stores a birthday and reads it back with DateTime.Parse
 update tEmployee set Birthday = '1980-01-01' where Account = 'admin' and Birthday is null;
 

@@ -472,7 +472,7 @@ public partial class Produce_PdPlanEditPrint : PageBase
                 this.txToMoney.Text = pp.TotalMoney;
                 this.txMemo.Text = pp.Memo;
                 this.txCheckPerson.Text = pp.CheckPerson;
-                this.txWritePerson.Text = pp.WriteMan;
+                this.txWritePerson.Text = pp.CreatTablePerson;
                 this.txCheckTime.Text = pp.CheckDate == "" ? "" : DateTime.Parse(pp.CheckDate).ToString("yyyy-MM-dd");
                 this.txWriteTime.Text = pp.RecordTime == "" ? "" : DateTime.Parse(pp.RecordTime).ToString("yyyy-MM-dd");
                 this.KDataGrid1.ConnDs = ppd.GetDetailPages(txSheetID.Value);

@@ -311,10 +311,18 @@ public class SettingsTests
         site.Post(page, "btnSave", ("txDocHeadName", name + "改"));
         Assert.Equal(name + "改", Site.Scalar($"select DocHeadName from tDocType where DocHeadID={id}"));
 
+        // the list keeps to its company after the editor closes (txDbClick) and after a delete
+        var (other, _) = Org.Company(Org.Unique("另一公司"));
+        Site.Exec($"insert into tDocType (CompID, DocHeadName) values ({other}, '{name}另')");
         page = site.Get($"/Config/DocHead.aspx?CompID={comp}");
         Assert.Contains(name + "改", page.Html);
+        page = site.Post(page, "", ("txDbClick", "1"));
+        Assert.Contains(name + "改", page.Html);
+        Assert.DoesNotContain(name + "另", page.Html);
+        Assert.Equal("", page["txDbClick"]);
         page = site.PostBack(page, Org.RowLink(page, name + "改"), "");
         Assert.Equal(0L, Site.Scalar($"select count(*) from tDocType where DocHeadID={id}"));
+        Assert.DoesNotContain(name + "另", page.Html);
     }
 }
 
@@ -323,7 +331,8 @@ public class StaffTests
 {
     readonly Site site = new();
 
-    static int EmpType() => Org.Id("insert into tBaseData (DataValue, DataType, Enabled) values ('正式工', 17, 1) returning DataID");
+    /// <summary>An employee type of the seed (db/data.sql): the staff form needs one on a fresh database.</summary>
+    static int EmpType() => Org.Id("select min(DataID) from tBaseData where DataType = 17");
 
     [Fact]
     public void StaffRecordIsAddedListedAndItsStateChanged()
@@ -373,6 +382,7 @@ public class StaffTests
         form.Add(new ByteArrayContent(png), "file", "me.png");
         string html = http.PostAsync("/Humanres/EmployeeEdit.aspx", form).Result.Content.ReadAsStringAsync().Result;
         Assert.Contains($"value=\"/Humanpic/{no}.png\"", html);            // kept for the save
+        Assert.Contains($"src=\"./Humanpic/{no}.png\"", html);             // the preview shows the saved file
         Assert.Equal(png, http.GetByteArrayAsync($"/Humanres/Humanpic/{no}.png").Result);
 
         int id = Org.Id($"insert into tCompanyEmployee (CompID, DeptID, EmpNO, EmpName, TypeID, Photo) values (1, 1, '{no}', '照片', {type}, '/Humanpic/{no}.png') returning EmpID");

@@ -120,7 +120,9 @@ public class PlanningTests
         var list = site.Post(site.Get("/Produce/PdPlanView.aspx"), "btnSerch", ("txPlanNo", (string)Site.Scalar($"select SheetNo from tProductPlan where SheetID = {id}")));
         Assert.Contains("已审核", list.Html);
         Assert.Contains("请求" + U, site.Get("/Produce/PdPlanViewPrint.aspx").Html);
-        Assert.Contains("RQ" + U, site.Get($"/Produce/PdPlanEditPrint.aspx?SheetID={id}").Html);
+        var print = site.Get($"/Produce/PdPlanEditPrint.aspx?SheetID={id}");
+        Assert.Contains("RQ" + U, print.Html);
+        Assert.Equal("管理员", print["txWritePerson"]);   // 制单人
     }
 
     [Fact]
@@ -250,6 +252,7 @@ public class PlanningTests
         var list = site.Post(site.Get("/Produce/PdCrafRouteView.aspx"), "btnSerch", ("txProductNo", "CR" + U));
         Assert.Contains("路线" + U, list.Html);
         Assert.Contains("路线" + U, site.Get("/Produce/PdCrafRouteViewPrint.aspx").Html);
+        Assert.DoesNotContain("路线" + U, site.Post(list, "btnSerch", ("txNO", "无" + U)).Html);   // every field filled applies
         Assert.Contains("名CRC" + U, site.Get($"/Produce/PdCrafRouteEditPrint.aspx?SheetID={id}").Html);
         site.Post(list, "btnDel", ("inputTemp", id.ToString()));
         Assert.Equal(0, Int(Site.Scalar($"select count(*) from tCrafRouteDetail where CrafID = {id}")));

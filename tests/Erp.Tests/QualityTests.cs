@@ -111,6 +111,11 @@ public class QualityTests
         var site = new Site();
         string bill = U("CG");
         int buy = Id($"insert into tBillOfBuy (BillNO, Status, BuyDate) values ('{bill}', 1, now()) returning BillOfBuyID");
+        // the source-bill picker finds the approved bill by its number
+        int draft = Id($"insert into tBillOfBuy (BillNO, Status, BuyDate) values ('{bill}', 0, now()) returning BillOfBuyID");
+        var picker = site.Post(site.Get("/Aspx/SelectBillOfBuy.aspx"), "btnSearch", ("txNO", bill)).Html;
+        Assert.Contains($"txID.value = &#39;{buy}&#39;", picker);
+        Assert.DoesNotContain($"txID.value = &#39;{draft}&#39;", picker);
         var page = site.Get("/QualityCheck/QualityRecordEdit.aspx");
         string no = page["txCReportNO"];
         (string, string)[] head = { ("DDLCType", "采购入库"), ("QcSheetID", buy.ToString()), ("txProNo", U("M")), ("txSupplyer", "供应商甲") };

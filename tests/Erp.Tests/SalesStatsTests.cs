@@ -22,6 +22,9 @@ public class SalesStatsTests
     static string Row(string html, string text) =>
         Regex.Replace(Regex.Match(html, @"<tr[^>]*>((?:(?!</?tr).)*" + Regex.Escape("<td>" + text) + @"(?:(?!</?tr).)*)</tr>", RegexOptions.Singleline).Groups[1].Value, @"(\s*<[^>]+>\s*)+", "|");
 
+    /// <summary>The print that the page's 打印 button opens (window.open in its script).</summary>
+    static string Print(Page p) => "/BillPrint/" + Regex.Match(p.Html, @"window\.open\('\.\./BillPrint/([^']+)'").Groups[1].Value;
+
     static int Return(string no, int customer, int status, string date, int goods, decimal nums, decimal price)
     {
         int id = Convert.ToInt32(Site.Scalar($"insert into tSellBack (SellBackNO, SequenceNum, CustomerID, CompID, AreaID, CustomerName, SellBackDate, AllMoney, Status, WriteTime, WriteMan) values ('{no}', 0, {customer}, 1, 0, (select ShortName from tCustomer where CustomerID={customer}), '{date}', {nums * price}, {status}, '{date}', '管理员') returning SellBackID"));
@@ -167,7 +170,7 @@ public class SalesStatsTests
         page = site.Post(page, "btnSearch", ("txBillOfSellNo", n));
         Assert.Contains("|30.00|", Row(page.Html, n + "-1"));
         Assert.DoesNotContain(n + "-2", page.Html);
-        var print = site.Get($"/BillPrint/SellProductsListPrint.aspx?BillOfSellNo={n}&StartDate={year}/1/1&EndDate={year}/12/31");
+        var print = site.Get(Print(site.Post(page, "miPrint")));   // the date boxes left blank
         Assert.Contains("|30.00|", Row(print.Html, n + "-1"));
         Assert.DoesNotContain(n + "-2", print.Html);
 
@@ -175,7 +178,7 @@ public class SalesStatsTests
         page = site.Post(page, "btnSearch", ("txSellBackNO", n));
         Assert.Contains("|20.00|", Row(page.Html, n + "-R1"));
         Assert.DoesNotContain(n + "-R2", page.Html);
-        print = site.Get($"/BillPrint/SellBackProductListPrint.aspx?SellBackNO={n}");
+        print = site.Get(Print(site.Post(page, "miPrint")));
         Assert.Contains("|20.00|", Row(print.Html, n + "-R1"));
         Assert.DoesNotContain(n + "-R2", print.Html);
     }

@@ -232,7 +232,7 @@ using BusinessClass;
 				Tools.ShowMessage(KPopupWin1, "提示", "图片格式不正确,请重试!", 300, 200);
 				return;
 			}
-			Pic.Src = tt ;   
+			Pic.Src = "." + DBname;   
 			txDbClick.Value=DBname;
 			file.PostedFile.SaveAs(MapPath(path)+"/"+name);
 		}

@@ -220,10 +220,10 @@ public class BillPrint_ASCX_SellProductsListPrint : UserControlBase {
         if (Request.QueryString["ProClassID"] != null) {
             txProClassID = Request.QueryString["ProClassID"].ToString();
         }
-        if (Request.QueryString["StartDate"] != null && !Request.QueryString["StartDate"].ToString().Equals("0001-1-1")) {
+        if (Request.QueryString["StartDate"] != null && !Request.QueryString["StartDate"].ToString().Equals(DateTime.MinValue.ToShortDateString())) {
             txStartDate.Text = HttpUtility.HtmlEncode(Request.QueryString["StartDate"].ToString());
         }
-        if (Request.QueryString["EndDate"] != null && !Request.QueryString["EndDate"].ToString().Equals("0001-1-1")) {
+        if (Request.QueryString["EndDate"] != null && !Request.QueryString["EndDate"].ToString().Equals(DateTime.MinValue.ToShortDateString())) {
             txEndDate.Text = HttpUtility.HtmlEncode(Request.QueryString["EndDate"].ToString());
         }
         genSQL();

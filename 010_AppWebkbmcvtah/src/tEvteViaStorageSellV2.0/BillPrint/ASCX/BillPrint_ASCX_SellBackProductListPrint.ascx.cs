@@ -51,11 +51,11 @@ public class BillPrint_ASCX_SellBackProductListPrint : UserControlBase  {
         StringBuilder sqlstr = new StringBuilder();
 
         //date
-        if (Request.QueryString["StartDate"] != null && !Request.QueryString["StartDate"].ToString().Equals("0001-1-1"))
+        if (Request.QueryString["StartDate"] != null && !Request.QueryString["StartDate"].ToString().Equals(DateTime.MinValue.ToShortDateString()))
         {
             txStartDate.Text = Request.QueryString["StartDate"].ToString();
         }
-        if (Request.QueryString["EndDate"] != null && !Request.QueryString["EndDate"].ToString().Equals("0001-1-1"))
+        if (Request.QueryString["EndDate"] != null && !Request.QueryString["EndDate"].ToString().Equals(DateTime.MinValue.ToShortDateString()))
         {
             txEndDate.Text = Request.QueryString["EndDate"].ToString();
         }

@@ -144,11 +144,11 @@ public partial class Produce_PdCrafRouteView : PageBase
         }
         if (txName.Text != "")
         {
-            strWhere = " and CrafName LIKE '" + txName.Text.Replace("'", "''") + "%'";
+            strWhere += " and CrafName LIKE '" + txName.Text.Replace("'", "''") + "%'";
         }
         if (txProductNo.Text != "")
         {
-            strWhere = " and ProductNo = '" + txProductNo.Text.Replace("'", "''") + "'";
+            strWhere += " and ProductNo = '" + txProductNo.Text.Replace("'", "''") + "'";
         }
         SelWhere = strWhere;
 

@@ -58,6 +58,7 @@ public class Aspx_SelectBillOfBuy : PageBase, IRequiresSessionState
     private void InitializeComponent()
     {    
         this.btnOk.Click += new System.Web.UI.ImageClickEventHandler(this.btnOk_Click);
+        this.btnSearch.Click += new System.Web.UI.ImageClickEventHandler(this.btnSearch_Click);
         this.KDataGrid1.ItemDataBound += new DataGridItemEventHandler(this.KDataGrid1_ItemDataBound);
         this.KProcPage1.PageIndexChanged += new IXRIRA.WebComponents.kProcPage.PageChangedEventHandler(this.KProcPage1_PageIndexChanged);
 		this.KDataGrid2.ItemDataBound += new System.Web.UI.WebControls.DataGridItemEventHandler(this.KDataGrid2_ItemDataBound);
@@ -149,7 +150,7 @@ public class Aspx_SelectBillOfBuy : PageBase, IRequiresSessionState
         {
             strWhere = strWhere + " and CustomerName LIKE " + " " + " '%" + this.txBusinessName.Text.Replace("'", "''") + "%'";
         }
-		string strsql1 = "select * from tBillOfBuy " + strWhere ;
+		string strsql1 = "select * from tBillOfBuy where Status=1 " + strWhere ;
         int iPages = 1;
         KProcPage1.ConnDs = db.ProcPages(strsql1, "BillOfBuyID", "", KProcPage1.CurrentPageIndex, 10, ref iPages);
         KProcPage1.Pages = iPages;

@@ -40,9 +40,9 @@ public class Config_DocHead : PageBase
         {
             if (txDbClick.Value == "1")
             {
-                KDataGrid1.ConnDs = (DataSet)db.SelectDataBase("select * from tDocType");
+                KDataGrid1.ConnDs = (DataSet)db.SelectDataBase("select * from tDocType" + (txCompID.Value != "" ? " where CompID = " + int.Parse(txCompID.Value) : ""));
                 KDataGrid1.BindGrid();
-                txTemp.Value = "";
+                txDbClick.Value = "";
                 TreeView1.Nodes.Clear();
                 ds = db.SelectDataBase("select * from tCompany ");
                 AddTreeRoot(null, TreeView1);
@@ -142,7 +142,7 @@ public class Config_DocHead : PageBase
     private void KDataGrid1_PageIndexChanged(object source, System.Web.UI.WebControls.DataGridPageChangedEventArgs e)
     {
         this.KDataGrid1.CurrentPageIndex = e.NewPageIndex;
-        KDataGrid1.ConnDs = (DataSet)db.SelectDataBase("select * from tDocType");
+        KDataGrid1.ConnDs = (DataSet)db.SelectDataBase("select * from tDocType" + (txCompID.Value != "" ? " where CompID = " + int.Parse(txCompID.Value) : ""));
         KDataGrid1.BindGrid();
     }
 
@@ -153,7 +153,7 @@ public class Config_DocHead : PageBase
         {
             if (db.UpdateDataBase("delete from tDocType where DocHeadID=" + DocHeadID) >= 0)
             {
-                KDataGrid1.ConnDs = (DataSet)db.SelectDataBase("select * from tDocType");
+                KDataGrid1.ConnDs = (DataSet)db.SelectDataBase("select * from tDocType" + (txCompID.Value != "" ? " where CompID = " + int.Parse(txCompID.Value) : ""));
                 KDataGrid1.BindGrid();
                 TreeView1.Nodes.Clear();
                 ds = db.SelectDataBase("select * from tCompany ");
