@@ -41,7 +41,7 @@ using System.Web.UI.HtmlControls;
 				if (Request.Params["pID"]!=null && Request.Params["pName"]!=null)	//如果用户已经选择了一个商品类别
 				{
 					string sReplace = Request.Params["pID"] + "," + Request.Params["pName"];
-					Response.Write("<script language=javascript>var proList='"+sReplace+"';window.returnValue=proList;window.close();</script>");
+					Response.Write("<script language=javascript>var proList='"+HttpUtility.JavaScriptStringEncode(sReplace)+"';window.returnValue=proList;window.close();</script>");
 					return;
 				}
 
