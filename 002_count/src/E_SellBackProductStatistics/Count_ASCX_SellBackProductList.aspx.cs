@@ -155,6 +155,8 @@ public partial class Count_ASCX_SellBackProductList : UserControlBase
 
     private void btnSearch_Click(object sender, System.Web.UI.ImageClickEventArgs e)
     {
+        ViewState["CurrentPageIndex"] = "1";
+        Pager.CurrentPageIndex = 1;
         MultiList();
     }
 
