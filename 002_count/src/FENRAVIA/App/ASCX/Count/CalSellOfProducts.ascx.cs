@@ -41,7 +41,7 @@ public partial class Count_ASCX_CalSellOfProducts : UserControlBase
             this.ViewState["CurrentPageIndex"] = 0;
         }
         pager.CurrentPageIndex = int.Parse(this.ViewState["CurrentPageIndex"].ToString());
-        dgProOfSell.CurrentPageIndex = int.Parse(this.ViewState["CurrentPageIndex"].ToString());
+        dgProOfSell.CurrentPageIndex = Math.Max(int.Parse(this.ViewState["CurrentPageIndex"].ToString()) - 1, 0);
 
         MultiPageList();       
     }
