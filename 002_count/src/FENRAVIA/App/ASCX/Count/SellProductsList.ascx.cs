@@ -61,6 +61,8 @@ public partial class Count_ASCX_SellProductsList : UserControlBase
 
     private void btnSearch_Click(object sender, System.Web.UI.ImageClickEventArgs e)
     {
+        this.ViewState["CurrentPageIndex"] = "1";
+        Pager.CurrentPageIndex = 1;
         MultiList();
     }
 
