@@ -58,7 +58,7 @@ public class Count_ASCX_CalSellProductOfArea : UserControlBase
 			ViewState["CurrentPageIndex"]=0;
 		}
 		pager.CurrentPageIndex=int.Parse(ViewState["CurrentPageIndex"].ToString());
-		dgProOfSell.CurrentPageIndex=int.Parse(ViewState["CurrentPageIndex"].ToString());
+		dgProOfSell.CurrentPageIndex=Math.Max(0,int.Parse(ViewState["CurrentPageIndex"].ToString())-1);
 		MultiPageList();
 	}
 	#region Web 窗体设计器生成的代码
@@ -187,8 +187,8 @@ public class Count_ASCX_CalSellProductOfArea : UserControlBase
 		Page.ClientScript.RegisterClientScriptBlock(Page.GetType(),"print","<script language='JavaScript' >\n" 
 			+ "window.open('../BillPrint/CalSellProductOfAreaPrint.aspx?StartDate="+this.DpStartDate.Date.ToShortDateString()
 			+ "&EndDate="+this.DpEndDate.Date.ToShortDateString()
-			+ "&ProName="+this.txProName.Text
-			+ "&AreaName="+this.txAreaName.Text
+			+ "&ProName="+HttpUtility.JavaScriptStringEncode(this.txProName.Text)
+			+ "&AreaName="+HttpUtility.JavaScriptStringEncode(this.txAreaName.Text)
 			+ "&ProID="+this.txProID.Text
 			+ "&AreaID="+this.txAreaID.Text+"','printWin','width=960,height=700,menubar=no,scrollbars=yes,left=0,top=0');\n"
 			+ "</script>\n");
