@@ -60,7 +60,7 @@ public class Count_ASCX_CalSellProductOfCustomer : UserControlBase
 			ViewState["CurrentPageIndex"]=0;
 		}
 		pager.CurrentPageIndex=int.Parse(ViewState["CurrentPageIndex"].ToString());
-		dgProOfSell.CurrentPageIndex=int.Parse(ViewState["CurrentPageIndex"].ToString());
+		dgProOfSell.CurrentPageIndex=Math.Max(0,int.Parse(ViewState["CurrentPageIndex"].ToString())-1);
 		MultiPageList();
 	}
 
@@ -131,6 +131,10 @@ public class Count_ASCX_CalSellProductOfCustomer : UserControlBase
 			{
 				this.txProID.Text="";
 			}
+			if(this.txDeptName.Text.Equals(""))
+			{
+				this.txDeptID.Text="";
+			}
 			if(!this.txDeptID.Text.Equals(""))
 			{
 				cmd.Parameters.Add(new SqlParameter("@PdeptID",SqlDbType.Int,0,ParameterDirection.Input,false,0,0,"",DataRowVersion.Default,int.Parse(txDeptID.Text)));
@@ -193,8 +197,8 @@ public class Count_ASCX_CalSellProductOfCustomer : UserControlBase
 		Page.ClientScript.RegisterClientScriptBlock(Page.GetType(),"print","<script language='JavaScript' >\n" 
 			+ "window.open('../BillPrint/CalSellProductOfCustomerPrint.aspx?StartDate="+this.DpStartDate.Date.ToShortDateString()
 			+ "&EndDate="+this.DpEndDate.Date.ToShortDateString()
-			+ "&ProName="+this.txProName.Text
-			+ "&CsrName="+this.txCsrName.Text
+			+ "&ProName="+HttpUtility.UrlEncode(this.txProName.Text).Replace("'","%27")
+			+ "&CsrName="+HttpUtility.UrlEncode(this.txCsrName.Text).Replace("'","%27")
 			+ "&ProID="+this.txProID.Text
 			+ "&CsrID="+this.txCrsID.Text+"','printWin','width=960,height=700,menubar=no,scrollbars=yes,left=0,top=0');\n"
 			+ "</script>\n");
