@@ -73,11 +73,12 @@ public class Count_ASCX_SelectSubCustomer : UserControlBase
 			tbAreaID.Text="";
 		}
 
-		if(tbAreaID.Text!="")
+		int areaNo;
+		if(tbAreaID.Text!="" && int.TryParse(tbAreaID.Text.Trim(), out areaNo))
 		{
 			TCustomer objList=new TCustomer();
 			string StrArea="";
-			SqlDataReader sdr=objList.GetListArea(Convert.ToInt32(tbAreaID.Text));
+			SqlDataReader sdr=objList.GetListArea(areaNo);
 
 			while(sdr.Read())
 			{
@@ -87,7 +88,7 @@ public class Count_ASCX_SelectSubCustomer : UserControlBase
 			sdr.Close();
 			DBClass.CloseConnection();
 
-			StrArea=StrArea.Substring(0,StrArea.Length-1);
+			StrArea=StrArea==""?"NULL":StrArea.Substring(0,StrArea.Length-1);
 			WhereStr=WhereStr+" and AreaID in("+StrArea+")";
 		}
 
@@ -205,7 +206,7 @@ public class Count_ASCX_SelectSubCustomer : UserControlBase
 	/// </summary>
 	private void StartPage()
 	{
-		WhereStr="Type=1";
-		ViewState["WhereStr"]=WhereStr+" and CustType=0 ";
+		WhereStr="Type=1 and CustType=0 ";
+		ViewState["WhereStr"]=WhereStr;
 	}
 }
