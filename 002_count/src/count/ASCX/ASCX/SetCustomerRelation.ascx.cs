@@ -97,7 +97,7 @@ public class Count_ASCX_SetCustomerRelation : UserControlBase
 			if(!this.rbRootCustomerList.SelectedValue.Equals(""))
 			{
 				DataSet tmpDataSet=Session["CsrRelation"] as DataSet;
-				DBClass.SQLOperation("delete from tCustomerRelation where CheckinReportID=0 and RootCustomerID="+this.txRootCustomerID.Text);
+				DBClass.SQLOperation("delete from tCustomerRelation where CheckinReportID=0 and RootCustomerID="+ToSqlNumber(this.txRootCustomerID.Text));
 				if(tmpDataSet.Tables.Count>0)
 				{
 					for(int i=0;i < tmpDataSet.Tables["CsrRelation"].Rows.Count;i++)//应该先删除，再插入
