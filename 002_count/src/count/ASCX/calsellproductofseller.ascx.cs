@@ -42,9 +42,13 @@ public class Count_ASCX_calsellproductofseller : UserControlBase
         pager.CurrentPageIndex = int.Parse(this.ViewState["CurrentPageIndex"].ToString());
         dgProOfSell.CurrentPageIndex = int.Parse(this.ViewState["CurrentPageIndex"].ToString());
 
-		if(this.ddlSellerID.SelectedItem.Text != "所有")
+		if(this.ddlSellerID.SelectedValue != "0")
 		{
             MultiPageList(" and sellerid=" + ddlSellerID.SelectedValue);
+		}
+		else
+		{
+            MultiPageList("");
 		}
 	}
 	/*
@@ -110,7 +114,7 @@ public class Count_ASCX_calsellproductofseller : UserControlBase
 		this.Page.ClientScript.RegisterClientScriptBlock(this.Page.GetType(),"print","<script language='JavaScript' >"+
 			"\nwindow.open('../BillPrint/CalSellProductOfSellerPrint.aspx?StartDate="+
 			this.DpStartDate.Date.ToShortDateString()+"&EndDate="+this.DpEndDate.Date.ToShortDateString()+
-			"&CsrID="+this.txCrsID.Text+"&CsrName="+this.txCsrName.Text+"&SellerID="+this.ddlSellerID.SelectedValue+
+			"&CsrID="+HttpUtility.UrlEncode(this.txCrsID.Text).Replace("'","%27")+"&CsrName="+HttpUtility.UrlEncode(this.txCsrName.Text).Replace("'","%27")+"&SellerID="+HttpUtility.UrlEncode(this.ddlSellerID.SelectedValue).Replace("'","%27")+
 			"','printWin','width=960,height=700,menubar=no,scrollbars=yes,left=0,top=0');\n</script>\n");
 	} 
 	
