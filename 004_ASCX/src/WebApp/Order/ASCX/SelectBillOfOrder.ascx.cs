@@ -19,6 +19,8 @@ public partial class Order_ASCX_SelectBillOfOrder : UserControlBase
 
     private void btnSearch_Click(object sender, ImageClickEventArgs e)
     {
+        this.ViewState["CurrentPageIndex"] = "1";
+        this.Pager.CurrentPageIndex = 1;
         MultiList();
 
     }
