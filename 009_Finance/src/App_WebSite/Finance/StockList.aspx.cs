@@ -98,6 +98,8 @@ public class Finance_StockList : PageBase
         }
 
         this.ViewState["WhereStr"] = this.WhereStr;
+        this.ViewState["Page"] = "1";
+        anpGet.CurrentPageIndex = 1;
 
         GetBind();
 
@@ -124,6 +126,7 @@ public class Finance_StockList : PageBase
             else
             {
                 Response.Write("<script language=javascript>alert('对不起！你没有权限...');window.close();</script>");
+                Response.End();
                 return;
             }
         }
