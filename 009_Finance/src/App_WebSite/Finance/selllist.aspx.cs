@@ -91,6 +91,8 @@ public class Finance_selllist : PageBase
         }
 
         this.ViewState["WhereStr"] = this.WhereStr;
+        this.ViewState["Page"] = "1";
+        anpGet.CurrentPageIndex = 1;
 
         GetBind();
 
@@ -117,6 +119,7 @@ public class Finance_selllist : PageBase
             else
             {
                 Response.Write("<script language=javascript>alert('对不起！您没有权限...');window.close();</script>");
+                Response.End();
                 return;
             }
 
