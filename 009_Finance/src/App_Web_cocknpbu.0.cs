@@ -95,6 +95,10 @@ public class Finance_SellPayList : PageBase, System.Web.SessionState.IRequiresSe
     
     private void IButDel_Click(object sender, System.Web.UI.ImageClickEventArgs e) {
         string id = "";
+        if ((!Com.Beldador.Storage.TGlobal.HaveRight(this.Page, 18001, "D", "") )) {
+            this.Response.Write("<script language=javascript>alert(\'对不起！您没有权限...\');history.go(-1);</script>");
+            return;
+        }
         if ((this.Request.Form["chkID"] == null)) {
             this.Response.Write("<script language=javascript>alert(\'请选择你要删除的内容！\');history.go(-1);</script>");
             return;
