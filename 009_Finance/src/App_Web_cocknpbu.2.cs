@@ -114,6 +114,8 @@ public class Finance_ReceiveList : PageBase, System.Web.SessionState.IRequiresSe
             }
         }
         this.ViewState["WhereStr"] = this.WhereStr;
+        this.ViewState["Page"] = "1";
+        this.anpGet.CurrentPageIndex = 1;
         this.GetBind();
     }
     
@@ -144,6 +146,7 @@ public class Finance_ReceiveList : PageBase, System.Web.SessionState.IRequiresSe
             }
             else {
                 this.Response.Write("<script language=javascript>alert(\'对不起！您没有权限...\');window.close();</script>");
+                this.Response.End();
                 return;
             }
         }
