@@ -242,7 +242,7 @@ namespace erp.Finance
         {
             this.ViewState["CurrentPageIndex"] = e.NewPageIndex;
             Pager.CurrentPageIndex = e.NewPageIndex;
-            MultiList();
+            btnSearch_Click(src, null);
         }
         #endregion
 
