@@ -100,6 +100,8 @@ public class Finance_StockCheck : PageBase
         }
 
         this.ViewState["WhereStr"] = this.WhereStr;
+        this.ViewState["Page"] = "1";
+        anpGet.CurrentPageIndex = 1;
 
         GetBind();
 
@@ -126,6 +128,7 @@ public class Finance_StockCheck : PageBase
             else
             {
                 Response.Write("<script language=javascript>alert('对不起！你没有权限...');window.close();</script>");
+                Response.End();
                 return;
             }
         }
