@@ -179,11 +179,11 @@ namespace erp.Finance
             string strSQL = "";
             if (Request["objid"] == null)
             {
-                strSQL = "insert into tbillofFP values('" + _SqlText(txBillNO.Text) + "'," + _SqlNumber(billofsellbuyid.Value) + "," + txFPmoney.Text + ",'" + System.DateTime.Now.ToShortDateString() + "'," + Session["EmpId"].ToString() + "," + strType + ",0,NULL,NULL,'" + _SqlText(empid.Value) + "'," + _SqlNumber(cusid.Value) + ",'" + _SqlText(txCusName.Text) + "','" + _SqlText(txBillOfSellNo.Text) + "'," +txSL.Text + "," + double.Parse(txSL.Text)/100* double.Parse(txFPmoney.Text) + ")";
+                strSQL = "insert into tbillofFP values('" + _SqlText(txBillNO.Text) + "'," + _SqlNumber(billofsellbuyid.Value) + "," + double.Parse(txFPmoney.Text) + ",'" + System.DateTime.Now.ToShortDateString() + "'," + Session["EmpId"].ToString() + "," + strType + ",0,NULL,NULL,'" + _SqlText(empid.Value) + "'," + _SqlNumber(cusid.Value) + ",'" + _SqlText(txCusName.Text) + "','" + _SqlText(txBillOfSellNo.Text) + "'," + double.Parse(txSL.Text) + "," + double.Parse(txSL.Text)/100* double.Parse(txFPmoney.Text) + ")";
             }
             else
             {
-                strSQL = "update tbilloffp set billofsellbuyid=" + _SqlNumber(billofsellbuyid.Value) + ",fmoney=" + txFPmoney.Text + ",makedate='" + System.DateTime.Now.ToShortDateString() + "',makemanid=" + Session["EmpId"].ToString() + ",type=" + strType + ",JSR=" + _SqlNumber(empid.Value) + ",cusid=" + _SqlNumber(cusid.Value) + ",cusname='" + _SqlText(txCusName.Text) + "',billofsellbuycode='" + _SqlText(txBillOfSellNo.Text)  + "',Cess=" + double.Parse(txSL.Text) + ",CessMoney=" +double.Parse(txSL.Text)/100*double.Parse(txFPmoney.Text) + " where billFPid=" + _SqlNumber(Request["objid"]);
+                strSQL = "update tbilloffp set billofsellbuyid=" + _SqlNumber(billofsellbuyid.Value) + ",fmoney=" + double.Parse(txFPmoney.Text) + ",makedate='" + System.DateTime.Now.ToShortDateString() + "',makemanid=" + Session["EmpId"].ToString() + ",type=" + strType + ",JSR=" + _SqlNumber(empid.Value) + ",cusid=" + _SqlNumber(cusid.Value) + ",cusname='" + _SqlText(txCusName.Text) + "',billofsellbuycode='" + _SqlText(txBillOfSellNo.Text)  + "',Cess=" + double.Parse(txSL.Text) + ",CessMoney=" +double.Parse(txSL.Text)/100*double.Parse(txFPmoney.Text) + " where billFPid=" + _SqlNumber(Request["objid"]);
             }
             Database.SQLOperation(strSQL);
             Response.Write("<script>alert('操作已成功');window.close();</script>");
