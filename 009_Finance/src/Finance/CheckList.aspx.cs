@@ -140,6 +140,11 @@ public class Finance_CheckList : PageBase, IRequiresSessionState
 
     private void IButDel_Click(object sender, System.Web.UI.ImageClickEventArgs e)
     {
+        if (TGlobal.HaveRight(Page, 18003, "D", "") == false)
+        {
+            Response.Write("<script language=javascript>alert('对不起！您没有权限...');history.go(-1);</script>");
+            return;
+        }
         string ID = "";
         if (Request.Form["chkID"] == null)
         {
