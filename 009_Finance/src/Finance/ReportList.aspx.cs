@@ -23,6 +23,7 @@ using CustomControls;
 		#region 页面载入
 		private void Page_Load(object sender, System.EventArgs e)
 		{
+			ISPower();
 			if (!IsPostBack)
 			{
 				dpStartDate.Date =System.DateTime.Parse("0001-1-1 0:00:00") ;
@@ -30,7 +31,6 @@ using CustomControls;
 				btnClose.Attributes.Add("onclick","window.close();");
 				WhereBind();
 				StartBind();
-				ISPower();
 			}
 		}
 		#endregion
@@ -49,6 +49,7 @@ using CustomControls;
 				
 
 			ViewState["WhereStr"] = WhereStr;
+			this.anpSellPay.CurrentPageIndex = 1;
 			this.StartBind();
 		}
 		#endregion
@@ -130,6 +131,7 @@ using CustomControls;
 				else
 				{
 					Response.Write("<script language=javascript>alert('对不起！您没有权限...');window.close();</script>");
+					Response.End();
 					return;
 				}
 			}
