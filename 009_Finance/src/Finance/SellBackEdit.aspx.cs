@@ -199,6 +199,11 @@ public class Finance_SellBackEdit : PageBase
     /// </summary>
     private void SaveButton_Click(object sender, System.Web.UI.ImageClickEventArgs e)
     {
+        if (!TGlobal.HaveRight(this.Page, 18001, "A", ""))
+        {
+            Response.Write("<script langauge=javascript>alert('对不起！您没有权限...');history.go(-1);</script>");
+            return;
+        }
         if (!IsMoney(tbAllMoney.Text) || PayID.Text == "" || lbCustID.Text == "")
         {
             Response.Write("<script langauge=javascript>alert('添加失败！');history.go(-1);</script>");
@@ -226,6 +231,11 @@ public class Finance_SellBackEdit : PageBase
     /// </summary>
     private void EditButton_Click(object sender, System.Web.UI.ImageClickEventArgs e)
     {
+        if (!TGlobal.HaveRight(this.Page, 18001, "M", ""))
+        {
+            Response.Write("<script langauge=javascript>alert('对不起！您没有权限...');history.go(-1);</script>");
+            return;
+        }
         if (!IsMoney(tbAllMoney.Text) || LookID.Text == "")
         {
             Response.Write("<script langauge=javascript>alert('修改失败！');history.go(-1);</script>");
@@ -257,6 +267,11 @@ public class Finance_SellBackEdit : PageBase
     /// </summary>
     private void tbLook_Click(object sender, System.Web.UI.ImageClickEventArgs e)
     {
+        if (!TGlobal.HaveRight(this.Page, 18001, "C", ""))
+        {
+            Response.Write("<script langauge=javascript>alert('对不起！您没有权限...');history.go(-1);</script>");
+            return;
+        }
         DataTable dt = DBClass.dataSetQuery("select * from tSellPay where PayID=" + Convert.ToInt32(LookID.Text)).Tables[0];
         if (dt.Rows.Count == 0 || dt.Rows[0]["Status"].ToString() == "1")
         {
@@ -275,8 +290,14 @@ public class Finance_SellBackEdit : PageBase
         try
         {
             cmd.CommandText = "update tSellPay set Status=1,CPayID=" + period + ",CheckMan='" + SqlText(Convert.ToString(Session["EmpName"]))
-                + "',CheckTime='" + DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss") + "' where PayID=" + Convert.ToInt32(LookID.Text);
-            cmd.ExecuteNonQuery();
+                + "',CheckTime='" + DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss") + "' where PayID=" + Convert.ToInt32(LookID.Text)
+                + " and isnull(Status,0)<>1";
+            if (cmd.ExecuteNonQuery() == 0)
+            {
+                tran.Rollback();
+                Response.Write("<script langauge=javascript>alert('该单据已被审核！');history.go(-1);</script>");
+                return;
+            }
             if (pay["Type"].ToString() == "0")
                 cmd.CommandText = "update tCustPay set PayMoney=PayMoney+" + amount + " where CPayID=" + period;
             else
