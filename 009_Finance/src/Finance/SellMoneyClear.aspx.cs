@@ -27,6 +27,7 @@ using CustomControls;
 		{
 			btnClose.Attributes.Add("onclick","window.close();");
 			IButDel.Attributes.Add("onclick","return confirm('确定要删除吗？');");
+			ISPower();
 			if (!IsPostBack)
 			{
 							
@@ -71,6 +72,8 @@ using CustomControls;
 				
 
 			ViewState["WhereStr"] = WhereStr;
+			ViewState["Page"] = 1;
+			this.anpSellPay.CurrentPageIndex = 1;
 			this.SellPayBind();
 		}
 		#endregion
@@ -139,6 +142,7 @@ using CustomControls;
 				else
 				{
 					Response.Write("<script language=javascript>alert('对不起！您没有权限...');window.close();</script>");
+					Response.End();
 					return;
 				}
 			}
@@ -154,6 +158,11 @@ using CustomControls;
 		private void IButDel_Click(object sender, System.Web.UI.ImageClickEventArgs e)
 		{
 			string stt ="";
+			if(!TGlobal.HaveRight(this.Page,18001,"D",""))
+			{
+				Response.Write("<script language=javascript>alert('对不起！您没有权限...');</script>");
+				return;
+			}
 			if(Request.Form ["chkID"]==null)
 			{
 				Response.Write("<script language=javascript>alert('请选择你要删除的内容！');history.go(-1);</script>"); 
