@@ -70,6 +70,8 @@ public class Finance_custpay : PageBase {
                             + (this.tbCustName.Text.Trim().Replace("\'", "\'\'") + "%\'")));
         }
         this.ViewState["WhereStr"] = this.WhereStr;
+        this.ViewState["Page"] = 1;
+        this.anpGet.CurrentPageIndex = 1;
         this.PriceBind();
     }
 
@@ -90,6 +92,7 @@ public class Finance_custpay : PageBase {
                 this.Response.Redirect(TGlobal.C_Error_Page);
             } else {
                 this.Response.Write("<script language=javascript>alert(\'对不起！你没有权限...\');window.close();</script>");
+                this.Response.End();
             }
         }
     }
