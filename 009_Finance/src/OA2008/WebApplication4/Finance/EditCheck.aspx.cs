@@ -106,6 +106,7 @@ public class Finance_EditCheck : PageBase
 
     private void EditButton_Click(object sender, System.Web.UI.ImageClickEventArgs e)
     {
+        if (!TGlobal.HaveRight(this.Page, 18003, "M", "")) return;
         if (!IsMoney(tbAllMoney.Text))
         {
             Response.Write("<script langauge=javascript>alert('修改失败！');history.go(-1);</script>");
@@ -246,8 +247,10 @@ public class Finance_EditCheck : PageBase
     /// <param name="e"></param>
     private void SaveButton_Click(object sender, System.Web.UI.ImageClickEventArgs e)
     {
+        if (!TGlobal.HaveRight(this.Page, 18003, "A", "")) return;
         long endID;
-        if (!IsMoney(tbAllMoney.Text) || (lbEndID.Text != "" && !long.TryParse(lbEndID.Text, NumberStyles.None, CultureInfo.InvariantCulture, out endID)))
+        long sellID;
+        if (!IsMoney(tbAllMoney.Text) || !long.TryParse(SellID.Text, NumberStyles.AllowLeadingSign, CultureInfo.InvariantCulture, out sellID) || (lbEndID.Text != "" && !long.TryParse(lbEndID.Text, NumberStyles.None, CultureInfo.InvariantCulture, out endID)))
         {
             Response.Write("<script langauge=javascript>alert('添加失败！');history.go(-1);</script>");
             return;
@@ -299,11 +302,12 @@ public class Finance_EditCheck : PageBase
 
     private void tbLook_Click(object sender, System.Web.UI.ImageClickEventArgs e)
     {
+        if (!TGlobal.HaveRight(this.Page, 18003, "C", "")) return;
         TBuyPay PayM = new TBuyPay(Convert.ToInt32(PayID.Text));
         double PayMoney = PayM.PayMoney;
         int BuyID = Convert.ToInt32(PayM.BillOfBuyID);
         int Type = PayM.Type;
-        if (PayM.Status == 1)
+        if (PayM.Status == 1 || new DBClass().UpdateDataBase("update tBuyPay set Status=1 where PayID=" + Convert.ToInt32(PayID.Text) + " and isnull(Status,0)<>1") == 0)
         {
             Response.Write("<script langauge=javascript>alert('该单据已被审核！');history.go(-1);</script>");
             return;
@@ -364,6 +368,7 @@ public class Finance_EditCheck : PageBase
         }
         else
         {
+            PayM.Update("Status=0");
             Response.Write("<script langauge=javascript>alert('审核失败！');history.go(-1);</script>");
         }
 
