@@ -77,9 +77,9 @@ public class Finance_custaccept : PageBase
             btnClose.Attributes.Add("onclick", "window.close();");
             //生成Where条件
             WhereMethod();
-            PriceBind();
             //权限控制
             ISPower();
+            PriceBind();
             getALLPAYMoney();
         }
         if (R.Text == "OK")
@@ -112,15 +112,16 @@ public class Finance_custaccept : PageBase
     private void PriceBind()
     {
         WhereStr = ViewState["WhereStr"].ToString();
-        string strSql = "select * from (select top " + TGlobal.PAGESIZE + " * from (select top " + anpGet.CurrentPageIndex * TGlobal.PAGESIZE + " tc.custno,tc.fullname,tc.ShortName,sell.* "
+        anpGet.PageSize = TGlobal.PAGESIZE;
+        anpGet.RecordCount = int.Parse(ZDClass.Database.QueryScalar("select count(*) from  (select tc.customerid from (select customerid,sum(countAllMoney) countAllMoney,sum(PayMoney) PayMoney,(sum(countAllMoney)-sum(PayMoney)) as NoPayMoney from tbillofsell where  status=1  group by customerid) sell,tcustomer tc where tc.customerid=sell.customerid and tc.DelFlag=1 " + WhereStr + " ) a"));
+        int topSize = Math.Max(0, Math.Min(TGlobal.PAGESIZE, anpGet.RecordCount - (anpGet.CurrentPageIndex - 1) * TGlobal.PAGESIZE));
+        string strSql = "select * from (select top " + topSize + " * from (select top " + anpGet.CurrentPageIndex * TGlobal.PAGESIZE + " tc.custno,tc.fullname,tc.ShortName,sell.* "
             + "from (select customerid,sum(countAllMoney) countAllMoney,sum(PayMoney) PayMoney,(sum(countAllMoney)-sum(PayMoney)) as NoPayMoney from tbillofsell where  status=1  group by customerid) sell,tcustomer tc "
             + "where tc.customerid=sell.customerid and tc.DelFlag=1 " + WhereStr + " order by tc.customerid) tc order by tc.customerid desc) tc order by customerid"; 
         TCustomer TCust = new TCustomer();
-        anpGet.PageSize = TGlobal.PAGESIZE;
         DataSet ds = ZDClass.Database.dataSetQuery(strSql);
         dgSell.DataSource = ds;
         dgSell.DataBind();
-        anpGet.RecordCount = int.Parse(ZDClass.Database.QueryScalar("select count(*) from  (select tc.customerid from (select customerid,sum(countAllMoney) countAllMoney,sum(PayMoney) PayMoney,(sum(countAllMoney)-sum(PayMoney)) as NoPayMoney from tbillofsell where  status=1  group by customerid) sell,tcustomer tc where tc.customerid=sell.customerid and tc.DelFlag=1 " + WhereStr + " ) a"));
 
         anpGet.CustomInfoText = string.Format("当前第{0}/{1}页 共{2}条记录 每页{3}条", anpGet.CurrentPageIndex, anpGet.PageCount, anpGet.RecordCount, anpGet.PageSize);
 
@@ -150,6 +151,8 @@ public class Finance_custaccept : PageBase
             WhereStr = WhereStr + " and fullName like '%" + tbCustName.Text.Trim().Replace("'", "''") + "%'";
         }
         ViewState["WhereStr"] = WhereStr;
+        ViewState["Page"] = 1;
+        anpGet.CurrentPageIndex = 1;
 
         //绑定
         PriceBind();
@@ -170,6 +173,7 @@ public class Finance_custaccept : PageBase
             else
             {
                 Response.Write("<script language=javascript>alert('对不起！你没有权限...');window.close();</script>");
+                Response.End();
             }
         }
     }
