@@ -137,6 +137,11 @@ namespace erp.Finance
         /// </summary>
 		private void tbLook_Click(object sender, System.Web.UI.ImageClickEventArgs e)
 		{
+			if (!TGlobal.HaveRight(this.Page, 18001, "C", ""))
+			{
+				Response.Write("<script>alert('对不起！您没有权限...');</script>");
+				return;
+			}
 			if(CheckPay()==1)
 			{
 				Response.Write("<script>alert('审核成功！');window.close();</script>");
@@ -159,20 +164,25 @@ namespace erp.Finance
             {
                 cmd.CommandText = "update tsellpay set Status=1,CheckMan='"
                     + SqlText(Session["EmpName"].ToString()) + "',CheckTime='" + DateTime.Now
-                    + "' where payid='" + SqlText(PayID.Text) + "'";
-                cmd.ExecuteNonQuery();
+                    + "' where payid='" + SqlText(PayID.Text) + "' and isnull(Status,0)<>1";
+                if (cmd.ExecuteNonQuery() == 0)
+                {
+                    tran.Rollback();
+                    connection.Close();
+                    return 0;
+                }
 
                 if (ddlPayType.SelectedValue == "0")
                 {
-                    cmd.CommandText = "update tbillofsell set paymoney=(isnull(paymoney,0) +'" + SqlText(tbAllMoney.Text)
-                        + "'),nopaymoney=countallmoney-(isnull(paymoney,0)+'" + SqlText(tbAllMoney.Text)
-                        + "') where billofsellid=(select billofsellid from tsellpay where payid='" + SqlText(PayID.Text) + "')";
+                    cmd.CommandText = "update tbillofsell set paymoney=(isnull(paymoney,0) +(select PayMoney from tsellpay where payid='" + SqlText(PayID.Text)
+                        + "')),nopaymoney=countallmoney-(isnull(paymoney,0)+(select PayMoney from tsellpay where payid='" + SqlText(PayID.Text)
+                        + "')) where billofsellid=(select billofsellid from tsellpay where payid='" + SqlText(PayID.Text) + "')";
                 }
                 if (ddlPayType.SelectedValue == "1")
                 {
-                    cmd.CommandText = "update tbillofsell set paymoney=(isnull(paymoney,0) -'" + SqlText(tbAllMoney.Text)
-                       + "'),nopaymoney=countallmoney-(isnull(paymoney,0)-'" + SqlText(tbAllMoney.Text)
-                       + "') where billofsellid=(select billofsellid from tsellpay where payid='" + SqlText(PayID.Text) + "')";
+                    cmd.CommandText = "update tbillofsell set paymoney=(isnull(paymoney,0) -(select PayMoney from tsellpay where payid='" + SqlText(PayID.Text)
+                       + "')),nopaymoney=countallmoney-(isnull(paymoney,0)-(select PayMoney from tsellpay where payid='" + SqlText(PayID.Text)
+                       + "')) where billofsellid=(select billofsellid from tsellpay where payid='" + SqlText(PayID.Text) + "')";
                 }
                 cmd.ExecuteNonQuery();
 
@@ -211,6 +221,16 @@ namespace erp.Finance
 		private void SaveButton_Click(object sender, System.Web.UI.ImageClickEventArgs e)
 		{
 			string strSQLA = "";
+			if (!TGlobal.HaveRight(this.Page, 18001, "A", ""))
+			{
+				Response.Write("<script>alert('对不起！您没有权限...');</script>");
+				return;
+			}
+			if(PayID.Text!="" && Database.QueryScalar("select status from tsellpay where payid='" + SqlText(PayID.Text) + "'")=="1")
+			{
+				Response.Write("<script>alert('单据已审核！不能修改！');</script>");
+				return;
+			}
 			if(PayID.Text=="")
 			{
 				strSQLA = "insert into tsellpay (BillOfSellID,CustomerID,PayMan,PayMoney,PayTime,RecvedMan,Memo,PayTypeID,Type,WriteMan,WriteTime)" + 
