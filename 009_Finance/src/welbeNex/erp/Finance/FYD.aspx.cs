@@ -258,6 +258,7 @@ public partial class FYD : PageBase
         }
         catch
         {
+            i=0;
             trans.Rollback();
             cn.Close();
         }
