@@ -74,6 +74,10 @@ namespace erp.Finance
 		#endregion
 		private void btnQuery_Click(object sender, System.Web.UI.ImageClickEventArgs e)
 		{
+            if(sender!=null)
+            {
+                this.AspNetPager1.CurrentPageIndex=1;
+            }
             string sql;
             sql="select top "+TGlobal.PAGESIZE+" * from (select top "+TGlobal.PAGESIZE*this.AspNetPager1.CurrentPageIndex+" billfpid,billFPno,billofsellbuycode,makedate,fmoney,cusname,case when status=1 then '已审核' else '未审核' end status,case when type=0 then '销售开票' else '采购收票' end type,CessMoney  from tbilloffp tfp where 1=1 ";
 			if(txBillNO.Text!="")
@@ -103,14 +107,15 @@ namespace erp.Finance
 			{
 				sql+="and status=0 ";
 			}
+			string countSql="select count(*) from tbilloffp tfp "+sql.Substring(sql.IndexOf("where 1=1 "));
 			sql+="order by billfpid desc) as a order by billfpid";
 			this.dgBillOfTakeout.DataSource=Database.dataSetQuery(sql);
 			this.dgBillOfTakeout.DataBind();
 			this.BindPrice();
 			
-			this.AspNetPager1.CurrentPageIndex=1;
 			//总记录数
-            this.AspNetPager1.RecordCount = int.Parse((Database.QueryScalar(sql)=="" ? "0" :Database.QueryScalar(sql)));
+            string cnt = Database.QueryScalar(countSql);
+            this.AspNetPager1.RecordCount = int.Parse((cnt=="" ? "0" :cnt));
 
             AspNetPager1.CustomInfoText = string.Format("当前第{0}/{1}页 共{2}条记录 每页{3}条", this.AspNetPager1.CurrentPageIndex, this.AspNetPager1.PageCount, AspNetPager1.RecordCount,AspNetPager1.PageSize);
 
