@@ -21,12 +21,20 @@ public partial class Finance_SellReport : PageBase
 
 	private void bnSerach_Click(object sender, System.Web.UI.ImageClickEventArgs e)
 	{
+		if(!Com.Beldador.Storage.TGlobal.HaveRight(this.Page,18008,"A",""))
+		{
+			Response.Write("<script language=javascript>alert('对不起！您没有权限...');</script>");
+			return;
+		}
 		int EmpID = 0;
 		int AreaID = 0;	
 		if(tbEmpID.Text!="")
 			EmpID = Convert.ToInt32(tbEmpID.Text);
-		if(tbAreaID.Text!="")
-			AreaID = Convert.ToInt32(tbAreaID.Text);
+		if(tbAreaID.Text!="" && !int.TryParse(tbAreaID.Text.Trim(), out AreaID))
+		{
+			Response.Write("<script language=javascript>alert('请输入正确的地区编号！');</script>");
+			return;
+		}
 		string StartDate,EndDate,CreateTaker;
 		int intReturnCode;
 		string PrompStr;
