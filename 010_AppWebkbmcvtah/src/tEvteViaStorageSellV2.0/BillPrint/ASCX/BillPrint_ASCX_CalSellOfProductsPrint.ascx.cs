@@ -46,19 +46,19 @@ public class BillPrint_ASCX_CalSellOfProductsPrint : UserControlBase
         {
             if (Request.QueryString["StartDate"] != null)
             {
-                txStartDate.Text = Request.QueryString["StartDate"].ToString();
+                txStartDate.Text = Server.HtmlEncode(Request.QueryString["StartDate"].ToString());
             }
             if (Request.QueryString["EndDate"] != null)
             {
-                txEndDate.Text = Request.QueryString["EndDate"].ToString();
+                txEndDate.Text = Server.HtmlEncode(Request.QueryString["EndDate"].ToString());
             }
             if (Request.QueryString["ProName"] != null)
             {
-                txProName.Text = Request.QueryString["ProName"].ToString();
+                txProName.Text = Server.HtmlEncode(Request.QueryString["ProName"].ToString());
             }
             if (Request.QueryString["ProClassName"] != null)
             {
-                txProClassName.Text = Request.QueryString["ProClassName"].ToString();
+                txProClassName.Text = Server.HtmlEncode(Request.QueryString["ProClassName"].ToString());
             }
 
             if (Request.QueryString["ProID"] != null)
