@@ -53,26 +53,26 @@ public class BillPrint_ASCX_SellBackProductListPrint : UserControlBase  {
         //date
         if (Request.QueryString["StartDate"] != null && !Request.QueryString["StartDate"].ToString().Equals(DateTime.MinValue.ToShortDateString()))
         {
-            txStartDate.Text = Request.QueryString["StartDate"].ToString();
+            txStartDate.Text = Server.HtmlEncode(Request.QueryString["StartDate"].ToString());
         }
         if (Request.QueryString["EndDate"] != null && !Request.QueryString["EndDate"].ToString().Equals(DateTime.MinValue.ToShortDateString()))
         {
-            txEndDate.Text = Request.QueryString["EndDate"].ToString();
+            txEndDate.Text = Server.HtmlEncode(Request.QueryString["EndDate"].ToString());
         }
         //produceName
         if (Request.QueryString["ProName"] != null)
         {
-            txProName.Text = Request.QueryString["ProName"].ToString();
+            txProName.Text = Server.HtmlEncode(Request.QueryString["ProName"].ToString());
         }
         //produceClassName
         if (Request.QueryString["ProClassName"] != null)
         {
-            txProClassName.Text = Request.QueryString["ProClassName"].ToString();
+            txProClassName.Text = Server.HtmlEncode(Request.QueryString["ProClassName"].ToString());
         }
         //csrName
         if (Request.QueryString["CsrName"] != null)
         {
-            txCsrName.Text = Request.QueryString["CsrName"].ToString();
+            txCsrName.Text = Server.HtmlEncode(Request.QueryString["CsrName"].ToString());
         }
 
         //produceID
@@ -93,7 +93,7 @@ public class BillPrint_ASCX_SellBackProductListPrint : UserControlBase  {
         //sellBackNo
         if (Request.QueryString["SellBackNO"] != null)
         {
-            txSellBackNO.Text = Request.QueryString["SellBackNO"].ToString();
+            txSellBackNO.Text = Server.HtmlEncode(Request.QueryString["SellBackNO"].ToString());
         }
 
         if (txProClassName.Text.Equals(""))
@@ -133,15 +133,15 @@ public class BillPrint_ASCX_SellBackProductListPrint : UserControlBase  {
                         }
                         if (!txSellBackNO.Text.Equals(""))
                         {
-                            sqlstr.Append(" b.SellBackNO like '" + txSellBackNO.Text.Replace("'", "''") + "%' AND");
+                            sqlstr.Append(" b.SellBackNO like '" + Server.HtmlDecode(txSellBackNO.Text).Replace("'", "''") + "%' AND");
                         }
                         if (!txStartDate.Text.Equals(""))
                         {
-                            sqlstr.Append(" a.CancelDate>='" + txStartDate.Text.Replace("'", "''") + "' AND");
+                            sqlstr.Append(" a.CancelDate>='" + Server.HtmlDecode(txStartDate.Text).Replace("'", "''") + "' AND");
                         }
                         if (!txEndDate.Text.Equals(""))
                         {
-                            sqlstr.Append(" a.CancelDate<='" + txEndDate.Text.Replace("'", "''") + "' AND");
+                            sqlstr.Append(" a.CancelDate<='" + Server.HtmlDecode(txEndDate.Text).Replace("'", "''") + "' AND");
                         }
 
                         sqlstr.Append(" b.Status=" + (int)BillStatus.审核 + " ");
