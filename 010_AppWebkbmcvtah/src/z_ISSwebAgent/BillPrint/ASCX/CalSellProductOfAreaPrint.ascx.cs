@@ -56,20 +56,20 @@ public class BillPrint_ASCX_CalSellProductOfAreaPrint : UserControlBase
         {
             if (this.Request.QueryString["StartDate"] != null)
             {
-                txStartDate.Text = this.Request.QueryString["StartDate"].ToString();
+                txStartDate.Text = HttpUtility.HtmlEncode(this.Request.QueryString["StartDate"].ToString());
             }
             if (this.Request.QueryString["EndDate"] != null)
             {
-                txEndDate.Text = this.Request.QueryString["EndDate"].ToString();
+                txEndDate.Text = HttpUtility.HtmlEncode(this.Request.QueryString["EndDate"].ToString());
             }
             if (this.Request.QueryString["ProName"] != null)
             {
-                txProName.Text = this.Request.QueryString["ProName"].ToString();
+                txProName.Text = HttpUtility.HtmlEncode(this.Request.QueryString["ProName"].ToString());
             }
                       
              if (this.Request.QueryString["AreaName"] != null)
             {
-                txAreaName.Text = this.Request.QueryString["AreaName"].ToString();
+                txAreaName.Text = HttpUtility.HtmlEncode(this.Request.QueryString["AreaName"].ToString());
             }
                      
             string ls_proId = "";
