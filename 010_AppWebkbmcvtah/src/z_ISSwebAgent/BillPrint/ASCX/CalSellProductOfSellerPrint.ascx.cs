@@ -46,15 +46,15 @@ public class BillPrint_ASCX_CalSellProductOfSellerPrint : UserControlBase
         {
             if (this.Request.QueryString["StartDate"] != null)
             {
-                txStartDate.Text = this.Request.QueryString["StartDate"].ToString();
+                txStartDate.Text = HttpUtility.HtmlEncode(this.Request.QueryString["StartDate"].ToString());
             }
             if (this.Request.QueryString["EndDate"] != null)
             {
-                txEndDate.Text = this.Request.QueryString["EndDate"].ToString();
+                txEndDate.Text = HttpUtility.HtmlEncode(this.Request.QueryString["EndDate"].ToString());
             }
             if (this.Request.QueryString["CsrName"] != null)
             {
-                txCsrName.Text = this.Request.QueryString["CsrName"].ToString();
+                txCsrName.Text = HttpUtility.HtmlEncode(this.Request.QueryString["CsrName"].ToString());
             }
           
             if (this.Request.QueryString["SellerID"] != null)
