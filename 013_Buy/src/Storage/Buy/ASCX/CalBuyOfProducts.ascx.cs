@@ -237,7 +237,7 @@ public class Buy_ASCX_CalBuyOfProducts : UserControlBase
             this.ViewState["CurrentPageIndex"] = 0;
         }
         pager.CurrentPageIndex = int.Parse(this.ViewState["CurrentPageIndex"].ToString());
-        dgProOfSell.CurrentPageIndex = int.Parse(this.ViewState["CurrentPageIndex"].ToString());
+        dgProOfSell.CurrentPageIndex = Math.Max(int.Parse(this.ViewState["CurrentPageIndex"].ToString()) - 1, 0);
         pager.CustomInfoText = string.Format("当前第{0}/{1}页 共{2}条记录 每页{3}条",
                 pager.CurrentPageIndex, pager.PageCount, pager.RecordCount, pager.PageSize);
 
