@@ -380,7 +380,7 @@ public class Buy_ASCX_BillOfBuyBackEdit : UserControlBase
 	private void miSave_Click( object sender, System.Web.UI.ImageClickEventArgs e )
 	{
 		bool bStatus;
-		if ( txStatus.Text.Equals( "0" ) )
+		if ( txStatus.Text.Equals( "0" ) || !TGlobal.HaveRight( this.Page, 13002, "C", "" ) )
 			bStatus = false;
 		else
 			bStatus = true;
