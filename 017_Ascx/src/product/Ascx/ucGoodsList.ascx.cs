@@ -154,6 +154,10 @@ public class Product_Ascx_ucGoodsList : UserControlBase
 
     private void btnDel_Click(object sender, ImageClickEventArgs e)
     {
+        if (!TGlobal.HaveRight(Page, Convert.ToInt32(lbPower.Text), "D", ""))
+        {
+            return;
+        }
         if (Request.Form["chkID"] != null)
         {
             TProduct clsObj = new TProduct();
@@ -303,6 +307,7 @@ public class Product_Ascx_ucGoodsList : UserControlBase
 
 
                 Response.Write("<script language=javascript>alert('对不起！你没有权限...');window.close();</script>");
+                Response.End();
 
                 return;
 
