@@ -62,6 +62,11 @@ using ZDClass;
                 }
             }
 
+            if (!TGlobal.HaveRight(Page, 11020, "A", "") || !TGlobal.HaveRight(Page, 11020, "M", ""))
+            {
+                Page.ClientScript.RegisterStartupScript(GetType(), "ee", "<script language=javascript>alert('对不起！您没有权限...');</script>");
+                return;
+            }
             string sobjID = dgWorker.DataKeys[dgWorker.SelectedIndex].ToString();//对象id
             if (new TRight().SaveForObj(sobjID, sModelID, sOpFlag, sRaFlag, "W", Convert.ToInt32(ddlModel.SelectedValue)))
             {                
