@@ -28,6 +28,11 @@ using Com.Beldador.Storage;
 
         private void btnSave_Click(object sender, System.Web.UI.ImageClickEventArgs e)
         {
+            if (!TGlobal.HaveRight(Page, 11021, "A", "") || !TGlobal.HaveRight(Page, 11021, "M", ""))
+            {
+                Page.ClientScript.RegisterStartupScript(GetType(), "ee", "<script language=javascript>alert('对不起！您没有权限...');</script>");
+                return;
+            }
             string sModelID = "";
             string sOpFlag = "", sRaFlag = "";
             string sOp, sRa;
@@ -128,5 +133,6 @@ using Com.Beldador.Storage;
                 _DispModel();
             }
             lblResult.Text = "";
+            ISPower();
         }
     }
