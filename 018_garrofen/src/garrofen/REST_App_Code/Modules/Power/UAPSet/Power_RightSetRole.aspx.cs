@@ -33,6 +33,11 @@ using ZDClass;
 
         private void btnSave_Click(object sender, System.Web.UI.ImageClickEventArgs e)
         {
+            if (!TGlobal.HaveRight(Page, 11019, "A", "") || !TGlobal.HaveRight(Page, 11019, "M", ""))
+            {
+                Page.ClientScript.RegisterStartupScript(GetType(), "ee", "<script language=javascript>alert('对不起！您没有权限...');</script>");
+                return;
+            }
             string sModelID = "";
             string sOpFlag = "", sRaFlag = "";
             string sOp, sRa;
@@ -134,6 +139,7 @@ using ZDClass;
         }
         private void Page_Load(object sender, System.EventArgs e)
         {
+            ISPower();
             if (!IsPostBack)
             {
                 this.btnClose.Attributes.Add("onclick", "window.close();");
