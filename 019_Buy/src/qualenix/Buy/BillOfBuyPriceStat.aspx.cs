@@ -14,7 +14,7 @@ using C1.Win.C1Chart;
 public partial class Buy_BillOfBuyPriceStat : PageBase
 {
     ZDClass.Tools kt = new ZDClass.Tools();
-    public static DataView dv;
+    public DataView dv;
 
     protected override void OnInit(EventArgs e)
     {
@@ -78,6 +78,7 @@ public partial class Buy_BillOfBuyPriceStat : PageBase
                 {
                     if (SeriesIndex == 0)
                     {
+                        dv = new DataView(GetDataSet().Tables[0]);
                         MiviTo1.Footer.Text = "当前数据是：" + dv[pointIndex]["Price"].ToString();
                     }
                     gIndex = pointIndex;
