@@ -127,7 +127,7 @@ System.Web.SessionState.IRequiresSessionState
 					}
 					if(dm.DocUrl!="")
 					{
-						lbImg.Text=lbImg.Text+"&nbsp;&nbsp;&nbsp;<a target=_blank href='../AdminCenter/"+this.path+"/"+strUrl[m]+"'><img src='"+strSrc+"' border=0></a>&nbsp;"+strUrl[m]+"";  
+						lbImg.Text=lbImg.Text+"&nbsp;&nbsp;&nbsp;<a target=_blank href='../AdminCenter/"+this.path+"/"+Server.HtmlEncode(strUrl[m])+"'><img src='"+strSrc+"' border=0></a>&nbsp;"+Server.HtmlEncode(strUrl[m])+"";  
 					}
 					else
 					{
