@@ -54,7 +54,7 @@ System.Web.SessionState.IRequiresSessionState
 	}
 	#endregion
 	private Com.Beldador.Storage.TDocMain dm=new Com.Beldador.Storage.TDocMain();
-	static int rflag; 
+	int rflag { get { return ViewState["rflag"]==null?0:(int)ViewState["rflag"]; } set { ViewState["rflag"]=value; } }
 	private void Page_Load(object sender, System.EventArgs e)
 	{
 		// 在此处放置用户代码以初始化页面
@@ -126,6 +126,8 @@ System.Web.SessionState.IRequiresSessionState
 			sel=sel+" AND Object LIKE '%"+txObject.Text.Replace("'","''")+"%'";
 		sel=sel+" AND RevName='"+Session["EmpName"].ToString().Replace("'","''")+"'";	
 		int totalrecords=1;
+		KProcPage1.CurrentPageIndex=1;
+		ViewState["sel"]=sel;
 		KProcPage1.ConnDs=(System.Data.DataSet)dm.GetRSearchPages(sel,KProcPage1.CurrentPageIndex,out totalrecords);		
 		KProcPage1.Pages=totalrecords;
 		KProcPage1.ControlToPaginate="KDataGrid1";
@@ -163,7 +165,7 @@ System.Web.SessionState.IRequiresSessionState
 		btnWaitRev.ImageUrl="../Images/41.gif" ;
 		btnAlreadyRev.ImageUrl="../Images/31.gif" ;
 		KDataGrid1.Columns[10].Visible=false;//是否返回可见
-		rflag=1;
+		rflag=5;
 		int totalrecords=1;		
 		KProcPage1.CurrentPageIndex=1;			
 		KProcPage1.ConnDs=(System.Data.DataSet)dm.GetDepPages(KProcPage1.CurrentPageIndex,out totalrecords,txdep.Value);		
@@ -204,9 +206,25 @@ System.Web.SessionState.IRequiresSessionState
 	{
 
 		KProcPage1.CurrentPageIndex = e.NewPageIndex;
-		if(rflag==3 || rflag==4)//所有公文
+		if(rflag==3)//所有公文
 		{
 			PageBind();
+		}
+		else if(rflag==4)//查询结果
+		{
+			int totalrecords=1;
+			KProcPage1.ConnDs=(System.Data.DataSet)dm.GetRSearchPages((string)ViewState["sel"],KProcPage1.CurrentPageIndex,out totalrecords);
+			KProcPage1.Pages=totalrecords;
+			KProcPage1.ControlToPaginate="KDataGrid1";
+			KProcPage1.BindPager();
+		}
+		else if(rflag==5)//部门公文
+		{
+			int totalrecords=1;
+			KProcPage1.ConnDs=(System.Data.DataSet)dm.GetDepPages(KProcPage1.CurrentPageIndex,out totalrecords,txdep.Value);
+			KProcPage1.Pages=totalrecords;
+			KProcPage1.ControlToPaginate="KDataGrid1";
+			KProcPage1.BindPager();
 		}
 		else if(rflag==1)//已经签收
 		{
@@ -258,7 +276,7 @@ System.Web.SessionState.IRequiresSessionState
 				}
  				e.Item.Attributes.Add("onClick","document.all.txTemp.value='"+revid+"';OnGridFoucsClick( this );");
 				//双击事件
-				if(rflag==1)
+				if(rflag==1 || rflag==5)
 				{
 					e.Item.Attributes.Add("onDblClick","OnSeeDbClick( this,'../Css/modalWin.htm?page=../AdminCenter/seereceive.aspx?revid="+revid+"',1000,640,'txReturn');");
 				}
