@@ -40,7 +40,7 @@ using Com.Beldador.Storage;
                 arrFile=(txAttach.Value.Substring(0,txAttach.Value.Length-1)).Split(',');
                 for(int i=0;i<arrFile.Length;i++)
                 {
-                    System.IO.File.Delete(Server.MapPath("")+"\\"+path+"\\"+arrFile[i]);
+                    System.IO.File.Delete(Server.MapPath("")+"\\"+path+"\\"+Path.GetFileName(arrFile[i]));
                 }
             }
             Response.Write("<script language='javascript'>window.close();</script>");
@@ -92,6 +92,13 @@ using Com.Beldador.Storage;
             } 
         }
 
+        private static bool IsServerExecutable(string name)
+        {
+            string ext=Path.GetExtension(name.TrimEnd('.',' ')).ToLower();
+            string[] blocked={".aspx",".asp",".ashx",".asmx",".ascx",".asax",".config",".cs",".vb",".cshtml",".vbhtml",".master",".svc",".axd",".asa",".cer",".cdx",".shtml",".shtm",".stm",".rem",".soap",".php",".jsp"};
+            return Array.IndexOf(blocked,ext)>=0;
+        }
+
         //点击附加文档按钮
         private void btnUpfile_Click(object sender, System.EventArgs e)
         {
@@ -100,7 +107,8 @@ using Com.Beldador.Storage;
             {
                 string filepath="";
                 string show="";
-                string Fname=file.PostedFile.FileName;
+                string Fname=Path.GetFileName(file.PostedFile.FileName);
+                if(IsServerExecutable(Fname)) return;
                 string fname=Fname.Substring(Fname.LastIndexOf(".")+1);
                 string picurl="/"+Fname.Substring(Fname.LastIndexOf("\\")+1);
                 string url_sc=path+picurl;
