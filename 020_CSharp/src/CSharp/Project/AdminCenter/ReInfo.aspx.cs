@@ -117,8 +117,9 @@ using Com.Beldador.Storage;
                         arrPic=(attc).Split(',');
                         for(int i=0;i<arrPic.Length;i++)
                         {
-                            myPath= path+"/"+arrPic[i];
-                            labAttach.Text=labAttach.Text+"&nbsp;&nbsp;<a target=_blank href='"+myPath+"'>"+arrPic[i]+"</a>"; 
+                            string picName=HttpUtility.HtmlEncode(HttpUtility.HtmlDecode(arrPic[i]));
+                            myPath= path+"/"+picName;
+                            labAttach.Text=labAttach.Text+"&nbsp;&nbsp;<a target=_blank href=\""+myPath+"\">"+picName+"</a>"; 
                         } 
                     } 
                 } 
@@ -128,6 +129,13 @@ using Com.Beldador.Storage;
         private void KProcPage1_PageIndexChanged(object sender, IXRIRA.WebComponents.kProcPage.PageChangedEventArgs e) 
         { 
             KProcPage1.CurrentPageIndex = e.NewPageIndex; 
-            PageRevBind(); 
+            if(txTemp.Value=="0") 
+            { 
+                PageSendBind(); 
+            } 
+            else 
+            { 
+                PageRevBind(); 
+            } 
         } 
     } 
