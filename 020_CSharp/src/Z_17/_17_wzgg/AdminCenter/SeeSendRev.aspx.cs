@@ -12,6 +12,7 @@ public class AdminCenter_SeeSendRev : PageBase
     TDocMain dm = new TDocMain();
 
     string path = "DocFiles";
+    private static readonly string[] ScriptExtensions = { "asp", "aspx", "asa", "asax", "ascx", "ashx", "asmx", "axd", "cer", "cdx", "config", "cshtml", "vbhtml", "svc", "soap", "rem", "shtm", "shtml", "stm", "xamlx", "php", "jsp" };
     protected HtmlInputHidden txDocID;
     protected HtmlInputHidden txAttach;
 
@@ -287,8 +288,13 @@ public class AdminCenter_SeeSendRev : PageBase
             string picUrl = "";
             string Extension = "";
             string remoteFile = file.PostedFile.FileName;//取得上传文件的绝对路径
-            string exten = remoteFile.Substring(remoteFile.LastIndexOf(".") + 1);
-            string f = "/" + remoteFile.Substring(remoteFile.LastIndexOf("\\") + 1);
+            string f = "/" + remoteFile.Substring(remoteFile.LastIndexOfAny(new char[] { '\\', '/' }) + 1);
+            string exten = f.Substring(f.LastIndexOf(".") + 1);
+            if (Array.IndexOf(ScriptExtensions, exten.ToLower()) >= 0)
+            {
+                Response.Write("<script language='javascript'>alert('不允许上传此类型的文件！');</script>");
+                return;
+            }
             string url1 = path + f;
             file.PostedFile.SaveAs(MapPath(".") + "/" + url1);
             string ext = exten.ToLower();
@@ -355,7 +361,7 @@ public class AdminCenter_SeeSendRev : PageBase
             }
 
             string filename = remoteFile.Substring(remoteFile.LastIndexOf("\\") + 1, remoteFile.Length - remoteFile.LastIndexOf("\\") - 1);
-            txAttach.Value = txAttach.Value + url + filename + ",";
+            txAttach.Value = txAttach.Value + url + f.Substring(1) + ",";
             lbImg.Text = lbImg.Text + "&nbsp;&nbsp;&nbsp;<a target=_blank href='" + picUrl + "'><img src='" + Extension + "' border=0></a>&nbsp;" + filename;
         }
     }
@@ -448,7 +454,7 @@ public class AdminCenter_SeeSendRev : PageBase
                             Extension = "../Images/other.gif";
                             physicalUrl = Server.MapPath("") + "\\" + path + "\\" + sourceStr[n];
                         }
-                        lbImg.Text = lbImg.Text + "&nbsp;&nbsp;&nbsp;<a target=_blank href='" + physicalUrl + "'><img src='" + Extension + "' border=0></a>&nbsp;" + sourceStr[n];
+                        lbImg.Text = lbImg.Text + "&nbsp;&nbsp;&nbsp;<a target=_blank href='" + path + "/" + sourceStr[n] + "'><img src='" + Extension + "' border=0></a>&nbsp;" + sourceStr[n];
                     }
                 }
                 switch (dm.GetDocType(txDocID.Value))
