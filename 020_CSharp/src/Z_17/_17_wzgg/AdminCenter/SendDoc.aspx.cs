@@ -97,7 +97,7 @@ public class AdminCenter_SendDoc : PageBase
             strfile = txAttach.Value.Substring(0, txAttach.Value.Length - 1).Split(',');
             for (n = 0; n < strfile.Length; n++)
             {
-                System.IO.File.Delete(Server.MapPath("") + "\\" + DocPath + "\\" + strfile[n]);
+                System.IO.File.Delete(Server.MapPath("") + "\\" + DocPath + "\\" + System.IO.Path.GetFileName(strfile[n]));
             }
         }
         Response.Write("<script language='javascript'>window.close();</script>");
@@ -323,8 +323,12 @@ public class AdminCenter_SendDoc : PageBase
         {
             string picUrl = "";
             string Extension = "";
-            string remoteFile = file.PostedFile.FileName;//取得上传文件的绝对路径
+            string remoteFile = System.IO.Path.GetFileName(file.PostedFile.FileName).TrimEnd('.', ' ');//取得上传文件的文件名
             string exten = remoteFile.Substring(remoteFile.LastIndexOf(".") + 1).ToLower();
+            if (remoteFile == "" || IsServerExecutable(exten))
+            {
+                return;
+            }
             string f = "/" + remoteFile.Substring(remoteFile.LastIndexOf("\\") + 1);
             string url1 = path + f;
             file.PostedFile.SaveAs(MapPath(".") + "/" + url1);
@@ -382,5 +386,11 @@ public class AdminCenter_SendDoc : PageBase
             txAttach.Value = txAttach.Value + url + filename + ",";
             lbImg.Text = lbImg.Text + "&nbsp;&nbsp;&nbsp;<a target=_blank href='" + picUrl + "'><img src='" + Extension + "' border=0></a>&nbsp;" + filename;
         }
+    }
+
+    private static bool IsServerExecutable(string exten)
+    {
+        string[] blocked = { "aspx", "asp", "ashx", "asmx", "ascx", "asax", "axd", "config", "cshtml", "vbhtml", "svc", "shtml", "shtm", "stm", "cer", "asa", "cdx", "rem", "soap", "php", "cs", "vb" };
+        return Array.IndexOf(blocked, exten) >= 0;
     }
 }
