@@ -32,8 +32,6 @@ public partial class Config_tBaseDataTree : UserControlBase
             }
         }
 		TxtmValue.Text = "";
-
-		Response.Write("<script language=javascript>self.location.href=self.location.href</script>");
 	}
 	public void Data_save()
 	{
