@@ -97,7 +97,7 @@ public partial class Config_TDepartment : PageBase
             //部门
             if (Request.Params["pid"] != null)
             {
-                Label1.Text = Request.Params["pname"].ToString() + "部门列表";
+                Label1.Text = HttpUtility.HtmlEncode(Request.Params["pname"].ToString()) + "部门列表";
                 TreeView1.TableName = "tDepartment";
                 TreeView1.ParentIDColName = "ParentDeptID";
                 TreeView1.IDColName = "DeptID";
