@@ -92,7 +92,7 @@ public partial class Config_TEmployee : PageBase
         TreeView2.IsChild = true;
         TreeView2.ParentTableColName = "CompID";
         TreeView2.ParentTableColValue = lbComID.Text;
-        TreeView2.ParentTableColTxt = lbComName.Text;
+        TreeView2.ParentTableColTxt = HttpUtility.HtmlDecode(lbComName.Text);
         TreeView2.MyUrl = "TEmployee.aspx";      
     }
     private void DeptStart()
@@ -155,6 +155,7 @@ public partial class Config_TEmployee : PageBase
             else
             {
                 Response.Write("<script language=javascript>alert('对不起！你没有权限...');window.close();</script>");
+                Response.End();
                 return;
             }         
         }
@@ -208,12 +209,12 @@ public partial class Config_TEmployee : PageBase
             }
             if (Request.Params["pname"] != null)
             {
-                Label1.Text = Request.Params["pname"].ToString() + "部门列表";
-                lbComName.Text = Request.Params["pname"].ToString();
+                Label1.Text = HttpUtility.HtmlEncode(Request.Params["pname"].ToString()) + "部门列表";
+                lbComName.Text = HttpUtility.HtmlEncode(Request.Params["pname"].ToString());
              }          
             if (Request.Params["cname"] != null)
             {
-                lbEmpName.Text = Request.Params["cname"].ToString();
+                lbEmpName.Text = HttpUtility.HtmlEncode(Request.Params["cname"].ToString());
             }         
             CompTree();
             if (Convert.ToInt32(lbComID.Text) > 0 && Convert.ToInt32(lbEmpID.Text) > 0)
