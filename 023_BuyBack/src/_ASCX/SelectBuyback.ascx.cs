@@ -65,7 +65,8 @@ public class BuyBack_ASCX_SelectBuyBack :UserControlBase
             {
                 lblCaption.Text = lblCaption.Text + "<font color='red'>(配件)</font>";
             }
-            this.lblBackType.Text= "<A href='SelectBillOfBuyBack.aspx?ProcType=" + GoodsType + "'><font color='#ff9933'>按采购单退货</font></A>&nbsp;|&nbsp;<A href='SelectBuyBack.aspx?ProcType=" + GoodsType + "'><font color='#ff9933'>按供应商退货</font></A>";
+            string encodedGoodsType = System.Web.HttpUtility.HtmlAttributeEncode(System.Web.HttpUtility.UrlEncode(GoodsType ?? ""));
+            this.lblBackType.Text= "<A href='SelectBillOfBuyBack.aspx?ProcType=" + encodedGoodsType + "'><font color='#ff9933'>按采购单退货</font></A>&nbsp;|&nbsp;<A href='SelectBuyBack.aspx?ProcType=" + encodedGoodsType + "'><font color='#ff9933'>按供应商退货</font></A>";
 
         }
        String tmpStrScript;
@@ -180,6 +181,8 @@ public class BuyBack_ASCX_SelectBuyBack :UserControlBase
 
     private void btnSearch_Click(object sender, System.Web.UI.ImageClickEventArgs e)
     {
+        ViewState["CurrentPageIndex"] = "1";
+        Pager.CurrentPageIndex = 1;
         MultiList();
     }
 
