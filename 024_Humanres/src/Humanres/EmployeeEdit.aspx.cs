@@ -225,7 +225,7 @@ using BusinessClass;
 		{
 			string tt=file.PostedFile.FileName;   
 			string kz=tt.Substring(tt.LastIndexOf(".")+1);
-			string name=txEmpNO.Text+"."+kz;        
+			string name=System.IO.Path.GetFileName(txEmpNO.Text)+"."+kz;        
 			string DBname="/"+path+"/"+name;
 			if (kz!="jpg" && kz!="gif" && kz!="png" )
 			{
