@@ -140,7 +140,7 @@ public partial class Humanres_SelectCompEmployee : PageBase
 		dv.Table = db.SelectDataBase("select e.*,d.DeptName from tCompanyEmployee e,tDepartment d where e.EmpID="+SqlNumber(EmpID)+"  and e.DeptID=d.DeptID").Tables[0];
 		retDeptID=dv[0]["EmpID"]+"|"+dv[0]["EmpNo"]+"|"+dv[0]["EmpName"]+"|"+dv[0]["Sex"]+"|"+dv[0]["Birthday"]+"|"+dv[0]["Address"]+"|"+dv[0]["Mobile"]+"|"+dv[0]["DeptID"]+
 			"|"+dv[0]["TypeID"]+"|"+dv[0]["IdentyNum"]+"|"+dv[0]["Posts"]+"|"+dv[0]["DeptName"];
-		return "window.returnValue=\""+retDeptID+"\";window.close();";
+		return "window.returnValue=\""+HttpUtility.HtmlAttributeEncode(HttpUtility.JavaScriptStringEncode(retDeptID))+"\";window.close();";
 	}
 
 	#region Web 窗体设计器生成的代码
@@ -170,7 +170,10 @@ public partial class Humanres_SelectCompEmployee : PageBase
 	private void KProcPage1_PageIndexChanged(object sender, IXRIRA.WebComponents.kProcPage.PageChangedEventArgs e)
 	{
 		KProcPage1.CurrentPageIndex=e.NewPageIndex;
-		PageBind();
+		if(txNO.Text!="" || txEName.Text!="")
+			BtnSerch_Click(sender,null);
+		else
+			PageBind();
 	}
 
 	private void PageBind()
@@ -242,7 +245,7 @@ public partial class Humanres_SelectCompEmployee : PageBase
 				dv[0]["Address"] + "|"+
 				dv[0]["Mobile"]; 
 
-			Response.Write ("<script language='javascript'>var proList='"+EmpInfo+"';window.returnValue=proList;window.close();</script>");  
+			Response.Write ("<script language='javascript'>var proList='"+HttpUtility.JavaScriptStringEncode(EmpInfo)+"';window.returnValue=proList;window.close();</script>");  
 		}
 		else
 		{
@@ -253,7 +256,7 @@ public partial class Humanres_SelectCompEmployee : PageBase
 				return; 
 			}
 			EmpInfo=Request.Form["chkID"].ToString();
-			Response.Write ("<script language='javascript'>var proList='"+EmpInfo+"';window.returnValue=proList;window.close();</script>");
+			Response.Write ("<script language='javascript'>var proList='"+HttpUtility.JavaScriptStringEncode(EmpInfo)+"';window.returnValue=proList;window.close();</script>");
 		}
 	}
 	private void BtnSerch_Click(object sender, System.Web.UI.ImageClickEventArgs e)
