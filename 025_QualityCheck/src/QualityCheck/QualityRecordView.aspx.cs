@@ -139,7 +139,8 @@ public class QualityCheck_QualityRecordView : PageBase
     private void PageBind()
     {
         int pages = 1;
-        KProcPage1.ConnDs = (DataSet)qcr.GetPages(SelWhere, KProcPage1.CurrentPageIndex, out pages);
+        string where = ViewState["SelWhere"] as string ?? "";
+        KProcPage1.ConnDs = (DataSet)qcr.GetPages(where, KProcPage1.CurrentPageIndex, out pages);
 
         KProcPage1.Pages = pages;
         KProcPage1.ControlToPaginate = "KDataGrid1";
@@ -180,6 +181,8 @@ public class QualityCheck_QualityRecordView : PageBase
             }
         }
         SelWhere = where;
+        ViewState["SelWhere"] = where;
+        KProcPage1.CurrentPageIndex = 1;
         PageBind();
     }
     #endregion
@@ -187,6 +190,12 @@ public class QualityCheck_QualityRecordView : PageBase
     //删除按钮
     private void DelImageButton_Click(object sender, System.Web.UI.ImageClickEventArgs e)
     {
+        if (!TGlobal.HaveRight(this.Page, 21002, "D", ""))
+        {
+            ZDClass.Tools.ShowMessage(KPopupWin1, "提示", "对不起！您没有权限...", 300, 240);
+            PageBind();
+            return;
+        }
         if (this.txTemp.Value == "")
         {
             ZDClass.Tools.ShowMessage(KPopupWin1, "提示", "请选择单据！", 300, 240);
