@@ -179,6 +179,11 @@ public class QualityCheck_QualityStandard : PageBase
     //删除按钮
     private void DelImageButton_Click(object sender, System.Web.UI.ImageClickEventArgs e)
     {
+        if (!TGlobal.HaveRight(this.Page, 21001, "D", ""))
+        {
+            ZDClass.Tools.ShowMessage(KPopupWin1, "提示", "对不起！您没有权限...", 300, 200);
+            return;
+        }
         if ((this.txTemp.Value == "") || (this.txTemp.Value == null))
         {
             ZDClass.Tools.ShowMessage(KPopupWin1, "提示", "请选择质检标准！", 300, 200);
@@ -218,13 +223,22 @@ public class QualityCheck_QualityStandard : PageBase
     private void KProcPage1_PageIndexChanged(object sender, IXRIRA.WebComponents.kProcPage.PageChangedEventArgs e)
     {
         this.KProcPage1.CurrentPageIndex=e.NewPageIndex ;
-        this.PageBind(false);
+        if (ViewState["SearchText"] != null)
+        {
+            int pages=1;
+            KProcPage1.ConnDs = (System.Data.DataSet)qcs.GetSerchPages((string)ViewState["SearchText"], KProcPage1.CurrentPageIndex, out pages);
+            KProcPage1.Pages=pages;
+            KProcPage1.BindPager();
+            return;
+        }
+        this.PageBind(string.IsNullOrEmpty(this.txProjectID.Value));
     }
     #endregion
 
     #region PageBind
     private void PageBind(bool pare)
     {
+        ViewState["SearchText"] = null;
         int pages=1;
         if (pare)
         {
@@ -245,6 +259,8 @@ public class QualityCheck_QualityStandard : PageBase
     private void SearchImageButton_Click(object sender, System.Web.UI.ImageClickEventArgs e)
     {
         int pages=1;
+        ViewState["SearchText"] = txInputCP.Text;
+        KProcPage1.CurrentPageIndex = 1;
         KProcPage1.ConnDs = (System.Data.DataSet)qcs.GetSerchPages(txInputCP.Text, KProcPage1.CurrentPageIndex, out pages);
         KProcPage1.Pages=pages;
         KProcPage1.BindPager();
