@@ -92,7 +92,7 @@ public class QualityCheck_SelectQualityStandard : PageBase
             ZDClass.Tools.ShowMessage(KPopupWin1, "提示", "请选择质检标准！", 300, 200);
             return;
         }
-        proList = Request.Form["chkID"].ToString();
+        proList = Request.Form["chkID"].ToString().Replace("\\", "\\\\").Replace("'", "\\'").Replace("\"", "\\\"").Replace("<", "\\x3c").Replace(">", "\\x3e").Replace("\r", "\\r").Replace("\n", "\\n").Replace("\u2028", "\\u2028").Replace("\u2029", "\\u2029");
         Response.Write("<script language='javascript'>var proList='" + proList + "';window.returnValue=proList;window.close();</script>"); //返回值
     }
 
@@ -157,7 +157,14 @@ public class QualityCheck_SelectQualityStandard : PageBase
     private void KProcPage1_PageIndexChanged(object sender, IXRIRA.WebComponents.kProcPage.PageChangedEventArgs e)
     {
         this.KProcPage1.CurrentPageIndex=e.NewPageIndex ;
-        PageBind(false); //bind  dataTable
+        if (ViewState["SearchMode"] != null)
+        {
+            SearchImageButton_Click(sender, null);
+        }
+        else
+        {
+            PageBind(string.IsNullOrEmpty(txProjectID.Value)); //bind  dataTable
+        }
     }
     #endregion
 
@@ -185,6 +192,8 @@ public class QualityCheck_SelectQualityStandard : PageBase
     private void SearchImageButton_Click(object sender, System.Web.UI.ImageClickEventArgs e)
     {
         int pages=1;
+        if (e != null) KProcPage1.CurrentPageIndex = 1;
+        ViewState["SearchMode"] = true;
         KProcPage1.ConnDs=(System.Data.DataSet)db.ProcPages("SELECT ProjectID,CheckProject,CheckStandard,Memo FROM tQuantityCheckstandard WHERE CheckProject LIKE '"+txInputCP.Text.Replace("'", "''")+"%'","ProjectID","",KProcPage1.CurrentPageIndex,15,ref pages);
         KProcPage1.Pages=pages;
         KProcPage1.BindPager();
@@ -196,6 +205,7 @@ public class QualityCheck_SelectQualityStandard : PageBase
     {
         TreeNode tn = TreeView1.GetNodeFromIndex(e.NewNode);
         this.txProjectID.Value = tn.NodeData;
+        ViewState.Remove("SearchMode");
         PageBind(false);
     }
 }
