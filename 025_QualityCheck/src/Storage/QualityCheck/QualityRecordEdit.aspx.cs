@@ -10,8 +10,8 @@ public partial class QualityCheck_QualityRecordEdit : PageBase
 {
     TQualityCheckRecord qcr = new TQualityCheckRecord();
     TQualityCheckRecordDetail qcrd = new TQualityCheckRecordDetail();
-    static DataSet dsDetail = new DataSet();
-    static DataTable dtDetail = new DataTable();
+    DataSet dsDetail = new DataSet();
+    DataTable dtDetail = new DataTable();
 
     #region Web 窗体设置器生成的代码
 
@@ -49,6 +49,11 @@ public partial class QualityCheck_QualityRecordEdit : PageBase
 
     private void Page_Load(object sender, System.EventArgs e)
     {
+        if (IsPostBack && ViewState["dsDetail"] != null)
+        {
+            dsDetail = (DataSet)ViewState["dsDetail"];
+            dtDetail = dsDetail.Tables[0];
+        }
         if (!IsPostBack)
         {
             labSheetName.Text = TGlobal.Name_QualityRecord;
@@ -118,6 +123,7 @@ public partial class QualityCheck_QualityRecordEdit : PageBase
 
                 dsDetail = qcrd.GetDetailPages("0").Copy();
                 dtDetail = dsDetail.Tables[0];
+                ViewState["dsDetail"] = dsDetail;
                 KDataGrid1.ConnDs = dsDetail;
                 KDataGrid1.BindGrid();
             }
@@ -462,6 +468,7 @@ public partial class QualityCheck_QualityRecordEdit : PageBase
                 DataView dv;
                 int i;
                 DataRow dr;
+                SaveToTemp();
                 string[] strSplit = txTemp.Value.Split(new Char[] { ',' });
 
                 dv = new DataView();
