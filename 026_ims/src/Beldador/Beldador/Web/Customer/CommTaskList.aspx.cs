@@ -49,9 +49,9 @@ public partial class Customer_CommTaskList : PageBase
             //查询条件初始化
             WhereMethod();
 
-            TaskBind();
-
             ISPower();
+
+            TaskBind();
         }
         if (PG.Text == "ok")
         {
@@ -126,7 +126,7 @@ public partial class Customer_CommTaskList : PageBase
             else
             {
                 Response.Write("<script language=javascript>alert('对不起！你没有权限...');window.close();</script>");
-                return;                
+                Response.End();
             }
         }
         if (!TGlobal.HaveRight(Page, 19002, "A", ""))//保存
@@ -177,6 +177,11 @@ public partial class Customer_CommTaskList : PageBase
     private void IButDel_Click(object sender, System.Web.UI.ImageClickEventArgs e)
     {
         string strID = "";
+        if (!TGlobal.HaveRight(Page, 19002, "D", ""))
+        {
+            Response.Write("<script language=javascript>alert('对不起！您没有权限...');history.go(-1);</script>");
+            return;
+        }
         if (Request.Form["chkID"] == null)
         {
             Response.Write("<script language=javascript>alert('请选择你要删除的内容！');history.go(-1);</script>");
