@@ -35,8 +35,8 @@ public partial class Customer_BackShow : PageBase
         TSellPay olForm = new TSellPay();
         string Key = "PayMan,PayMoney,PayTime,RecvedMan,Memo,PayTypeID,Type,WriteMan,WriteTime,CustomerID";
         string Value = "'{0}',{1},'{2}','{3}','{4}',{5},{6},'{7}','{8}',{9}";
-        Value = string.Format(Value, Session["EmpName"].ToString(), tbBackMoney.Text.Replace("'", "''"), System.DateTime.Now.ToString(),
-                tbCustName.Text.Replace("'", "''"), "", CausalID, 2, Session["EmpName"].ToString(), System.DateTime.Now.ToString(), tbCustID.Text);
+        Value = string.Format(Value, Session["EmpName"].ToString(), Convert.ToDecimal(tbBackMoney.Text).ToString(System.Globalization.CultureInfo.InvariantCulture), System.DateTime.Now.ToString(),
+                tbCustName.Text.Replace("'", "''"), "", CausalID, 2, Session["EmpName"].ToString(), System.DateTime.Now.ToString(), Convert.ToInt64(tbCustID.Text));
         if (olForm.Add(Key, Value) == 0)
         {
             Response.Write("<script langauge=javascript>alert('冲帐成功！');window.returnValue='ok';window.close();</script>");
@@ -62,6 +62,11 @@ public partial class Customer_BackShow : PageBase
 
     private void ibtnDel_Click(object sender, System.Web.UI.ImageClickEventArgs e)
     {
+        if (!TGlobal.HaveRight(this.Page, 19007, "D", ""))
+        {
+            Response.Write("<script language=javascript>alert('对不起！您没有权限...');</script>");
+            return;
+        }
         TPayRakeOff olForm = new TPayRakeOff(Convert.ToInt32(lbID.Text));
         if (olForm.Delete() == 0)
         {
