@@ -48,8 +48,8 @@ public partial class Customer_ContractEdit : PageBase
                 dpSureTime.Date = DateValue(cont.UnderwriteDate);
                 tbContent.Text = cont.Content;
                 tbMone.Text = cont.Memo;
-                lbSlave1.Text = cont.Adjunct1;
-                lbSlave2.Text = cont.Adjunct2;
+                lbSlave1.Text = HttpUtility.HtmlEncode(cont.Adjunct1);
+                lbSlave2.Text = HttpUtility.HtmlEncode(cont.Adjunct2);
             }
         }
     }
@@ -69,6 +69,8 @@ public partial class Customer_ContractEdit : PageBase
         return dDate == DateTime.MinValue ? "NULL" : "'" + dDate.ToString("yyyy-MM-dd") + "'";
     }
 
+    private static readonly string[] ScriptExts = { ".aspx", ".ashx", ".asmx", ".asax", ".ascx", ".master", ".axd", ".svc", ".rem", ".soap", ".xoml", ".xamlx", ".config", ".cs", ".vb" };
+
     // 保存附件到 Customer/Slave，返回文件名；未选择文件时返回原附件名
     private string SaveSlave(System.Web.UI.HtmlControls.HtmlInputFile file, string sOld)
     {
@@ -76,7 +78,11 @@ public partial class Customer_ContractEdit : PageBase
         {
             return sOld;
         }
-        string sName = Path.GetFileName(file.PostedFile.FileName.Replace("\\", "/"));
+        string sName = Path.GetFileName(file.PostedFile.FileName.Replace("\\", "/")).TrimEnd('.', ' ');
+        if (Array.IndexOf(ScriptExts, Path.GetExtension(sName).ToLowerInvariant()) >= 0)
+        {
+            return sOld;
+        }
         file.PostedFile.SaveAs(Path.Combine(Server.MapPath("Slave"), sName));
         return sName;
     }
@@ -95,8 +101,8 @@ public partial class Customer_ContractEdit : PageBase
             Response.Write("<script language=javascript>alert('请输入正确的金额！');history.go(-1);</script>");
             return;
         }
-        string sAdjunct1 = SaveSlave(fileSlave1, lbSlave1.Text);
-        string sAdjunct2 = SaveSlave(fileSlave2, lbSlave2.Text);
+        string sAdjunct1 = SaveSlave(fileSlave1, HttpUtility.HtmlDecode(lbSlave1.Text));
+        string sAdjunct2 = SaveSlave(fileSlave2, HttpUtility.HtmlDecode(lbSlave2.Text));
         int iResult;
         if (lbID.Text == "")
         {
