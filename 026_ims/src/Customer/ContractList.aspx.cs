@@ -37,30 +37,30 @@ public partial class Customer_ContractList : PageBase
         {
             if (dpStartDate.Date.ToString().Trim() != DateTime.MinValue.ToString() && dpEndDate.Date.ToString().Trim() != DateTime.MinValue.ToString())
             {
-                WhereStr = WhereStr + " and StartDate>'" + dpStartDate.Date + "' and StartDate<'" + dpEndDate.Date + "'"; ;
+                WhereStr = WhereStr + " and StartDate>='" + dpStartDate.Date + "' and StartDate<'" + dpEndDate.Date.AddDays(1) + "'"; ;
             }
             else if (dpStartDate.Date.ToString().Trim() != DateTime.MinValue.ToString() && dpEndDate.Date.ToString().Trim() == DateTime.MinValue.ToString())
             {
-                WhereStr = WhereStr + " and StartDate>'" + dpStartDate.Date + "'";
+                WhereStr = WhereStr + " and StartDate>='" + dpStartDate.Date + "'";
             }
             else if (dpStartDate.Date.ToString().Trim() == DateTime.MinValue.ToString() && dpEndDate.Date.ToString().Trim() != DateTime.MinValue.ToString())
             {
-                WhereStr = WhereStr + " and StartDate<'" + dpEndDate.Date + "'";
+                WhereStr = WhereStr + " and StartDate<'" + dpEndDate.Date.AddDays(1) + "'";
             }
         }
         else
         {
             if (dpStartDate.Date.ToString().Trim() != DateTime.MinValue.ToString() && dpEndDate.Date.ToString().Trim() != DateTime.MinValue.ToString())
             {
-                WhereStr = WhereStr + " and EndDate>'" + dpStartDate.Date + "' and EndDate<'" + dpEndDate.Date + "'";;
+                WhereStr = WhereStr + " and EndDate>='" + dpStartDate.Date + "' and EndDate<'" + dpEndDate.Date.AddDays(1) + "'";;
             }
             else if (dpStartDate.Date.ToString().Trim() != DateTime.MinValue.ToString() && dpEndDate.Date.ToString().Trim() == DateTime.MinValue.ToString())
             {
-                WhereStr = WhereStr + " and EndDate>'" + dpStartDate.Date + "'";
+                WhereStr = WhereStr + " and EndDate>='" + dpStartDate.Date + "'";
             }
             else if (dpStartDate.Date.ToString().Trim() == DateTime.MinValue.ToString() && dpEndDate.Date.ToString().Trim() != DateTime.MinValue.ToString())
             {
-                WhereStr = WhereStr + " and EndDate<'" + dpEndDate.Date + "'";
+                WhereStr = WhereStr + " and EndDate<'" + dpEndDate.Date.AddDays(1) + "'";
             }
         }
         ViewState["WhereStr"] = WhereStr;
@@ -95,6 +95,8 @@ public partial class Customer_ContractList : PageBase
 
     private void IButDel_Click(object sender, System.Web.UI.ImageClickEventArgs e)
     {
+        if (!TGlobal.HaveRight(this.Page, 19004, "D", ""))
+            return;
         string strID = "";
         if (Request.Form["chkID"] == null)
         {
@@ -147,7 +149,10 @@ public partial class Customer_ContractList : PageBase
             if (Session["EmpID"] == null)
                 Response.Redirect(TGlobal.C_Error_Page);
             else
+            {
                 Response.Write("<script language=javascript>alert('对不起！你没有权限...');window.close();</script>");
+                Response.End();
+            }
             return;
         }
         if (!TGlobal.HaveRight(this.Page, 19004, "A", ""))
@@ -181,9 +186,9 @@ public partial class Customer_ContractList : PageBase
             this.IButDel.Attributes.Add("onclick", "return confirm('确定要删除？')");
             dpStartDate.Date = DateTime.Parse("0001-1-1 0:00:00");
             dpEndDate.Date = DateTime.Parse("0001-1-1 0:00:00");
+            this.ISPower();
             WhereMethod();           
             ContBind();
-            this.ISPower();
         }
         if (PG.Text == "ok")
         {
