@@ -130,8 +130,21 @@ public partial class Customer_CustMobileSea : PageBase
             {
                 strcust2 = strcust2.Substring(0, strcust2.Length - 1);
             }
-            Response.Write("<script language=javascript>var proList='" + strcust2 + "';window.returnValue=proList;window.close();</script>"); 
+            Response.Write("<script language=javascript>var proList='" + JsEscape(strcust2) + "';window.returnValue=proList;window.close();</script>"); 
         }
+    }
+
+    private static string JsEscape(string s)
+    {
+        StringBuilder sb = new StringBuilder();
+        foreach (char c in s)
+        {
+            if (c == '\\' || c == '\'' || c == '"' || c == '<' || c == '>' || c == '&' || c < ' ' || c == '\u2028' || c == '\u2029')
+                sb.AppendFormat("\\u{0:x4}", (int)c);
+            else
+                sb.Append(c);
+        }
+        return sb.ToString();
     }
 
     private static string SafeIdList(string ids)
