@@ -83,6 +83,11 @@ public partial class Customer_CustRakeList : PageBase
     #region ------------删除-------------
     private void IButDel_Click(object sender, System.Web.UI.ImageClickEventArgs e)
     {
+        if (!TGlobal.HaveRight(this.Page, 19002, "D", ""))
+        {
+            Response.Write("<script language=javascript>alert('对不起！您没有权限...');history.go(-1);</script>");
+            return;
+        }
 
         string strtask = "";
         if (Request.Form["chkID"] == null)
