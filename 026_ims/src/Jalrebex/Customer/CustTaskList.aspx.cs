@@ -85,6 +85,11 @@ public partial class Customer_CustTaskList : PageBase
     {
 
         string strtask = "" ;
+        if(!TGlobal.HaveRight(this.Page ,19002,"D",""))
+        {
+            Response.Write("<script language=javascript>alert('对不起！您没有权限...');history.go(-1);</script>");
+            return;
+        }
         if(Request.Form["chkID"]==null)
         {
 
