@@ -124,6 +124,11 @@ public partial class Customer_SelledHelp : PageBase
 	#region ---------删除帮助记录-------
 	private void ibtnDel_Click(object sender, System.Web.UI.ImageClickEventArgs e)
 	{
+		if(!TGlobal.HaveRight(this.Page ,19005,"D",""))
+		{
+			Response.Write("<script language=javascript>alert('对不起！您没有权限...');</script>");
+			return;
+		}
         TService = new TAfterService(Convert.ToInt32(lbID.Text));
 		if(TService.Delete()==0)
 		{
