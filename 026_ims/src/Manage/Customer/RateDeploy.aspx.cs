@@ -150,6 +150,15 @@ public partial class Customer_RateDeploy : PageBase
         objDT = (DataTable)this.ViewState["objDT"];
 
         TCompBase comTemp = new TCompBase("tRakeOffProduct", "CustomerID");
+        foreach (DataGridItem dgiCheck in this.dgPrice.Items)
+        {
+            double checkRate;
+            if (!double.TryParse((dgiCheck.FindControl("tbMoney") as TextBox).Text, NumberStyles.Float, CultureInfo.InvariantCulture, out checkRate))
+            {
+                Response.Write("<script language=javascript>" + "alert('[错误信息]配置失败！');</script>");
+                return;
+            }
+        }
         int result = comTemp.Delete("CustomerID=" + lbCustID.Text, 0);
         if (result != 0)
         {
