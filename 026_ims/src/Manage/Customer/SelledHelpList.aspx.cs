@@ -45,14 +45,14 @@ public partial class Customer_SelledHelpList : PageBase
         if (dpStartDate.Date.ToString().Trim() != DateTime.MinValue.ToString())
         {
             if (dpEndDate.Date.ToString().Trim() != DateTime.MinValue.ToString())
-                WhereStr = WhereStr + " and ServiceDate>'" + dpStartDate.Date + "' and ServiceDate<'" + dpEndDate.Date + "'";
+                WhereStr = WhereStr + " and ServiceDate>='" + dpStartDate.Date + "' and ServiceDate<'" + dpEndDate.Date.AddDays(1) + "'";
             else if (dpEndDate.Date.ToString().Trim() == DateTime.MinValue.ToString())
-                WhereStr = WhereStr + " and ServiceDate>'" + dpStartDate.Date + "'";
+                WhereStr = WhereStr + " and ServiceDate>='" + dpStartDate.Date + "'";
         }
         if (dpStartDate.Date.ToString().Trim() == DateTime.MinValue.ToString())
         {
             if (dpEndDate.Date.ToString().Trim() != DateTime.MinValue.ToString())
-                WhereStr = WhereStr + " and ServiceDate<'" + dpEndDate.Date + "'";
+                WhereStr = WhereStr + " and ServiceDate<'" + dpEndDate.Date.AddDays(1) + "'";
         }
         this.ViewState["WhereStr"] = WhereStr;
         ServiceBind(1);
@@ -71,6 +71,8 @@ public partial class Customer_SelledHelpList : PageBase
     private void IButDel_Click(object sender, System.Web.UI.ImageClickEventArgs e)
     {
         string DSClassID = "";
+        if (!TGlobal.HaveRight(this.Page, 19005, "D", ""))
+            return;
         if (Request.Form["chkID"] == null)
         {
             Response.Write("<script language=javascript>" + "alert('请选择你要删除的内容！');history.go(-1);</script>");
@@ -119,7 +121,10 @@ public partial class Customer_SelledHelpList : PageBase
             if (Session["EmpID"] == null)
                 Response.Redirect(TGlobal.C_Error_Page);
             else
+            {
                 Response.Write("<script language=javascript>alert('对不起！你没有权限...');window.close();</script>");
+                Response.End();
+            }
             return;
         }
         
@@ -155,10 +160,12 @@ public partial class Customer_SelledHelpList : PageBase
             IButDel.Attributes.Add("onclick", "return confirm('确定要删除？')");
             dpStartDate.Date = DateTime.Parse("0001-1-1 0:00:00");
             dpEndDate.Date = DateTime.Parse("0001-1-1 0:00:00");
+            ISPower();
+            if (!TGlobal.HaveRight(this.Page, 19005, "Q", ""))
+                return;
             WhereMethod();
             ServiceBind(1);
             
-            ISPower();
         }
         if (PG.Text == "ok")
         {
