@@ -38,7 +38,7 @@ public partial class Customer_CustShow : UserControlBase
             else
             {
                 Response.Write("<script language=javascript>alert('对不起！你没有权限...');window.close();</script>");
-                return;
+                Response.End();
             }
         }
         if (!TGlobal.HaveRight(this.Page, iPower, "A", ""))
@@ -122,6 +122,11 @@ public partial class Customer_CustShow : UserControlBase
             {
                 DataGrid1.Columns[0].Visible = true;
                 DataGrid1.Columns[1].Visible = false;
+            }
+            if (!TGlobal.HaveRight(this.Page, Convert.ToInt32(this.lbPower.Text), "Q", ""))
+            {
+                ISPower();
+                return;
             }
             StartPage();
             CutBind(1);
@@ -427,7 +432,7 @@ public partial class Customer_CustShow : UserControlBase
         rdoMa.Close();
         DBClass.CloseConnection();
         LogStr = LogStr + "," + MondyStr;
-        return "window.returnValue=\"" + LogStr + "\";window.close();";
+        return "window.returnValue=\"" + JsEncode(LogStr) + "\";window.close();";
     }
     #endregion
     #region BindDATA
@@ -456,6 +461,10 @@ public partial class Customer_CustShow : UserControlBase
     //删除
     private void IButDel_Click(object sender, System.Web.UI.ImageClickEventArgs e)
     {
+        if (!TGlobal.HaveRight(this.Page, Convert.ToInt32(this.lbPower.Text), "D", ""))
+        {
+            return;
+        }
         string SelPastrol = "";
         if (Request.Form["chkID"] == null)
         {
@@ -491,6 +500,19 @@ public partial class Customer_CustShow : UserControlBase
             }
         }
         return true;
+    }
+
+    private static string JsEncode(string s)
+    {
+        StringBuilder sb = new StringBuilder();
+        foreach (char ch in s)
+        {
+            if (ch == '\\' || ch == '\'' || ch == '"' || ch == '<' || ch == '>' || ch == '&' || ch < ' ')
+                sb.AppendFormat("\\u{0:x4}", (int)ch);
+            else
+                sb.Append(ch);
+        }
+        return sb.ToString();
     }
 
     public int CustType
