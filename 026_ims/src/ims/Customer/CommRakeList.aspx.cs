@@ -96,6 +96,12 @@ namespace Com.Beldador.Control
 		private void IButDel_Click(object sender, System.Web.UI.ImageClickEventArgs e)
 		{
 			string strSelect = "";
+
+			if (!TGlobal.HaveRight(this.Page,19002,"D",""))
+			{
+				Response.Write("<script language=javascript>alert('对不起！您没有权限...');</script>");
+				return;
+			}
 			
 			if (Request.Form["chkID"] == null)
 			{
