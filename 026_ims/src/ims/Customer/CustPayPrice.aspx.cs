@@ -56,6 +56,11 @@ namespace Com.Beldador.Control
 
 		private void ibnSave_Click(object sender, System.Web.UI.ImageClickEventArgs e)
 		{
+			if (!TGlobal.HaveRight(this.Page,18009,"A",""))
+			{
+				Response.Write("<script>alert('对不起！您没有权限...');</script>");
+				return;
+			}
 			string CustID = tbCustID.Text.Trim();
 			string sPrice = tbKeepMoney.Text.Trim();
 			TCustomer cust = new TCustomer();
