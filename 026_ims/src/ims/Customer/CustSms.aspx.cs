@@ -37,10 +37,10 @@ namespace Com.Beldador.Control
 				if(Request.Params["CutID"]!=null)
 				{
 					CustInfo1.BgColor = "S";
-					CustInfo1.CutID = Request.Params["CutID"].ToString();
-					lbCustID.Text = Request.Params["CutID"].ToString();
+					CustInfo1.CutID = HttpUtility.HtmlEncode(Request.Params["CutID"].ToString());
+					lbCustID.Text = HttpUtility.HtmlEncode(Request.Params["CutID"].ToString());
 							
-					ImageButton1.Attributes.Add("onclick", "fnOpenModWinM('../Customer/SMSSend.aspx?CustID=" + lbCustID.Text + "','CustEditModl1');self.location.href=self.location.href;");
+					ImageButton1.Attributes.Add("onclick", "fnOpenModWinM('../Customer/SMSSend.aspx?CustID=" + HttpUtility.JavaScriptStringEncode(HttpUtility.UrlEncode(Request.Params["CutID"].ToString())) + "','CustEditModl1');self.location.href=self.location.href;");
 				}
 
 			
