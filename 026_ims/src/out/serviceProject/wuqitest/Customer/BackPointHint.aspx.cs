@@ -84,6 +84,11 @@ public class Customer_BackPointHint : PageBase, IRequiresSessionState
     private void bntBack_Click(object sender, System.EventArgs e)
     {
         TPayRakeOff touffExp;
+        if (TGlobal.HaveRight(this.Page, 19007, "A", "") == false)
+        {
+            Response.Write("<script language=javascript>alert('对不起！你没有权限...');</script>");
+            return;
+        }
         if (dtStartTime.Date.ToString().Trim() == "")
         {
             Response.Write("<script language=javascript>alert('[错误信息]开始时间不能为空...');</script>");
@@ -212,7 +217,7 @@ public class Customer_BackPointHint : PageBase, IRequiresSessionState
             else
             {
                 Response.Write("<script language=javascript>alert('对不起！你没有权限...');window.close();" + "</script>");
-                return;
+                Response.End();
             }
         }
         if (TGlobal.HaveRight(this.Page, 19007, "A", "") == false)
@@ -227,6 +232,7 @@ public class Customer_BackPointHint : PageBase, IRequiresSessionState
     /// <param name="e"></param>
     private void Page_Load(object sender, System.EventArgs e)
     {
+        ISPower();
         if (!IsPostBack)
         {
             //取消窗口
@@ -236,7 +242,6 @@ public class Customer_BackPointHint : PageBase, IRequiresSessionState
             //这里放条件
             WhereMethod();
             this.BackBind();
-            ISPower();
             //绑定时间
             DateSect();
         }
