@@ -64,10 +64,10 @@ public class Customer_ContractShow : PageBase, IRequiresSessionState
             tbMone.Text = contExp.Memo;
 
             if (contExp.Adjunct1 != "")
-                lbSlave1.Text = "附件1：<a href='Slave/" + contExp.Adjunct1 + "' target=_blank>" + contExp.Adjunct1 + "</a>";
+                lbSlave1.Text = "附件1：<a href='Slave/" + HttpUtility.HtmlAttributeEncode(contExp.Adjunct1).Replace("'", "&#39;") + "' target=_blank>" + HttpUtility.HtmlEncode(contExp.Adjunct1) + "</a>";
 
             if (contExp.Adjunct2 != "")
-                lbSlave2.Text = "附件2：<a href='Slave/" + contExp.Adjunct2 + "' target=_blank>" + contExp.Adjunct2 + "</a>";
+                lbSlave2.Text = "附件2：<a href='Slave/" + HttpUtility.HtmlAttributeEncode(contExp.Adjunct2).Replace("'", "&#39;") + "' target=_blank>" + HttpUtility.HtmlEncode(contExp.Adjunct2) + "</a>";
 
         }
     }
