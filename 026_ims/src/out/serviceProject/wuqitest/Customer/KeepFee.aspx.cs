@@ -195,6 +195,11 @@ public class Customer_KeepFee : PageBase, IRequiresSessionState
     /// <param name="e"></param>
     private void ibtnDel_Click(object sender, System.Web.UI.ImageClickEventArgs e)
     {
+        if (!TGlobal.HaveRight(Page, 19003, "D", ""))
+        {
+            Response.Write("<script language=javascript>alert('对不起！您没有权限...');</script>");
+            return;
+        }
         KFExp = new TKeepFee(Convert.ToInt32(lbID.Text));
 
         if (KFExp.Delete() == 0)
