@@ -32,13 +32,13 @@ public partial class Customer_BackPoint : PageBase
             {
                 if (Request.Params["id"] != null && Request.Params["cname"] != null)
                 {
-                    string ss = Request.Params["id"] + "," + Request.Params["cname"];
+                    string ss = HttpUtility.JavaScriptStringEncode(Request.Params["id"]) + "," + HttpUtility.JavaScriptStringEncode(Request.Params["cname"]);
                     Response.Write("<script language=javascript>var proList='" + ss + "';window.returnValue=proList;window.close();</script>");
                     return;
                 }
                 else
                 {
-                    string ss = Request.Params["pid"] + "," + Request.Params["pname"];
+                    string ss = HttpUtility.JavaScriptStringEncode(Request.Params["pid"]) + "," + HttpUtility.JavaScriptStringEncode(Request.Params["pname"]);
                     Response.Write("<script language=javascript>var proList='" + ss + "';window.returnValue=proList;window.close();</script>");
                     return;
                 }
@@ -57,11 +57,11 @@ public partial class Customer_BackPoint : PageBase
                 }
                 if (Request.Params["Title"] != null)
                 {
-                    Title.Text = Request.Params["Title"].ToString();
+                    Title.Text = HttpUtility.HtmlEncode(Request.Params["Title"].ToString());
                 }
                 if (Request.Params["pcol"] != null && Request.Params["pid1"] != null && Request.Params["pname1"] != null)
                 {
-                    lbName.Text = Request.Params["pname1"].ToString();
+                    lbName.Text = HttpUtility.HtmlEncode(Request.Params["pname1"].ToString());
                     TreeView1.TableName = TBName;
                     TreeView1.ParentIDColName = TBReKeyID;
                     TreeView1.IDColName = TBKeyID;
