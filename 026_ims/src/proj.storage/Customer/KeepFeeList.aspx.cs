@@ -31,7 +31,10 @@ public partial class Customer_KeepFeeList : PageBase
             IButDel.Attributes.Add("onclick", "return confirm('确定要删除？')");
             TypeBind();
             WhereMethod();
-            KeepBind();
+            if (TGlobal.HaveRight(this.Page, 19003, "Q", ""))
+            {
+                KeepBind();
+            }
             
             ISPower();
         }
@@ -118,6 +121,8 @@ public partial class Customer_KeepFeeList : PageBase
     }
     private void IButDel_Click(object sender, ImageClickEventArgs e)
     {
+        if (!TGlobal.HaveRight(this.Page, 19003, "D", ""))
+            return;
         string sId = "";//要删除的代码 
         if (Request.Form["chkID"] == null)
         {
@@ -151,7 +156,7 @@ public partial class Customer_KeepFeeList : PageBase
             else
             {
                 Response.Write("<script language=javascript>alert('对不起！你没有权限...');window.close();</script>");
-                return;
+                Response.End();
             }
         }
         if (!TGlobal.HaveRight(this.Page, 19003, "A", ""))
