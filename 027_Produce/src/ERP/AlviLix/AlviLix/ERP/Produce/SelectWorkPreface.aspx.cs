@@ -72,7 +72,10 @@ public partial class Produce_SelectWorkPreface : PageBase
     private void KProcPage1_PageIndexChanged(object sender, IXRIRA.WebComponents.kProcPage.PageChangedEventArgs e)
     {
         KProcPage1.CurrentPageIndex = e.NewPageIndex;
-        PageBind();
+        if (txPrefaceNO.Text != "" || txPrefaceName.Text != "")
+            SearchImageButton_Click(sender, null);
+        else
+            PageBind();
     }
 
     private void OkImageButton_Click(object sender, System.Web.UI.ImageClickEventArgs e)
@@ -87,7 +90,20 @@ public partial class Produce_SelectWorkPreface : PageBase
         //获取选中的记录
         string selectID = Request.Form["chkID"].ToString();
 
-        Response.Write("<script language='javascript'>var proList='" + selectID + "';window.returnValue=proList;window.close();</script>");
+        Response.Write("<script language='javascript'>var proList='" + JsEncode(selectID) + "';window.returnValue=proList;window.close();</script>");
+    }
+
+    private static string JsEncode(string s)
+    {
+        System.Text.StringBuilder sb = new System.Text.StringBuilder();
+        foreach (char c in s)
+        {
+            if (char.IsLetterOrDigit(c) || c == ',' || c == ' ')
+                sb.Append(c);
+            else
+                sb.Append("\\u" + ((int)c).ToString("x4"));
+        }
+        return sb.ToString();
     }
 
     private void Page_Load(object sender, System.EventArgs e)
@@ -120,6 +136,7 @@ public partial class Produce_SelectWorkPreface : PageBase
         {
             wheres += " AND WorkName LIKE '" + txPrefaceName.Text.Replace("'", "''") + "%'";
         }
+        if (e != null) KProcPage1.CurrentPageIndex = 1;
         int records = 1;
         KProcPage1.ConnDs = (DataSet)db.ProcPages(@"SELECT * FROM tWorkPreface WHERE WorkID<>0 " + wheres + "", "WorkID", "", KProcPage1.CurrentPageIndex, 15, ref records);
         KProcPage1.Pages = records;
