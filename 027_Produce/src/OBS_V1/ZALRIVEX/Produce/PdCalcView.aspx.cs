@@ -13,13 +13,23 @@ public partial class Produce_PdCalcView : PageBase
 	Com.Beldador.Storage.TPdCalc pc=new Com.Beldador.Storage.TPdCalc();
 
 	#region ===================变量说明==============
-	public static string SelWhere = "";
+	public string SelWhere
+	{
+		get { return ViewState["SelWhere"] as string ?? ""; }
+		set { ViewState["SelWhere"] = value; }
+	}
 	#endregion
 
 	#region===============删除记录========================
    
 	private void btnDel_Click(object sender, System.Web.UI.ImageClickEventArgs e)
 	{
+		if(!Com.Beldador.Storage.TGlobal.HaveRight(this.Page,22006,"D",""))
+		{
+			Tools.ShowMessage(KPopupWin1,"提示","对不起！您没有权限...",300,240);
+			PageBind();
+			return;
+		}
 		if(inputTemp.Value == "")
 		{
 			Tools.ShowMessage(KPopupWin1,"提示","请选择单据！",300,240);	
@@ -80,6 +90,7 @@ public partial class Produce_PdCalcView : PageBase
 		}
 
 		SelWhere = strWhere;
+		KProcPage1.CurrentPageIndex=1;
 		PageBind();
 	}
     #endregion
@@ -188,6 +199,7 @@ public partial class Produce_PdCalcView : PageBase
 		int i=1;
 		int classId;
 		int.TryParse(txClass.Value, out classId);
+		SelWhere = " and ClassID=" + classId;
 
 		KProcPage1.ConnDs =(DataSet)pc.GetPages(" and ClassID="+classId,KProcPage1.CurrentPageIndex,out i);
         Com.Beldador.Storage.TPdCalc.Dsprint = (DataSet)(KProcPage1.ConnDs);
