@@ -55,8 +55,8 @@ public class Produce_GetMaterialEdit : PageBase
 
 
 
-	private static DataSet dsDetail=new DataSet();
-	private static DataTable dtDetail=new DataTable();
+	private DataSet dsDetail=new DataSet();
+	private DataTable dtDetail=new DataTable();
 
 
     protected System.Web.Profile.DefaultProfile Profile
@@ -72,6 +72,11 @@ public class Produce_GetMaterialEdit : PageBase
 	private void Page_Load(object sender, System.EventArgs e)
 	{
 		// 在此处放置用户代码以初始化页面
+		if(IsPostBack && ViewState["dsDetail"]!=null)
+		{
+			dsDetail=(DataSet)ViewState["dsDetail"];
+			dtDetail=dsDetail.Tables[0];
+		}
 		if(!IsPostBack)
 		{
 
@@ -168,6 +173,7 @@ public class Produce_GetMaterialEdit : PageBase
 		
 				dsDetail=BAD.GetDetailPages("0").Copy();
 				dtDetail=dsDetail.Tables[0];
+				ViewState["dsDetail"]=dsDetail;
 				
 				KDataGrid1.ConnDs=dsDetail;
 				KDataGrid1.TotalField="OutNums,AllMoney,CurStoreNums";
@@ -386,7 +392,7 @@ public class Produce_GetMaterialEdit : PageBase
 			if(GoodsID!=KDataGrid1.HideText)
 			{
                 TextBox wTextEdit = (TextBox)myItem.FindControl("txNumberEdit");
-                decimal OutNums = Convert.ToDecimal(wTextEdit.Text);
+                decimal OutNums = wTextEdit.Text == "" ? 0 : Convert.ToDecimal(wTextEdit.Text);
                 string UnitPrice = "0";
                 BAD.UpdateSheetDetail(tpNo, OutNums, UnitPrice,tGoodsName);
             }
@@ -524,7 +530,7 @@ public class Produce_GetMaterialEdit : PageBase
             }
 			SaveToTemp();
 			SaveSheetData();
-			KDataGrid1.ConnDs=dsDetail;
+			KDataGrid1.ConnDs=BAD.GetDetailPages(BA.GetSheetID(txSheetNo.Value));
 			KDataGrid1.BindGrid();
 			Tools.ShowMessage(KPopupWin1,"提示","数据保存成功！",340,180);
 
@@ -543,6 +549,12 @@ public class Produce_GetMaterialEdit : PageBase
     private void btnCheck_Click(object sender, System.Web.UI.ImageClickEventArgs e)
 	{
  		
+		if (!TGlobal.HaveRight(this.Page, 22005, "C", ""))
+		{
+			Tools.ShowMessage(KPopupWin1,"提示","对不起！您没有权限...",340,180);
+			KDataGrid1.BindGrid();
+			return;
+		}
 		SaveDetail();
         string tGoodsID;
         string tCurStoreNums;
@@ -555,7 +567,7 @@ public class Produce_GetMaterialEdit : PageBase
             if (tGoodsID != KDataGrid1.HideText)
             {
                 TextBox wTextEdit = (TextBox)myItem.FindControl("txNumberEdit");
-                decimal OutNums = Convert.ToDecimal(wTextEdit.Text);//出库数量
+                decimal OutNums = wTextEdit.Text == "" ? 0 : Convert.ToDecimal(wTextEdit.Text);//出库数量
                 decimal tCurNums = Convert.ToDecimal(tCurStoreNums);
                 if (OutNums > tCurNums)//如果出库数量大于库存量
                 {
