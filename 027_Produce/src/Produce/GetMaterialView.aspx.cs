@@ -10,7 +10,15 @@ using Com.Beldador.Storage;
 
 public partial class Produce_GetMaterialView : PageBase
 {
-    public static string SelWhere = "";
+    public static string SelWhere
+    {
+        get
+        {
+            object v = HttpContext.Current.Session["Produce_GetMaterialView_SelWhere"];
+            return v == null ? "" : (string)v;
+        }
+        set { HttpContext.Current.Session["Produce_GetMaterialView_SelWhere"] = value; }
+    }
     private TGetMaterial BA = new TGetMaterial();
 
     protected override void OnInit(EventArgs e)
@@ -90,6 +98,12 @@ public partial class Produce_GetMaterialView : PageBase
             PageBind();
             return;
         }
+        if (!TGlobal.HaveRight(this.Page, 22005, "D", ""))//删除22005
+        {
+            ZDClass.Tools.ShowMessage(KPopupWin1, "提示", "对不起！您没有权限...", 300, 240);
+            PageBind();
+            return;
+        }
         try
         {
             if (BA.IsCheck(txTemp.Value))
@@ -152,6 +166,7 @@ public partial class Produce_GetMaterialView : PageBase
             }
         }
         SelWhere = strWhere;
+        KProcPage1.CurrentPageIndex = 1;
         PageBind();
     }
 
