@@ -49,6 +49,12 @@ public class Produce_PdCostOfProductEdit : PageBase
 
 	private void btnCost_Click(object sender, System.Web.UI.ImageClickEventArgs e)
 	{
+		if(! TGlobal.HaveRight(this.Page,22007,"A",""))
+		{
+			Tools.ShowMessage(KPopupWin1,"提示","对不起！您没有权限...",300,240);
+			PageBind();
+			return;
+		}
 		if(Request.Form["chkID"]==null || Request.Form["chkID"].IndexOf(",")>=0)
 		{
 			Tools.ShowMessage(KPopupWin1,"提示","请选择一个销售出库单据！",300,240);
@@ -236,7 +242,17 @@ public class Produce_PdCostOfProductEdit : PageBase
 	private void KProcPage1_PageIndexChanged(object sender, IXRIRA.WebComponents.kProcPage.PageChangedEventArgs e)
 	{
 		KProcPage1.CurrentPageIndex=e.NewPageIndex;
-		PageBind();
+		if(ViewState["Wheres"]!=null)
+		{
+			int pages=1;
+			KProcPage1.ConnDs=cost.GetSerchPages(ViewState["Wheres"].ToString(), KProcPage1.CurrentPageIndex, out pages);
+			KProcPage1.Pages=pages;
+			KProcPage1.BindPager();
+		}
+		else
+		{
+			PageBind();
+		}
 	}
 
 	private void btnSerch_Click(object sender, System.Web.UI.ImageClickEventArgs e)
@@ -266,7 +282,10 @@ public class Produce_PdCostOfProductEdit : PageBase
 
 		int pages=1;
 
+		ViewState["Wheres"]=Wheres;
+
 		//查询结果保存到KDataGrid1和KProcPage1
+		KProcPage1.CurrentPageIndex=1;
 		KProcPage1.ConnDs=cost.GetSerchPages(Wheres, KProcPage1.CurrentPageIndex, out pages);
 		KProcPage1.Pages=pages;
 		KProcPage1.BindPager();
