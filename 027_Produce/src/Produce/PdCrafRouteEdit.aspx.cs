@@ -19,8 +19,8 @@ public partial class Produce_PdCrafRouteEdit : PageBase
     TPdCrafRouteDetail cfd = new TPdCrafRouteDetail();
 
     string TotalMoneyName = "";
-    private static DataSet dsDetail = new DataSet();
-    private static DataTable dtDetail = new DataTable();
+    private DataSet dsDetail = new DataSet();
+    private DataTable dtDetail = new DataTable();
 
     protected override void OnInit(EventArgs e)
     {
@@ -126,6 +126,11 @@ public partial class Produce_PdCrafRouteEdit : PageBase
     /// <param name="e"></param>
     private void Page_Load(object sender, System.EventArgs e)
     {
+        if (IsPostBack && Session["PdCrafRouteEdit_dsDetail"] != null)
+        {
+            dsDetail = (DataSet)Session["PdCrafRouteEdit_dsDetail"];
+            dtDetail = dsDetail.Tables[0];
+        }
         if (!IsPostBack)
         {
             labSheetName.Text = TGlobal.Name_PdCrafRoute;
@@ -159,6 +164,7 @@ public partial class Produce_PdCrafRouteEdit : PageBase
 
                 dsDetail = cfd.GetDetailPages("0").Copy();
                 dtDetail = dsDetail.Tables[0];
+                Session["PdCrafRouteEdit_dsDetail"] = dsDetail;
                 KDataGrid1.ConnDs = dsDetail;
                 KDataGrid1.TotalField = "ProductFee";//定义合计字段
                 KDataGrid1.BindGrid();
@@ -343,7 +349,7 @@ public partial class Produce_PdCrafRouteEdit : PageBase
             SaveSheetData();
             PrintButton.Visible = true;
             txSheetID.Value = cf.GetSheetID(txNO.Text);
-            KDataGrid1.ConnDs = dsDetail;
+            KDataGrid1.ConnDs = cfd.GetDetailPages(txSheetID.Value);
             KDataGrid1.BindGrid();
             Tools.ShowMessage(KPopupWin1, "提示", "数据保存成功！", 300, 240);
             Response.Write("<script language=javascript>window.returnValue=1;</script>");
