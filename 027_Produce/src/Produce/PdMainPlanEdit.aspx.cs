@@ -32,6 +32,11 @@ public partial class Produce_PdMainPlanEdit : PageBase
 
     private void Page_Load(object sender, EventArgs e)
     {
+        if (IsPostBack && Session["PdMainPlanEdit_Detail"] != null)
+        {
+            dsDetail = (DataSet)Session["PdMainPlanEdit_Detail"];
+            dtDetail = dsDetail.Tables[0];
+        }
         if(!IsPostBack)
         {
             labSheetName.Text=Com.Beldador.Storage.TGlobal.Name_PdMainPlan;
@@ -78,6 +83,7 @@ public partial class Produce_PdMainPlanEdit : PageBase
                 txTotalMoney.Text = "0.00";
                 dsDetail = ppd.GetDetailPages("0").Copy();
                 dtDetail = dsDetail.Tables[0];
+                Session["PdMainPlanEdit_Detail"] = dsDetail;
                 //处理datagrid
                 KDataGrid1.ConnDs = (DataSet)dsDetail;
                 KDataGrid1.TotalField = "pNumber,fNumber,Moneys";
@@ -99,8 +105,8 @@ public partial class Produce_PdMainPlanEdit : PageBase
         }
     }
     //明细/////////////////////////////////////
-    private static DataSet dsDetail = new DataSet();
-    private static DataTable dtDetail = new DataTable();
+    private DataSet dsDetail = new DataSet();
+    private DataTable dtDetail = new DataTable();
     /// <summary>
     /// 增加明细
     /// </summary>
@@ -250,14 +256,14 @@ public partial class Produce_PdMainPlanEdit : PageBase
                 {
                     TextBox txPrice = (TextBox)dg.FindControl("txPrice");
 
-                    decimal pPrice = Convert.ToDecimal(txPrice.Text);
+                    decimal pPrice = txPrice.Text == "" ? 0 : Convert.ToDecimal(txPrice.Text);
                     TextBox txNumber = (TextBox)dg.FindControl("txNumber");
 
-                    decimal pNumber = Convert.ToDecimal(txNumber.Text);
+                    decimal pNumber = txNumber.Text == "" ? 0 : Convert.ToDecimal(txNumber.Text);
 
                     TextBox txfulfillNumber = (TextBox)dg.FindControl("txfulfillNumber");
 
-                    decimal fNumber = Convert.ToDecimal(txfulfillNumber.Text);
+                    decimal fNumber = txfulfillNumber.Text == "" ? 0 : Convert.ToDecimal(txfulfillNumber.Text);
                     string moneys = Convert.ToString(pPrice * pNumber);
                     string pNo = this.txPNO.Text;
                     ppd.UpdateSheetDetail(pPrice, pNo, pNumber, fNumber, moneys, strDetailID);
@@ -265,7 +271,7 @@ public partial class Produce_PdMainPlanEdit : PageBase
                 }
                 catch 
                 {
-                    break;
+                    throw;
                 }
 
             }
@@ -413,6 +419,11 @@ public partial class Produce_PdMainPlanEdit : PageBase
     /// </summary>
     private void btnCheck_Click(object sender, System.Web.UI.ImageClickEventArgs e)
     {
+        if (!Com.Beldador.Storage.TGlobal.HaveRight(Page, 22001, "C", ""))
+        {
+            KDataGrid1.BindGrid();
+            return;
+        }
         SaveDetail();
         pp.CheckSheet(txSheetID.Value,Session["EmpName"].ToString());
         //状态改变
