@@ -33,6 +33,12 @@ public class Produce_PdPlanView : PageBase
 
 	private void btnDel_Click(object sender, System.Web.UI.ImageClickEventArgs e)
 	{
+		if(! TGlobal.HaveRight(this.Page,22004,"D",""))
+		{
+			Tools.ShowMessage(KPopupWin1,"提示","对不起！您没有权限...",340,180);	
+			PageBind();
+			return;
+		}
 		if(inputTemp.Value=="")
 		{
 			Tools.ShowMessage(KPopupWin1,"提示","请选择单据！",340,180);	
@@ -87,6 +93,8 @@ public class Produce_PdPlanView : PageBase
 			}
 		}
 		SelWhere=Wheres;
+		ViewState["SelWhere"]=Wheres;
+		KProcPage1.CurrentPageIndex=1;
 		PageBind();
 	}
 	#region Web 窗体设计器生成的代码
@@ -164,7 +172,7 @@ public class Produce_PdPlanView : PageBase
 	{
 		int pages=1; 
 		
-		KProcPage1.ConnDs=pp.GetPages(SelWhere,KProcPage1.CurrentPageIndex,out pages);
+		KProcPage1.ConnDs=pp.GetPages(Convert.ToString(ViewState["SelWhere"]),KProcPage1.CurrentPageIndex,out pages);
 		TPdPlan.Dsprint=KProcPage1.ConnDs;
 
 		KProcPage1.Pages=pages;      
