@@ -17,8 +17,8 @@ public class Produce_PdSendWorkerEdit : PageBase
 	private Com.Beldador.Storage.TGetMaterial gm = new Com.Beldador.Storage.TGetMaterial();//领料单
 	private Com.Beldador.Storage.TPdSendWorker pw = new Com.Beldador.Storage.TPdSendWorker();        //委外加工单（主表）
 	private Com.Beldador.Storage.TPdSendWorkerDetail pwd = new Com.Beldador.Storage.TPdSendWorkerDetail();//委外加工单（明细表）
-	private static DataSet dsDetail = new DataSet();    //明细表（直接从数据库中取出来的）
-	private static DataTable dtDetail = new DataTable();//明细表（添加了几行空行）
+	private DataSet dsDetail = new DataSet();    //明细表（直接从数据库中取出来的）
+	private DataTable dtDetail = new DataTable();//明细表（添加了几行空行）
 	string TotalMoneyName ="";
 	string TotalNumName = "";
 	
@@ -171,6 +171,7 @@ public class Produce_PdSendWorkerEdit : PageBase
 				
 				dsDetail = pwd.GetDetailPages("0").Copy();
 				dtDetail = dsDetail.Tables[0];
+				Session["PdSendWorkerDetail"] = dsDetail;
 				KDataGrid1.ConnDs = dsDetail;
 				KDataGrid1.TotalField = "Number,Moneys";
 				KDataGrid1.BindGrid();
@@ -182,6 +183,11 @@ public class Produce_PdSendWorkerEdit : PageBase
 			btnCheck.Attributes.Add("onclick","return confirm('你要审核此单据吗？');"); //审核按钮
 
 			IsPower();	
+		}
+		else if (Session["PdSendWorkerDetail"] != null)
+		{
+			dsDetail = (DataSet)Session["PdSendWorkerDetail"];
+			dtDetail = dsDetail.Tables[0];
 		}
 	}
     #region KpowerWeb自动生成的代码
@@ -266,6 +272,12 @@ public class Produce_PdSendWorkerEdit : PageBase
 	#region 审核
 	private void btnCheck_Click(object sender, System.Web.UI.ImageClickEventArgs e)
 	{	
+		if(!Com.Beldador.Storage.TGlobal.HaveRight( this.Page,22008,"C",""))
+		{
+			KDataGrid1.ConnDs = pwd.GetDetailPages(txSheetID.Value);
+			KDataGrid1.BindGrid();
+			return;
+		}
 		if((txPlanNo.Text == "")||(txPNO.Text=="")||(string.IsNullOrEmpty(txClassID.Value)))
 		{
 			ZDClass.Tools.ShowMessage(KPopupWin1,"提示","计划单,班组或产品批号不能为空！",300,240);
@@ -516,10 +528,10 @@ public class Produce_PdSendWorkerEdit : PageBase
 				try
 				{
 					PriceDataBox = (TextBox) item.FindControl("txPrice");
-					dePrice = Convert.ToDecimal(PriceDataBox.Text);
+					dePrice = PriceDataBox.Text == "" ? 0 : Convert.ToDecimal(PriceDataBox.Text);
 
 					NumDataBox = (TextBox) item.FindControl("txNumber");
-					deNum = Convert.ToDecimal(NumDataBox.Text);
+					deNum = NumDataBox.Text == "" ? 0 : Convert.ToDecimal(NumDataBox.Text);
 
 					//总价			
 					deTotalMoney = Convert.ToString(dePrice * deNum);//金额
@@ -528,7 +540,7 @@ public class Produce_PdSendWorkerEdit : PageBase
 				}
 				catch
 				{
-					break;
+					continue;
 				}
 			}
 		}
