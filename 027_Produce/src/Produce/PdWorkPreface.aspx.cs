@@ -66,6 +66,11 @@ public partial class Produce_PdWorkPreface : PageBase
     }
     private void DelImageButton_Click(object sender, System.Web.UI.ImageClickEventArgs e)
     {
+        if (!Com.Beldador.Storage.TGlobal.HaveRight(Page, 22012, "D", ""))
+        {
+            Tools.ShowMessage(KPopupWin1, "提示", "对不起！您没有权限...", 300, 240);
+            return;
+        }
         if (this.txTemp.Value == "" || this.txTemp.Value == null)
         {
             Tools.ShowMessage(KPopupWin1, "提示", "请选择工序！", 300, 240);
@@ -86,6 +91,14 @@ public partial class Produce_PdWorkPreface : PageBase
     private void KProcPage1_PageIndexChanged(object sender, IXRIRA.WebComponents.kProcPage.PageChangedEventArgs e)
     {
         KProcPage1.CurrentPageIndex = e.NewPageIndex;
+        if (ViewState["strWhere"] != null)
+        {
+            int _pages=1;
+            KProcPage1.ConnDs = (System.Data.DataSet)pwp.GetSerchPages((string)ViewState["strWhere"],KProcPage1.CurrentPageIndex, out _pages);
+            KProcPage1.Pages=_pages;
+            KProcPage1.BindPager();
+            return;
+        }
         PageBind();
     }
     private void PageBind() 
@@ -119,6 +132,8 @@ public partial class Produce_PdWorkPreface : PageBase
             strWhere+=" AND WorkName LIKE '"+this.txPrefaceName.Text.Replace("'", "''")+"%'";
         }
         int _pages=1;
+        ViewState["strWhere"] = strWhere;
+        KProcPage1.CurrentPageIndex = 1;
         KProcPage1.ConnDs = (System.Data.DataSet)pwp.GetSerchPages(strWhere,KProcPage1.CurrentPageIndex, out _pages);
         KProcPage1.Pages=_pages;
         KProcPage1.BindPager();
