@@ -16,10 +16,10 @@ public partial class Produce_ProductInstallEdit : PageBase
     string TotalNumNamePack = "";//预留数量
    
 
-    static DataSet dsDetail = new DataSet();
-    static DataSet dsDetailPack = new DataSet();
-    static DataTable dtDetail = new DataTable();
-    static DataTable dtDetailPack = new DataTable();
+    DataSet dsDetail = new DataSet();
+    DataSet dsDetailPack = new DataSet();
+    DataTable dtDetail = new DataTable();
+    DataTable dtDetailPack = new DataTable();
     #endregion
 
     #region Web 窗体设计器生成的代码
@@ -53,6 +53,13 @@ public partial class Produce_ProductInstallEdit : PageBase
     private void Page_Load(object sender, System.EventArgs e)
     {
         // 在此处放置用户代码以初始化页面
+        if (IsPostBack && Session["ProductInstallEdit_Detail"] != null && Session["ProductInstallEdit_DetailPack"] != null)
+        {
+            dsDetail = (DataSet)Session["ProductInstallEdit_Detail"];
+            dtDetail = dsDetail.Tables[0];
+            dsDetailPack = (DataSet)Session["ProductInstallEdit_DetailPack"];
+            dtDetailPack = dsDetailPack.Tables[0];
+        }
         if (!IsPostBack)
         {
 
@@ -90,6 +97,8 @@ public partial class Produce_ProductInstallEdit : PageBase
 
                 dsDetailPack = psd.GetDetailPackPages("0").Copy();
                 dtDetailPack = dsDetailPack.Tables[0];
+                Session["ProductInstallEdit_Detail"] = dsDetail;
+                Session["ProductInstallEdit_DetailPack"] = dsDetailPack;
 
                 KDataGrid1.ConnDs = dsDetail;
                 KDataGrid1.TotalField = "Number";
