@@ -62,7 +62,9 @@ public partial class Produce_SelectPdplan : PageBase
     private void KProcPage1_PageIndexChanged(object sender, IXRIRA.WebComponents.kProcPage.PageChangedEventArgs e)
     {
         KProcPage1.CurrentPageIndex = e.NewPageIndex;
-        this.PageBind();
+        if (chkCend.Checked) this.chkCend_CheckedChanged(sender, EventArgs.Empty);
+        else if (txSheetNo.Text != "" || txPNO.Text != "") this.BtnSerch_Click(sender, null);
+        else this.PageBind();
     }
 
     private void Page_Load(object sender, System.EventArgs e)
@@ -89,7 +91,7 @@ public partial class Produce_SelectPdplan : PageBase
         startTime = DateTime.Parse(dv[0]["StartWorkTime"].ToString()).ToString("yyyy-MM-dd");
         endTime = DateTime.Parse(dv[0]["FinishWorkTime"].ToString()).ToString("yyyy-MM-dd");
         proList = dv[0]["SheetID"] + "|" + dv[0]["SheetNo"] + "|" + dv[0]["PNO"] + "|" + startTime + "|" + endTime;
-        string _script = "window.returnValue=\"" + HttpUtility.JavaScriptStringEncode(proList) + "\";window.close();";
+        string _script = HttpUtility.HtmlAttributeEncode("window.returnValue=\"" + HttpUtility.JavaScriptStringEncode(proList) + "\";window.close();");
         return _script;
 
     }
@@ -205,6 +207,7 @@ public partial class Produce_SelectPdplan : PageBase
             Condition += " and PNO = '" +txPNO.Text.Replace("'", "''") + "'";
         }
         int Pages = 1;
+        if (e != null) KProcPage1.CurrentPageIndex = 1;
         KProcPage1.ConnDs = (DataSet)db.ProcPages("select * from tProductPlan where Status = 1 "+Condition, KProcPage1.PrimaryKey, KProcPage1.Condition, KProcPage1.CurrentPageIndex, KProcPage1.PageSize, out Pages);
         KProcPage1.Pages = Pages;
         KProcPage1.BindPager();
@@ -213,6 +216,7 @@ public partial class Produce_SelectPdplan : PageBase
 
     private void chkCend_CheckedChanged(object sender, System.EventArgs e)
     {
+        if (sender == chkCend) KProcPage1.CurrentPageIndex = 1;
         if (chkCend.Checked)
         {
             int Pages = 1;
