@@ -29,7 +29,7 @@ public partial class Produce_SelectSendWorker : PageBase
         System.Data.DataView dvSendWorker = new DataView();
         dvSendWorker.Table = db.SelectDataBase("select * from tSendWorker where SheetID='" + SqlText(strID) + "'").Tables[0];
         strID = dvSendWorker[0]["SheetID"] + "|" + dvSendWorker[0]["SheetNo"] + "|" + dvSendWorker[0]["PNO"] + "|" + dvSendWorker[0]["ClassID"];
-        Response.Write("<script language='javascript'>var proList='" + strID + "';window.returnValue=proList;window.close();</script>");
+        Response.Write("<script language='javascript'>var proList='" + HttpUtility.JavaScriptStringEncode(strID) + "';window.returnValue=proList;window.close();</script>");
     }
 
     private void btnSerch_Click(object sender, System.Web.UI.ImageClickEventArgs e)
@@ -53,6 +53,7 @@ public partial class Produce_SelectSendWorker : PageBase
             strWhere = strWhere + " AND PNO = '" + SqlText(this.txPNO.Text) + "'";
         }
         int MaxRecord = 1;
+        if (e != null) this.KProcPage1.CurrentPageIndex = 1;
         KProcPage1.ConnDs = (DataSet)db.ProcPages("select SheetID,SheetNo,(select SheetNo from tProductPlan where SheetID=A.PlanID)as PlanNO,RecordTime,StartTime,FinishTime,TablePerson,SuperPerson,(select ClassName from tClassDoc where ClassID=A.ClassID)as ClassName,PNO,Status,CheckPerson,CheckDate,TotalMoney,Memo from tSendWorker A where  Status>0 and Status<4 " + strWhere, "SheetID", "", this.KProcPage1.CurrentPageIndex, 15, out MaxRecord);
         this.KProcPage1.Pages = MaxRecord;
         this.KProcPage1.BindPager();
@@ -65,7 +66,7 @@ public partial class Produce_SelectSendWorker : PageBase
         dvSendWorker.Table = db.SelectDataBase("select * from tSendWorker where SheetID='" + SqlText(SheetID) + "'").Tables[0];
         proList = dvSendWorker[0]["SheetID"] + "|" + dvSendWorker[0]["SheetNo"] + "|" + dvSendWorker[0]["PNO"] + "|" + dvSendWorker[0]["ClassID"];
 
-        return "window.returnValue=\"" + proList + "\";window.close();";
+        return HttpUtility.HtmlAttributeEncode("window.returnValue=\"" + HttpUtility.JavaScriptStringEncode(proList) + "\";window.close();");
     }
 
     private static string SqlText(string value)
@@ -140,7 +141,9 @@ public partial class Produce_SelectSendWorker : PageBase
     private void KProcPage1_PageIndexChanged(object sender, IXRIRA.WebComponents.kProcPage.PageChangedEventArgs e)
     {
         this.KProcPage1.CurrentPageIndex = e.NewPageIndex;
-        this.PageBind();
+        this.KProcPage1.ControlToPaginate = this.KDataGrid1.ID;
+        this.KDataGrid1.TotalField = "TotalMoney";
+        this.btnSerch_Click(sender, null);
     }
     #endregion
 
