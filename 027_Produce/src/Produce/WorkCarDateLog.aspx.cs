@@ -52,6 +52,12 @@ public partial class Produce_WorkCarDateLog : PageBase
             {
 
                 wd.GetData(txTemp.Value);
+                if (wd.EmpNo != Session["EmpNo"].ToString())
+                {
+                    txTemp.Value = "";
+                    txEmpNo.Text = Session["EmpNo"].ToString();
+                    return;
+                }
 
 
                 txEmpNo.Text = wd.EmpNo;
@@ -80,6 +86,12 @@ public partial class Produce_WorkCarDateLog : PageBase
     /// <param name="e"></param>
     private void SaveImageButton_Click(object sender, System.Web.UI.ImageClickEventArgs e)
     {
+        if (txTemp.Value != "")
+        {
+            wd.GetData(txTemp.Value);
+            if (wd.EmpNo != Session["EmpNo"].ToString())
+                return;
+        }
         wd.EmpNo = this.txEmpNo.Text;
         if (!string.IsNullOrEmpty(txCallDate.Text))
         {
