@@ -482,7 +482,7 @@ namespace WebApplication2
 		private void PageBind()
 		{
 			int Pages=1;
-			KProcPage1.ConnDs = cost.GetCostPages(SelWhere,KProcPage1.CurrentPageIndex, out Pages);
+			KProcPage1.ConnDs = cost.GetCostPages(ViewState["SelWhere"] as string ?? "",KProcPage1.CurrentPageIndex, out Pages);
 			TPdCostOfProduct.Dsprint=KProcPage1.ConnDs;
 			KProcPage1.Pages = Pages;
 			KProcPage1.ControlToPaginate="KDataGrid1";
@@ -525,6 +525,8 @@ namespace WebApplication2
 			if(txSTime.Text != "" && txETime.Text != "")
 				WhereStr += "AND SaleTime between '" +txSTime.Text.Replace("'","''")+ "' and '" +txETime.Text.Replace("'","''")+ "'";
 			SelWhere = WhereStr;
+			ViewState["SelWhere"] = WhereStr;
+			KProcPage1.CurrentPageIndex = 1;
 			PageBind();
 		}
 		#endregion
@@ -619,6 +621,7 @@ namespace WebApplication2
 		#region 定义操作相关的函数
 		private void PageBind(bool pare)
 		{
+			ViewState["SelWhere"] = null;
 			int Pages = 1;
 			KProcPage1.ConnDs = pc.GetPages(KProcPage1.CurrentPageIndex, out Pages, pare, txClassID.Value);
 			KProcPage1.Pages = Pages;
@@ -694,6 +697,7 @@ namespace WebApplication2
 			this.DelImageButton.Click += new System.Web.UI.ImageClickEventHandler(this.DelImageButton_Click);
 			this.SearchImageButton.Click += new System.Web.UI.ImageClickEventHandler(this.SearchImageButton_Click);
 			this.TreeView1.SelectedIndexChange += new Microsoft.Web.UI.WebControls.SelectEventHandler(this.TreeView1_SelectedIndexChange);
+			this.KProcPage1.PageIndexChanged += new IXRIRA.WebComponents.kProcPage.PageChangedEventHandler(this.KProcPage1_PageIndexChanged);
 			this.KDataGrid1.ItemDataBound += new System.Web.UI.WebControls.DataGridItemEventHandler(this.KDataGrid1_ItemDataBound);
 
 		}
@@ -702,7 +706,15 @@ namespace WebApplication2
 		private void KProcPage1_PageIndexChanged(object sender, IXRIRA.WebComponents.kProcPage.PageChangedEventArgs e)
 		{
 			KProcPage1.CurrentPageIndex = e.NewPageIndex;//获得新页数
-			PageBind(false);
+			if(ViewState["SelWhere"] != null)
+			{
+				int Pages = 1;
+				KProcPage1.ConnDs = pc.GetSerchPages((string)ViewState["SelWhere"], KProcPage1.CurrentPageIndex, out Pages);
+				KProcPage1.Pages = Pages;
+				KProcPage1.BindPager();
+				return;
+			}
+			PageBind(txClassID.Value == "");
 		}
 		private void KDataGrid1_ItemDataBound(object sender, System.Web.UI.WebControls.DataGridItemEventArgs e)
 		{
@@ -724,6 +736,8 @@ namespace WebApplication2
 			if(txClassName.Text != "")
 				SelWhere +=" AND ClassName LIKE '"+txClassName.Text.Replace("'","''")+"%'";
 			int  Pages = 1;
+			ViewState["SelWhere"] = SelWhere;
+			KProcPage1.CurrentPageIndex = 1;
 			KProcPage1.ConnDs= pc.GetSerchPages(SelWhere, KProcPage1.CurrentPageIndex, out Pages);
 			KProcPage1.Pages = Pages;
 			KProcPage1.BindPager();
@@ -741,6 +755,11 @@ namespace WebApplication2
 
 		private void DelImageButton_Click(object sender, System.Web.UI.ImageClickEventArgs e)
 		{
+			if(!TGlobal.HaveRight(this.Page,22010,"D",""))
+			{
+				Tools.ShowMessage(KPopupWin1, "提示", "对不起！您没有权限...",370,180);
+				return;
+			}
 			if(txTemp.Value == "" || txTemp.Value == null)
 			{
 				Tools.ShowMessage(KPopupWin1, "提示", "请选择班组！",370,180);
