@@ -13,7 +13,11 @@ using System.Web.UI.WebControls;
 
     public partial class Produce_PdEquipments : PageBase
     {
-        public static string SelWhere="";
+        public static string SelWhere
+        {
+            get { return HttpContext.Current.Session["PdEquipments_SelWhere"] as string ?? ""; }
+            set { HttpContext.Current.Session["PdEquipments_SelWhere"] = value; }
+        }
         Com.Beldador.Storage.TPdEquipments pe=new Com.Beldador.Storage.TPdEquipments();
      
         private void DelImageButton_Click(object sender, System.Web.UI.ImageClickEventArgs e)
@@ -21,6 +25,13 @@ using System.Web.UI.WebControls;
             if (txTemp.Value == "" || txTemp.Value == null)
             {
                 ZDClass.Tools.ShowMessage(KPopupWin1, "提示", "请选择单据！", 300, 240);
+                PageBind();
+                return;
+            }
+
+            if (!Com.Beldador.Storage.TGlobal.HaveRight(this.Page, 22011, "D", ""))
+            {
+                ZDClass.Tools.ShowMessage(KPopupWin1, "提示", "对不起！您没有权限...", 300, 240);
                 PageBind();
                 return;
             }
@@ -213,6 +224,7 @@ using System.Web.UI.WebControls;
                     break;
             }
             SelWhere = sWhere;
+            this.KProcPage1.CurrentPageIndex = 1;
             PageBind();
         }
 
@@ -528,7 +540,7 @@ public partial class Produce_PdClassEdit : PageBase
     {
         string tHideText = e.Item.Cells[0].Text;
         string tguid = e.Item.Cells[1].Text;
-        if (tHideText != KDataGrid1.HideText)
+        if (tHideText != KDataGrid1.HideText && Com.Beldador.Storage.TGlobal.HaveRight(this.Page, 22010, "M", ""))
         {
             pc.DelCountWorker(tguid);
         }
