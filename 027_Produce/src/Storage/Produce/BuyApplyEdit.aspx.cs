@@ -10,8 +10,16 @@ public partial class Produce_BuyApplyEdit : PageBase
     TBuyApply ba=new TBuyApply();
     TBuyApplyDetail bad = new TBuyApplyDetail();
     TQualityCheckRecord qc = new TQualityCheckRecord();
-    static System.Data.DataSet dsDetail = new System.Data.DataSet();
-    static System.Data.DataTable dtDetail = new System.Data.DataTable();
+    System.Data.DataSet dsDetail
+    {
+        get { return Session["BuyApplyEdit_dsDetail"] as System.Data.DataSet; }
+        set { Session["BuyApplyEdit_dsDetail"] = value; }
+    }
+    System.Data.DataTable dtDetail
+    {
+        get { return dsDetail.Tables[0]; }
+        set { }
+    }
 
     string TotalMoneyName=""; //采购金额
     string TotalNumName=""; //采购数量
@@ -144,6 +152,11 @@ public partial class Produce_BuyApplyEdit : PageBase
 
     private void btnCheck_Click(object sender, System.Web.UI.ImageClickEventArgs e)// 审核
     {
+        if (!TGlobal.HaveRight(this.Page, 22008, "C", ""))
+        {
+            KDataGrid1.BindGrid();
+            return;
+        }
         SaveDetail();
         ba.UpStatus(Session["EmpName"].ToString(),txSheetID.Value);
         ImaCheck.Visible = true;
@@ -189,6 +202,8 @@ public partial class Produce_BuyApplyEdit : PageBase
             Image1.Visible = true ;
             txSheetID.Value = ba.GetSheetID(txSheetNo.Value);
             Page_Load(null,null);
+            KDataGrid1.ConnDs = bad.GetDetailPages(txSheetID.Value);
+            KDataGrid1.BindGrid();
         }
     }
 
@@ -361,23 +376,23 @@ public partial class Produce_BuyApplyEdit : PageBase
             try
             {
                 TextBox t = (TextBox)dgi.FindControl("txPrice");
-                decimal price = Convert.ToDecimal(t.Text);
+                decimal price = t.Text == "" ? 0 : Convert.ToDecimal(t.Text);
                 TextBox t1 = (TextBox)dgi.FindControl("txUseNumber");
-                decimal usenumber = Convert.ToDecimal(t1.Text);
+                decimal usenumber = t1.Text == "" ? 0 : Convert.ToDecimal(t1.Text);
                 TextBox t2 = (TextBox)dgi.FindControl("txNumberEdit");
-                decimal number = Convert.ToDecimal(t2.Text);
+                decimal number = t2.Text == "" ? 0 : Convert.ToDecimal(t2.Text);
                 string total = Convert.ToString(price * number);
 
                 bad.UpdateSheetDetail(price,usenumber,number, total, strID);
             }
-            catch { break; }
+            catch { throw; }
             }
         }
     }
 
     private void SaveMainTable() //保存主表
     {
-        ba.ApplyTime = txApplyTime.Text;
+        ba.ApplyTime = txApplyTime.Text.Replace("'", "''");
         ba.BuyReason = txReason.Text;
         ba.ApplyPerson = txApplyMan.Text;
         ba.TablePerson = txWriteMan.Text;
@@ -388,7 +403,7 @@ public partial class Produce_BuyApplyEdit : PageBase
 
         ba.SupplierID = txSupplierID.Value == "" ? "null" : txSupplierID.Value;
         ba.SupplierName = txSupplierName.Text;
-        ba.GetGoodsDate = txGetGoodsDate.Text == "" ? "null" : "'" + txGetGoodsDate.Text + "'";
+        ba.GetGoodsDate = txGetGoodsDate.Text == "" ? "null" : "'" + txGetGoodsDate.Text.Replace("'", "''") + "'";
 
         ba.UpdateSheet(txSheetID.Value);
         txToMoney.Text = KDataGrid1.Columns[11].FooterText;
@@ -398,17 +413,17 @@ public partial class Produce_BuyApplyEdit : PageBase
     {
         ba.SheetNo = txSheetNo.Value ;
         ba.BuyReason = txReason.Text;
-        ba.ApplyTime = txApplyTime.Text == "" ? "null" : "'" + txApplyTime.Text + "'";
+        ba.ApplyTime = txApplyTime.Text == "" ? "null" : "'" + txApplyTime.Text.Replace("'", "''") + "'";
         ba.ApplyPerson = txApplyMan.Text;
         ba.TablePerson = txWriteMan.Text;
-        ba.WriteDate = txWriteTime.Text == "" ? "null" : "'" + txWriteTime.Text + "'";
+        ba.WriteDate = txWriteTime.Text == "" ? "null" : "'" + txWriteTime.Text.Replace("'", "''") + "'";
         ba.TotalMoney = txToMoney.Text;
         ba.DeptID = ddlDept.SelectedValue;
         ba.Memo = txMemo.Text;
 
         ba.SupplierID = txSupplierID.Value == "" ? "null" : txSupplierID.Value;
         ba.SupplierName = txSupplierName.Text;
-        ba.GetGoodsDate = txGetGoodsDate.Text == "" ? "null" : "'" + txGetGoodsDate.Text + "'";
+        ba.GetGoodsDate = txGetGoodsDate.Text == "" ? "null" : "'" + txGetGoodsDate.Text.Replace("'", "''") + "'";
 
         if (ba.AddSheet() > 0)
         {
