@@ -269,6 +269,7 @@ public partial class Produce_WorkCarDate : PageBase
     {
         KProcPage1.CurrentPageIndex = e.NewPageIndex;
         PageBind();
+        ShowCalendar();
     }
     #endregion
 
