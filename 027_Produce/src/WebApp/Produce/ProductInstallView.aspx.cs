@@ -11,7 +11,11 @@ using ZDClass;
 
 public partial class Produce_ProductInstallView : PageBase
 {
-    public static string SelWhere = "";
+    public static string SelWhere
+    {
+        get { return (HttpContext.Current.Session["Produce_ProductInstallView.SelWhere"] as string) ?? ""; }
+        set { HttpContext.Current.Session["Produce_ProductInstallView.SelWhere"] = value; }
+    }
     TProductInstall pi = new TProductInstall();
 
     protected void Page_Load(object sender, EventArgs e)
@@ -82,6 +86,7 @@ public partial class Produce_ProductInstallView : PageBase
             strWhere += " and productNo = '" + productNotb.Text.Replace("'", "''") + "'";
         }
         SelWhere = strWhere;
+        KProcPage1.CurrentPageIndex = 1;
         PageBind();
 
     }
@@ -125,6 +130,12 @@ public partial class Produce_ProductInstallView : PageBase
 
     private void tbDel_Click(object sender, System.Web.UI.ImageClickEventArgs e)
     {
+        if (!TGlobal.HaveRight(this.Page, 22009, "D", ""))
+        {
+            Tools.ShowMessage(KPopupWin1, "提示", "对不起！您没有权限...", 340, 180);
+            PageBind();
+            return;
+        }
         if (inputTemp.Value == "")
         {
             Tools.ShowMessage(KPopupWin1, "提示", "请选择单据！", 340, 180);
