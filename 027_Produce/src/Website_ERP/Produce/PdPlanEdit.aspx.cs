@@ -47,9 +47,23 @@ public class Produce_PdPlanEdit : PageBase
 
     TPdPlan pp = new TPdPlan();
     TPdPlanDetail ppd = new TPdPlanDetail();
-    //定义全局绑定明细表
-    private static DataSet dsDetail = new DataSet();
-    private static DataTable dtDetail = new DataTable();
+    //定义当前会话绑定明细表
+    private DataSet dsDetail
+    {
+        get
+        {
+            if (Session["PdPlanDetail"] == null)
+                Session["PdPlanDetail"] = new DataSet();
+            return (DataSet)Session["PdPlanDetail"];
+        }
+        set { Session["PdPlanDetail"] = value; }
+    }
+    //明细表始终取自 dsDetail
+    private DataTable dtDetail
+    {
+        get { return dsDetail.Tables.Count > 0 ? dsDetail.Tables[0] : new DataTable(); }
+        set { }
+    }
     //定义绑定金额合计
     string TotalMoneyName = ("");
     string TotalNumName = ("");
@@ -270,13 +284,13 @@ public class Produce_PdPlanEdit : PageBase
                 {
                     //根据不同的类型选取值
                     TextBox JL = (TextBox)item.FindControl("txNumber");
-                    decimal jls = Convert.ToDecimal(JL.Text);
-                    decimal price = Convert.ToDecimal(((TextBox)item.FindControl("txPrice")).Text);
+                    decimal jls = JL.Text == "" ? 0 : Convert.ToDecimal(JL.Text);
+                    decimal price = ((TextBox)item.FindControl("txPrice")).Text == "" ? 0 : Convert.ToDecimal(((TextBox)item.FindControl("txPrice")).Text);
                     ppd.UpdateSheetDetail(price, code, jls, ((TextBox)item.FindControl("txMoneys")).Text, colKeyStr2);
                 }
                 catch
                 {
-                    break;
+                    continue;
                 }
             }
         }
@@ -295,7 +309,7 @@ public class Produce_PdPlanEdit : PageBase
             string ProDetailID = item.Cells[1].Text;
             string NoNums = item.Cells[10].Text;
             string Nums = item.Cells[11].Text;
-            if (colKeyStr1 != KDataGrid1.HideText && DetailDs.IndexOf(ProDetailID) >= 0)//主键不为空
+            if (colKeyStr1 != KDataGrid1.HideText && Array.IndexOf(DetailDs.Split(','), ProDetailID) >= 0)//主键不为空
             {
                 try
                 {
@@ -359,12 +373,12 @@ public class Produce_PdPlanEdit : PageBase
         pp.SheetNo = this.txSheetNo.Text;
         pp.OrderIDs = this.txOrderID.Value;
         pp.DeptID = this.txDeptID.Value;
-        pp.StartWorkTime = this.txStartTime.Text == "" ? "null" : "'" + this.txStartTime.Text + "'";
-        pp.FinishWorkTime = this.txEndTime.Text == "" ? "null" : "'" + this.txEndTime.Text + "'";
+        pp.StartWorkTime = this.txStartTime.Text == "" ? "null" : "'" + this.txStartTime.Text.Replace("'", "''") + "'";
+        pp.FinishWorkTime = this.txEndTime.Text == "" ? "null" : "'" + this.txEndTime.Text.Replace("'", "''") + "'";
         pp.PNO = this.txPNO.Text;
         pp.TotalMoney = this.txToMoney.Text;
         pp.CreatTablePerson = this.txWritePerson.Text;
-        pp.RecordTime = this.txWriteTime.Text == "" ? "null" : "'" + this.txWriteTime.Text + "'";
+        pp.RecordTime = this.txWriteTime.Text == "" ? "null" : "'" + this.txWriteTime.Text.Replace("'", "''") + "'";
         pp.Memo = this.txMemo.Text;
         if (pp.AddSheet() > 0)
         {
@@ -486,7 +500,7 @@ public class Produce_PdPlanEdit : PageBase
                 for (intI = 0; intI < ppd.GetDetailPages(txSheetID.Value).Tables[0].Rows.Count; intI++)
                 {
                     dbProID = ppd.GetDetailPages(txSheetID.Value).Tables[0].Rows[intI]["ProID"].ToString();
-                    if (txTemp.Value.IndexOf(dbProID) > 0 || txTemp.Value == dbProID)
+                    if (Array.IndexOf(txTemp.Value.Split(','), dbProID) >= 0)
                     {
                         ZDClass.Tools.ShowMessage(this.KPopupWin1, "提示", "你选择的产品已存在了，修改其数量就可以了！", 340, 180);
                         KDataGrid1.BindGrid();
@@ -511,7 +525,7 @@ public class Produce_PdPlanEdit : PageBase
                 for (intI = 0; intI < dtDetail.Rows.Count; intI++)
                 {
                     dbProID = dtDetail.Rows[intI]["ProID"].ToString();
-                    if (txTemp.Value.IndexOf(dbProID) > 0 || txTemp.Value == dbProID)
+                    if (Array.IndexOf(txTemp.Value.Split(','), dbProID) >= 0)
                     {
                         ZDClass.Tools.ShowMessage(this.KPopupWin1, "提示", "你选择的产品已存在了，修改其数量就可以了！", 340, 180);
                         KDataGrid1.BindGrid();
@@ -651,6 +665,13 @@ public class Produce_PdPlanEdit : PageBase
     /// <param name="e"></param>
     private void btnCheck_Click(object sender, System.Web.UI.ImageClickEventArgs e)
     {
+        if (!Com.Beldador.Storage.TGlobal.HaveRight(this.Page, (22004), "C", ""))
+        {
+            ZDClass.Tools.ShowMessage(this.KPopupWin1, "提示", "对不起！您没有权限...", 340, 180);
+            this.KDataGrid1.ConnDs = (DataSet)ppd.GetDetailPages(this.txSheetID.Value);
+            this.KDataGrid1.BindGrid();
+            return;
+        }
         SaveDetail();//保存数据
         pp.CheckSheet(this.txSheetID.Value, Session["EmpName"].ToString() ?? "", true);
         this.btnSave.Visible = false;
@@ -791,6 +812,8 @@ public class Produce_PdPlanEdit : PageBase
                 this.btnStat.Visible = true;
                 this.txSheetID.Value = pp.GetSheetID(txSheetNo.Text);
                 Page_Load(null, null);
+                KDataGrid1.ConnDs = (DataSet)ppd.GetDetailPages(this.txSheetID.Value);
+                KDataGrid1.BindGrid();
 
             }
         }
