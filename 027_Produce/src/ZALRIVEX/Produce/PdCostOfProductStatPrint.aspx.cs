@@ -16,7 +16,7 @@ public partial class Produce_PdCostOfProductStatPrint : PageBase
 		if(!IsPostBack) 
 		{
             //设置单据名称
-		    labSheetName.Text=Request.QueryString["Title"];
+		    labSheetName.Text=HttpUtility.HtmlEncode(Request.QueryString["Title"]);
 
 			//联系电话
 			lblPhone.Text = "联系电话：" + Database.COMPANYPHONE;
