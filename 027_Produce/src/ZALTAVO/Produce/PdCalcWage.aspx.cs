@@ -71,6 +71,8 @@ public partial class Produce_PdCalcWage : PageBase
             strsql = strsql + " AND CalcDate Between '" + kcStart.Text.Replace("'", "''") + "' and '" + kcEnd.Text.Replace("'", "''") +"'";
 		}
       	int PageCount=1;
+        if (e != null) KProcPage1.CurrentPageIndex = 1;
+        ViewState["Serch"] = true;
         KProcPage1.ConnDs = (DataSet)pcw.GetSerchPages(strsql, KProcPage1.CurrentPageIndex, out PageCount);
         TPdCalcWage.Dsprint = KProcPage1.ConnDs;
         KProcPage1.Pages = PageCount;
@@ -80,7 +82,10 @@ public partial class Produce_PdCalcWage : PageBase
     private void KProcPage1_PageIndexChanged(object sender, IXRIRA.WebComponents.kProcPage.PageChangedEventArgs e)
     {
         KProcPage1.CurrentPageIndex = e.NewPageIndex;
-        PageBind();
+        if (ViewState["Serch"] != null)
+            btnSerch_Click(sender, null);
+        else
+            PageBind();
     }
     private void KDataGrid1_ItemDataBound(object sender, System.Web.UI.WebControls.DataGridItemEventArgs e)
     {
