@@ -163,7 +163,8 @@ public partial class Produce_PdCar : PageBase
 
     private void btnMove_Click(object sender, System.Web.UI.ImageClickEventArgs e)
     {
-        if (pc.MoveCarData(txID.Value, txMove.Value) > 0)
+        int moveID, moveTo;
+        if (int.TryParse(txID.Value, out moveID) && int.TryParse(txMove.Value, out moveTo) && pc.MoveCarData(txID.Value, txMove.Value) > 0)
         {
             txStatus.Value = "ok";
             Page_Load(null, null);
@@ -206,11 +207,19 @@ public partial class Produce_PdCar : PageBase
     private void btnSave_Click(object sender, System.Web.UI.ImageClickEventArgs e)
     {
         // 添加分类
+        if (!TGlobal.HaveRight(((System.Web.UI.Page) this.Page),22010,"A","") || !TGlobal.HaveRight(((System.Web.UI.Page) this.Page),22010,"M",""))
+        {
+            Tools.ShowMessage(KPopupWin1, "提示", "对不起！您没有权限...",200,150);
+            return;
+        }
         if (txCarName.Text == "")
         {
             Tools.ShowMessage(KPopupWin1, "提示", "名称不能为空！",200,150);
             return;
         }
+        int n;
+        if ((txID.Value != "" && !int.TryParse(txID.Value, out n)) || (txParentID.Value != "" && !int.TryParse(txParentID.Value, out n)))
+            return;
         if (IsRoot())
         {
             if (txStatus.Value == "0")
@@ -258,7 +267,10 @@ public partial class Produce_PdCar : PageBase
 
     private string GetParentID(string ID)
     {
-        DataView dv = new DataView(pc.GetDataSet(true, " and ClassID=" + ID).Tables[0]);
+        int classID;
+        if (!int.TryParse(ID, out classID))
+            return "null";
+        DataView dv = new DataView(pc.GetDataSet(true, " and ClassID=" + classID.ToString()).Tables[0]);
         if (dv.Count != 0)
             return dv[0]["ParentID"].ToString();
         else
@@ -274,14 +286,20 @@ public partial class Produce_PdCar : PageBase
     private void btnDel_Click(object sender, System.Web.UI.ImageClickEventArgs e)
     {
         // 删除当前级
-        if (pc.DelCarData(txID.Value) > 0)
+        if (!TGlobal.HaveRight(((System.Web.UI.Page) this.Page),22010,"D",""))
+        {
+            Tools.ShowMessage(KPopupWin1, "提示", "对不起！您没有权限...",200,150);
+            return;
+        }
+        int delID;
+        if (int.TryParse(txID.Value, out delID) && pc.DelCarData(txID.Value) > 0)
         {
             txStatus.Value = "ok";
             Page_Load(null, null);
             if (IsRoot())
             {
                 TreeNode node = TreeView1.GetNodeFromIndex(TreeView1.SelectedNodeIndex);
-                txID.Value = node.NodeData;
+                txID.Value = node != null ? node.NodeData : TreeView1.Nodes[0].NodeData;
             }
             if (IsRoot())
             {
