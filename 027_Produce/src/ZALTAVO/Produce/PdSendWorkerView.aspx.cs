@@ -12,7 +12,7 @@ using System.Data.SqlClient;
 public partial class Produce_PdSendWorkerView : PageBase
 {
     TPdSendWorker pw = new TPdSendWorker();
-    public static string SelWhere = "";
+    public static string SelWhere { get { return (HttpContext.Current.Session["PdSendWorkerView_SelWhere"] as string) ?? ""; } set { HttpContext.Current.Session["PdSendWorkerView_SelWhere"] = value; } }
 
     #region Web 窗体设计器生成的代码
     override protected void OnInit(EventArgs e)
@@ -183,6 +183,7 @@ public partial class Produce_PdSendWorkerView : PageBase
                 strsql +="AND Status = 0";
 		}	
 		SelWhere = strsql;
+		KProcPage1.CurrentPageIndex = 1;
 		PageBind();
     }
 
@@ -190,6 +191,11 @@ public partial class Produce_PdSendWorkerView : PageBase
 
     private void btnDel_Click(object sender, System.Web.UI.ImageClickEventArgs e)
     {
+        if (!TGlobal.HaveRight(((System.Web.UI.Page) this.Page),22002,"D",""))
+        {
+            Tools.ShowMessage(KPopupWin1, "提示", "对不起！您没有权限...", 380, 180);
+            return;
+        }
         if (txTemp.Value != "")
         {
             try
@@ -225,9 +231,10 @@ public partial class Produce_PdSendWorkerView : PageBase
                     
                 }
             }
-            catch
+            catch (Exception ex)
             {
-                Tools.ShowMessage(KPopupWin1, "提示", "请选择单据！", 380, 180);
+                Trace.Warn("PdSendWorkerView", "删除单据失败", ex);
+                Tools.ShowMessage(KPopupWin1, "提示", "删除单据失败！", 380, 180);
                 if (txClassID.Value != "")
                 {
                     PageBind(" and ClassID=" + txClassID.Value);
