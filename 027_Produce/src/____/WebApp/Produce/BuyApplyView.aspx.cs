@@ -63,7 +63,10 @@ public partial class Produce_BuyApplyView : PageBase
     {
         Int32 iPageCount = 1;
         //绑定DataGrid
-        KProcPage1.ConnDs = BA.GetPages(KProcPage1.CurrentPageIndex, out iPageCount);
+        if (ViewState["SelWhere"] != null)
+            KProcPage1.ConnDs = BA.GetSerchPages((string)ViewState["SelWhere"], KProcPage1.CurrentPageIndex, out iPageCount);
+        else
+            KProcPage1.ConnDs = BA.GetPages(KProcPage1.CurrentPageIndex, out iPageCount);
         TBuyApply.Dsprint = KProcPage1.ConnDs;
         KProcPage1.Pages = iPageCount;
         KProcPage1.ControlToPaginate = "KDataGrid1";
@@ -129,6 +132,12 @@ public partial class Produce_BuyApplyView : PageBase
 
     private void tbDel_Click(object sender, System.Web.UI.ImageClickEventArgs e)
     {
+            if (!TGlobal.HaveRight(this.Page, 22008, "D", ""))
+            {
+                Tools.ShowMessage(KPopupWin1, "提示", "对不起！您没有权限...", 330, 220);
+                PageBind();
+                return;
+            }
 
             if (InputTemp.Value == "")
             {
@@ -179,8 +188,10 @@ public partial class Produce_BuyApplyView : PageBase
                 strWhere += "AND Status = 0";
             }
         }
+        ViewState["SelWhere"] = strWhere;
         Int32 iPageCount = 1;
         //绑定DataGrid
+        KProcPage1.CurrentPageIndex = 1;
         KProcPage1.ConnDs = BA.GetSerchPages(strWhere, KProcPage1.CurrentPageIndex, out iPageCount);
         TBuyApply.Dsprint = KProcPage1.ConnDs;
         KProcPage1.Pages = iPageCount;
