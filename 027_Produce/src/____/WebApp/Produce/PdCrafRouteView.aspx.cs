@@ -11,7 +11,11 @@ public partial class Produce_PdCrafRouteView : PageBase
 {
     Com.Beldador.Storage.TPdCrafRoute pr = new Com.Beldador.Storage.TPdCrafRoute();
     
-    public static String SelWhere = "";
+    public static String SelWhere
+    {
+        get { return (HttpContext.Current.Session["PdCrafRouteView_SelWhere"] as String) ?? ""; }
+        set { HttpContext.Current.Session["PdCrafRouteView_SelWhere"] = value; }
+    }
 
     private void Page_Load(object sender, System.EventArgs e)
     {
@@ -115,6 +119,12 @@ public partial class Produce_PdCrafRouteView : PageBase
     //删除单据
     private void btnDel_Click(object sender, System.Web.UI.ImageClickEventArgs e)
     {
+        if (!TGlobal.HaveRight(this.Page, 22003, "D", ""))//删除
+        {
+            Tools.ShowMessage(KPopupWin1, "提示", "对不起！您没有权限...", 350, 150);
+            PageBind();
+            return;
+        }
         if (inputTemp.Value == "")
         {
             Tools.ShowMessage(KPopupWin1, "提示", "请选择单据！", 350, 150);
@@ -151,7 +161,7 @@ public partial class Produce_PdCrafRouteView : PageBase
             strWhere += " and ProductNo = '" + txProductNo.Text.Replace("'", "''") + "'";
         }
         SelWhere = strWhere;
-
+        KProcPage1.CurrentPageIndex = 1;
         PageBind();
 
     }
