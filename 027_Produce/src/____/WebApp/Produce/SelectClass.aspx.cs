@@ -159,7 +159,20 @@ public partial class Produce_SelectClass : PageBase
         dv1.Table = db.SelectDataBase("select * from tClassDoc where ClassID='" + ClassID.Replace("'", "''") + "'").Tables[0];
 
         ClassIDs = dv1[0]["ClassID"] + "|" + dv1[0]["ClassNo"] + "|" + dv1[0]["ClassName"] + "|" + dv1[0]["ClassType"];
-        return "window.returnValue=\"" + ClassIDs + "\";window.close();";
+        return "window.returnValue=\"" + JsEncode(ClassIDs) + "\";window.close();";
+    }
+
+    private static string JsEncode(string value)
+    {
+        System.Text.StringBuilder sb = new System.Text.StringBuilder();
+        foreach (char c in value)
+        {
+            if (c == '\\' || c == '\'' || c == '"' || c == '<' || c == '>' || c == '&' || c < ' ')
+                sb.Append("\\u").Append(((int)c).ToString("x4"));
+            else
+                sb.Append(c);
+        }
+        return sb.ToString();
     }
 
     //返回所选班组
@@ -178,7 +191,7 @@ public partial class Produce_SelectClass : PageBase
 
         ClassIDs = dv[0]["ClassID"] + "|" + dv[0]["ClassNo"] + "|" + dv[0]["ClassName"] + "|" + dv[0]["ClassType"];
         //关闭
-        this.Response.Write("<script language='javascript'>var proList='" + ClassIDs + "';window.returnValue=proList;window.close();</script>");
+        this.Response.Write("<script language='javascript'>var proList='" + JsEncode(ClassIDs) + "';window.returnValue=proList;window.close();</script>");
 
     }
 
@@ -199,6 +212,8 @@ public partial class Produce_SelectClass : PageBase
         }
 
 
+        ViewState["Search"] = true;
+        if (e != null) KProcPage1.CurrentPageIndex = 1;
         Int32 iPageCount = 1;
         //绑定DataGrid
         KProcPage1.ConnDs =(DataSet) db.ProcPages("SELECT * FROM tClassDoc where ClassID<>0 " + strWhere, "ClassID", "", KProcPage1.CurrentPageIndex, 15, ref iPageCount);
@@ -224,7 +239,10 @@ public partial class Produce_SelectClass : PageBase
         //页号改为所选的新页号
         KProcPage1.CurrentPageIndex = e.NewPageIndex;
         //从新绑定
-        PageBind(txClassID.Value == "");
+        if (ViewState["Search"] != null)
+            SearchImageButton_Click(null, null);
+        else
+            PageBind(txClassID.Value == "");
     }
 
     //点击tree节点
@@ -233,6 +251,7 @@ public partial class Produce_SelectClass : PageBase
         //根据用户对Tree的选择，获取相应的ClassID
         Microsoft.Web.UI.WebControls.TreeNode strNodes = TreeView1.GetNodeFromIndex(e.NewNode);
         txClassID.Value = strNodes.NodeData;
+        ViewState["Search"] = null;
 
         //将ClassID作为查询条件，绑定数据
         PageBind(false);
