@@ -6,8 +6,16 @@ public partial class Produce_PdCalcEdit : PageBase
 {
     Com.Beldador.Storage.TPdCalc pc = new Com.Beldador.Storage.TPdCalc();
     Com.Beldador.Storage.TPdCalcDetail pcd = new Com.Beldador.Storage.TPdCalcDetail();
-    static DataSet dsDetail = new DataSet();
-    static DataTable dtDetail = new DataTable();
+    DataSet dsDetail
+    {
+        get { if (Session["PdCalcEdit_dsDetail"] == null) Session["PdCalcEdit_dsDetail"] = new DataSet(); return (DataSet)Session["PdCalcEdit_dsDetail"]; }
+        set { Session["PdCalcEdit_dsDetail"] = value; }
+    }
+    DataTable dtDetail
+    {
+        get { if (Session["PdCalcEdit_dtDetail"] == null) Session["PdCalcEdit_dtDetail"] = new DataTable(); return (DataTable)Session["PdCalcEdit_dtDetail"]; }
+        set { Session["PdCalcEdit_dtDetail"] = value; }
+    }
 
     private void Page_Load(object sender, EventArgs e)
     {
@@ -157,6 +165,11 @@ public partial class Produce_PdCalcEdit : PageBase
 
     private void btnCheck_Click(object sender, System.Web.UI.ImageClickEventArgs e)
     {
+        if (!Com.Beldador.Storage.TGlobal.HaveRight(this.Page, 22006, "C", ""))
+        {
+            ZDClass.Tools.ShowMessage(this.KPopupWin1, "提示", "对不起！您没有权限...", 300, 240);
+            return;
+        }
         this.SaveDetail();
         pc.CheckSheet(this.txSheetID.Value, this.Session["EmpName"].ToString()??"");
         this.ImageCheck.Visible = true;
@@ -221,6 +234,8 @@ public partial class Produce_PdCalcEdit : PageBase
             this.btnCalc.Visible = true;
             this.txSheetID.Value = pc.GetSheetID(this.txNO.Text);
             Page_Load(null, null);
+            this.KDataGrid1.ConnDs = pcd.GetDetailPages(this.txSheetID.Value);
+            this.KDataGrid1.BindGrid();
 
         }
         
