@@ -27,7 +27,15 @@ public partial class Produce_PdMainPlanView : PageBase
 
     Com.Beldador.Storage.TPdMainPlan pp = new Com.Beldador.Storage.TPdMainPlan();
 
-    static public string SelWhere = "";
+    static public string SelWhere
+    {
+        get
+        {
+            object o = System.Web.HttpContext.Current.Session["PdMainPlanView_SelWhere"];
+            return o == null ? "" : (string)o;
+        }
+        set { System.Web.HttpContext.Current.Session["PdMainPlanView_SelWhere"] = value; }
+    }
 
     static DataTable dtDetail = new DataTable();
 
@@ -92,6 +100,7 @@ public partial class Produce_PdMainPlanView : PageBase
         }
 
         SelWhere = MyStr;
+        KProcPage1.CurrentPageIndex = 1;
         PageBind();
     }
 
@@ -177,6 +186,11 @@ public partial class Produce_PdMainPlanView : PageBase
 
     private void btnDel_Click(object sender, System.Web.UI.ImageClickEventArgs e)
     {
+        if (!Com.Beldador.Storage.TGlobal.HaveRight(this.Page, 22001, "D", ""))
+        {
+            ZDClass.Tools.ShowMessage(this.KPopupWin1, "提示", "对不起！您没有权限...", 340, 180);
+            return;
+        }
         try
         {
             if (pp.IsCheck(this.inputTemp.Value))
