@@ -43,6 +43,11 @@ public partial class Produce_PdCalcUnit : PageBase
     //删除...
     private void DelImageButton_Click(object sender, System.Web.UI.ImageClickEventArgs e)
     {
+        if (!Com.Beldador.Storage.TGlobal.HaveRight(this.Page, 22013, "D", ""))
+        {
+            Tools.ShowMessage(KPopupWin1, "提示", "对不起！您没有权限...", 300, 240);
+            return;
+        }
         if (this.txTemp.Value == "" || this.txTemp.Value == null)
         {
             Tools.ShowMessage(KPopupWin1, "提示", "请选择产品！", 300, 240);
@@ -81,7 +86,8 @@ public partial class Produce_PdCalcUnit : PageBase
                 //选择产品
                 strWhere = strWhere + "AND GoodsName = '" + SqlText(this.txGoodsName.Text) + "'";
             }
-            SelWhere = strWhere;
+            ViewState["SelWhere"] = strWhere;
+            this.KProcPage1.CurrentPageIndex = 1;
             this.PageBind();
         }
 
@@ -95,7 +101,8 @@ public partial class Produce_PdCalcUnit : PageBase
         private void PageBind()
         {
             int MaxRecord = 1;
-            KProcPage1.ConnDs = (DataSet)tpc.GetPages(SelWhere, this.KProcPage1.CurrentPageIndex, out MaxRecord);
+            string strWhere = ViewState["SelWhere"] as string ?? "";
+            KProcPage1.ConnDs = (DataSet)tpc.GetPages(strWhere, this.KProcPage1.CurrentPageIndex, out MaxRecord);
             //用于打印
             TPdCalcunit.Dsprint = KProcPage1.ConnDs;
             this.KProcPage1.Pages = MaxRecord;
