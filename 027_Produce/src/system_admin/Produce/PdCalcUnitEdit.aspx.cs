@@ -58,7 +58,13 @@ public partial class Produce_PdCalcUnitEdit : PageBase
         tpc.Model = this.txModel.Text;
         tpc.Spec = this.txSpec.Text;
         tpc.Unit = this.txUnit.Text;
-        tpc.Number = Double.Parse(this.txNumber.Text);
+        double number = 0;
+        if (this.txNumber.Text != "" && !Double.TryParse(this.txNumber.Text, out number))
+        {
+            Tools.ShowMessage(KPopupWin1, "提示", "数量格式不正确！", 250, 90);
+            return;
+        }
+        tpc.Number = number;
         if (this.txCalcFee.Text != "" && this.txCalcFee.Text != null)
         {
             tpc.CalcFee = Double.Parse(this.txCalcFee.Text);
@@ -105,7 +111,13 @@ public partial class Produce_PdCalcUnitEdit : PageBase
         tpc.Model = this.txModel.Text;
         tpc.Spec = this.txSpec.Text;
         tpc.Unit = this.txUnit.Text;
-        tpc.Number = Double.Parse(this.txNumber.Text);
+        double number = 0;
+        if (this.txNumber.Text != "" && !Double.TryParse(this.txNumber.Text, out number))
+        {
+            Tools.ShowMessage(KPopupWin1, "提示", "数量格式不正确！", 250, 90);
+            return;
+        }
+        tpc.Number = number;
         if(this.txCalcFee.Text!="" && this.txCalcFee.Text!=null)
         {
             tpc.CalcFee = Double.Parse(this.txCalcFee.Text);
