@@ -29,7 +29,7 @@ public partial class Aspx_SelectEquipmentsDoc : PageBase
             dv.Table = db.SelectDataBase("select * from tEquipmentsDoc where EqID='" + strAdd.Replace("'", "''") + "'").Tables[0];
             strAdd = dv[0]["EqID"] + "|" + dv[0]["EqNo"] + "|" + dv[0]["EqName"] + "|" + dv[0]["EqType"] + "|" + dv[0]["tType"] + "|" + dv[0]["DeptID"] +
                 "|" + dv[0]["AddWay"] + "|" + dv[0]["sValue"] + "|" + dv[0]["Status"] + "|" + dv[0]["Memo"];
-			Response.Write("<script language='javascript'>var proList='"+ strAdd+"';window.returnValue=proList;window.close();</script>");
+			Response.Write("<script language='javascript'>var proList='"+ JsEncode(strAdd)+"';window.returnValue=proList;window.close();</script>");
 		}
 		else
 		{
@@ -41,12 +41,13 @@ public partial class Aspx_SelectEquipmentsDoc : PageBase
 			}
 
 			strAdd = Request.Form["chkID"].ToString();
-			Response.Write("<script language='javascript'>var proList='"+ strAdd+"';window.returnValue=proList;window.close();</script>");
+			Response.Write("<script language='javascript'>var proList='"+ JsEncode(strAdd)+"';window.returnValue=proList;window.close();</script>");
 		}
 	}
 
 	private void BtnSerch_Click(object sender, System.Web.UI.ImageClickEventArgs e)
 	{
+		if (e != null) KProcPage1.CurrentPageIndex = 1;
 		string strWhere = "";
 
 		if(txEqNo.Text!="")
@@ -68,6 +69,11 @@ public partial class Aspx_SelectEquipmentsDoc : PageBase
 		KProcPage1.BindPager();
 	}
 
+	private static string JsEncode(string s)
+	{
+		return s.Replace("\\", "\\\\").Replace("'", "\\'").Replace("\"", "\\\"").Replace("<", "\\x3c").Replace(">", "\\x3e").Replace("\r", "\\r").Replace("\n", "\\n");
+	}
+
 	private string GetEqID(string EqID)
 	{
 		string strResult="";
@@ -75,7 +81,7 @@ public partial class Aspx_SelectEquipmentsDoc : PageBase
         dv.Table = db.SelectDataBase("select * from tEquipmentsDoc where EqID=" + EqID).Tables[0];
         strResult = dv[0]["EqID"] + "|" + dv[0]["EqNo"] + "|" + dv[0]["EqName"] + "|" + dv[0]["EqType"] + "|" + dv[0]["tType"] + "|" + dv[0]["DeptID"] +
             "|" + dv[0]["AddWay"] + "|" + dv[0]["sValue"] + "|" + dv[0]["Status"] + "|" + dv[0]["Memo"];
-		return "window.returnValue=\"" + strResult + "\";window.close();";
+		return "window.returnValue=\"" + strResult.Replace("\\", "\\\\").Replace("'", "\\x27").Replace("\"", "\\x22").Replace("&", "\\x26").Replace("<", "\\x3c").Replace("\r", "\\r").Replace("\n", "\\n") + "\";window.close();";
 	}
 
 	
@@ -106,7 +112,10 @@ public partial class Aspx_SelectEquipmentsDoc : PageBase
 	private void KProcPage1_PageIndexChanged(object sender, IXRIRA.WebComponents.kProcPage.PageChangedEventArgs e)
 	{
 		KProcPage1.CurrentPageIndex = e.NewPageIndex;
-		PageBind();
+		if(txEqNo.Text!="" || txEqName.Text!="" || ddlStatus.SelectedValue!="")
+			BtnSerch_Click(sender, null);
+		else
+			PageBind();
 	}
 
 	private void KDataGrid1_ItemDataBound(object sender, System.Web.UI.WebControls.DataGridItemEventArgs e)
