@@ -12,7 +12,7 @@ public partial class Aspx_SelectProduct : PageBase
 {
 	private ZDClass.Database db = new ZDClass.Database();
     System.Data.DataSet ds = new System.Data.DataSet();
-    private static string goodsStr;
+    private string goodsStr;
 	
 	private void AddTree(int ParentID,Microsoft.Web.UI.WebControls.TreeNode child,Microsoft.Web.UI.WebControls.TreeView Tr)
 	{	
@@ -93,7 +93,7 @@ public partial class Aspx_SelectProduct : PageBase
 
 			strAdd = dv[0]["GoodsID"]+"|"+dv[0]["GoodsCode"]+"|"+dv[0]["GoodsName"]+"|"+dv[0]["Model"]+"|"+dv[0]["Spec"]+
 				"|"+dv[0]["UnitName"]+"|"+dv[0]["Price"]+"|"+dv[0]["CurStoreNums"];
-			Response.Write("<script language='javascript'>var proList='"+ strAdd+"';window.returnValue=proList;window.close();</script>");
+			Response.Write("<script language='javascript'>var proList='"+ strAdd.Replace("\\", "\\\\").Replace("'", "\\'").Replace("<", "\\x3c").Replace("\r", "\\r").Replace("\n", "\\n")+"';window.returnValue=proList;window.close();</script>");
 		}
 		else
 		{
@@ -104,13 +104,14 @@ public partial class Aspx_SelectProduct : PageBase
 				return;
 			}
 
-			strAdd = Request.Form["chkID"].ToString();
+			strAdd = Request.Form["chkID"].ToString().Replace("\\", "\\\\").Replace("'", "\\'").Replace("<", "\\x3c").Replace(">", "\\x3e").Replace("\r", "\\r").Replace("\n", "\\n");
 			Response.Write("<script language='javascript'>var proList='"+ strAdd+"';window.returnValue=proList;window.close();</script>");
 		}
 	}
 
 	private void BtnSerch_Click(object sender, System.Web.UI.ImageClickEventArgs e)
 	{
+		if (e != null) KProcPage1.CurrentPageIndex = 1;
 		string strWhere = "";
 
 		if(txProductNo.Text!="")
@@ -146,6 +147,7 @@ public partial class Aspx_SelectProduct : PageBase
 			}
 		}
 
+		ViewState["strWhere"] = strWhere;
 		int pagecount = 1;
 		KProcPage1.ConnDs = db.ProcPages(" select GoodsID,GoodsCode,GoodsName,Model,Spec,UnitName,Price,GoodsType,CurStoreNums from tGoods where GoodsID<>0 "+strWhere,"GoodsID","",KProcPage1.CurrentPageIndex,KProcPage1.ShowNum,ref pagecount);
 		KProcPage1.Pages = pagecount;
@@ -160,7 +162,7 @@ public partial class Aspx_SelectProduct : PageBase
 
 		strResult = dv[0]["GoodsID"] + "|" + dv[0]["GoodsCode"] + "|" + dv[0]["GoodsName"] + "|" + dv[0]["Model"] + "|" + dv[0]["Spec"] +
                "|" + dv[0]["UnitName"] + "|" + dv[0]["Price"] + "|" + dv[0]["CurStoreNums"];
-		return "window.returnValue=\"" + strResult + "\";window.close();";
+		return "window.returnValue=\"" + strResult.Replace("\\", "\\\\").Replace("'", "\\x27").Replace("\"", "\\x22").Replace("&", "\\x26").Replace("<", "\\x3c").Replace("\r", "\\r").Replace("\n", "\\n") + "\";window.close();";
 	}
 
 	
@@ -192,7 +194,10 @@ public partial class Aspx_SelectProduct : PageBase
 	private void KProcPage1_PageIndexChanged(object sender, IXRIRA.WebComponents.kProcPage.PageChangedEventArgs e)
 	{
 		KProcPage1.CurrentPageIndex = e.NewPageIndex;
-		PageBind();
+		if (ViewState["strWhere"] != null)
+			BtnSerch_Click(sender, null);
+		else
+			PageBind();
 	}
 
 	private void KDataGrid1_ItemDataBound(object sender, System.Web.UI.WebControls.DataGridItemEventArgs e)
@@ -303,6 +308,7 @@ public partial class Aspx_SelectProduct : PageBase
     {
         Microsoft.Web.UI.WebControls.TreeNode GroupNode = TreeView1.GetNodeFromIndex(e.NewNode);
         txGoodsTypeID.Value = GroupNode.NodeData;
+        ViewState["strWhere"] = null;
         PageBind();
     }
 }
