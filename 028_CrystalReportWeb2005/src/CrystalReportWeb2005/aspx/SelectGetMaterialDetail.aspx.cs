@@ -16,7 +16,15 @@ namespace CrystalReportWeb2005.aspx
 		#region 窗体设计器生成的代码
 		Com.Beldador.Storage.TGetMaterial BA = new Com.Beldador.Storage.TGetMaterial ();
 		Com.Beldador.Storage.TGetMaterialDetail BAD=new Com.Beldador.Storage.TGetMaterialDetail ();
-		public static string SelWhere = "";
+		public static string SelWhere
+		{
+			get
+			{
+				object o = HttpContext.Current.Session["Aspx_SelectGetMaterialDetail.SelWhere"];
+				return o == null ? "" : (string)o;
+			}
+			set { HttpContext.Current.Session["Aspx_SelectGetMaterialDetail.SelWhere"] = value; }
+		}
 		ZDClass.Database db = new ZDClass.Database ();
 		protected override void OnInit(EventArgs e)
 		{
@@ -25,6 +33,19 @@ namespace CrystalReportWeb2005.aspx
 			//
 			InitializeComponent();
 			base.OnInit(e);
+		}
+
+		private static string JsEncode(string s)
+		{
+			System.Text.StringBuilder sb = new System.Text.StringBuilder();
+			foreach (char c in s)
+			{
+				if (char.IsLetterOrDigit(c) || c == ',' || c == '-' || c == '_' || c == '.' || c == ' ')
+					sb.Append(c);
+				else
+					sb.AppendFormat("\\u{0:x4}", (int)c);
+			}
+			return sb.ToString();
 		}
 
 		private void btnOk_Click(object sender, System.Web.UI.ImageClickEventArgs e)
@@ -37,7 +58,7 @@ namespace CrystalReportWeb2005.aspx
 			}
 			string strSheetNO = Request.Form["chkID"].ToString();
 			
-			Response.Write("<script language='javascript'>" + "var proList='" + strSheetNO +"';window.returnValue=proList;window.close();</script>");
+			Response.Write("<script language='javascript'>" + "var proList='" + JsEncode(strSheetNO) +"';window.returnValue=proList;window.close();</script>");
 			
 		}
 
@@ -183,6 +204,7 @@ namespace CrystalReportWeb2005.aspx
 		private void SearchImageButton_Click(object sender, System.Web.UI.ImageClickEventArgs e)
 		{
 			string strWhere="";
+			this.KProcPage1.CurrentPageIndex = 1;
 			
 			//根据审核类别进行不同方式的查询
 			if (this.number.Text != "")
