@@ -31,7 +31,7 @@ namespace CrystalReportWeb2005.aspx
 			System.Data.DataView dv = new DataView(db.SelectDataBase("select * from tSendWorker where SheetID="+sheetID).Tables[0]);
 			string strTitle = dv[0]["SheetID"].ToString()+"|"+dv[0]["SheetNo"].ToString()+"|";
 			//获取选中详细ID
-			string strSheetNO = Request.Form["chkID"].ToString();	
+			string strSheetNO = Request.Form["chkID"].ToString().Replace("\\", "\\\\").Replace("'", "\\'").Replace("<", "\\x3C").Replace("\r", "\\r").Replace("\n", "\\n");	
 		
 			Response.Write("<script language='javascript'>"+"var proList='"+strTitle+strSheetNO+"';window.returnValue=proList;window.close();</script>");
 		}
@@ -128,6 +128,7 @@ namespace CrystalReportWeb2005.aspx
 		/// <param name="e"></param>
 		private void btnSerch_Click(object sender, System.Web.UI.ImageClickEventArgs e)
 		{ 
+			if (e != null) this.KProcPage1.CurrentPageIndex = 1;
 			string whereStr="";
 
 			if (txWorkNo.Text != "")
@@ -174,6 +175,7 @@ namespace CrystalReportWeb2005.aspx
 				}
 			}
 
+			ViewState["whereStr"] = whereStr;
 			int rowCount=1;
 			KProcPage1.ConnDs = (System.Data.DataSet)db.ProcPages("select * from tSendWorker where SheetID<>0 "+whereStr,"SheetID","",this.KProcPage1.CurrentPageIndex,10,ref rowCount);
 			Com.Beldador.Storage.TPdSendWorker.Dsprint=KProcPage1.ConnDs;
@@ -196,6 +198,7 @@ namespace CrystalReportWeb2005.aspx
 			para=txTemp.Value+"|"+dv[0]["DetailID"]+"|"+dv[0]["SheetID"]+"|"+dv[0]["ProductNo"]+"|"+dv[0]["ProductName"]+"|"
 				+dv[0]["Spec"]+"|"+dv[0]["Model"]+"|"+dv[0]["Unit"]+"|"+dv[0]["Price"]+"|"+dv[0]["Number"]+
 				"|"+dv[0]["PNO"]+"|"+dv[0]["Moneys"];
+			para=para.Replace("\\", "\\\\").Replace("'", "\\x27").Replace("\"", "\\x22").Replace("&", "\\x26").Replace("<", "\\x3c").Replace("\r", "\\r").Replace("\n", "\\n");
 			return "window.returnValue=\""+para+"\";window.close();";			
 		}
 		
@@ -226,7 +229,7 @@ namespace CrystalReportWeb2005.aspx
 		private void KProcPage1_PageIndexChanged(object sender, IXRIRA.WebComponents.kProcPage.PageChangedEventArgs e)
 		{
 			KProcPage1.CurrentPageIndex = e.NewPageIndex;
-			PageBind();
+			if (ViewState["whereStr"] != null) btnSerch_Click(null, null); else PageBind();
 		}
 		#endregion
 
