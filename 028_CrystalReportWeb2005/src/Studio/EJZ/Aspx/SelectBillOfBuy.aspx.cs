@@ -104,7 +104,7 @@ public class Aspx_SelectBillOfBuy : PageBase, IRequiresSessionState
 		if ( (e.Item.ItemIndex != -1) && (HiddenNO != "&nbsp;") )
 		{		
 			System.Web.UI.WebControls.Label bitian =(System.Web.UI.WebControls.Label)e.Item.FindControl("lbchoice");
-			bitian.Text = "<input type='radio' name='radID' value='" + HiddenNO+ "' onclick='" + GetDetail(HiddenNO) + "'>";
+			bitian.Text = "<input type='radio' name='radID' value='" + HiddenNO+ "' onclick=\"" + HttpUtility.HtmlAttributeEncode(GetDetail(HiddenNO)) + "\">";
 		}
 	}
 	private string GetDetail(string detailID)
@@ -116,7 +116,7 @@ public class Aspx_SelectBillOfBuy : PageBase, IRequiresSessionState
 		detailStr=this.txID.Value + "|" + businssinoptioutdt.Rows[0]["DetailID"] + "|" + businssinoptioutdt.Rows[0]["BillOfBuyID"] + "|"+ businssinoptioutdt.Rows[0]["GoodsID"] + "|";
 		detailStr+=businssinoptioutdt.Rows[0]["GoodsCode"]+"|"+businssinoptioutdt.Rows[0]["GoodsName"]+"|"+businssinoptioutdt.Rows[0]["Model"]+"|";
 		detailStr+= businssinoptioutdt.Rows[0]["Spec"] + "|" + businssinoptioutdt.Rows[0]["UnitName"] + "|" + businssinoptioutdt.Rows[0]["Nums"] + "|"+businssinoptioutdt.Rows[0]["Status"]+"";
-		return "window.returnValue=\""+detailStr+"\";window.close();";
+		return "window.returnValue=\""+detailStr.Replace("\\", "\\\\").Replace("\"", "\\\"").Replace("\r", "\\r").Replace("\n", "\\n")+"\";window.close();";
 	}
 	#endregion
 
@@ -125,7 +125,7 @@ public class Aspx_SelectBillOfBuy : PageBase, IRequiresSessionState
 	private void KProcPage1_PageIndexChanged(object sender, IXRIRA.WebComponents.kProcPage.PageChangedEventArgs e)
 	{
 		KProcPage1.CurrentPageIndex = e.NewPageIndex;
-		PageBind();
+		btnSearch_Click(null, null);
 	}
 
 	private void PageBind() 
@@ -141,6 +141,7 @@ public class Aspx_SelectBillOfBuy : PageBase, IRequiresSessionState
     #region 通用查询
     private void btnSearch_Click(object sender, System.Web.UI.ImageClickEventArgs e)
     {
+        if (e != null) KProcPage1.CurrentPageIndex = 1;
         string strWhere = "";
         if (this.txNO.Text != "")
         {
