@@ -34,6 +34,7 @@ public class Aspx_SelectBillOfTakeout : PageBase
 	}
 	private void btnSearch_Click(object sender, System.Web.UI.ImageClickEventArgs e)
 	{
+		if (e != null) KProcPage1.CurrentPageIndex = 1;
 		string strWhere = "";
 		if (txNO.Text != "")
 		{
@@ -77,7 +78,8 @@ public class Aspx_SelectBillOfTakeout : PageBase
 		}
 
 		int RecordCount = 1;
-		string strTakeout = "select * from tBillOfTakeout where BillOfTakeoutID<>0 " + strWhere;
+		string strTakeout = "select * from tBillOfTakeout where BillOfTakeoutID<>0 and Status=1 " + strWhere;
+		ViewState["Searched"] = true;
 
 		this.KProcPage1.ConnDs = (DataSet)db.ProcPages(strTakeout, "BillOfTakeoutID", "",
 			KProcPage1.CurrentPageIndex,
@@ -102,7 +104,7 @@ public class Aspx_SelectBillOfTakeout : PageBase
 		string goodscoce = GetGoodsCode(dt.Rows[0]["GoodsID"].ToString());
 		string goodsname = GetGoodsName(dt.Rows[0]["GoodsID"].ToString());
 		detail = txID.Value + "|" + goodsname + "|" + dt.Rows[0]["DetailID"] + "|" + dt.Rows[0]["BillOfTakeoutID"] + "|" + dt.Rows[0]["GoodsID"] + "|" + goodscoce + "|" + dt.Rows[0]["Model"] + "|" + dt.Rows[0]["Spec"] + "|" + dt.Rows[0]["pNo"] + "|" + dt.Rows[0]["pNo"] + "|" + dt.Rows[0]["OutNums"] + "|" + dt.Rows[0]["UnitName"] + "|" + dt.Rows[0]["GoodsType"] + "";
-		return "window.returnValue=\"" + detail + "\";window.close();";
+		return "window.returnValue=\"" + detail.Replace("\\", "\\\\").Replace("'", "\\x27").Replace("\"", "\\x22").Replace("&", "\\x26").Replace("<", "\\x3c").Replace("\r", "\\r").Replace("\n", "\\n") + "\";window.close();";
 	}
 
 	private string GetGoodsCode(string GoodsID)
@@ -253,7 +255,14 @@ public class Aspx_SelectBillOfTakeout : PageBase
 	private void KProcPage1_PageIndexChanged(object sender, IXRIRA.WebComponents.kProcPage.PageChangedEventArgs e)
 	{
 		KProcPage1.CurrentPageIndex = e.NewPageIndex;
-		PageBind();
+		if (ViewState["Searched"] != null)
+		{
+			btnSearch_Click(sender, null);
+		}
+		else
+		{
+			PageBind();
+		}
 	}
 	#endregion
 
