@@ -132,6 +132,14 @@ public class Aspx_SelectDepartment : PageBase
     {
         int RecordCount = 1;
         string strDept = "select * from tDepartment where CompID=" + SqlNumber(txCompID.Value) + "";
+        if (txDepNo.Text != "")
+        {
+            strDept = strDept + " and DeptNO = '" + SqlText(txDepNo.Text) + "'";
+        }
+        if (txDepName.Text != "")
+        {
+            strDept = strDept + " and DeptName LIKE  '" + SqlText(this.txDepName.Text) + "%'";
+        }
 
         this.KProcPage1.ConnDs = (DataSet)db.ProcPages(strDept, "DeptID", "",
             KProcPage1.CurrentPageIndex,
@@ -192,7 +200,7 @@ public class Aspx_SelectDepartment : PageBase
         DataView dv = new DataView();
         dv.Table = db.SelectDataBase("select * from tDepartment where DeptID='" + DeptID + "'").Tables[0];
         deptList = dv[0]["DeptID"] + "|" + dv[0]["DeptNO"] + "|" + dv[0]["DeptName"] + "";
-        return "window.returnValue=\"" + deptList + "\";window.close();";
+        return "window.returnValue=\"" + deptList.Replace("\\", "\\\\").Replace("'", "\\x27").Replace("\"", "\\x22").Replace("&", "\\x26").Replace("<", "\\x3c").Replace("\r", "\\r").Replace("\n", "\\n") + "\";window.close();";
     }
     #endregion
 
@@ -213,7 +221,7 @@ public class Aspx_SelectDepartment : PageBase
                 DataView dv = new DataView();
                 dv.Table = db.SelectDataBase("select * from tDepartment where DeptID='" + SqlText(strDeptID) + "'").Tables[0];
                 string deptList = dv[0]["DeptID"] + "|" + dv[0]["DeptNO"] + "|" + dv[0]["DeptName"] + "";
-                this.Response.Write("<script language='javascript'>var proList='" + deptList + "';window.returnValue=proList;window.close();</script>");
+                this.Response.Write("<script language='javascript'>var proList='" + JsText(deptList) + "';window.returnValue=proList;window.close();</script>");
             }
         }
         else
@@ -226,7 +234,7 @@ public class Aspx_SelectDepartment : PageBase
             else
             {
                 string strDeptIDs = Request.Form["chkID"].ToString();
-                this.Response.Write("<script language='javascript'>var proList='" + strDeptIDs + "';window.returnValue=proList;window.close();</script>");
+                this.Response.Write("<script language='javascript'>var proList='" + JsText(strDeptIDs) + "';window.returnValue=proList;window.close();</script>");
             }
         }
     }
@@ -250,6 +258,7 @@ public class Aspx_SelectDepartment : PageBase
 
         int RecordCount = 1;
         string strBrand = "select * from tDepartment where CompID=" + SqlNumber(this.txCompID.Value) + strWhere;    //查找
+        this.KProcPage1.CurrentPageIndex = 1;
         this.KProcPage1.ConnDs = (DataSet)db.ProcPages(strBrand, "DeptID", "",
             this.KProcPage1.CurrentPageIndex,
             15,
@@ -268,5 +277,11 @@ public class Aspx_SelectDepartment : PageBase
     {
         long number;
         return long.TryParse(value, out number) ? number.ToString() : "NULL";
+    }
+
+    private static string JsText(string value)
+    {
+        return value == null ? "" : value.Replace("\\", "\\\\").Replace("'", "\\'").Replace("\"", "\\\"")
+            .Replace("<", "\\x3c").Replace(">", "\\x3e").Replace("\r", "\\r").Replace("\n", "\\n");
     }
 }
