@@ -112,7 +112,18 @@ public class Aspx_SelectSale : PageBase
     private void KProcPage1_PageIndexChanged(object sender, IXRIRA.WebComponents.kProcPage.PageChangedEventArgs e)
     {
         KProcPage1.CurrentPageIndex = e.NewPageIndex;
-        PageBind();
+        if (chkPlan.Checked)
+        {
+            chkPlan_CheckedChanged(sender, EventArgs.Empty);
+        }
+        else if (txSheetNo.Text != "" || txClientName.Text != "")
+        {
+            BtnSerch_Click(sender, null);
+        }
+        else
+        {
+            PageBind();
+        }
     }
     #endregion
 
@@ -123,7 +134,7 @@ public class Aspx_SelectSale : PageBase
         DataView dv = new DataView();
         dv.Table = db.SelectDataBase("select * from tOrder where OrderID='" + OrderID + "'").Tables[0];
         orderList = dv[0]["OrderID"] + "|" + dv[0]["OrderNO"] + "|" + dv[0]["CustomerName"] + "|" + dv[0]["LinkMan"] + "|" + dv[0]["Mobile"] + "";
-        return "window.returnValue=\"" + orderList + "\";window.close();";
+        return "window.returnValue=\"" + JsText(orderList) + "\";window.close();";
     }
     #endregion
 
@@ -144,7 +155,7 @@ public class Aspx_SelectSale : PageBase
                 DataView dv = new DataView();
                 dv.Table = db.SelectDataBase("select * from tOrder where OrderID='" + SqlText(strOrderID) + "'").Tables[0];
                 string orderList = dv[0]["OrderID"] + "|" + dv[0]["OrderNO"] + "|" + dv[0]["CustomerName"] + "|" + dv[0]["LinkMan"] + "|" + dv[0]["Mobile"] + "";
-                this.Response.Write("<script language='javascript'>var proList='" + orderList + "';window.returnValue=proList;window.close();</script>");
+                this.Response.Write("<script language='javascript'>var proList='" + JsText(orderList) + "';window.returnValue=proList;window.close();</script>");
             }
         }
         else
@@ -157,7 +168,7 @@ public class Aspx_SelectSale : PageBase
             else
             {
                 string strOrderIDs = Request.Form["chkID"].ToString();
-                this.Response.Write("<script language='javascript'>var proList='" + strOrderIDs + "';window.returnValue=proList;window.close();</script>");
+                this.Response.Write("<script language='javascript'>var proList='" + JsText(strOrderIDs) + "';window.returnValue=proList;window.close();</script>");
             }
         }
     }
@@ -166,6 +177,7 @@ public class Aspx_SelectSale : PageBase
     #region 客户订单检索
     private void BtnSerch_Click(object sender, System.Web.UI.ImageClickEventArgs e)
     {
+        if (e != null) this.KProcPage1.CurrentPageIndex = 1;
         string strWhere = "";
         if (txSheetNo.Text != "")
         {
@@ -213,5 +225,12 @@ public class Aspx_SelectSale : PageBase
     private static string SqlText(string value)
     {
         return value == null ? "" : value.Replace("'", "''");
+    }
+
+    private static string JsText(string value)
+    {
+        if (value == null) return "";
+        return value.Replace("\\", "\\\\").Replace("'", "\\x27").Replace("\"", "\\x22").Replace("&", "\\x26")
+            .Replace("<", "\\x3c").Replace(">", "\\x3e").Replace("\r", "\\r").Replace("\n", "\\n");
     }
 }
