@@ -36,7 +36,7 @@ public partial class Aspx_SelectBuyApply : PageBase
 		pro=Request.Form["chkID"].ToString();
 
 		//触发子窗体.
-		Response.Write("<script language='javascript'>var proList='" + pro + "';window.returnValue=proList;window.close();</script>");
+		Response.Write("<script language='javascript'>var proList='" + JsEncode(pro) + "';window.returnValue=proList;window.close();</script>");
 	}
 
 	#region Web 窗体设计器生成的代码
@@ -56,7 +56,21 @@ public partial class Aspx_SelectBuyApply : PageBase
 		rtn = dv[0]["SheetID"] + "|" + dv[0]["SheetNo"] + "|" + dv[0]["ApplyTime"] + "|" + dv[0]["BuyReason"] + "|" +
 			dv[0]["DeptName"] + "|" + dv[0]["ApplyPerson"] + "|" + dv[0]["WriteTime"] + "|" + dv[0]["CheckPerson"] + "|" +
 			dv[0]["CheckTime"] + "|" + dv[0]["TotalMoney"] + "|" + dv[0]["Memo"];
-		return "window.returnValue=\""+rtn+"\";window.close();";
+		return "window.returnValue=\""+JsEncode(rtn)+"\";window.close();";
+	}
+
+	private static string JsEncode(string s)
+	{
+		if (s == null) return "";
+		System.Text.StringBuilder sb = new System.Text.StringBuilder();
+		foreach (char c in s)
+		{
+			if (c == '\\' || c == '\'' || c == '"' || c == '<' || c == '>' || c == '&' || c < 0x20 || c == '\u2028' || c == '\u2029')
+				sb.Append("\\u" + ((int)c).ToString("x4"));
+			else
+				sb.Append(c);
+		}
+		return sb.ToString();
 	}
 
 	/// <summary>
@@ -96,7 +110,17 @@ public partial class Aspx_SelectBuyApply : PageBase
 	private void KProcPage1_PageIndexChanged(object sender, IXRIRA.WebComponents.kProcPage.PageChangedEventArgs e)
 	{
 		KProcPage1.CurrentPageIndex = e.NewPageIndex;
-		PageBind();
+		if (ViewState["serch"] != null)
+		{
+			int pages=1;
+			KProcPage1.ConnDs = BA.GetSerchPages((string)ViewState["serch"],KProcPage1.CurrentPageIndex,out pages);
+			KProcPage1.Pages=pages;
+			KProcPage1.BindPager();
+		}
+		else
+		{
+			PageBind();
+		}
 	}
 	private void Page_Load(object sender, System.EventArgs e)
 	{
@@ -119,6 +143,7 @@ public partial class Aspx_SelectBuyApply : PageBase
 
 	private void tbSerch_Click(object sender, System.Web.UI.ImageClickEventArgs e)
 	{
+		KProcPage1.CurrentPageIndex = 1;
 		string serch ="";
 		if(txSheetNo.Text !="")    
 		{
@@ -141,6 +166,7 @@ public partial class Aspx_SelectBuyApply : PageBase
 		}
 
 		int pages=1;		
+		ViewState["serch"] = serch;
 		KProcPage1.ConnDs = BA.GetSerchPages(serch,KProcPage1.CurrentPageIndex,out pages);
 		KProcPage1.Pages=pages;
 		KProcPage1.BindPager();
