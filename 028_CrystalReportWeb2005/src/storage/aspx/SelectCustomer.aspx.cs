@@ -58,6 +58,7 @@ public partial class Aspx_SelectCustomer : PageBase
 			DataView dv = new DataView();
 			dv.Table = db.SelectDataBase("select * from tCustomer where CustomerID='"+pro.Replace("'","''")+"'").Tables[0];
 			pro = dv[0]["CustomerID"] +"|"+ dv[0]["CustNO"] +"|"+ dv[0]["ShortName"] +"|"+ dv[0]["Corporation"] +"|"+ dv[0]["LinkMan"];
+			pro=pro.Replace("\\","\\\\").Replace("'","\\'").Replace("\"","\\\"").Replace("<","\\x3c").Replace(">","\\x3e").Replace("\r","\\r").Replace("\n","\\n");
 			//触发子窗体.
 			Response.Write("<script language='javascript'>var proList='" + pro + "';window.returnValue=proList;window.close();</script>");
 		}
@@ -71,6 +72,7 @@ public partial class Aspx_SelectCustomer : PageBase
 			}
 			string pro;
 			pro=Request.Form["chkID"].ToString();
+			pro=pro.Replace("\\","\\\\").Replace("'","\\'").Replace("\"","\\\"").Replace("<","\\x3c").Replace(">","\\x3e").Replace("\r","\\r").Replace("\n","\\n").Replace("\u2028","\\u2028").Replace("\u2029","\\u2029");
 			//触发子窗体.
 			Response.Write("<script language='javascript'>var proList='" + pro + "';window.returnValue=proList;window.close();</script>");
 		}
@@ -78,6 +80,7 @@ public partial class Aspx_SelectCustomer : PageBase
 
 	private void BtnSerch_Click(object sender, System.Web.UI.ImageClickEventArgs e)
 	{
+		if (e != null) KProcPage1.CurrentPageIndex = 1;
 		string wherein="";
 		if(txCustNo.Text !="")
 		{
@@ -99,6 +102,7 @@ public partial class Aspx_SelectCustomer : PageBase
 			}
 		}
 
+		ViewState["Searched"]=true;
 		int pages=1;
 		KProcPage1.ConnDs=db.ProcPages("select * from tCustomer where CustomerID<>0 "+wherein,"CustomerID","",KProcPage1.CurrentPageIndex,15,out pages);
 		KProcPage1.Pages=pages;
@@ -112,7 +116,7 @@ public partial class Aspx_SelectCustomer : PageBase
 
 		rtn = dv[0]["CustomerID"] +"|"+ dv[0]["CustNO"] +"|"+ dv[0]["ShortName"] +"|"+ dv[0]["Corporation"] +"|"+ dv[0]["LinkMan"];
 
-		return "window.returnValue=\""+rtn+"\";window.close();";
+		return "window.returnValue=\""+rtn.Replace("\\", "\\\\").Replace("'", "\\x27").Replace("\"", "\\x22").Replace("&", "\\x26").Replace("<", "\\x3c").Replace("\r", "\\r").Replace("\n", "\\n")+"\";window.close();";
 	}
 
 	private void KDataGrid1_ItemDataBound(object sender, System.Web.UI.WebControls.DataGridItemEventArgs e)
@@ -156,7 +160,10 @@ public partial class Aspx_SelectCustomer : PageBase
 	private void KProcPage1_PageIndexChanged(object sender, IXRIRA.WebComponents.kProcPage.PageChangedEventArgs e)
 	{
 		KProcPage1.CurrentPageIndex = e.NewPageIndex;
-		PageBind();
+		if (ViewState["Searched"]!=null)
+			BtnSerch_Click(sender,null);
+		else
+			PageBind();
 	}
 	private void Page_Load(object sender, System.EventArgs e)
 	{
