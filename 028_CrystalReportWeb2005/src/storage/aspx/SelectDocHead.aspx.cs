@@ -36,7 +36,7 @@ public partial class Aspx_SelectDocHead : System.Web.UI.Page
 			TreeNode t = new TreeNode();
 			t.Text = drv["CompName"].ToString();
 			string CompID=drv["CompID"].ToString();
-			t.NavigateUrl="SelectDepartment.aspx?CompID="+CompID+"&&IsSingle="+txTemp.Value;
+			t.NavigateUrl=Request.Path+"?CompID="+CompID+"&&IsSingle="+txTemp.Value;
 			if( child == null)
 			{
 				Tr.Nodes.Add(t);
@@ -58,7 +58,7 @@ public partial class Aspx_SelectDocHead : System.Web.UI.Page
 			TreeNode t = new TreeNode();
 			t.Text = drv["CompName"].ToString();
 			string CompID=drv["CompID"].ToString();
-			t.NavigateUrl="SelectDepartment.aspx?CompID="+CompID+"&&IsSingle="+txTemp.Value;
+			t.NavigateUrl=Request.Path+"?CompID="+CompID+"&&IsSingle="+txTemp.Value;
 			if( child == null)
 			{
 				if (drv["ParentCompID"].ToString()=="") 
@@ -115,6 +115,7 @@ public partial class Aspx_SelectDocHead : System.Web.UI.Page
 			DataView dv = new DataView();
 			dv.Table = db.SelectDataBase("select * from tDocType where DocHeadID='"+pro.Replace("'","''")+"'").Tables[0];
 			pro = dv[0]["DocHeadID"] + "|" + dv[0]["DocHeadID"] + "|" + dv[0]["DocHeadName"]; 
+			pro=JsEscape(pro);
 	
 			//触发子窗体.
 			Response.Write("<script language='javascript'>var proList='" + pro + "';window.returnValue=proList;window.close();</script>");
@@ -128,14 +129,20 @@ public partial class Aspx_SelectDocHead : System.Web.UI.Page
 				return;
 			}
 			string pro;
-			pro=Request.Form["chkID"].ToString();
+			pro=JsEscape(Request.Form["chkID"].ToString());
 			//触发子窗体.
 			Response.Write("<script language='javascript'>var proList='" + pro + "';window.returnValue=proList;window.close();</script>");
 		}
 	}
 
+	private static string JsEscape(string s)
+	{
+		return s.Replace("\\","\\\\").Replace("'","\\'").Replace("\"","\\\"").Replace("<","\\x3c").Replace(">","\\x3e").Replace("\r","\\r").Replace("\n","\\n");
+	}
+
 	private void BtnSerch_Click(object sender, System.Web.UI.ImageClickEventArgs e)
 	{
+		KProcPage1.CurrentPageIndex = 1;
 		string wherein="";
 		if(txDepNo.Text !="")
 		{
@@ -170,7 +177,7 @@ public partial class Aspx_SelectDocHead : System.Web.UI.Page
 		DataView dv = new DataView();
 		dv.Table = db.SelectDataBase("select * from tDocType where DocHeadID="+DocHeadID).Tables[0];
 		rtn = dv[0]["DocHeadID"] +"|"+dv[0]["DocHeadID"] + "|" + dv[0]["DocHeadName"];
-		return "window.returnValue=\""+rtn+"\";window.close();";
+		return "window.returnValue=\""+rtn.Replace("\\", "\\\\").Replace("'", "\\x27").Replace("\"", "\\x22").Replace("&", "\\x26").Replace("<", "\\x3c").Replace("\r", "\\r").Replace("\n", "\\n")+"\";window.close();";
 	}
 
 	private void KDataGrid1_ItemDataBound(object sender, System.Web.UI.WebControls.DataGridItemEventArgs e)
@@ -222,7 +229,16 @@ public partial class Aspx_SelectDocHead : System.Web.UI.Page
 		int pages=1;
 		int compID;
 		int.TryParse(txCompID.Value,out compID);
-		KProcPage1.ConnDs=db.ProcPages("select * from tDocType where CompID="+compID,"DocHeadID","",KProcPage1.CurrentPageIndex,15,out pages);
+		string wherein="";
+		if(txDepNo.Text !="")
+		{
+			wherein +=" and DocHeadID = '" + txDepNo.Text.Replace("'","''") +"'" ;
+		}
+		if(txDepName.Text !="")
+		{
+			wherein +=" and DocHeadName LIKE  '" + txDepName.Text.Replace("'","''") +"%'" ;
+		}
+		KProcPage1.ConnDs=db.ProcPages("select * from tDocType where CompID="+compID+wherein,"DocHeadID","",KProcPage1.CurrentPageIndex,15,out pages);
 		KProcPage1.Pages=pages;
 		KProcPage1.ControlToPaginate="KDataGrid1";
 		KProcPage1.BindPager();
