@@ -93,6 +93,7 @@ using System.Web.UI.HtmlControls;
 					
 					string sql="delete M_cardMaterial where id ="+Session["id"].ToString();
 					ZDClass.Database.SQLOperation(sql);
+					Session.Remove("id");
                     string sqls="select c.* ,m.* from M_cardMaterial as c join M_membercardType as m on m.cardid=c.cardid";
 					DataSet ds=ZDClass.Database.dataSetQuery(sqls);
 					if(ds!=null)
