@@ -161,7 +161,13 @@ using System.Web.UI.HtmlControls;
 		{
 			if(args.Value != null)
 			{
-				bool uniqueName = objects.GetList("Membernumber=" + Int32.Parse(args.Value)).Tables[0].Rows.Count > 0;
+				int number;
+				if (!Int32.TryParse(args.Value, out number))
+				{
+					args.IsValid = false;
+					return;
+				}
+				bool uniqueName = objects.GetList("Membernumber=" + number).Tables[0].Rows.Count > 0;
 				if (uniqueName)
 				{
 					args.IsValid = false;
