@@ -99,7 +99,13 @@ namespace erp.M_membercard
 		{
 			if(args.Value != null)
 			{
-				bool uniqueName = objects.GetList("Membernumber=" + Int32.Parse(args.Value) + " and id<>" + int.Parse(Request.QueryString["id"])).Tables[0].Rows.Count > 0;
+				int membernumber;
+				if (!Int32.TryParse(args.Value, out membernumber))
+				{
+					args.IsValid = false;
+					return;
+				}
+				bool uniqueName = objects.GetList("Membernumber=" + membernumber + " and id<>" + int.Parse(Request.QueryString["id"])).Tables[0].Rows.Count > 0;
 				if (uniqueName)
 				{
 					args.IsValid = false;
