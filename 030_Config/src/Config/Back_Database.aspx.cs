@@ -12,9 +12,9 @@ public partial class Config_Back_Database : PageBase
     {
         string sFileName = "Storage"; 
 
-        if (tbFileName.Text.Trim() != "")
+        if (System.IO.Path.GetFileName(tbFileName.Text.Trim()) != "")
         {
-            sFileName = tbFileName.Text.Trim();
+            sFileName = System.IO.Path.GetFileName(tbFileName.Text.Trim());
         }			 
 
         string DBFileName=this.Server.MapPath("DBBAK")+"/"+sFileName+".bak";
@@ -108,8 +108,8 @@ public partial class Config_Back_Database : PageBase
                 FileUrl="DBBAK/"+FileName;
 
                 sb.Append("<tr><td height=25 width=60%>");
-                sb.Append(FileName);
-                sb.Append("</td><td width=40%><a href='FileDown.aspx?url="+FileUrl+"' target=_blank>");
+                sb.Append(HttpUtility.HtmlEncode(FileName));
+                sb.Append("</td><td width=40%><a href='FileDown.aspx?url="+HttpUtility.HtmlAttributeEncode(FileUrl).Replace("'","&#39;")+"' target=_blank>");
                 sb.Append("下载</a></td></tr>");
             }
             sb.Append("<tr><td></table>");
