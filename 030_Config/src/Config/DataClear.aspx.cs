@@ -25,6 +25,12 @@ public class Config_DataClear : PageBase
     #region 确定清空
     private void btnSure_Click(object sender, System.Web.UI.ImageClickEventArgs e)
     {
+        if (TGlobal.HaveRight(Page, 11032, "D", "") == false)  //删除权限
+        {
+            Response.Write("<script language=javascript>alert('对不起！您没有权限...');</script>");
+            return;
+        }
+
         string strDate;
         strDate = dpStartTime.Date.ToString("yyyy-MM-dd");
 
