@@ -56,13 +56,17 @@ public class Config_DeptDoc : PageBase
             }
             else
             {
-                DataView dv = new DataView(db.SelectDataBase("select * from tDepartment").Tables[0]);
-                txParentID.Value = dv[0]["ParentDeptID"].ToString();
-                txCompID.Value = dv[0]["CompID"].ToString();
-                TbDeptNo.Text = dv[0]["DeptNO"].ToString();
-                tbDeptName.Text = dv[0]["DeptName"].ToString();
-                tbDeptMan.Text = dv[0]["principal"].ToString();
-                tbDeptTel.Text = dv[0]["Tel"].ToString();
+                DataView dv = new DataView(db.SelectDataBase("select * from tDepartment" + (txCompID.Value == "" ? "" : " where CompID=" + SqlId(txCompID.Value))).Tables[0]);
+                if (dv.Count > 0)
+                {
+                    txID.Value = dv[0]["DeptID"].ToString();
+                    txParentID.Value = dv[0]["ParentDeptID"].ToString();
+                    if (txCompID.Value == "") txCompID.Value = dv[0]["CompID"].ToString();
+                    TbDeptNo.Text = dv[0]["DeptNO"].ToString();
+                    tbDeptName.Text = dv[0]["DeptName"].ToString();
+                    tbDeptMan.Text = dv[0]["principal"].ToString();
+                    tbDeptTel.Text = dv[0]["Tel"].ToString();
+                }
             }
             ds1 = db.SelectDataBase("select * from tCompany");
             AddTreeRoot1(null, TreeView1);
@@ -249,6 +253,11 @@ public class Config_DeptDoc : PageBase
     }
     private void ibnSave_Click(object sender, ImageClickEventArgs e)
     {
+        if (!TGlobal.HaveRight(this.Page, 11002, "M", ""))
+        {
+            Tools.ShowMessage(KPopupWin1, "提示", "对不起!您没有权限...", 200, 150);
+            return;
+        }
         if (tbDeptName.Text == "")
         {
             Tools.ShowMessage(KPopupWin1, "提示", "部门名称不能为空！", 200, 150);
@@ -278,6 +287,7 @@ public class Config_DeptDoc : PageBase
     {
         db.UpdateDataBase("delete from tDepartment where DeptID=" + SqlId(txID.Value));
         DataView dv = new DataView(db.SelectDataBase("select * from tDepartment").Tables[0]);
+        txID.Value = dv[0]["DeptID"].ToString();
         txParentID.Value = dv[0]["ParentDeptID"].ToString();
         txCompID.Value = dv[0]["CompID"].ToString();
         TbDeptNo.Text = dv[0]["DeptNO"].ToString();
