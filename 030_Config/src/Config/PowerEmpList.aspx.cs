@@ -182,6 +182,10 @@ public class Config_PowerEmpList : PageBase
 
     private void btnDel_Click(object sender, ImageClickEventArgs e)
     {
+        if (!TGlobal.HaveRight(this.Page, 11027, "D", ""))
+        {
+            return;
+        }
         this.DelData();
     }
     #endregion
