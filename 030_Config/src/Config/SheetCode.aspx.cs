@@ -94,6 +94,11 @@ public partial class Config_SheetCode : PageBase
     #region 添加项
     private void btnAddCode_Click(object sender, System.EventArgs e)
     {
+        if (!Com.Beldador.Storage.TGlobal.HaveRight(this.Page,11007,"A",""))
+        {
+            ZDClass.Tools.ShowMessage(KPopupWin1,"提示","对不起!您没有权限...",180,150);
+            return;
+        }
         if(Request.Form["ChkID2"]==""||Request.Form["ChkID2"]==null)
         {
             ZDClass.Tools.ShowMessage(KPopupWin1,"提示","请选择项！",180,150);
@@ -151,6 +156,11 @@ public partial class Config_SheetCode : PageBase
     #region 删除项
     private void btnDelCode_Click(object sender, System.EventArgs e)
     {
+        if(!Com.Beldador.Storage.TGlobal.HaveRight(this.Page,11007,"D",""))
+        {
+            ZDClass.Tools.ShowMessage(KPopupWin1,"提示","对不起!您没有权限...",180,150);
+            return;
+        }
         if(Request.Form["ChkID1"]==""||Request.Form["ChkID1"]==null)
         {
             ZDClass.Tools.ShowMessage(KPopupWin1,"提示","请选择项！",180,150);
