@@ -31,6 +31,7 @@ public partial class Config_StoreHouse : PageBase
 				DataView dv=new DataView(db.SelectDataBase("select * from tStoreHouse").Tables[0]);
 				if(dv.Count!=0)
 				{				
+					txID.Value=dv[0]["StoreHouseID"].ToString();
 					txParentID.Value=dv[0]["ParentHouseID"].ToString();
 					tbHouseName.Text=dv[0]["HouseName"].ToString();
 					tbJoinMan.Text=dv[0]["DutyMan"].ToString();
@@ -169,6 +170,11 @@ public partial class Config_StoreHouse : PageBase
 
     private void ibnSave_Click(object sender, System.Web.UI.ImageClickEventArgs e)
     {
+        if(!TGlobal.HaveRight(this.Page, 11004, "M", "") || ((txStatus.Value=="0" || txStatus.Value=="1") && !TGlobal.HaveRight(this.Page, 11004, "A", "")))
+        {
+            ZDClass.Tools.ShowMessage(KPopupWin1,"提示","对不起!您没有权限...",200,150);
+            return;
+        }
         if(tbHouseName.Text=="")
         {
             ZDClass.Tools.ShowMessage(KPopupWin1,"提示","库房名称不能为空！",200,150);
@@ -205,10 +211,12 @@ public partial class Config_StoreHouse : PageBase
 		db.UpdateDataBase("delete from tStoreHouse where StoreHouseID="+ToSqlNumber(txID.Value,"null"));
 
 		// 删除以后属性复位
+		txID.Value="";
 		DataView dv=new DataView(db.SelectDataBase("select * from tStoreHouse").Tables[0]);
 
 		if(dv.Count!=0)
 		{
+			txID.Value=dv[0]["StoreHouseID"].ToString();
 			txParentID.Value=dv[0]["ParentHouseID"].ToString();
 			tbHouseName.Text=dv[0]["HouseName"].ToString();
 			tbJoinMan.Text=dv[0]["DutyMan"].ToString();
