@@ -124,11 +124,11 @@ public class Config_TDepartmentEdit : PageBase
         string UpDeptID = "NULL";
         if (tbDeptUpID.Text != "")
         {
-            UpDeptID = tbDeptUpID.Text;
+            UpDeptID = Convert.ToInt32(tbDeptUpID.Text).ToString();
         }
 		StringBuilder lxSql = new StringBuilder();
         lxSql.Append("ParentDeptID=" + UpDeptID + ",");
-        lxSql.Append("CompID=" + tbComID.Text + ",");
+        lxSql.Append("CompID=" + Convert.ToInt32(tbComID.Text) + ",");
         lxSql.Append("DeptNO='" + TbDeptNo.Text.Trim().Replace("'", "''") + "',");
         lxSql.Append("DeptName='" + tbDeptName.Text.Trim().Replace("'", "''") + "',");
         lxSql.Append("Principal='" + tbDeptMan.Text.Trim().Replace("'", "''") + "',");
@@ -157,12 +157,12 @@ public class Config_TDepartmentEdit : PageBase
         string UpDeptID = "NULL";
         if (tbDeptUpID.Text != "")
         {
-            UpDeptID = tbDeptUpID.Text;
+            UpDeptID = Convert.ToInt32(tbDeptUpID.Text).ToString();
         }
 
         string strWhere = string.Format("{0},{1},'{2}','{3}','{4}','{5}'",
                 UpDeptID,
-                tbComID.Text,
+                Convert.ToInt32(tbComID.Text),
                 TbDeptNo.Text.Trim().Replace("'", "''"),
                 tbDeptName.Text.Trim().Replace("'", "''"),
                 tbDeptMan.Text.Trim().Replace("'", "''"),
@@ -187,6 +187,11 @@ public class Config_TDepartmentEdit : PageBase
     #region 删除
     private void ibtnDel_Click(object sender, System.Web.UI.ImageClickEventArgs e)
     {
+        if (TGlobal.HaveRight(Page, 11002, "D", "") == false)  //删除权限
+        {
+            Response.Write("<script language=javascript>alert('对不起！您没有权限...');</script>");
+            return;
+        }
         TCompBase obj = new TCompBase("tDepartment", "DeptID", Convert.ToInt32(lbID.Text));
         if (obj.Delete() == 0)
         {
