@@ -85,8 +85,8 @@ public class Config_TEmpInPut : PageBase
             SaveFile();
             obj1 = new TCompBase("tEmployee", "EmpID", Convert.ToInt32(lbEmpID.Text));//修改
             StringBuilder Sql = new StringBuilder();
-            Sql.Append("CompID = " + lbComID.Text + ",");
-            Sql.Append("DeptID = " + lbDeptID.Text + ",");
+            Sql.Append("CompID = " + Convert.ToInt32(lbComID.Text) + ",");
+            Sql.Append("DeptID = " + Convert.ToInt32(lbDeptID.Text) + ",");
             Sql.Append("EmpNO = '" + TxtEmpNo.Text.Replace("'", "''") + "',");
             Sql.Append("EmpName = '" + TxtEmpNm.Text.Replace("'", "''") + "',");
             Sql.Append("Account = '" + TxtAccount.Text.Trim().Replace("'", "''") + "',");
@@ -103,7 +103,7 @@ public class Config_TEmpInPut : PageBase
             Sql.Append("Post = '" + TxtPost.Text.Replace("'", "''") + "',");
             Sql.Append("Type = 0,");
             Sql.Append("EnabledFlag = " + RButEnabledFlag.SelectedValue + ",");
-            Sql.Append("cEmpID=" + tbEmpID.Text);
+            Sql.Append("cEmpID=" + Convert.ToInt64(tbEmpID.Text));
             Sql.Append(",Photo=''");
             if (obj1.Update(Sql.ToString(), "EmpID = " + lbEmpID.Text) == 0)
             {
@@ -133,8 +133,8 @@ public class Config_TEmpInPut : PageBase
             }
             SaveFile();
             StringBuilder Sql = new StringBuilder();
-            Sql.Append(lbComID.Text + ",");
-            Sql.Append(lbDeptID.Text + ",");
+            Sql.Append(Convert.ToInt32(lbComID.Text) + ",");
+            Sql.Append(Convert.ToInt32(lbDeptID.Text) + ",");
             Sql.Append("'" + TxtEmpNo.Text.Replace("'", "''") + "',");
             Sql.Append("'" + TxtEmpNm.Text.Replace("'", "''") + "',");
             Sql.Append("'" + TxtAccount.Text.Trim().Replace("'", "''") + "',");
@@ -148,7 +148,7 @@ public class Config_TEmpInPut : PageBase
             Sql.Append("0,");
             Sql.Append(RButEnabledFlag.SelectedValue);
             Sql.Append(",'" + fileName1 + "'");
-            Sql.Append("," + tbEmpID.Text);
+            Sql.Append("," + Convert.ToInt64(tbEmpID.Text));
             if (obj1.Add("CompID,DeptID,EmpNO,EmpName,Account,Password,Sex,Birthday,Mobile,Address,HomeTel,Post,Type,EnabledFlag,Photo,cEmpID", Sql.ToString()) == 0)
             {
                 R.Text = "ok";
@@ -167,6 +167,11 @@ public class Config_TEmpInPut : PageBase
     // 绑定删除
     private void ibtnDel_Click(object sender, System.Web.UI.ImageClickEventArgs e)
     {
+        if (TGlobal.HaveRight(Page, 11003, "D", "") == false)  //删除权限
+        {
+            Response.Write("<script language=javascript>alert('对不起！您没有权限...');</script>");
+            return;
+        }
         obj1 = new TCompBase("tEmployee", "EmpID", Convert.ToInt32(lbEmpID.Text));
         if (obj1.Delete() == 0)
         {
