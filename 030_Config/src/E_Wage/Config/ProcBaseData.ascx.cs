@@ -444,6 +444,7 @@
 		#region 删除数据
 		public void btnDel_Click(object sender, System.Web.UI.ImageClickEventArgs e)
 		{
+			if(!TGlobal.HaveRight(this.Page,Convert.ToInt32(lbPower.Text),"D","")) return;
 			DelData(this._IndexCell);
 		}
 
