@@ -145,6 +145,11 @@ public partial class Config_tAreaEdit : PageBase
     //删除------------------------------
     private void ibtnDel_Click(object sender, System.Web.UI.ImageClickEventArgs e)
     {
+        if (!TGlobal.HaveRight(this.Page, 11008, "D", ""))
+        {
+            Response.Write("<script language=javascript>alert('对不起！您没有权限...');</script>");
+            return;
+        }
         TCompBase SetType = new TCompBase("tArea", "AreaID", Convert.ToInt32(lbID.Text));
         int ret = SetType.Delete();
         if (ret == 0)
