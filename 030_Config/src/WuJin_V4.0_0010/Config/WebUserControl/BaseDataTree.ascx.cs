@@ -12,12 +12,15 @@ public partial class Config_BaseDataTree : UserControlBase
 {
     Database db = new Database();
     DataSet ds = new DataSet();
-    static string _DataType;
-    static int _Qxdata;
-    static string _Url;
+    string _DataType;
+    int _Qxdata;
+    string _Url;
 
     private void Page_Load(object sender, EventArgs e)
     {
+        if (_DataType == null) _DataType = (string)ViewState["DataType"];
+        if (_Qxdata == 0 && ViewState["Qxdata"] != null) _Qxdata = (int)ViewState["Qxdata"];
+        if (_Url == null) _Url = (string)ViewState["Url"];
         if (!IsPostBack)
         {
 
@@ -41,6 +44,7 @@ public partial class Config_BaseDataTree : UserControlBase
             if (IsRoot())
             {
                 txID.Value = TreeView1.Nodes[0].NodeData;
+                PageBind();
             }
             else
             {
@@ -228,6 +232,13 @@ public partial class Config_BaseDataTree : UserControlBase
             Tools.ShowMessage(KPopupWin1, "提示", "名称不能为空！", 200, 150);
             return;
         }
+        if (!Com.Beldador.Storage.TGlobal.HaveRight(this.Page, _Qxdata, "M", "")
+            || ((!IsRoot() || txStatus.Value == "0" || txStatus.Value == "1" || txStatus.Value == "2")
+                && !Com.Beldador.Storage.TGlobal.HaveRight(this.Page, _Qxdata, "A", "")))
+        {
+            Tools.ShowMessage(KPopupWin1, "提示", "对不起!您没有权限...", 200, 150);
+            return;
+        }
 
         if (IsRoot())
         {
@@ -301,7 +312,7 @@ public partial class Config_BaseDataTree : UserControlBase
 
         if (IsRoot())
         {
-            DataView dvData = new DataView(db.SelectDataBase("select * from tBaseDataTree where DataType=" + _DataType).Tables[0]);
+            DataView dvData = new DataView(db.SelectDataBase("select * from tBaseDataTree where DataType=" + _DataType + " and DataID=" + SqlNum(txID.Value)).Tables[0]);
             txParentID.Value = dvData[0]["ParentDataID"].ToString();
             txDataName.Text = dvData[0]["DataValue"].ToString();
 
@@ -341,17 +352,17 @@ public partial class Config_BaseDataTree : UserControlBase
     public string DataType
     {
         get { return _DataType; }
-        set { _DataType = value; }
+        set { _DataType = value; ViewState["DataType"] = value; }
     }
     public int Qxdata
     {
-        get { return Config_BaseDataTree._Qxdata; }
-        set { Config_BaseDataTree._Qxdata = value; }
+        get { return this._Qxdata; }
+        set { this._Qxdata = value; ViewState["Qxdata"] = value; }
     }
     public string Url
     {
-        get { return Config_BaseDataTree._Url; }
-        set { Config_BaseDataTree._Url = value; }
+        get { return this._Url; }
+        set { this._Url = value; ViewState["Url"] = value; }
     }
     private int UpdateData(bool IsAdd, string DataID, string ParentDataID, string DataValue, string sDataType)
     {
