@@ -35,7 +35,7 @@ public partial class Config_CompDoc : PageBase
                 tbComTel2.Text = dv[0]["Tel2"].ToString();
                 tbComFax.Text = dv[0]["Fax"].ToString();
             }
-            else
+            else if (db.SelectDataBase("select * from tCompany").Tables[0].Rows.Count > 0)
             {
                 DataView dv = new DataView(db.SelectDataBase("select * from tCompany").Tables[0]);
                 txID.Value = dv[0]["CompID"].ToString();
@@ -228,6 +228,12 @@ public partial class Config_CompDoc : PageBase
     }
     private void ibnSave_Click(object sender, System.Web.UI.ImageClickEventArgs e)
     {
+        bool isAdd = txStatus.Value == "0" || txStatus.Value == "1";
+        if (!Com.Beldador.Storage.TGlobal.HaveRight(this.Page, 11001, "M", "") || (isAdd && !Com.Beldador.Storage.TGlobal.HaveRight(this.Page, 11001, "A", "")))
+        {
+            Tools.ShowMessage(KPopupWin1, "提示", "对不起!您没有权限...", 200, 150);
+            return;
+        }
         if (tbComNewName.Text == "")
         {
             Tools.ShowMessage(KPopupWin1, "提示", "公司名称不能为空！", 200, 150);
@@ -256,6 +262,14 @@ public partial class Config_CompDoc : PageBase
     {
         db.UpdateDataBase("delete from tCompany where CompID=" + SqlNum(txID.Value));
         DataView dv = new DataView(db.SelectDataBase("select * from tCompany").Tables[0]);
+        if (dv.Count == 0)
+        {
+            txID.Value = "";
+            txStatus.Value = "ok";
+            Page_Load(null, null);
+            return;
+        }
+        txID.Value = dv[0]["CompID"].ToString();
         txParentID.Value = dv[0]["ParentCompID"].ToString();
         ddlComType.SelectedValue = dv[0]["CompTypeID"].ToString();
         tbComNewName.Text = dv[0]["CompName"].ToString();
