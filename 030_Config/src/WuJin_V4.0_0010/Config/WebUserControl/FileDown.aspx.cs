@@ -17,9 +17,22 @@ public partial class Config_FileDown : PageBase
             if (Request.Params["url"] != null)
             {
                 string filePath = Request.QueryString["url"].ToString();
-                Response.Redirect(filePath);
+                if (IsLocalUrl(filePath))
+                {
+                    Response.Redirect(filePath);
+                }
                 Response.Write("<script language=javascript>window.close();</script>");
             }
         }
+    }
+
+    private bool IsLocalUrl(string url)
+    {
+        if (string.IsNullOrEmpty(url)) return false;
+        Uri target;
+        if (Uri.TryCreate(Request.Url, url, out target))
+            return string.Equals(target.Host, Request.Url.Host, StringComparison.OrdinalIgnoreCase)
+                && (target.Scheme == Uri.UriSchemeHttp || target.Scheme == Uri.UriSchemeHttps);
+        return false;
     }
 }
