@@ -310,6 +310,11 @@ public class Config_PowerEmpEdit : PageBase
     }
     private void ibtnDel_Click(object sender, System.Web.UI.ImageClickEventArgs e)
     {
+        if (!TGlobal.HaveRight(Page, 11027, "D", ""))
+        {
+            Response.Write("<script language=javascript>alert('对不起！您没有权限...');</script>");
+            return;
+        }
         this.obj1 = new TBaseData(int.Parse(Id));
         if (this.obj1.Delete() == 0)
         {
