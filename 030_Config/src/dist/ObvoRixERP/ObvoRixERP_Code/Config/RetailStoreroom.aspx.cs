@@ -114,6 +114,10 @@ namespace erp.Config
 
         private void btnSave_Click(object sender, System.Web.UI.ImageClickEventArgs e)
         {
+            if (!TGlobal.HaveRight(this.Page, 11020, "A", "") || !TGlobal.HaveRight(this.Page, 11020, "M", ""))
+            {
+                return;
+            }
             if (dgWorker.SelectedIndex != -1 && ((DataGrid)dgWorker).DataKeys[dgWorker.SelectedIndex].ToString() != "")
             {
                 // 保存仓库权限资料到数据库
