@@ -389,7 +389,8 @@ this.DataGrid1.PageIndexChanged += new DataGridPageChangedEventHandler(this.Data
     }
     public void btnDel_Click(object sender, ImageClickEventArgs e)
     {
-        DelData(_IndexCell);
+        if (TGlobal.HaveRight(Page, Convert.ToInt32(lbPower.Text), "D", ""))
+            DelData(_IndexCell);
     }
     private void Button1_Click(object sender, EventArgs e)
     {
