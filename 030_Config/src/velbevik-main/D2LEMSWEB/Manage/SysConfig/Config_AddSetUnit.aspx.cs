@@ -198,6 +198,8 @@ public partial class Config_AddSetUnit : PageBase //System.Web.UI.Page
         }
         else
         {
+            objSDR.Close();
+            DBClass.CloseConnection();
             if (obj1.Update(colNameValue) == 0)
             {
                 Response.Write("<script language=javascript>alert('" + "修改成功！" + "');" + "window.returnValue='ok';window.close();</script>");
@@ -276,6 +278,9 @@ public partial class Config_AddSetUnit : PageBase //System.Web.UI.Page
         }
         else
         {
+
+            objSDR.Close();
+            DBClass.CloseConnection();
 
             //基本单位
             string colValue = "'" + sUnitName + "'," + sGoodsType;
@@ -436,6 +441,11 @@ public partial class Config_AddSetUnit : PageBase //System.Web.UI.Page
     //删除基本单位按钮 Click
     private void ibtnDel_Click(object sender, System.Web.UI.ImageClickEventArgs e)
     {
+        if (!Com.Beldador.Storage.TGlobal.HaveRight(this.Page, 11005, "D", ""))
+        {
+            Response.Write("<script language=javascript>alert('对不起！您没有权限...');</script>");
+            return;
+        }
         obj1 = new TCompBase("tUnit", "UnitID", Convert.ToInt32(EditID.Text));
         if (obj1.Delete() == 0)
         {
