@@ -28,18 +28,32 @@ namespace Com.Beldador.Storage
             return (value == null) ? null : value.Replace("'", "''");
         }
 
+        private static string SqlList(string value)
+        {
+            if (value == null)
+            {
+                return null;
+            }
+            string[] parts = value.Split(',');
+            for (int i = 0; i < parts.Length; i++)
+            {
+                parts[i] = "'" + SqlText(parts[i].Trim()) + "'";
+            }
+            return string.Join(",", parts);
+        }
+
         public int AddSheet()
         {
-            return this.db.UpdateDataBase("insert into tProductPlan(SheetNo,OrderIDs,DeptID,RecordTime,StartWorkTime,FinishWorkTime,PNO,CreatTablePerson,TotalMoney,Memo) values('" + SqlText(this.SheetNo) + "','" + SqlText(this.OrderIDs) + "'," + this.DeptID + "," + this.RecordTime + "," + this.StartWorkTime + "," + this.FinishWorkTime + ",'" + SqlText(this.PNO) + "','" + SqlText(this.CreatTablePerson) + "'," + this.TotalMoney + ",'" + SqlText(this.Memo) + "')");
+            return this.db.UpdateDataBase("insert into tProductPlan(SheetNo,OrderIDs,DeptID,RecordTime,StartWorkTime,FinishWorkTime,PNO,CreatTablePerson,TotalMoney,Memo) values('" + SqlText(this.SheetNo) + "','" + SqlText(this.OrderIDs) + "','" + SqlText(this.DeptID) + "'," + this.RecordTime + "," + this.StartWorkTime + "," + this.FinishWorkTime + ",'" + SqlText(this.PNO) + "','" + SqlText(this.CreatTablePerson) + "','" + SqlText(this.TotalMoney) + "','" + SqlText(this.Memo) + "')");
         }
 
         public int CheckSheet(string SheetID, string CheckPerson, bool IsCheck)
         {
             if (IsCheck)
             {
-                return this.db.UpdateDataBase("update tProductPlan set Status = 1,CheckPerson='" + SqlText(CheckPerson) + "',CheckDate = '" + DateTime.Now + "' where SheetID = " + SheetID);
+                return this.db.UpdateDataBase("update tProductPlan set Status = 1,CheckPerson='" + SqlText(CheckPerson) + "',CheckDate = '" + DateTime.Now + "' where SheetID = '" + SqlText(SheetID) + "'");
             }
-            return this.db.UpdateDataBase("update tProductPlan set Status = 0,CheckPerson='',CheckDate = null where SheetID = " + SheetID);
+            return this.db.UpdateDataBase("update tProductPlan set Status = 0,CheckPerson='',CheckDate = null where SheetID = '" + SqlText(SheetID) + "'");
         }
 
         public bool CreatePdSendWorker(string SheetNo, string PlanID, string DetailID)
@@ -50,7 +64,7 @@ namespace Com.Beldador.Storage
             try
             {
                 this.db.RunProc(Database.GetDBFuncFullName("sp_CreatePdSendWorker"), values);
-                DataView view = new DataView(this.db.SelectDataBase("select * from tProductPlanDetail where DetailID in(" + DetailID + ")").Tables[0]);
+                DataView view = new DataView(this.db.SelectDataBase("select * from tProductPlanDetail where DetailID in(" + SqlList(DetailID) + ")").Tables[0]);
                 if (view.Count > 0)
                 {
                     for (int i = 0; i < view.Count; i++)
@@ -104,11 +118,11 @@ namespace Com.Beldador.Storage
 
         public int DelSheet(string SheetID)
         {
-            if (this.db.UpdateDataBase("delete from tProductPlanDetail where SheetID = " + SheetID) < 0)
+            if (this.db.UpdateDataBase("delete from tProductPlanDetail where SheetID = '" + SqlText(SheetID) + "'") < 0)
             {
                 return -1;
             }
-            return this.db.UpdateDataBase("delete from tProductPlan where SheetID = " + SheetID);
+            return this.db.UpdateDataBase("delete from tProductPlan where SheetID = '" + SqlText(SheetID) + "'");
         }
 
         public DataSet GetCurSheet(DateTime sToDay)
@@ -129,7 +143,7 @@ namespace Com.Beldador.Storage
 
         public DataSet GetOrderNos(string IDs)
         {
-            return this.db.SelectDataBase("select OrderID,OrderNO from tOrder where OrderID in(" + IDs + ")");
+            return this.db.SelectDataBase("select OrderID,OrderNO from tOrder where OrderID in(" + SqlList(IDs) + ")");
         }
 
         public DataSet GetPages(string where, int CurrentPageIndex, out int pag)
@@ -155,13 +169,13 @@ namespace Com.Beldador.Storage
 
         public bool IsCheck(string SheetID)
         {
-            DataView view = new DataView(this.db.SelectDataBase("select status from tProductPlan where SheetID = " + SheetID).Tables[0]);
+            DataView view = new DataView(this.db.SelectDataBase("select status from tProductPlan where SheetID = '" + SqlText(SheetID) + "'").Tables[0]);
             return ((view[0]["status"].ToString() == "1") || (view[0]["status"].ToString() == "2"));
         }
 
         public bool IsSend(string DetailID)
         {
-            DataView view = new DataView(this.db.SelectDataBase("select status from tProductPlanDetail where DetailID in(" + DetailID + ")").Tables[0]);
+            DataView view = new DataView(this.db.SelectDataBase("select status from tProductPlanDetail where DetailID in(" + SqlList(DetailID) + ")").Tables[0]);
             int count = view.Count;
             for (int i = 0; i < count; i++)
             {
@@ -175,12 +189,12 @@ namespace Com.Beldador.Storage
 
         public bool IsSender(string DetailID)
         {
-            return (new DataView(this.db.SelectDataBase("select * from tProductPlanDetail where Status=1 and DetailID=" + DetailID).Tables[0]).Count > 0);
+            return (new DataView(this.db.SelectDataBase("select * from tProductPlanDetail where Status=1 and DetailID='" + SqlText(DetailID) + "'").Tables[0]).Count > 0);
         }
 
         public bool IsSenderAll(string SheetID)
         {
-            DataView view = new DataView(this.db.SelectDataBase("select Status from tProductPlanDetail where SheetID=" + SheetID).Tables[0]);
+            DataView view = new DataView(this.db.SelectDataBase("select Status from tProductPlanDetail where SheetID='" + SqlText(SheetID) + "'").Tables[0]);
             for (int i = 0; i < view.Count; i++)
             {
                 if (view[i]["Status"].ToString() == "0")
@@ -198,16 +212,16 @@ namespace Com.Beldador.Storage
 
         public int SetOrder(string IDs)
         {
-            return this.db.UpdateDataBase("update tOrder set Status = 4 where OrderID in(" + IDs + ")");
+            return this.db.UpdateDataBase("update tOrder set Status = 4 where OrderID in(" + SqlList(IDs) + ")");
         }
 
         public int SetOrderPlan(string IDs, bool IsCheck)
         {
             if (IsCheck)
             {
-                return this.db.UpdateDataBase("update tOrder set Status = 6 where OrderID in(" + IDs + ")");
+                return this.db.UpdateDataBase("update tOrder set Status = 6 where OrderID in(" + SqlList(IDs) + ")");
             }
-            return this.db.UpdateDataBase("update tOrder set Status = 1 where OrderID in(" + IDs + ")");
+            return this.db.UpdateDataBase("update tOrder set Status = 1 where OrderID in(" + SqlList(IDs) + ")");
         }
 
         public int UpdateSheet(string SheetID)
@@ -229,7 +243,7 @@ namespace Com.Beldador.Storage
             {
                 str = str + "' ,RecordTime = '" + SqlText(this.RecordTime);
             }
-            return this.db.UpdateDataBase("update tProductPlan set OrderIDs = '" + SqlText(this.OrderIDs) + str + "' ,PNO = '" + SqlText(this.PNO) + "' ,DeptID = " + this.DeptID + " ,TotalMoney = " + this.TotalMoney + " ,CheckPerson = '" + SqlText(this.CheckPerson) + "' ,CreatTablePerson = '" + SqlText(this.CreatTablePerson) + "' ,Memo = '" + SqlText(this.Memo) + "' where SheetID = " + SheetID);
+            return this.db.UpdateDataBase("update tProductPlan set OrderIDs = '" + SqlText(this.OrderIDs) + str + "' ,PNO = '" + SqlText(this.PNO) + "' ,DeptID = '" + SqlText(this.DeptID) + "' ,TotalMoney = '" + SqlText(this.TotalMoney) + "' ,CheckPerson = '" + SqlText(this.CheckPerson) + "' ,CreatTablePerson = '" + SqlText(this.CreatTablePerson) + "' ,Memo = '" + SqlText(this.Memo) + "' where SheetID = '" + SqlText(SheetID) + "'");
         }
 
         public string CheckDate
