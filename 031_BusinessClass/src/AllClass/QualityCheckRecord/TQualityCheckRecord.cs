@@ -35,7 +35,7 @@ namespace Com.Beldador.Storage
 
         public int AddSheet()
         {
-            return this.db.UpdateDataBase("insert into tProductQCRecord(SheetNo,ProductNo,ProductName,QCType,Spec,pNO,SelectNumber,QCResult,Grade,QCPerson,QcBasis,SelectPlace,SelectBase,SelectDate,Supplyer,QcSheetID,QCTime) values('" + SqlText(this.SheetNo) + "','" + SqlText(this.ProductNo) + "','" + SqlText(this.ProductName) + "','" + SqlText(this.QCType) + "','" + SqlText(this.Spec) + "','" + SqlText(this.pNO) + "'," + this.SelectNumber + ",'" + SqlText(this.QCResult) + "','" + SqlText(this.Grade) + "','" + SqlText(this.QCPerson) + "','" + SqlText(this.QcBasis) + "','" + SqlText(this.SelectPlace) + "'," + this.SelectBase + ",'" + SqlText(this.SelectDate) + "','" + SqlText(this.Supplyer) + "'," + this.QcSheetID + ",'" + SqlText(this.QCTime) + "')");
+            return this.db.UpdateDataBase("insert into tProductQCRecord(SheetNo,ProductNo,ProductName,QCType,Spec,pNO,SelectNumber,QCResult,Grade,QCPerson,QcBasis,SelectPlace,SelectBase,SelectDate,Supplyer,QcSheetID,QCTime) values('" + SqlText(this.SheetNo) + "','" + SqlText(this.ProductNo) + "','" + SqlText(this.ProductName) + "','" + SqlText(this.QCType) + "','" + SqlText(this.Spec) + "','" + SqlText(this.pNO) + "','" + SqlText(this.SelectNumber) + "','" + SqlText(this.QCResult) + "','" + SqlText(this.Grade) + "','" + SqlText(this.QCPerson) + "','" + SqlText(this.QcBasis) + "','" + SqlText(this.SelectPlace) + "','" + SqlText(this.SelectBase) + "','" + SqlText(this.SelectDate) + "','" + SqlText(this.Supplyer) + "'," + (this.QcSheetID == "null" ? "null" : "'" + SqlText(this.QcSheetID) + "'") + ",'" + SqlText(this.QCTime) + "')");
         }
 
         public int CheckSheet(string SheetID, string CheckPerson)
@@ -70,11 +70,11 @@ namespace Com.Beldador.Storage
 
         public int DelSheet(string SheetID)
         {
-            if (this.db.UpdateDataBase("delete from tProductQCRecDetail where RecordID = " + SheetID) < 0)
+            if (this.db.UpdateDataBase("delete from tProductQCRecDetail where RecordID = '" + SqlText(SheetID) + "'") < 0)
             {
                 return -1;
             }
-            return this.db.UpdateDataBase("delete from tProductQCRecord where RecordID = " + SheetID);
+            return this.db.UpdateDataBase("delete from tProductQCRecord where RecordID = '" + SqlText(SheetID) + "'");
         }
 
         public override string GetNewNO()
@@ -98,17 +98,17 @@ namespace Com.Beldador.Storage
             DataView view = null;
             if (SheetType == "采购入库")
             {
-                view = new DataView(this.db.SelectDataBase("select BillNO from tBillOfBuy where BillOfBuyID = " + this.QcSheetID).Tables[0]);
+                view = new DataView(this.db.SelectDataBase("select BillNO from tBillOfBuy where BillOfBuyID = '" + SqlText(this.QcSheetID) + "'").Tables[0]);
                 return view[0]["BillNO"].ToString();
             }
             if (SheetType == "销售出库")
             {
-                view = new DataView(this.db.SelectDataBase("select BillNO from tBillOfTakeout where BillOfTakeoutID = " + this.QcSheetID).Tables[0]);
+                view = new DataView(this.db.SelectDataBase("select BillNO from tBillOfTakeout where BillOfTakeoutID = '" + SqlText(this.QcSheetID) + "'").Tables[0]);
                 return view[0]["BillNO"].ToString();
             }
             if (SheetType == "生产入库")
             {
-                view = new DataView(this.db.SelectDataBase("select SheetNo from tSendWorker where SheetID = " + this.QcSheetID).Tables[0]);
+                view = new DataView(this.db.SelectDataBase("select SheetNo from tSendWorker where SheetID = '" + SqlText(this.QcSheetID) + "'").Tables[0]);
                 str = view[0]["SheetNo"].ToString();
             }
             return str;
@@ -122,13 +122,13 @@ namespace Com.Beldador.Storage
 
         public string GetSheetNo(string SheetID)
         {
-            DataView view = new DataView(this.db.SelectDataBase("select * from tProductQCRecord where RecordID = " + SheetID).Tables[0]);
+            DataView view = new DataView(this.db.SelectDataBase("select * from tProductQCRecord where RecordID = '" + SqlText(SheetID) + "'").Tables[0]);
             return view[0]["SheetNo"].ToString();
         }
 
         public bool IsChecked(string SheetID)
         {
-            DataView view = new DataView(this.db.SelectDataBase("select AlreadyCheck from tProductQCRecord where RecordID = " + SheetID).Tables[0]);
+            DataView view = new DataView(this.db.SelectDataBase("select AlreadyCheck from tProductQCRecord where RecordID = '" + SqlText(SheetID) + "'").Tables[0]);
             return (view[0]["AlreadyCheck"].ToString() == "1");
         }
 
@@ -141,21 +141,21 @@ namespace Com.Beldador.Storage
         {
             if (SheetType == "采购入库")
             {
-                this.db.UpdateDataBase("update tBillOfBuy set Status = 4,QcID = " + SheetID + " where BillOfBuyID = " + QcID);
+                this.db.UpdateDataBase("update tBillOfBuy set Status = 4,QcID = '" + SqlText(SheetID) + "' where BillOfBuyID = '" + SqlText(QcID) + "'");
             }
             else if (SheetType == "销售出库")
             {
-                this.db.UpdateDataBase("update tBillOfTakeout set Status = 2,QcID = " + SheetID + " where BillOfTakeoutID = " + QcID);
+                this.db.UpdateDataBase("update tBillOfTakeout set Status = 2,QcID = '" + SqlText(SheetID) + "' where BillOfTakeoutID = '" + SqlText(QcID) + "'");
             }
             else if (SheetType == "生产入库")
             {
-                this.db.UpdateDataBase("update tSendWorker set Status = 5,QcID = " + SheetID + " where SheetID = " + QcID);
+                this.db.UpdateDataBase("update tSendWorker set Status = 5,QcID = '" + SqlText(SheetID) + "' where SheetID = '" + SqlText(QcID) + "'");
             }
         }
 
         public int UpdateSheet(string SheetID)
         {
-            return this.db.UpdateDataBase("update tProductQCRecord set SheetNo = '" + SqlText(this.SheetNo) + "' ,ProductNo = '" + SqlText(this.ProductNo) + "' ,ProductName = '" + SqlText(this.ProductName) + "' ,QCType = '" + SqlText(this.QCType) + "' ,Spec = '" + SqlText(this.Spec) + "' ,pNO = '" + SqlText(this.pNO) + "' ,SelectNumber = " + this.SelectNumber + " ,QCResult = '" + SqlText(this.QCResult) + "' ,CheckPerson = '" + SqlText(this.CheckPerson) + "' ,QCPerson = '" + SqlText(this.QCPerson) + "' ,Grade = '" + SqlText(this.Grade) + "' ,QcBasis = '" + SqlText(this.QcBasis) + "' ,SelectPlace = '" + SqlText(this.SelectPlace) + "' ,SelectBase = " + this.SelectBase + " ,SelectDate = '" + SqlText(this.SelectDate) + "' ,Supplyer = '" + SqlText(this.Supplyer) + "' ,QCTime = '" + SqlText(this.QCTime) + "' where RecordID = " + SheetID);
+            return this.db.UpdateDataBase("update tProductQCRecord set SheetNo = '" + SqlText(this.SheetNo) + "' ,ProductNo = '" + SqlText(this.ProductNo) + "' ,ProductName = '" + SqlText(this.ProductName) + "' ,QCType = '" + SqlText(this.QCType) + "' ,Spec = '" + SqlText(this.Spec) + "' ,pNO = '" + SqlText(this.pNO) + "' ,SelectNumber = '" + SqlText(this.SelectNumber) + "' ,QCResult = '" + SqlText(this.QCResult) + "' ,CheckPerson = '" + SqlText(this.CheckPerson) + "' ,QCPerson = '" + SqlText(this.QCPerson) + "' ,Grade = '" + SqlText(this.Grade) + "' ,QcBasis = '" + SqlText(this.QcBasis) + "' ,SelectPlace = '" + SqlText(this.SelectPlace) + "' ,SelectBase = '" + SqlText(this.SelectBase) + "' ,SelectDate = '" + SqlText(this.SelectDate) + "' ,Supplyer = '" + SqlText(this.Supplyer) + "' ,QCTime = '" + SqlText(this.QCTime) + "' where RecordID = '" + SqlText(SheetID) + "'");
         }
 
         public string AlreadyCheck
