@@ -136,6 +136,8 @@ public partial class SellBack_ASCX_SelectSellBack : UserControlBase
     }
     private void btnSearch_Click(object sender, System.Web.UI.ImageClickEventArgs e)
     {
+        ViewState["CurrentPageIndex"] = "1";
+        Pager.CurrentPageIndex = 1;
         MultiList();
     }
 
