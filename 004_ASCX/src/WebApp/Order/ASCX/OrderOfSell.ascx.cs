@@ -27,6 +27,8 @@ public partial class Order_ASCX_OrderOfSell : UserControlBase
     }
     private void btnSearch_Click(object sender, ImageClickEventArgs e)
     {
+        this.ViewState["CurrentPageIndex"] = "1";
+        this.Pager.CurrentPageIndex = 1;
         MultiList();
     }
     private void dgBillOfSellList_ItemDataBound(object sender, DataGridItemEventArgs e)
