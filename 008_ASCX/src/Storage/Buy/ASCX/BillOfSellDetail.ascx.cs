@@ -85,6 +85,8 @@ public class BillofSellDetail : PageBase, System.Web.SessionState.IRequiresSessi
     }
     private void btnSearch_Click(object sender, System.Web.UI.ImageClickEventArgs e)
     {
+        ViewState["CurrentPageIndex"] = "1";
+        Pager.CurrentPageIndex = 1;
         MultiList();
     }
 
