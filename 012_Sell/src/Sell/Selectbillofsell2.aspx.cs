@@ -150,6 +150,8 @@ namespace erp.Sell
 		/// <param name="e"></param>
 		private void btnSearch_Click(object sender, System.Web.UI.ImageClickEventArgs e)
 		{
+			ViewState["CurrentPageIndex"]="1";
+			this.Pager.CurrentPageIndex=1;
 			MultiList();
 		}
 
