@@ -146,6 +146,8 @@ namespace Com.Beldador.WebApp
 
         private void btnSearch_Click(object sender, ImageClickEventArgs e)
         {
+			ViewState["CurrentPageIndex"]="1";
+			Pager.CurrentPageIndex=1;
 			MultiList();
 		}
 
