@@ -29,7 +29,7 @@ namespace Com.Beldador.WebApp
             if (ViewState["CurrentPageIndex"] == null)
                 ViewState["CurrentPageIndex"] = 0;
             pager.CurrentPageIndex = int.Parse(ViewState["CurrentPageIndex"].ToString());
-            dgProOfSell.CurrentPageIndex = int.Parse(ViewState["CurrentPageIndex"].ToString());
+            dgProOfSell.CurrentPageIndex = Math.Max(int.Parse(ViewState["CurrentPageIndex"].ToString()) - 1, 0);
             pager.CustomInfoText = string.Format("当前第{0}/{1}页 共{2}条记录 每页{3}条", pager.CurrentPageIndex,
                 pager.PageCount, pager.RecordCount, pager.PageSize);
             MultiPageList();
