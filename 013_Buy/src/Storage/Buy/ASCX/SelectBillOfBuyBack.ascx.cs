@@ -142,7 +142,8 @@ public class Buy_ASCX_SelectBillOfBuyBack : UserControlBase
 
     private void btnSearch_Click(object sender, System.Web.UI.ImageClickEventArgs e)
     {
-
+        this.ViewState["CurrentPageIndex"] = "1";
+        Pager.CurrentPageIndex = 1;
         this.MultiList();
     }
 
