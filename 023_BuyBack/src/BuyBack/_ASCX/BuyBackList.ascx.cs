@@ -185,6 +185,8 @@ public class BuyBack_ASCX_BuyBackList : UserControlBase
 
     private void btnSearch_Click(object sender, System.Web.UI.ImageClickEventArgs e)
     {
+        ViewState["CurrentPageIndex"] = "1";
+        Pager.CurrentPageIndex = 1;
         MultiList();
     }
 
