@@ -138,6 +138,7 @@ public class Finance_CustStockList : PageBase {
             this.WhereStr = (this.WhereStr + (" and B.BillNO like \'%" + (this.tbGetCoding.Text.Replace("\'", "\'\'") + "%\'")));
         }
         this.ViewState["WhereStr"] = this.WhereStr;
+        this.anpGet.CurrentPageIndex = 1;
         this.LoadListBind();
     }
 
