@@ -118,6 +118,7 @@ public partial class Finance_CustSellList : PageBase
             WhereStr+=" and BillNO like '%"+tbGetCoding.Text.Replace("'","''")+"%'";
         }
         ViewState["WhereStr"]=WhereStr;
+        anpGet.CurrentPageIndex=1;
         LoadListBind();
     }
     private void btnTotalEnd_Click(object sender, System.EventArgs e)
