@@ -59,12 +59,12 @@ public partial class Customer_EmpSearch : PageBase
             }
             if (Request.Params["pname"] != null)
             {
-                Label1.Text = Request.Params["pname"].ToString() + "部门列表";
-                lbComName.Text = Request.Params["pname"].ToString();
+                Label1.Text = HttpUtility.HtmlEncode(Request.Params["pname"].ToString()) + "部门列表";
+                lbComName.Text = HttpUtility.HtmlEncode(Request.Params["pname"].ToString());
             }
             if (Request.Params["cname"] != null)
             {
-                lbEmpName.Text = Request.Params["cname"].ToString();
+                lbEmpName.Text = HttpUtility.HtmlEncode(Request.Params["cname"].ToString());
             }
             CompTree();
             if (Convert.ToInt32(lbComID.Text) > 0 && Convert.ToInt32(lbEmpID.Text) > 0)//点击 部门和子部门的情况
@@ -148,7 +148,7 @@ public partial class Customer_EmpSearch : PageBase
         TreeView2.IsChild = true;
         TreeView2.ParentTableColName = "CompID";
         TreeView2.ParentTableColValue = lbComID.Text;
-        TreeView2.ParentTableColTxt = lbComName.Text;
+        TreeView2.ParentTableColTxt = HttpUtility.HtmlDecode(lbComName.Text);
         TreeView2.MyUrl = "EmpSearch.aspx";
     }
     private void EmpPageBind()//绑定
