@@ -17,7 +17,7 @@ using Com.Beldador.Storage;
         Com.Beldador.Storage.TDocMain dm = new Com.Beldador.Storage.TDocMain(); 
         DataSet ds = new DataSet(); 
         DataView dv = new DataView(); 
-        static int flag;
+        int flag { get { return ViewState["flag"]==null?0:(int)ViewState["flag"]; } set { ViewState["flag"]=value; } }
 
         private void Page_Load(object sender, System.EventArgs e) 
         { 
@@ -330,9 +330,16 @@ using Com.Beldador.Storage;
             {
                 DraftPageBind();
             }
-            else if (flag == 2 || flag == 4)
+            else if (flag == 2)
             {
                 PageBind(); 
+            }
+            else if (flag == 4)
+            {
+                int nCount=1;
+                KProcPage1.ConnDs = (DataSet)dm.GetSearchPages((string)ViewState["sel"],KProcPage1.CurrentPageIndex,out nCount);
+                KProcPage1.Pages= nCount; 
+                KProcPage1.BindPager(); 
             }
         }
 
@@ -360,6 +367,8 @@ using Com.Beldador.Storage;
             }
             strSql = strSql + " AND SendName ='" + this.Session["EmpName"].ToString().Replace("'", "''") + "'"; 
 
+            KProcPage1.CurrentPageIndex=1;
+            ViewState["sel"]=strSql;
             KProcPage1.ConnDs = (DataSet)dm.GetSearchPages(strSql,KProcPage1.CurrentPageIndex,out nCount);
             KProcPage1.Pages= nCount; 
             KProcPage1.ControlToPaginate="KDataGrid1"; 
