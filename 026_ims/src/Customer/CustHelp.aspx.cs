@@ -64,7 +64,7 @@ public partial class Customer_CustHelp : PageBase
             if (Request.Params["CutID"] != null)
             {
                 CustInfo1.BgColor = "H";
-                CustInfo1.CutID = Request.Params["CutID"].ToString();
+                CustInfo1.CutID = HttpUtility.HtmlEncode(Request.Params["CutID"].ToString());
                 WhereMethod();
                 ServiceBind(1);
             }
