@@ -71,6 +71,7 @@ public class Produce_PdCostOfProductStat : PageBase
 					this.labSheetName.Text=TGlobal.Name_PdCostOfProductStat+"(超领原料,批次:"+txpNo.Value+")";
 				}
 				this.txTemp.Value=this.labSheetName.Text;
+				this.labSheetName.Text=HttpUtility.HtmlEncode(this.labSheetName.Text);
 				this.KDataGrid1.ConnDs=pop.CostOfProductDetail(txpNo.Value,txCostType.Value);
 				TPdCostOfProduct.Dsprint=KDataGrid1.ConnDs;
 				this.KDataGrid1.TotalField="数量,金额";
