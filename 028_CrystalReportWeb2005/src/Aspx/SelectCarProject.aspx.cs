@@ -82,7 +82,7 @@ public partial class Aspx_SelectCarProject : PageBase
 
 			string strAdd;
 			strAdd=dv[0]["ClassID"]+"|"+dv[0]["ParentID"]+"|"+dv[0]["ClassName"];
-			Response.Write("<script language='javascript'>var proList='"+ strAdd+"';window.returnValue=proList;window.close();</script>");
+			Response.Write("<script language='javascript'>var proList='"+ strAdd.Replace("\\", "\\\\").Replace("'", "\\'").Replace("<", "\\x3c").Replace("\r", "\\r").Replace("\n", "\\n")+"';window.returnValue=proList;window.close();</script>");
 		}
 		else
 			Response.Write("<script language='javascript'>alert('请选择一条数据。');</script>");
