@@ -50,6 +50,7 @@ namespace CrystalReportWeb2005.aspx
 				"|"+tableGoodsInfo.Rows[0]["Model"]+"|"+tableGoodsInfo.Rows[0]["Spec"]+"|"+tableGoodsInfo.Rows[0]["UnitName"]+
 				"|"+tableGoodsInfo.Rows[0]["Price"]+"|"+tableGoodsInfo.Rows[0]["UseNumber"]+"|"+tableGoodsInfo.Rows[0]["Number"]+
 				"|"+tableGoodsInfo.Rows[0]["CurStoreNums"]+"|"+tableGoodsInfo.Rows[0]["Moneys"]);
+			strGoodsInfo=strGoodsInfo.Replace("\\", "\\\\").Replace("'", "\\x27").Replace("\"", "\\x22").Replace("&", "\\x26").Replace("<", "\\x3c").Replace("\r", "\\r").Replace("\n", "\\n");
 			return "window.returnValue=\""+strGoodsInfo+"\";window.close();";			
 		}
 	
@@ -140,7 +141,7 @@ namespace CrystalReportWeb2005.aspx
 		private void KProcPage1_PageIndexChanged(object sender, IXRIRA.WebComponents.kProcPage.PageChangedEventArgs e)
 		{
 			KProcPage1.CurrentPageIndex = e.NewPageIndex;
-			PageBind();
+			if (ViewState["Searched"] != null) tbSerch_Click(null, null); else PageBind();
 		}
 
 		/// <summary>
@@ -164,6 +165,8 @@ namespace CrystalReportWeb2005.aspx
 		/// <param name="e"></param>
 		private void tbSerch_Click(object sender, System.Web.UI.ImageClickEventArgs e)
 		{			 
+			if (e != null) this.KProcPage1.CurrentPageIndex = 1;
+			ViewState["Searched"] = true;
 			string strWhere="";
 			//如果有编码要求
 			if (txSheetNo.Text != "")
