@@ -110,7 +110,7 @@ namespace CrystalReportWeb2005.aspx
 				compID).Tables[0];
 			string para;
 			para=dv[0]["CompID"]+"|"+dv[0]["CompNo"]+"|"+dv[0]["CompName"];
-			Response.Write("<script language='javascript'>"+"var proList='"+para+"';window.returnValue=proList;window.close();</script>");
+			Response.Write("<script language='javascript'>"+"var proList='"+para.Replace("\\", "\\\\").Replace("'", "\\'").Replace("<", "\\x3c").Replace("\r", "\\r").Replace("\n", "\\n")+"';window.returnValue=proList;window.close();</script>");
 		}
 
 		protected override void OnInit(EventArgs e)
