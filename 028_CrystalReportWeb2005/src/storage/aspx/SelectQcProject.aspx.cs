@@ -119,6 +119,6 @@ public partial class Aspx_SelectQcProject : PageBase
 		dv.Table = db.SelectDataBase("select * from tBaseDataTree where DataID="+dataID).Tables[0];
 		string pro = dv[0]["DataID"] + "|" + dv[0]["ParentDataID"] + "|" + dv[0]["DataValue"];
 		//触发子窗体.
-		Response.Write("<script language='javascript'>var proList='" + pro + "';window.returnValue=proList;window.close();</script>");
+		Response.Write("<script language='javascript'>var proList='" + pro.Replace("\\", "\\\\").Replace("'", "\\'").Replace("<", "\\x3c").Replace("\r", "\\r").Replace("\n", "\\n") + "';window.returnValue=proList;window.close();</script>");
 	}
 }
