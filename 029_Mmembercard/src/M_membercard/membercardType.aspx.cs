@@ -103,6 +103,7 @@ namespace erp.M_membercard
 					
 					string sql="delete M_membercardType where cardid ="+Session["cardid"].ToString();
 					ZDClass.Database.SQLOperation(sql);
+					Session.Remove("cardid");
                     DataGrid1.DataSource=objects.GetList(" ").Tables[0].DefaultView;
                    DataGrid1.DataBind();
 					
