@@ -97,7 +97,7 @@ namespace Com.Beldador.Storage
         /// <returns>DataSet SheetDetail对象集</returns>
         public DataSet GetDetailPages(string where)
         {
-            return db.SelectDataBase("SELECT * FROM tProductQCRecDetail WHERE RecordID="+where);
+            return db.SelectDataBase("SELECT * FROM tProductQCRecDetail WHERE RecordID='"+SqlText(where)+"'");
         }
 
         public int AddSheetDetail()//添加工序检验记录详细
@@ -120,17 +120,17 @@ namespace Com.Beldador.Storage
 	    /// <returns></returns>
 	    public int DelSheetDetail(string DetailID)
 	    {
-		    return db.UpdateDataBase("delete from tProductQCRecDetail where DetailID = " + DetailID);
+		    return db.UpdateDataBase("delete from tProductQCRecDetail where DetailID = '" + SqlText(DetailID) + "'");
 	    }
 
 	    public int UpdateSheetDetail(string qcresult,string resultmanage,string memo,string detailid)//修改工序检验记录详细
 	    {
-		    return db.UpdateDataBase("update tProductQCRecDetail set QCResult = '"+SqlText(qcresult)+"',Result = '"+SqlText(resultmanage)+"',Memo = '"+SqlText(memo)+"' where DetailID = " + detailid);
+		    return db.UpdateDataBase("update tProductQCRecDetail set QCResult = '"+SqlText(qcresult)+"',Result = '"+SqlText(resultmanage)+"',Memo = '"+SqlText(memo)+"' where DetailID = '" + SqlText(detailid) + "'");
 	    }
 
         public DataSet GetQCStandard(string sID)
         {
-            return db.SelectDataBase("select * from tQuantityCheckstandard where ProjectID in(" + sID + ")");
+            return db.SelectDataBase("select * from tQuantityCheckstandard where ProjectID in('" + SqlText(sID ?? "").Replace(",", "','") + "')");
         }
 
         public void AddDetail(string RecordID, string sID)
