@@ -70,7 +70,7 @@ namespace Com.Beldador.Storage
 
         public int DelSheetDetail(string DetailID)
         {
-            return db.UpdateDataBase("delete from tProductPlanDetail where DetailID = " + DetailID);
+            return db.UpdateDataBase("delete from tProductPlanDetail where DetailID = '" + SqlText(DetailID) + "'");
         }
 
         public DataSet DeptList(string CompID)
@@ -92,17 +92,17 @@ namespace Com.Beldador.Storage
 
         public DataSet GetDetailPages(string where)
         {
-            return db.SelectDataBase("select DetailID,ProductNo,ProID,ProductName,Model,Spec,Unit,Price,Number,NoNums as thisnums,IsNums,NoNums,PNO,Moneys,status,(select ShortName from tCustomer where CustomerID=A.CustID)as Customer from tProductPlanDetail A where SheetID = " + where);
+            return db.SelectDataBase("select DetailID,ProductNo,ProID,ProductName,Model,Spec,Unit,Price,Number,NoNums as thisnums,IsNums,NoNums,PNO,Moneys,status,(select ShortName from tCustomer where CustomerID=A.CustID)as Customer from tProductPlanDetail A where SheetID = '" + SqlText(where) + "'");
         }
 
         public DataSet GetGoods(string sID)
         {
-            return db.SelectDataBase("select * from tGoods where GoodsID in(" + sID + ")");
+            return db.SelectDataBase("select * from tGoods where GoodsID in('" + SqlText(sID ?? "").Replace(",", "','") + "')");
         }
 
         public DataSet GetOrderDetail(string OrderIDs)
         {
-            return db.SelectDataBase("select DetailID,ProcID,GoodsCode,GoodsName,Model,Spec,UnitName,Price,Nums,FactMoney,status,(select CustomerID from tOrder where OrderID=A.OrderID)as CustID from tDetailOfOrder A where OrderID in(" + OrderIDs + ")");
+            return db.SelectDataBase("select DetailID,ProcID,GoodsCode,GoodsName,Model,Spec,UnitName,Price,Nums,FactMoney,status,(select CustomerID from tOrder where OrderID=A.OrderID)as CustID from tDetailOfOrder A where OrderID in('" + SqlText(OrderIDs ?? "").Replace(",", "','") + "')");
         }
         public DataSet PlanStat(string SheetID)
         {
@@ -115,13 +115,13 @@ namespace Com.Beldador.Storage
 
         public int UpdateSheetDetail(decimal price,string pNo, decimal Num, string Money, string DetailID)
         {
-            return db.UpdateDataBase("update tProductPlanDetail set PNO = '" + SqlText(pNo) + "',price="+price+",Number = " + Num + ",NoNums = " + Num + ",Moneys = " + Money + " where DetailID = " + DetailID);
+            return db.UpdateDataBase("update tProductPlanDetail set PNO = '" + SqlText(pNo) + "',price="+price+",Number = " + Num + ",NoNums = " + Num + ",Moneys = '" + SqlText(Money == "" ? "0" : Money) + "' where DetailID = '" + SqlText(DetailID) + "'");
 
         }
 
         public int UpdateSheetNums(string IsNums, string NoNums, string DetailID,decimal sIsNums)
         {
-            return db.UpdateDataBase("update tProductPlanDetail set IsNums = " + IsNums + ",NoNums=" + NoNums + ",thisnums = "+sIsNums.ToString()+" where DetailID = " + DetailID);
+            return db.UpdateDataBase("update tProductPlanDetail set IsNums = '" + SqlText(IsNums) + "',NoNums='" + SqlText(NoNums) + "',thisnums = "+sIsNums.ToString()+" where DetailID = '" + SqlText(DetailID) + "'");
 
         }
         public string CustID
