@@ -51,6 +51,11 @@ public partial class Config_SheetCodeEdit : PageBase
     #region 保存事件
     private void SaveImageButton_Click(object sender, System.Web.UI.ImageClickEventArgs e)
     {
+        if(!Com.Beldador.Storage.TGlobal.HaveRight(this.Page,11007,txTemp.Value!=""?"M":"A",""))
+        {
+            ZDClass.Tools.ShowMessage(KPopupWin1,"提示","对不起!您没有权限...",180,150);
+            return;
+        }
         if(txTemp.Value!="")
         {
             if(UpdateSheetCode(false,txTemp.Value,this.txCode.Text,"","",this.txSheetName.Text,this.txMemo.Text)>0)
