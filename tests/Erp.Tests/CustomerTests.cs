@@ -186,6 +186,8 @@ public class CustomerTests
         Assert.Contains("上门维修", list.Html);
         var found = site.Post(list, "bnSerach", ("tbCustName", "服务客户"));
         Assert.Contains("上门维修", found.Html);
+        var day = Dates(list);   // a search of the record's own day finds it
+        Assert.Contains("上门维修", site.Post(list, "bnSerach", ("tbCustName", "服务客户"), (day[0], "2024-04-05"), (day[1], "2024-04-05")).Html);
         Assert.Contains("更换配件", site.Get($"/Customer/SelledHelpShow.aspx?ServiceID={id}").Html);
         Assert.Contains("上门维修", site.Get($"/Customer/CustHelp.aspx?CutID={c}").Html);
 
@@ -316,6 +318,11 @@ public class CustomerTests
         Assert.Equal(2.5m, Site.Scalar($"select Rate from tRakeOffProduct where CustomerID={c} and GoodsID={g1}"));
         Assert.Equal(4m, Site.Scalar($"select Rate from tRakeOffProduct where CustomerID={c} and GoodsID={g2}"));
         Assert.Contains("配置产品一", site.Get($"/Customer/RateDeploy.aspx?CustID={c}").Html);
+
+        // a rate that is not a number is refused and the saved rates stay
+        page = site.Get($"/Customer/RateDeploy.aspx?CustID={c}");
+        Assert.Contains("配置失败", site.Post(page, "ibnSave", (page.Fields.Keys.First(k => k.EndsWith("$tbMoney")), "abc")).Html);
+        Assert.Equal(2L, Site.Scalar($"select count(*) from tRakeOffProduct where CustomerID={c}"));
     }
 
     [Fact]

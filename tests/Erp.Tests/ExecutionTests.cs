@@ -145,6 +145,8 @@ public class ExecutionTests
         Assert.Equal(1, Id($"select TakeoutType from tGetMaterial where BillOfTakeoutID = {sheet}"));
         Assert.Equal(team, Id($"select ClassID from tGetMaterial where BillOfTakeoutID = {sheet}"));
         Assert.Equal(6m, Convert.ToDecimal(Site.Scalar($"select OutNums from tGetMaterialDetail where BillOfTakeoutID = {sheet} and GoodsID = {raw}")));
+        site.Post(page, "btnSave", ("txNumberEdit", "7"));   // saved again from the same window: its own line changes
+        Assert.Equal(7m, Convert.ToDecimal(Site.Scalar($"select OutNums from tGetMaterialDetail where BillOfTakeoutID = {sheet} and GoodsID = {raw}")));
 
         // the saved sheet takes more goods through sp_AddDetailOfTakeout
         page = site.Get("/Produce/GetMaterialEdit.aspx?SheetID=" + sheet);

@@ -84,7 +84,8 @@ public class FinanceTests
 
         var edit = site.Get($"/Finance/CheckSellPay.aspx?EditID={pay}");
         Assert.Equal("500.0000", edit["tbAllMoney"]);
-        Assert.Contains("审核成功", site.Post(edit, "tbLook").Html);
+        // approval posts the saved amount, not one typed over it and left unsaved
+        Assert.Contains("审核成功", site.Post(edit, "tbLook", ("tbAllMoney", "800")).Html);
         Assert.Equal(1, Id($"select Status from tSellPay where PayID={pay}"));
         Assert.Equal(500m, Money($"select PayMoney from tBillOfSell where BillOfSellID={bill}"));
         Assert.Equal(300m, Money($"select NoPayMoney from tBillOfSell where BillOfSellID={bill}"));
@@ -352,6 +353,11 @@ public class FinanceTests
         Assert.NotEqual(Site.Scalar($"select billFPno from tbilloffp where billfpid={first}"), Site.Scalar($"select billFPno from tbilloffp where billfpid={rest}"));
         site.Post(site.Get($"/Finance/BillofFP.aspx?objid={rest}"), "btnCheck");
         Assert.Equal(1, Id($"select FPstatus from tBillOfSell where BillOfSellID={bill}"));
+
+        // an amount typed with a group separator is saved as its number
+        int big = SellBill(customer, "K" + t, 2000m);
+        Assert.Contains("操作已成功", NewInvoice(big, "K" + t, "1,200", handler).Html);
+        Assert.Equal(1200m, Money($"select fmoney from tbilloffp where billofsellbuyid={big}"));
     }
 
     [Fact]
@@ -529,7 +535,13 @@ public class FinanceTests
         int clerk = Id($"insert into tEmployee (CompID, DeptID, EmpNO, EmpName, Account, Type, EnabledFlag) values (1, 1, '{t}', '职员{t}', '{t}', 0, 1) returning EmpID");
         var guest = new Site(clerk);
         Assert.Contains("没有权限", guest.Get("/Finance/custaccept.aspx").Html);
-        Assert.Contains("没有权限", guest.Get("/Finance/StockList.aspx").Html);
+        // a refused list sends the refusal, not the bills
+        BuyBill(Customer("权限供应商" + t, 0), "QC" + t, 100m);
+        SellBill(Customer("权限客户" + t), "QX" + t, 100m);
+        var refused = guest.Get("/Finance/StockList.aspx").Html;
+        Assert.Contains("没有权限", refused);
+        Assert.DoesNotContain("QC" + t, refused);
+        Assert.DoesNotContain("QX" + t, guest.Get("/Finance/selllist.aspx").Html);
         Assert.Contains("alert(&#39;对不起！您没有权限...&#39;);return false;", guest.Get("/Finance/EditCheck.aspx?SaveID=1").Html);
         Site.Exec($"insert into tRight (ObjType, ObjID, ModelID, Operator, Range) values ('W', '{clerk}', 18001, 'Q', '')");
         Assert.DoesNotContain("没有权限", guest.Get("/Finance/custaccept.aspx").Html);

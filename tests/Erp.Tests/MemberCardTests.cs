@@ -62,6 +62,7 @@ public class MemberCardTests
         var again = site.Post(add, "Button2", ("txtMembernumber", "880001"), ("txtMembername", "会员乙"));
         Assert.Contains("该会员卡号已存在", again.Html);
         Assert.Equal(1L, Site.Scalar("select count(*) from M_cardMaterial where Membernumber=880001"));
+        Assert.Contains("会员卡号必须是数字", site.Post(add, "Button2", ("txtMembernumber", "abc"), ("txtMembername", "会员乙")).Html);
 
         // choose the card, change it
         var list = Select(site, site.Get("/M_membercard/cardMaterial.aspx"), "会员甲");

@@ -64,7 +64,8 @@ public class PlanningTests
     // ---- 2. production request ----
 
     /// <summary>A new production request with one product, saved through the page; returns its SheetID.</summary>
-    static int NewRequest(Site site, int goods, string number, string money)
+    /// <param name="numberSavedAgain">a quantity saved again from the same window after the first save</param>
+    static int NewRequest(Site site, int goods, string number, string money, string numberSavedAgain = null)
     {
         var page = site.Get("/Produce/PdPlanEdit.aspx");
         string no = page["txSheetNo"];
@@ -74,6 +75,7 @@ public class PlanningTests
         page = site.Post(page, "btnSave", ("txDeptID", "1"), ("txDeptName", "总经理室"), ("txStartTime", "2024-03-01"),
             ("txEndTime", "2024-03-20"), ("txMemo", "请求" + U), (Row(page, "txNumber"), number), (Row(page, "txMoneys"), money));
         Assert.Contains("数据保存成功", page.Html);
+        if (numberSavedAgain != null) site.Post(page, "btnSave", (Row(page, "txNumber"), numberSavedAgain));
         return Int(Site.Scalar($"select SheetID from tProductPlan where SheetNo = '{no}'"));
     }
 
@@ -123,6 +125,10 @@ public class PlanningTests
         var print = site.Get($"/Produce/PdPlanEditPrint.aspx?SheetID={id}");
         Assert.Contains("RQ" + U, print.Html);
         Assert.Equal("管理员", print["txWritePerson"]);   // 制单人
+
+        // saved again from the same window, the change reaches the new sheet's own line
+        int again = NewRequest(site, g, "10", "200", numberSavedAgain: "12");
+        Assert.Equal(12m, Dec(Site.Scalar($"select Number from tProductPlanDetail where SheetID = {again}")));
     }
 
     [Fact]

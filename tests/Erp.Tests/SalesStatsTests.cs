@@ -140,6 +140,9 @@ public class SalesStatsTests
 
         // the screen: all approved bills (retail excepted), the salesman's share of that whole in percent
         var page = site.Get("/Count/calsellproductofseller.aspx");
+        var everyone = site.Post(page, "btnSearch", ("ddlSellerID", "0")).Html;   // 所有
+        Assert.Contains("|60.00 占总额的", Row(everyone, n + "甲"));
+        Assert.Contains("|40.00 占总额的", Row(everyone, n + "乙"));
         for (int i = 0; ; i++)
         {
             decimal before = Convert.ToDecimal(Site.Scalar("select sum(CountAllMoney) from tBillOfSell where Status<>0 and CustomerName<>'零售'"));
