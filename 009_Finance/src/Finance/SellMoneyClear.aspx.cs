@@ -36,7 +36,6 @@ using CustomControls;
 				SellPayBind();
 				dpStartDate.Date =System.DateTime.Parse("0001-1-1 0:00:00") ;
 				dpEndDate.Date = System.DateTime.Parse("0001-1-1 0:00:00");
-				ISPower();
 			}
 
 			if (PG.Text =="ok")

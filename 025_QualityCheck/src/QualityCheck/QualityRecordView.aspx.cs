@@ -30,7 +30,7 @@ public class QualityCheck_QualityRecordView : PageBase
     protected HtmlForm Form1;
 
 	private TQualityCheckRecord qcr = new TQualityCheckRecord();
-    public static string SelWhere = "";
+    public string SelWhere { get { return ViewState["SelWhere"] as string ?? ""; } set { ViewState["SelWhere"] = value; } }
     #region Web 窗体设计器生成的代码
     protected new System.Web.Profile.DefaultProfile Profile
 	{
@@ -139,8 +139,7 @@ public class QualityCheck_QualityRecordView : PageBase
     private void PageBind()
     {
         int pages = 1;
-        string where = ViewState["SelWhere"] as string ?? "";
-        KProcPage1.ConnDs = (DataSet)qcr.GetPages(where, KProcPage1.CurrentPageIndex, out pages);
+        KProcPage1.ConnDs = (DataSet)qcr.GetPages(SelWhere, KProcPage1.CurrentPageIndex, out pages);
 
         KProcPage1.Pages = pages;
         KProcPage1.ControlToPaginate = "KDataGrid1";
@@ -181,7 +180,6 @@ public class QualityCheck_QualityRecordView : PageBase
             }
         }
         SelWhere = where;
-        ViewState["SelWhere"] = where;
         KProcPage1.CurrentPageIndex = 1;
         PageBind();
     }

@@ -15,7 +15,7 @@ using Com.Beldador.Storage;
 public class Produce_PdPlanView : PageBase
 {
 	private TPdPlan pp=new TPdPlan();
-	public static string SelWhere="";
+	public string SelWhere{get{return Convert.ToString(ViewState["SelWhere"]);}set{ViewState["SelWhere"]=value;}}
 	protected System.Web.UI.HtmlControls.HtmlInputHidden txDbClick;
 	protected System.Web.UI.HtmlControls.HtmlInputHidden inputTemp;
 	protected System.Web.UI.HtmlControls.HtmlImage btnAdd;
@@ -93,7 +93,6 @@ public class Produce_PdPlanView : PageBase
 			}
 		}
 		SelWhere=Wheres;
-		ViewState["SelWhere"]=Wheres;
 		KProcPage1.CurrentPageIndex=1;
 		PageBind();
 	}
@@ -172,7 +171,7 @@ public class Produce_PdPlanView : PageBase
 	{
 		int pages=1; 
 		
-		KProcPage1.ConnDs=pp.GetPages(Convert.ToString(ViewState["SelWhere"]),KProcPage1.CurrentPageIndex,out pages);
+		KProcPage1.ConnDs=pp.GetPages(SelWhere,KProcPage1.CurrentPageIndex,out pages);
 		TPdPlan.Dsprint=KProcPage1.ConnDs;
 
 		KProcPage1.Pages=pages;      

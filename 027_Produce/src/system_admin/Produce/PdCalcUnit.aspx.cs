@@ -13,7 +13,7 @@ public partial class Produce_PdCalcUnit : PageBase
 {
     protected IXRIRA.WebComponents.kPopupWin KPopupWin1;
     TPdCalcunit tpc = new TPdCalcunit();
-    public static string SelWhere="";
+    public string SelWhere { get { return ViewState["SelWhere"] as string ?? ""; } set { ViewState["SelWhere"] = value; } }
     /// <summary>
     /// 初始化页面显示信息
     /// </summary>
@@ -86,7 +86,7 @@ public partial class Produce_PdCalcUnit : PageBase
                 //选择产品
                 strWhere = strWhere + "AND GoodsName = '" + SqlText(this.txGoodsName.Text) + "'";
             }
-            ViewState["SelWhere"] = strWhere;
+            SelWhere = strWhere;
             this.KProcPage1.CurrentPageIndex = 1;
             this.PageBind();
         }
@@ -101,8 +101,7 @@ public partial class Produce_PdCalcUnit : PageBase
         private void PageBind()
         {
             int MaxRecord = 1;
-            string strWhere = ViewState["SelWhere"] as string ?? "";
-            KProcPage1.ConnDs = (DataSet)tpc.GetPages(strWhere, this.KProcPage1.CurrentPageIndex, out MaxRecord);
+            KProcPage1.ConnDs = (DataSet)tpc.GetPages(SelWhere, this.KProcPage1.CurrentPageIndex, out MaxRecord);
             //用于打印
             TPdCalcunit.Dsprint = KProcPage1.ConnDs;
             this.KProcPage1.Pages = MaxRecord;
