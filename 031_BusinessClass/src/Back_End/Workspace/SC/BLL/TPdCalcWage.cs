@@ -19,7 +19,7 @@ namespace Com.Beldador.Storage
         {
             if (EmpID != "")
             {
-                DataView dv = new DataView(db.SelectDataBase("select CompID from tCompanyEmployee where EmpID =" + EmpID).Tables[0]);
+                DataView dv = new DataView(db.SelectDataBase("select CompID from tCompanyEmployee where EmpID =" + long.Parse(EmpID)).Tables[0]);
                 return dv[0]["CompID"].ToString();
             }
             else
@@ -35,7 +35,7 @@ namespace Com.Beldador.Storage
         {
             try
             {
-                DataView dv = new DataView(db.SelectDataBase("select EmpID,EmpName,Sum(ManFee)as Fee from tCalcSheetDetail where EmpID =" + EmpID + " and CalcDate >= DATEADD(month, DATEDIFF(month, 0, getDate()), 0) and CalcDate < DATEADD(month, DATEDIFF(month, 0, getDate()) + 1, 0) GROUP BY EmpID,EmpName").Tables[0]);
+                DataView dv = new DataView(db.SelectDataBase("select EmpID,EmpName,Sum(ManFee)as Fee from tCalcSheetDetail where EmpID =" + long.Parse(EmpID) + " and CalcDate >= DATEADD(month, DATEDIFF(month, 0, getDate()), 0) and CalcDate < DATEADD(month, DATEDIFF(month, 0, getDate()) + 1, 0) GROUP BY EmpID,EmpName").Tables[0]);
                 return dv[0]["Fee"].ToString();
             }
             catch
@@ -51,7 +51,7 @@ namespace Com.Beldador.Storage
         /// <returns></returns>
         public DataSet GetDetailPages(string where)
         {
-            return db.SelectDataBase("select EmpName,DetailID,EmpID,pNo,CalcDate,ManFee from tCalcSheetDetail where EmpID = " + where);
+            return db.SelectDataBase("select EmpName,DetailID,EmpID,pNo,CalcDate,ManFee from tCalcSheetDetail where EmpID = " + long.Parse(where));
         }
         public static DataSet Dsprint = null;
         /// <summary>
@@ -63,7 +63,7 @@ namespace Com.Beldador.Storage
         /// <returns></returns>
         public DataSet GetPages(string EmpID, int CurrentPageIndex, out int pag)
         {
-            return db.ProcPages("select DetailID,EmpID,EmpName,pNo,CalcDate,ManFee from tCalcSheetDetail where EmpID=" + EmpID, "DetailID", "CalcDate desc", CurrentPageIndex, 15, out pag);
+            return db.ProcPages("select DetailID,EmpID,EmpName,pNo,CalcDate,ManFee from tCalcSheetDetail where EmpID=" + long.Parse(EmpID), "DetailID", "CalcDate desc", CurrentPageIndex, 15, out pag);
         }
 
         /// <summary>
