@@ -24,7 +24,7 @@ namespace Com.Beldador.Storage
         /// <returns></returns>
         public int DelDay(string DayID)
         {
-            return db.UpdateDataBase("delete from tClassDocLog where DayID=" + DayID);
+            return db.UpdateDataBase("delete from tClassDocLog where DayID='" + Quote(DayID) + "'");
         }
 
         /// <summary>
@@ -49,7 +49,7 @@ namespace Com.Beldador.Storage
         /// <param name="DayID"></param>
         public void GetData(string DayID)
         {
-            DataView dv = new DataView(db.SelectDataBase("select * from tClassDocLog where DayID=" + DayID).Tables[0]);
+            DataView dv = new DataView(db.SelectDataBase("select * from tClassDocLog where DayID='" + Quote(DayID) + "'").Tables[0]);
             EmpNo = dv[0]["EmpNo"].ToString();
             WriteDate = DateTime.Parse(dv[0]["WriteDate"].ToString());
             CallDate = DateTime.Parse(dv[0]["CallDate"].ToString());
@@ -141,7 +141,7 @@ namespace Com.Beldador.Storage
         /// <param name="SheetID"></param>
         public void SetPlanEnd(string SheetID)
         {
-            db.UpdateDataBase("update tSendWorker set Status = 4 where SheetID = " + SheetID);
+            db.UpdateDataBase("update tSendWorker set Status = 4 where SheetID = '" + Quote(SheetID) + "'");
         }
 
         /// <summary>
@@ -150,7 +150,7 @@ namespace Com.Beldador.Storage
         /// <param name="SheetID"></param>
         public void SetPlanStart(string SheetID)
         {
-            db.UpdateDataBase("update tSendWorker set Status = 3 where SheetID = " + SheetID);
+            db.UpdateDataBase("update tSendWorker set Status = 3 where SheetID = '" + Quote(SheetID) + "'");
         }
 
         /// <summary>
@@ -160,7 +160,7 @@ namespace Com.Beldador.Storage
         /// <returns></returns>
         public int UpdateDay(string DayID)
         {
-            return db.UpdateDataBase("update tClassDocLog set CallDate='" + CallDate + "',Readme='" + Quote(Readme) + "' where DayID=" + DayID);
+            return db.UpdateDataBase("update tClassDocLog set CallDate='" + CallDate + "',Readme='" + Quote(Readme) + "' where DayID='" + Quote(DayID) + "'");
         }
 
         /// <summary>
