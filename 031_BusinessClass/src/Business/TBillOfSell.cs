@@ -363,6 +363,7 @@ namespace Com.Beldador.Storage
                     this.Address = dr["Address"].ToString();
                     this.AreaID = int.Parse(dr["AreaID"].ToString());
                     this.GatheringType = int.Parse(dr["GatheringTypeID"].ToString());
+                    this.GatheringTypeID = this.GatheringType;
                     this.DeptID = int.Parse(dr["DeptID"].ToString());
                     this.SellerID = int.Parse(dr["SellerID"].ToString());
                     this.WriteMan = dr["WriteMan"].ToString();
@@ -494,7 +495,8 @@ namespace Com.Beldador.Storage
                                 SqlCom.Transaction.Rollback();
                                 return false;
                             }
-                            this.SetOrderProcessed(this.OrderID);
+                            SqlCom.CommandText = "update tOrder set Processed=1 where OrderID=" + this.OrderID;
+                            SqlCom.ExecuteNonQuery();
                         }
                     }
                     else
@@ -567,7 +569,8 @@ namespace Com.Beldador.Storage
 
                             if (judge == "0")
                             {
-                                this.SetOrderProcessed(this.OrderID);
+                                SqlCom.CommandText = "update tOrder set Processed=1 where OrderID=" + this.OrderID;
+                                SqlCom.ExecuteNonQuery();
                             }
                             else
                             {
@@ -677,7 +680,8 @@ namespace Com.Beldador.Storage
                                 SqlCom.Transaction.Rollback();
                                 return false;
                             }
-                            this.SetOrderProcessed(this.OrderID);
+                            SqlCom.CommandText = "update tOrder set Processed=1 where OrderID=" + this.OrderID;
+                            SqlCom.ExecuteNonQuery();
                         }
                     }
                     else
@@ -751,7 +755,8 @@ namespace Com.Beldador.Storage
 
                             if (int.Parse(judge) == 0)
                             {
-                                this.SetOrderProcessed(this.OrderID);   
+                                SqlCom.CommandText = "update tOrder set Processed=1 where OrderID=" + this.OrderID;
+                                SqlCom.ExecuteNonQuery();
                             }
                             else
                             {
