@@ -123,7 +123,12 @@ namespace Com.Beldador.Storage
             Double Rate = 0;
             Double SubMoney = 0;
             Double SubNums = 0;
-            if (dataObj.Tables["tmpProList"].Rows[dataObj.Tables["tmpProList"].Rows.Count - 1][(int)TableCols.GoodsCode].ToString().Equals("合计"))
+            if (dataObj.Tables["tmpProList"] == null)
+            {
+                dataObj.Tables.Add("tmpProList");
+                NewColumns(dataObj.Tables["tmpProList"].Columns);
+            }
+            if (dataObj.Tables["tmpProList"].Rows.Count > 0 && dataObj.Tables["tmpProList"].Rows[dataObj.Tables["tmpProList"].Rows.Count - 1][(int)TableCols.GoodsCode].ToString().Equals("合计"))
             {
                 MaxRow = dataObj.Tables["tmpProList"].Rows.Count - 1;
             }
@@ -140,7 +145,7 @@ namespace Com.Beldador.Storage
             }
             //计算合计
             object[] row;
-            if (!dataObj.Tables["tmpProList"].Rows[dataObj.Tables["tmpProList"].Rows.Count - 1][(int)TableCols.GoodsCode].ToString().Equals("合计"))
+            if (dataObj.Tables["tmpProList"].Rows.Count == 0 || !dataObj.Tables["tmpProList"].Rows[dataObj.Tables["tmpProList"].Rows.Count - 1][(int)TableCols.GoodsCode].ToString().Equals("合计"))
             {
                 row = new object[dataObj.Tables["tmpProList"].Columns.Count];
 
@@ -218,14 +223,19 @@ namespace Com.Beldador.Storage
                 object[] row = new object[dataObj.Tables["tmpProList"].Columns.Count];
                 TDetailOfSell ko = new TDetailOfSell();
                 SqlDataReader DR = ko.GetProDetailInfo(Int32.Parse(proID));
+                if (DR == null)
+                {
+                    DBClass.CloseConnection();
+                    return;
+                }
                 if (DR.Read())
                 {
                     for (int i = 0; i < dataObj.Tables["tmpProList"].Columns.Count; i++)
                     {
                         row[i] = DR[dataObj.Tables["tmpProList"].Columns[i].ColumnName];
                     }
+                    dataObj.Tables["tmpProList"].Rows.Add(row);
                 }
-                dataObj.Tables["tmpProList"].Rows.Add(row);
                 DR.Close();
                 DBClass.CloseConnection();
             }
