@@ -245,7 +245,7 @@ namespace Com.Beldador.Storage
 					AllMoney=double.Parse(dr["AllMoney"].ToString());
 					UpfrontMoney=double.Parse(dr["UpfrontMoney"].ToString());
 					Status=int.Parse(dr["Status"].ToString());
-                    SellBackDate = DateTime.Parse(dr["SellBackDate"].ToString());
+                    if(!dr["SellBackDate"].ToString().Equals("")) SellBackDate = DateTime.Parse(dr["SellBackDate"].ToString());
 					FactoryDeputy=dr["FactoryDeputy"].ToString();
 					Memo=dr["memo"].ToString();
 					WriteMan=dr["writeMan"].ToString();
@@ -297,7 +297,7 @@ namespace Com.Beldador.Storage
 			{
 				if (CancelStatus.Equals(1))
 				{
-					float cancelCost=float.Parse(DS.Tables["tmpProList"].Rows[DS.Tables["tmpProList"].Rows.Count-1][(int)TDetailOfSellBack.TableCols.SubMoney].ToString());
+					double cancelCost=double.Parse(DS.Tables["tmpProList"].Rows[DS.Tables["tmpProList"].Rows.Count-1][(int)TDetailOfSellBack.TableCols.SubMoney].ToString());
 					
 					if(cancelCost>0)
 					{
