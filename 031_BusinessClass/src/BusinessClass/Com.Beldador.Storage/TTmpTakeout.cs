@@ -19,14 +19,19 @@ namespace Com.Beldador.Storage
             {
                 object[] objTmp = new object[dataObj.Tables["tmpProList"].Columns.Count];
                 SqlDataReader dr = new TDetailOfSell().GetProDetailInfo(int.Parse(proID));
+                if (dr == null)
+                {
+                    DBClass.CloseConnection();
+                    return;
+                }
                 if (dr.Read())
                 {
                     for (int i = 0; i < dataObj.Tables["tmpProList"].Columns.Count; i++)
                     {
                         objTmp[i] = dr[dataObj.Tables["tmpProList"].Columns[i].ColumnName];
                     }
+                    dataObj.Tables["tmpProList"].Rows.Add(objTmp);
                 }
-                dataObj.Tables["tmpProList"].Rows.Add(objTmp);
                 dr.Close();
                 DBClass.CloseConnection();
             }
@@ -77,7 +82,7 @@ namespace Com.Beldador.Storage
             double actMoney = 0;
             double num = 0;
             double kc = 0;
-            if (dataObj.Tables["tmpProList"].Rows[dataObj.Tables["tmpProList"].Rows.Count - 1][(int)TableCols.GoodsCode].ToString().Equals("合计"))
+            if (dataObj.Tables["tmpProList"].Rows.Count > 0 && dataObj.Tables["tmpProList"].Rows[dataObj.Tables["tmpProList"].Rows.Count - 1][(int)TableCols.GoodsCode].ToString().Equals("合计"))
             { procCount = dataObj.Tables["tmpProList"].Rows.Count - 1; }//若为合计行，则合计行只作计算，不作叠加，所以要-1
             else
             { procCount = dataObj.Tables["tmpProList"].Rows.Count; }//否则不-1
@@ -88,7 +93,7 @@ namespace Com.Beldador.Storage
                 actMoney += double.Parse(dataObj.Tables["tmpProList"].Rows[i][(int)TableCols.FactMoney].ToString());
                 kc += double.Parse(dataObj.Tables["tmpProList"].Rows[i][(int)TableCols.CurStoreNums].ToString());
             }
-            if (dataObj.Tables["tmpProList"].Rows[dataObj.Tables["tmpProList"].Rows.Count-1][(int)TableCols.GoodsCode].ToString().Equals("合计") == false)
+            if (dataObj.Tables["tmpProList"].Rows.Count == 0 || dataObj.Tables["tmpProList"].Rows[dataObj.Tables["tmpProList"].Rows.Count-1][(int)TableCols.GoodsCode].ToString().Equals("合计") == false)
             {//最后一行均为合计行，若没有则增一行
                 object[] objTmp = new object[dataObj.Tables["tmpProList"].Columns.Count];
                 objTmp[(int)TableCols.ProcID] = "0";
