@@ -257,6 +257,10 @@ namespace Com.Beldador.Storage
                 {
                     MoneyStr+=".00";//将未有小数点的数字后边补上00
                 }
+                if(MoneyStr.IndexOf(".",0) > 0 && MoneyStr.IndexOf(".",0) + 2 == MoneyStr.Length)
+                {
+                    MoneyStr+="0";
+                }
                 
                 if((MoneyStr.IndexOf(".",0) > 0) && (MoneyStr.IndexOf(".",0) + 2 == MoneyStr.Length - 1))
                 {
