@@ -1,6 +1,7 @@
 using System;
 using System.Data;
 using System.Data.SqlClient;
+using System.Globalization;
 using Com.Beldador.Storage;
 using ZDClass;
 
@@ -221,12 +222,17 @@ namespace Com.Beldador.Storage
 		public int SaveCost()
 		{
 					return db.UpdateDataBase("insert into tCostOfProduct(SheetNo,PNO,CostMaterial,CostMaterial1,CostMaterial2,CostMaterial3,PayPerson,MakePay,CostTotal,SaleTotal,SaleBenifit,StatPerson,StatTime,SaleTime,Memo)values('"
-						+SqlText(CostSheet)+"','"+SqlText(pNo)+"',"+Material+","+Material1+","+Material2+","+Material3+","+Calc+","+Eq+","+AllCost+","+Sale+","+Cost+",'"+SqlText(StatMan)+"','"+SqlText(StatDate)+"','"+SqlText(SaleTime)+"','"+SqlText(Memo)+"')");
+						+SqlText(CostSheet)+"','"+SqlText(pNo)+"',"+SqlNum(Material)+","+SqlNum(Material1)+","+SqlNum(Material2)+","+SqlNum(Material3)+","+SqlNum(Calc)+","+SqlNum(Eq)+","+SqlNum(AllCost)+","+SqlNum(Sale)+","+SqlNum(Cost)+",'"+SqlText(StatMan)+"','"+SqlText(StatDate)+"','"+SqlText(SaleTime)+"','"+SqlText(Memo)+"')");
 		}
 
 		private static string SqlText(string value)
 		{
 			return value==null?null:value.Replace("'","''");
+		}
+
+		private static string SqlNum(string value)
+		{
+			return decimal.Parse(value,NumberStyles.Float,CultureInfo.InvariantCulture).ToString(CultureInfo.InvariantCulture);
 		}
 
 		/// <summary>
@@ -241,7 +247,7 @@ namespace Com.Beldador.Storage
 
 		public void GetStatDataList(string SheetID)
 		{
-			DataView dr=new DataView(db.SelectDataBase("select * from tCostOfProduct where SheetID="+SheetID).Tables[0]);
+			DataView dr=new DataView(db.SelectDataBase("select * from tCostOfProduct where SheetID="+long.Parse(SheetID).ToString(CultureInfo.InvariantCulture)).Tables[0]);
 			SheetNo=dr[0]["SheetNo"].ToString();
 			pNo=dr[0]["pNo"].ToString();
 			Material1=dr[0]["CostMaterial1"].ToString();
@@ -260,7 +266,7 @@ namespace Com.Beldador.Storage
 		}
 		public void GetSaleData(string SheetID)
 		{
-			DataView dr=new DataView(db.SelectDataBase("select pNo,CheckDate from tProductPlan where SheetID="+SheetID).Tables[0]);
+			DataView dr=new DataView(db.SelectDataBase("select pNo,CheckDate from tProductPlan where SheetID="+long.Parse(SheetID).ToString(CultureInfo.InvariantCulture)).Tables[0]);
 			SalepNo=dr[0]["pNo"].ToString();
 			SaleTime=dr[0]["CheckDate"].ToString();
 		}
