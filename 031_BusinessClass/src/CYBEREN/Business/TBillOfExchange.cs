@@ -571,7 +571,7 @@ namespace Com.Beldador.Storage
 				myBillOfPutin.PutinEmpID = (int)this._ExchangeEmpID;
 				myBillOfPutin.PutinEmpName = this.ExchangeMan;
 				myBillOfPutin.WriteMan = this.ExchangeMan;
-				myBillOfPutin.StorerID = (int)this._ExchangeEmpID;
+				myBillOfPutin.StorerID = (int)this._ToStoreID;
 				myBillOfPutin.Storer = this._ToStorer;
 				myBillOfPutin.AllMoney = mAllMoney;
 				myBillOfPutin.PutinType = TGlobal.C_PutinType_Exchange;
@@ -653,7 +653,7 @@ namespace Com.Beldador.Storage
 				myBillOfTakeout.TakeoutEmpID = (int)this._ExchangeEmpID;
 				myBillOfTakeout.TakeoutEmpName = this.ExchangeMan;
 				myBillOfTakeout.WriteMan = this.ExchangeMan;
-				myBillOfTakeout.StorerID = (int)this._ExchangeEmpID;
+				myBillOfTakeout.StorerID = (int)this._FromStorerID;
 				myBillOfTakeout.Storer = this._FromStorer;
 				myBillOfTakeout.AllMoney = mAllMoney;
 				myBillOfTakeout.TakeoutType = TGlobal.C_TakeoutType_Exchange;
