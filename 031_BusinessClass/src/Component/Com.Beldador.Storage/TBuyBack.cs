@@ -385,7 +385,7 @@ namespace Com.Beldador.Storage
 						this.AllMoney =double.Parse(readerTB["AllMoney"].ToString());
 						this.UpfrontMoney =double.Parse(readerTB["UpfrontMoney"].ToString());
 						this.Status =int.Parse(readerTB["Status"].ToString());
-						this.SellBackDate =DateTime.Parse(readerTB["SellBackDate"].ToString());
+						DateTime.TryParse(readerTB["SellBackDate"].ToString(), out this._SellBackDate);
 						this.FactoryDeputy=readerTB["FactoryDeputy"].ToString();
 						this.Memo=readerTB["memo"].ToString();
 						this.WriteMan=readerTB["writeMan"].ToString();
@@ -610,7 +610,7 @@ namespace Com.Beldador.Storage
 			{
 				if(CancelStatus.Equals(1))	//退钱
 				{
-					float AllMoney=float.Parse(DS.Tables["tmpProList"].Rows[DS.Tables["tmpProList"].Rows.Count-1][11].ToString());
+					double AllMoney=double.Parse(DS.Tables["tmpProList"].Rows[DS.Tables["tmpProList"].Rows.Count-1][11].ToString());
 					//金额为零不操作
 					if (AllMoney >0 )
 					{
