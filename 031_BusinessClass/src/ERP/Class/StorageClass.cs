@@ -30,8 +30,8 @@ namespace Com.Beldador.Storage
                         {
                             objArr.SetValue(obj[dataObj.Tables["tmpProList"].Columns[j].ColumnName], j);
                         }
+                        dataObj.Tables["tmpProList"].Rows.Add(objArr);
                     }
-                    dataObj.Tables["tmpProList"].Rows.Add(objArr);
                     obj.Close();
                 }
                 DBClass.CloseConnection();
@@ -83,7 +83,7 @@ namespace Com.Beldador.Storage
 
 		public void CalTotalInfo(DataSet dataObj)
 		{
-            if (dataObj.Tables[0].Rows.Count == 0)
+            if (dataObj.Tables.Count == 0 || dataObj.Tables[0].Rows.Count == 0)
                 return;
 			double num;
 			double subTotal = 0;
@@ -112,7 +112,7 @@ namespace Com.Beldador.Storage
 
                 objArr.SetValue("0", 0);
                 objArr.SetValue("合计", 15);
-                objArr.SetValue("", 1);
+                objArr.SetValue("合计", 1);
                 objArr.SetValue("", 2);
                 objArr.SetValue("", 3);
                 objArr.SetValue("", 4);
