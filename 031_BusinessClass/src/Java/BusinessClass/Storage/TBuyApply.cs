@@ -199,14 +199,14 @@ namespace Com.Beldador.Storage
             return db.UpdateDataBase("insert into tBuyApply(SheetNo,ApplyTime,DeptID,BuyReason,ApplyPerson,TablePerson,WriteTime,TotalMoney,SupplierID,SupplierName,GetGoodsDate,Memo)" +
                 " values('"
                 + SqlText(this.SheetNo) + "',"
-                + this.ApplyTime + ","
-                + this.DeptID + ",'"
+                + this.ApplyTime + ",'"
+                + SqlText(this.DeptID) + "','"
                 + SqlText(this.BuyReason) + "','"
                 + SqlText(this.ApplyPerson) + "','"
                 + SqlText(this.TablePerson) + "',"
-                + this.WriteDate + ","
-                + this.TotalMoney + ","
-                + this.SupplierID + ",'"
+                + this.WriteDate + ",'"
+                + SqlText(this.TotalMoney) + "',"
+                + (this.SupplierID == "null" ? "null" : "'" + SqlText(this.SupplierID) + "'") + ",'"
                 + SqlText(this.SupplierName) + "',"
                 + this.GetGoodsDate + ",'"
                 + SqlText(this.Memo) + "')");
@@ -220,16 +220,16 @@ namespace Com.Beldador.Storage
         public int UpdateSheet(string SheetID)
         {
             return db.UpdateDataBase("update tBuyApply set ApplyTime = '" + this.ApplyTime +
-                "',DeptID        = " + this.DeptID +
-                ",BuyReason      = '" + SqlText(this.BuyReason) +
+                "',DeptID        = '" + SqlText(this.DeptID) +
+                "',BuyReason      = '" + SqlText(this.BuyReason) +
                 "',ApplyPerson   = '" + SqlText(this.ApplyPerson) +
                 "',TablePerson   = '" + SqlText(this.TablePerson) +
-                "',TotalMoney    = " + this.TotalMoney +
-                ",SupplierID    = " + this.SupplierID +
+                "',TotalMoney    = '" + SqlText(this.TotalMoney) +
+                "',SupplierID    = " + (this.SupplierID == "null" ? "null" : "'" + SqlText(this.SupplierID) + "'") +
                 ",SupplierName  = '" + SqlText(this.SupplierName) +
                 "',GetGoodsDate  = " + this.GetGoodsDate +
                 " ,Memo          = '" + SqlText(this.Memo) +
-                "' where SheetID = " + SheetID);
+                "' where SheetID = '" + SqlText(SheetID) + "'");
         }
 
         /// <summary>
@@ -238,7 +238,7 @@ namespace Com.Beldador.Storage
         /// <param name="SheetID">采购申请单ID</param>
         public void DataList(string SheetID)
         {
-            DataView dvTemp = new DataView(db.SelectDataBase("select * from tBuyApply WHERE SheetID=" + SheetID).Tables[0]);
+            DataView dvTemp = new DataView(db.SelectDataBase("select * from tBuyApply WHERE SheetID='" + SqlText(SheetID) + "'").Tables[0]);
 
             this.SheetID = dvTemp[0]["SheetID"].ToString();
             this.DeptID = dvTemp[0]["DeptID"].ToString();
@@ -334,9 +334,9 @@ namespace Com.Beldador.Storage
         /// <returns></returns>
         public int DelSheet(string SheetID)
         {
-            if (db.UpdateDataBase("delete from tBuyApplyDetail where SheetID = " + SheetID) >= 0)
+            if (db.UpdateDataBase("delete from tBuyApplyDetail where SheetID = '" + SqlText(SheetID) + "'") >= 0)
             {
-                return db.UpdateDataBase("delete from tBuyApply where SheetID = " + SheetID);
+                return db.UpdateDataBase("delete from tBuyApply where SheetID = '" + SqlText(SheetID) + "'");
             }
             else
             {
@@ -361,8 +361,8 @@ namespace Com.Beldador.Storage
         public void UpStatus(string CheckMan, string SheetID)
         {
             db.UpdateDataBase("update tBuyApply set Status=1,CheckPerson='"
-                + SqlText(CheckMan) + "',CheckTime='" + System.DateTime.Now + "' where SheetID = "
-                + SheetID);
+                + SqlText(CheckMan) + "',CheckTime='" + System.DateTime.Now + "' where SheetID = '"
+                + SqlText(SheetID) + "'");
         }
 
         public string GetCompID(string EmpID)
@@ -370,7 +370,7 @@ namespace Com.Beldador.Storage
             if (EmpID != "")
             {
                 DataView dvTemp = new DataView(db.SelectDataBase(
-                    "select CompID from tCompanyEmployee where EmpID =" + EmpID).Tables[0]);
+                    "select CompID from tCompanyEmployee where EmpID ='" + SqlText(EmpID) + "'").Tables[0]);
                 return dvTemp[0]["CompID"].ToString();
             }
             return "";
@@ -378,7 +378,7 @@ namespace Com.Beldador.Storage
 
         public DataSet GetDept(string CompID)
         {
-            return db.SelectDataBase("select * from tDepartment where CompID=" + CompID);
+            return db.SelectDataBase("select * from tDepartment where CompID='" + SqlText(CompID) + "'");
         }
 
         public string GetDeptID(string EmpID)
@@ -386,7 +386,7 @@ namespace Com.Beldador.Storage
             if (EmpID != "")
             {
                 DataView dvTemp = new DataView(db.SelectDataBase(
-                    "select DeptID from tCompanyEmployee where EmpID =" + EmpID).Tables[0]);
+                    "select DeptID from tCompanyEmployee where EmpID ='" + SqlText(EmpID) + "'").Tables[0]);
                 return dvTemp[0]["DeptID"].ToString();
             }
             return "";
@@ -406,7 +406,7 @@ namespace Com.Beldador.Storage
         public bool IsCheck(string SheetID)
         {
             DataView dvTemp = new DataView(db.SelectDataBase(
-                    "select status from tBuyApply where SheetID = " + SheetID).Tables[0]);
+                    "select status from tBuyApply where SheetID = '" + SqlText(SheetID) + "'").Tables[0]);
             return dvTemp[0]["status"].ToString() == "1";
         }
 
