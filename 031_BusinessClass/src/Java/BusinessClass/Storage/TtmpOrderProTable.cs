@@ -20,6 +20,11 @@ namespace Com.Beldador.Storage
                 TDetailOfSell sell1 = new TDetailOfSell();
                 sell1.CustomerID = this.CustomerID;
                 SqlDataReader reader = sell1.GetProDetailInfo(Convert.ToInt32(proID));
+                if (reader == null)
+                {
+                    DBClass.CloseConnection();
+                    return;
+                }
                 if (reader.Read())
                 {
                     for (int i = 0; i < dataObj.Tables["tmpProList"].Columns.Count; i++)
@@ -106,6 +111,7 @@ namespace Com.Beldador.Storage
 				{
 					object[] objArray = new object[dataObj.Tables["tmpProList"].Columns.Count];
 					objArray[0] = "0";
+					objArray[1] = "合计";
 					objArray[14] = "合计";
 					objArray[3] = "";
 					objArray[6] = "";
