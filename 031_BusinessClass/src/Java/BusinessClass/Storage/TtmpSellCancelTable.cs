@@ -62,7 +62,7 @@ namespace Com.Beldador.Storage
             double num4 = 0.0;
             double num5 = 0.0;
             float num6 = 0f;
-                if (dataObj.Tables["tmpProList"].Rows[dataObj.Tables["tmpProList"].Rows.Count - 1][2].ToString().Equals("合计"))
+                if (dataObj.Tables["tmpProList"].Rows[dataObj.Tables["tmpProList"].Rows.Count - 1][1].ToString().Equals("合计"))
                 {
                     num = dataObj.Tables["tmpProList"].Rows.Count - 1;
                 }
