@@ -44,6 +44,11 @@ namespace Com.Beldador.Storage {
             {
                 object[] objs = new object[dataObj.Tables["tmpProList"].Columns.Count];
                 SqlDataReader RSObj = new TDetailOfSell().GetProDetailInfo(int.Parse(proID));
+                if (RSObj == null)
+                {
+                    DBClass.CloseConnection();
+                    return;
+                }
                 if (RSObj.Read())
                 {
                     for (int i = 0; i < dataObj.Tables["tmpProList"].Columns.Count; i++)
@@ -198,7 +203,7 @@ namespace Com.Beldador.Storage {
                 object[] objs = new object[dataObj.Tables["tmpProList"].Columns.Count];
                 SqlDataReader RSObj;
                 RSObj = DBClass.Query("Select s.ProductID as ProcID,s.ProductNo as GoodsCode,s.ProductName as GoodsName,s.Model,s.Spec,'' as Color,0 as UnitID,s.Unit as UnitName,'套件' as ProcType," +
-                                      "s.NoNums as Nums,s.Price,100 as Rate,s.Price*s.Number as SubMoney,s.Number as FactMoney,'' as Memo," + TGlobal.GetDBFuncFullName("fnGetGoodsStoreNums") + "(s.ProductID," + this.StoreHouseID.ToString() + ") CurStoreNums,s.ProductNo as GoodsCode,s.DetailID,w.FinishTime as MadeDate,100 as StoreDays,s.PNO as BatchNO " +
+                                      "s.NoNums as Nums,s.Price,100 as Rate,s.Price*s.NoNums as SubMoney,s.Price*s.NoNums as FactMoney,'' as Memo," + TGlobal.GetDBFuncFullName("fnGetGoodsStoreNums") + "(s.ProductID," + this.StoreHouseID.ToString() + ") CurStoreNums,s.ProductNo as GoodsCode,s.DetailID,w.FinishTime as MadeDate,100 as StoreDays,s.PNO as BatchNO " +
                     "From tSendWorkerDetail s,tSendWorker w where s.DetailID in(" + GetSafeIDList(this.SendWorkerDetailIDS) + ") and s.NoNums>0 and s.SheetID=w.SheetID");
                 while (RSObj.Read())
                 {
@@ -345,6 +350,11 @@ namespace Com.Beldador.Storage {
          {
              object[] objs = new object[dataObj.Tables["tmpProList"].Columns.Count];
              SqlDataReader RSObj = GetProDetailInfo(int.Parse(proID));
+             if (RSObj == null)
+             {
+                 DBClass.CloseConnection();
+                 return;
+             }
              if (RSObj.Read())
              {
                  for (int i = 0; i < dataObj.Tables["tmpProList"].Columns.Count; i++)
@@ -482,7 +492,7 @@ namespace Com.Beldador.Storage {
      {
          try
          {
-             SqlDataReader RSObj = DBClass.Query("Select GoodsID as ProcID,GoodsCode,GoodsName,Model,Spec,Color,UnitID,UnitName,case procType when 0 then '套件' when 1 then '组件' end as procType,0 as Nums,BuyPrice as price,100 as Rate,0 as SubMoney,0 as FactMoney,Memo,CurStoreNums,GoodsCode,'' as PutInStatus,getdate() as MadeDate,1 as StoreDays from tGoods where GoodsID=" + ProID.ToString());
+             SqlDataReader RSObj = DBClass.Query("Select GoodsID as ProcID,GoodsCode,GoodsName,Model,Spec,Color,UnitID,UnitName,case procType when 0 then '套件' when 1 then '组件' end as procType,0 as Nums,BuyPrice as price,100 as Rate,0 as SubMoney,0 as FactMoney,Memo,CurStoreNums,GoodsCode,'' as PutInStatus,getdate() as MadeDate,1 as StoreDays,0 as DetailID,'' as BatchNO from tGoods where GoodsID=" + ProID.ToString());
              if (RSObj.HasRows)
              {
                  return RSObj;
@@ -639,6 +649,11 @@ namespace Com.Beldador.Storage {
          {
              object[] objs = new object[dataObj.Tables["tmpProList"].Columns.Count];
              SqlDataReader RSObj = GetProDetailInfo(int.Parse(proID));
+             if (RSObj == null)
+             {
+                 DBClass.CloseConnection();
+                 return;
+             }
              if (RSObj.Read())
              {
                  for (int i = 0; i < dataObj.Tables["tmpProList"].Columns.Count; i++)
@@ -705,6 +720,11 @@ namespace Com.Beldador.Storage {
          double factMoney = 0;
          double totalNums = 0;
          double stroreNums = 0;
+
+         if (dataObj.Tables["tmpProList"].Rows.Count == 0)
+         {
+             return;
+         }
 
          //重新计算合计记录
          double rowsCount;
