@@ -20,15 +20,23 @@ namespace Com.Beldador.Storage
             return value == null ? value : value.Replace("'", "''");
         }
 
+        private static string SqlList(string value)
+        {
+            string[] parts = (value ?? "").Split(',');
+            for (int i = 0; i < parts.Length; i++)
+                parts[i] = "'" + SqlText(parts[i].Trim()) + "'";
+            return string.Join(",", parts);
+        }
+
         public int AddCountWorker(string ClassID, string EmpID)
         {
 
-            return db.UpdateDataBase("UPDATE tCompanyEmployee SET ClassID=" + ClassID + " where EmpID in(" + EmpID + ")");
+            return db.UpdateDataBase("UPDATE tCompanyEmployee SET ClassID='" + SqlText(ClassID) + "' where EmpID in(" + SqlList(EmpID) + ")");
         }
 
         public void DataList(string SheetID)
         {
-            DataView OP = new DataView(db.SelectDataBase("select * from tClassDoc where ClassID = " + SheetID).Tables[0]);
+            DataView OP = new DataView(db.SelectDataBase("select * from tClassDoc where ClassID = '" + SqlText(SheetID) + "'").Tables[0]);
             ClassNo = OP[0]["ClassNo"].ToString();
             ClassName = OP[0]["ClassName"].ToString();
             ClassType = OP[0]["ClassType"].ToString();
@@ -38,7 +46,7 @@ namespace Com.Beldador.Storage
 
         public int DelCarData(string ClassID)
         {
-            try { return db.UpdateDataBase("delete from tClassDoc where ClassID=" + ClassID); }
+            try { return db.UpdateDataBase("delete from tClassDoc where ClassID='" + SqlText(ClassID) + "'"); }
             catch (System.Data.SqlClient.SqlException) { return 0; }   // still has teams or sub-workshops
         }
 
@@ -52,7 +60,7 @@ namespace Com.Beldador.Storage
         /// </summary>
         public int DelSheet(string SheetID)
         {
-            return db.UpdateDataBase("delete from tClassDoc where ClassID = " + SheetID);
+            return db.UpdateDataBase("delete from tClassDoc where ClassID = '" + SqlText(SheetID) + "'");
         }
 
         /// <summary>
@@ -67,13 +75,13 @@ namespace Com.Beldador.Storage
                     + "',ClassName = '" + SqlText(ClassName)
                     + "',ClassType = '" + SqlText(ClassType)
                     + "',Memo = '" + SqlText(Memo)
-                    + "' WHERE ClassID =" + SheetID);
+                    + "' WHERE ClassID ='" + SqlText(SheetID) + "'");
             else
                 return db.UpdateDataBase("UPDATE tClassDoc SET ClassNo = '" + SqlText(ClassNo)
                     + "',ClassName = '" + SqlText(ClassName)
                     + "',ClassType = '" + SqlText(ClassType)
                     + "',Memo = '" + SqlText(Memo)
-                    + "' WHERE ClassID =" + SheetID);
+                    + "' WHERE ClassID ='" + SqlText(SheetID) + "'");
 
 
         }
@@ -94,7 +102,7 @@ namespace Com.Beldador.Storage
 
         public System.Data.DataSet GetClassEmp(string ClassID)
         {
-            return db.SelectDataBase("select * from tCompanyEmployee where ClassID=" + ClassID);
+            return db.SelectDataBase("select * from tCompanyEmployee where ClassID='" + SqlText(ClassID) + "'");
         }
 
         public string GetClassID(string ClassNo)
@@ -152,13 +160,13 @@ namespace Com.Beldador.Storage
 
         public int IsEmp(string ClassID)
         {
-            DataView OP = new DataView(db.SelectDataBase("select * from tCompanyEmployee where ClassID =" + ClassID).Tables[0]);
+            DataView OP = new DataView(db.SelectDataBase("select * from tCompanyEmployee where ClassID ='" + SqlText(ClassID) + "'").Tables[0]);
             return OP.Count;
         }
 
         public int MoveCarData(string ClassID, string Move)
         {
-            return db.UpdateDataBase("update tClassDoc set ParentID=" + Move + " where ClassID=" + ClassID);
+            return db.UpdateDataBase("update tClassDoc set ParentID='" + SqlText(Move) + "' where ClassID='" + SqlText(ClassID) + "'");
         }
 
         /// <summary>
