@@ -603,7 +603,8 @@ namespace Com.Beldador.Storage
                         strCheckValue = "@CheckMan,'" + this.CheckTime.ToShortDateString() + "',";
                         if (OrderID > 0)
                         {
-                            this.SetOrderProcessed(OrderID);
+                            cmd.CommandText = "update tOrder set Processed=1 where OrderID=" + OrderID.ToString();
+                            cmd.ExecuteNonQuery();
                         }
                     }
                     else
