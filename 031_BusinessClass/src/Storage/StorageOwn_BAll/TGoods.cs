@@ -41,11 +41,11 @@ namespace Com.Beldador.Storage
 		}
 		public string GetCheckProject()
 		{
-			if(PareID!="")
+			if(PareID!=null && PareID!="")
 			{
 				DataView dataView;
 				dataView = new DataView(db.SelectDataBase("select * from tBaseDataTree where DataID='" + SqlText(PareID) + "'").Tables[0]);
-				return dataView[0]["DataValue"].ToString();
+				return dataView.Count > 0 ? dataView[0]["DataValue"].ToString() : "";
 			}
 			else return"";
 		
