@@ -14,12 +14,18 @@ namespace Com.Beldador.Storage
         public int addnewuser()   
         {
             string timedata = "CompID,DeptID,EmpNO,EmpName,Sex,TypeID,Birthday,Pocility,IdentyNum,GraduateSchool,Mobile,Address,HomeTel,HealthyStatus,Marrage,Long,Weight,Posts,eType,Job,JoinDate,LeftDate,Photo,BaseWages,Memo";
-            string intdata = CompID + "," + DeptID + ",'" + EmpNO + "','" + EmpName + "','" + Sex + "'," + TypeID + "," + Birthday + ",'" +
-                    Pocility + "','" +  IdentyNum + "','" + GraduateSchool + "','" +
-                    Mobile + "','" + Address + "','" + HomeTel + "','" + HealthyStatus + "'," + Marrage + ",'" + Long + "','" + 
-                    Weight + "','" + Posts + "'," + eType + ",'" + Job + "'," + JoinDate + "," + LeftDate + ",'" + Photo + "'," + BaseWages + ",'" + Memo + "'";
+            string intdata = CompID + "," + DeptID + ",'" + Q(EmpNO) + "','" + Q(EmpName) + "','" + Q(Sex) + "'," + TypeID + "," + Birthday + ",'" +
+                    Q(Pocility) + "','" +  Q(IdentyNum) + "','" + Q(GraduateSchool) + "','" +
+                    Q(Mobile) + "','" + Q(Address) + "','" + Q(HomeTel) + "','" + Q(HealthyStatus) + "'," + Marrage + ",'" + Q(Long) + "','" + 
+                    Q(Weight) + "','" + Q(Posts) + "'," + eType + ",'" + Q(Job) + "'," + JoinDate + "," + LeftDate + ",'" + Q(Photo) + "'," + BaseWages + ",'" + Q(Memo) + "'";
 
             return db.UpdateDataBase("insert into tCompanyEmployee (" + timedata + ") values (" + intdata + ")");
+        }
+
+        //转义字符串中的单引号
+        private static string Q(string s)
+        {
+            return s == null ? s : s.Replace("'", "''");
         }
         
         //显示公司部门列表
@@ -71,10 +77,10 @@ namespace Com.Beldador.Storage
         //修改员工信息
         public int UpdateEmployee()  
         {
-            return db.UpdateDataBase("update tCompanyEmployee set CompID=" + CompID + ",DeptID=" + DeptID +",EmpName='" + EmpName + "',Sex='" + Sex + "',TypeID=" + TypeID + ",Birthday=" + Birthday +
-                ",Pocility='" + Pocility + "',IdentyNum='" + IdentyNum + "',GraduateSchool='" + GraduateSchool + "',Mobile='" + Mobile + "',Address='" + Address + "',HomeTel='" + HomeTel +
-                "',HealthyStatus='" + HealthyStatus + "',Marrage=" + Marrage + ",Long='" + Long + "',Weight='" + Weight + "',Posts='" + Posts + "',eType=" + eType + ",Job='" + Job + "',JoinDate=" + JoinDate +
-                ",LeftDate=" + LeftDate + ",Photo='" + Photo + "',BaseWages=" + BaseWages + ",Memo='" + Memo + "'where EmpID=" + this.EmpID + "");
+            return db.UpdateDataBase("update tCompanyEmployee set CompID=" + CompID + ",DeptID=" + DeptID +",EmpName='" + Q(EmpName) + "',Sex='" + Q(Sex) + "',TypeID=" + TypeID + ",Birthday=" + Birthday +
+                ",Pocility='" + Q(Pocility) + "',IdentyNum='" + Q(IdentyNum) + "',GraduateSchool='" + Q(GraduateSchool) + "',Mobile='" + Q(Mobile) + "',Address='" + Q(Address) + "',HomeTel='" + Q(HomeTel) +
+                "',HealthyStatus='" + Q(HealthyStatus) + "',Marrage=" + Marrage + ",Long='" + Q(Long) + "',Weight='" + Q(Weight) + "',Posts='" + Q(Posts) + "',eType=" + eType + ",Job='" + Q(Job) + "',JoinDate=" + JoinDate +
+                ",LeftDate=" + LeftDate + ",Photo='" + Q(Photo) + "',BaseWages=" + BaseWages + ",Memo='" + Q(Memo) + "'where EmpID=" + this.EmpID + "");
         }
         
         //修改员工状态
