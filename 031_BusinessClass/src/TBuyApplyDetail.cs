@@ -29,8 +29,25 @@ namespace Com.Beldador.Storage
 		/// </summary>
 		private static string SqlNum(string value)
 		{
-			double d;
-			return value != null && double.TryParse(value, out d) ? value : "null";
+			decimal d;
+			return value != null && decimal.TryParse(value, NumberStyles.Float | NumberStyles.AllowThousands, null, out d)
+				? d.ToString(CultureInfo.InvariantCulture) : "null";
+		}
+
+		/// <summary>
+		/// 整数ID（逗号分隔）：非法时写null
+		/// </summary>
+		private static string SqlIdList(string value)
+		{
+			if (value == null) return "null";
+			string[] parts = value.Split(',');
+			for (int i = 0; i < parts.Length; i++)
+			{
+				long n;
+				if (!long.TryParse(parts[i].Trim(), NumberStyles.AllowLeadingSign, CultureInfo.InvariantCulture, out n)) return "null";
+				parts[i] = n.ToString(CultureInfo.InvariantCulture);
+			}
+			return string.Join(",", parts);
 		}
 
 		#region 属性
@@ -141,7 +158,7 @@ namespace Com.Beldador.Storage
 		public int AddDetail(string sID, string SheetID)
 		{
 			return db.UpdateDataBase("insert into tBuyApplyDetail(SheetID,GoodsID,GoodsNo,Goodsname,Model,Spec,UnitName,Price,UseNumber,Number,CurStoreNums,Moneys)"
-				+ " select " + SheetID + ",GoodsID,GoodsCode,GoodsName,Model,Spec,UnitName,Price,0,0,CurStoreNums,0 from tGoods where GoodsID in(" + sID + ")");
+				+ " select " + SqlIdList(SheetID) + ",GoodsID,GoodsCode,GoodsName,Model,Spec,UnitName,Price,0,0,CurStoreNums,0 from tGoods where GoodsID in(" + SqlIdList(sID) + ")");
 		}
 
 		/// <summary>
@@ -149,7 +166,7 @@ namespace Com.Beldador.Storage
 		/// </summary>
 		public DataSet GetGoods(string sID)
 		{
-			return db.SelectDataBase("select * from tGoods where GoodsID in(" + sID + ")");
+			return db.SelectDataBase("select * from tGoods where GoodsID in(" + SqlIdList(sID) + ")");
 		}
 
 		/// <summary>
@@ -189,7 +206,7 @@ namespace Com.Beldador.Storage
 		/// </summary>
 		public int DeltBuyApplyDetail(string DetailID)
 		{
-			return db.UpdateDataBase("delete from tBuyApplyDetail where DetailID=" + DetailID);
+			return db.UpdateDataBase("delete from tBuyApplyDetail where DetailID=" + SqlIdList(DetailID));
 		}
 	}
 }
