@@ -39,6 +39,15 @@ namespace Com.Beldador.Storage
 			return value != null && double.TryParse(value, out d) ? value : "null";
 		}
 
+		/// <summary>
+		/// ID字段：非整数写null
+		/// </summary>
+		private static string SqlId(string value)
+		{
+			int id;
+			return int.TryParse(value, out id) ? id.ToString() : "null";
+		}
+
 		#region 属性
 		private string _CrafNo;
 		/// <summary>
@@ -138,7 +147,7 @@ namespace Com.Beldador.Storage
 		/// </summary>
 		public void DataList(string CrafID)
 		{
-			DataView dv = new DataView(db.SelectDataBase("select * from tCrafRoute where CrafID=" + CrafID).Tables[0]);
+			DataView dv = new DataView(db.SelectDataBase("select * from tCrafRoute where CrafID=" + SqlId(CrafID)).Tables[0]);
 			Fill(dv[0]);
 		}
 
@@ -200,7 +209,7 @@ namespace Com.Beldador.Storage
 				+ "',Unit='" + SqlText(Unit)
 				+ "',ToFee=" + SqlNum(ToFee)
 				+ ",Memo='" + SqlText(Memo)
-				+ "' where CrafID=" + CrafID);
+				+ "' where CrafID=" + SqlId(CrafID));
 		}
 
 		/// <summary>
@@ -208,9 +217,9 @@ namespace Com.Beldador.Storage
 		/// </summary>
 		public int DelSheet(string CrafID)
 		{
-			if (db.UpdateDataBase("delete from tCrafRouteDetail where CrafID=" + CrafID) >= 0)
+			if (db.UpdateDataBase("delete from tCrafRouteDetail where CrafID=" + SqlId(CrafID)) >= 0)
 			{
-				return db.UpdateDataBase("delete from tCrafRoute where CrafID=" + CrafID);
+				return db.UpdateDataBase("delete from tCrafRoute where CrafID=" + SqlId(CrafID));
 			}
 			return -1;
 		}
