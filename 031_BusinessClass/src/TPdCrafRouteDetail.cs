@@ -212,12 +212,18 @@ namespace Com.Beldador.Storage
             return this.db.UpdateDataBase("update tCrafRouteDetail set ProductFee = " + productfee + " where DetailID = " + DetailID + "");
            
         }
+        //转义字符串中的单引号
+        private static string Esc(string s)
+        {
+            return s == null ? null : s.Replace("'", "''");
+        }
+
         //添加
         public int AddCrafRouteDetail()
         {
             return db.UpdateDataBase("insert into tCrafRouteDetail (CrafID,WorkName,EqName,Status,ProductFee,LinupTime,PreparTime,WaitTime,ProcessTime,Conveyancetime,KeyWork) values("+
-                    this.CrafID +",'"+ this.WorkName +"','"+ this.EqName +"',"+ this.Status +",'"+ this.ProductFee +"','"+ this.LinupTime +"','"+ this.PreparTime +"','"
-                    + this.WaitTime +"','"+ this.ProcessTime +"','"+ this.Conveyancetime +"','"+ this.KeyWork +"')");
+                    this.CrafID +",'"+ Esc(this.WorkName) +"','"+ Esc(this.EqName) +"',"+ this.Status +",'"+ Esc(this.ProductFee) +"','"+ Esc(this.LinupTime) +"','"+ Esc(this.PreparTime) +"','"
+                    + Esc(this.WaitTime) +"','"+ Esc(this.ProcessTime) +"','"+ Esc(this.Conveyancetime) +"','"+ Esc(this.KeyWork) +"')");
         }
 
         //获取详细工步
