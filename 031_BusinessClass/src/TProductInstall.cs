@@ -39,6 +39,26 @@ namespace Com.Beldador.Storage
 			return value != null && double.TryParse(value, out d) ? value : "null";
 		}
 
+		/// <summary>
+		/// 整数ID字段：非整数写null
+		/// </summary>
+		private static string SqlID(string value)
+		{
+			int i;
+			return value != null && int.TryParse(value, out i) ? i.ToString() : "null";
+		}
+
+		/// <summary>
+		/// 逗号分隔的整数ID列表
+		/// </summary>
+		private static string SqlIDList(string value)
+		{
+			string[] parts = (value ?? "").Split(',');
+			for (int i = 0; i < parts.Length; i++)
+				parts[i] = SqlID(parts[i]);
+			return string.Join(",", parts);
+		}
+
 		#region 属性
 		private string _SheetNo;
 		/// <summary>
@@ -138,7 +158,7 @@ namespace Com.Beldador.Storage
 		/// </summary>
 		public void DataList(string InsID)
 		{
-			DataView dv = new DataView(db.SelectDataBase("select * from tProductInstall where InsID=" + InsID).Tables[0]);
+			DataView dv = new DataView(db.SelectDataBase("select * from tProductInstall where InsID=" + SqlID(InsID)).Tables[0]);
 			Fill(dv[0]);
 		}
 
@@ -200,7 +220,7 @@ namespace Com.Beldador.Storage
 				+ "',Unit='" + SqlText(Unit)
 				+ "',Number=" + SqlNum(Number)
 				+ ",Memo='" + SqlText(Memo)
-				+ "' where InsID=" + InsID);
+				+ "' where InsID=" + SqlID(InsID));
 		}
 
 		/// <summary>
@@ -208,9 +228,9 @@ namespace Com.Beldador.Storage
 		/// </summary>
 		public int DelSheet(string InsID)
 		{
-			if (db.UpdateDataBase("delete from tProductInstallDetail where InsID=" + InsID) >= 0)
+			if (db.UpdateDataBase("delete from tProductInstallDetail where InsID=" + SqlID(InsID)) >= 0)
 			{
-				return db.UpdateDataBase("delete from tProductInstall where InsID=" + InsID);
+				return db.UpdateDataBase("delete from tProductInstall where InsID=" + SqlID(InsID));
 			}
 			return -1;
 		}
@@ -223,7 +243,7 @@ namespace Com.Beldador.Storage
 		public int AddDetail(string sID, string InsID)
 		{
 			return db.UpdateDataBase("insert into tProductInstallDetail(InsID,ProductID,sourceNo,sourceName,Model,spec,unit,Number,GoodsType)"
-				+ " select " + InsID + ",GoodsID,GoodsCode,GoodsName,Model,Spec,UnitName,0,GoodsType from tGoods where GoodsID in(" + sID + ")");
+				+ " select " + SqlID(InsID) + ",GoodsID,GoodsCode,GoodsName,Model,Spec,UnitName,0,GoodsType from tGoods where GoodsID in(" + SqlIDList(sID) + ")");
 		}
 
 		/// <summary>
@@ -231,7 +251,7 @@ namespace Com.Beldador.Storage
 		/// </summary>
 		public int DelSheetDetail(string DetailID)
 		{
-			return db.UpdateDataBase("delete from tProductInstallDetail where DetailID=" + DetailID);
+			return db.UpdateDataBase("delete from tProductInstallDetail where DetailID=" + SqlID(DetailID));
 		}
 
 		/// <summary>
@@ -241,7 +261,7 @@ namespace Com.Beldador.Storage
 		{
 			return db.UpdateDataBase("update tProductInstallDetail set Number=" + SqlNum(Number)
 				+ (ProductID == null || ProductID == "" ? "" : ",ProductID=" + SqlNum(ProductID))
-				+ " where DetailID=" + DetailID);
+				+ " where DetailID=" + SqlID(DetailID));
 		}
 
 		/// <summary>
