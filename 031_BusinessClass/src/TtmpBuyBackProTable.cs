@@ -27,15 +27,19 @@ namespace Com.Beldador.Storage
                 TDetailOfSell tmpDetail = new TDetailOfSell();
                 tmpDetail.CustomerID = this.CustomerID;
                 SqlDataReader dr = tmpDetail.GetProDetailInfo(int.Parse(proID));
+                if (dr == null)
+                {
+                    DBClass.CloseConnection();
+                    return;
+                }
                 if (dr.Read())
                 {
                     for (int i = 0; i < dataObj.Tables["tmpProList"].Columns.Count; i++)
                     {
                         row[i] = dr[dataObj.Tables["tmpProList"].Columns[i].ColumnName];
                     }
+                    dataObj.Tables["tmpProList"].Rows.Add(row);
                 }
-
-                dataObj.Tables["tmpProList"].Rows.Add(row);
 
                 dr.Close();
                 DBClass.CloseConnection();
@@ -97,6 +101,8 @@ namespace Com.Beldador.Storage
             double TotalNums = 0;
             double TotalFactMoney = 0;
             double BuyPrice = 0;
+            if (dataObj.Tables["tmpProList"].Rows.Count == 0)
+                return;
             if (dataObj.Tables["tmpProList"].Rows[dataObj.Tables["tmpProList"].Rows.Count - 1][1].ToString().Equals("合计"))
             {
                 lSize = (double)(dataObj.Tables["tmpProList"].Rows.Count - 1);
@@ -118,7 +124,7 @@ namespace Com.Beldador.Storage
                 object[] row = new object[dataObj.Tables["tmpProList"].Columns.Count];
                 row[0] = "0";
                 row[14] = "合计";
-                row[1] = "";
+                row[1] = "合计";
                 row[3] = "";
                 row[6] = "";
                 row[7] = "";
