@@ -45,6 +45,11 @@ namespace Com.Beldador.Storage
             {
                 Object[] dataRow = new Object[dataObj.Tables["tmpProList"].Columns.Count];
                 SqlDataReader sqlData = GetProDetailInfo(Int32.Parse(proID));
+                if (sqlData == null)
+                {
+                    ZDClass.DBClass.CloseConnection();
+                    return;
+                }
                 if (sqlData.Read())
                 {
                     for (int i = 0; i < dataObj.Tables["tmpProList"].Columns.Count; i++)
@@ -104,6 +109,10 @@ namespace Com.Beldador.Storage
         {
             double count, SumNum, SumSubMoney, SumStoreNums;
             SumNum = SumSubMoney = SumStoreNums = 0.0;
+            if (dataObj.Tables["tmpProList"].Rows.Count == 0)
+            {
+                return;
+            }
             if (dataObj.Tables["tmpProList"].Rows[dataObj.Tables["tmpProList"].Rows.Count - 1][1].ToString().Equals("合计"))
             {
                 count = dataObj.Tables["tmpProList"].Rows.Count - 1;
