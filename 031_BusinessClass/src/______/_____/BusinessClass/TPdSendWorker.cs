@@ -219,9 +219,9 @@ namespace Com.Beldador.Storage
 		//删除派工单及其明细
 		public int DelSheet(string SheetID)
 		{
-			if(this.db.UpdateDataBase("delete from tSendWorkerDetail where SheetID = "+SheetID)>=0)
+			if(this.db.UpdateDataBase("delete from tSendWorkerDetail where SheetID = '"+EscapeSql(SheetID)+"'")>=0)
 			{
-				return this.db.UpdateDataBase("delete from tSendWorker where SheetID = "+SheetID);
+				return this.db.UpdateDataBase("delete from tSendWorker where SheetID = '"+EscapeSql(SheetID)+"'");
 			}
 			else
 			{
@@ -255,12 +255,12 @@ namespace Com.Beldador.Storage
 				strTimes = strTimes + "' ,RecordTime = '"+EscapeSql(this.RecordTime);
 			}
 
-			return this.db.UpdateDataBase("update tSendWorker set PlanID = "+PlanID+" ,SuperPerson  = '"+EscapeSql(SuperPerson)+"' ,PNO          = '"+EscapeSql(PNO)+"' ,TotalMoney   = "+TotalMoney+" ,CheckPerson   = '"+EscapeSql(CheckPerson)+strTimes+"' ,TablePerson  = '"+EscapeSql(TablePerson)+"' ,DeptID       = "+DeptID+"  ,ClassID      = "+ClassID+" ,Status = 0,Memo = '"+EscapeSql(Memo)+"' where SheetID = "+SheetID);
+			return this.db.UpdateDataBase("update tSendWorker set PlanID = '"+EscapeSql(PlanID)+"' ,SuperPerson  = '"+EscapeSql(SuperPerson)+"' ,PNO          = '"+EscapeSql(PNO)+"' ,TotalMoney   = '"+EscapeSql(TotalMoney)+"' ,CheckPerson   = '"+EscapeSql(CheckPerson)+strTimes+"' ,TablePerson  = '"+EscapeSql(TablePerson)+"' ,DeptID       = '"+EscapeSql(DeptID)+"'  ,ClassID      = '"+EscapeSql(ClassID)+"' ,Status = 0,Memo = '"+EscapeSql(Memo)+"' where SheetID = '"+EscapeSql(SheetID)+"'");
 		}
 		//审核派工单
 		public int CheckSheet(string SheetID,string CheckPerson,string CheckTime)
 		{
-			return this.db.UpdateDataBase("update tSendWorker set Status = 1,CheckPerson='"+EscapeSql(CheckPerson)+"',CheckDate = '"+EscapeSql(CheckTime)+"' where SheetID = "+SheetID);
+			return this.db.UpdateDataBase("update tSendWorker set Status = 1,CheckPerson='"+EscapeSql(CheckPerson)+"',CheckDate = '"+EscapeSql(CheckTime)+"' where SheetID = '"+EscapeSql(SheetID)+"'");
 		}
 		public void DataList(string SheetID)
 		{
@@ -338,7 +338,7 @@ namespace Com.Beldador.Storage
 
 		public bool IsCheck(string SheetID)
         {
-			string sqlcmd = "select status from tSendWorker where SheetID = "+SheetID;
+			string sqlcmd = "select status from tSendWorker where SheetID = '"+EscapeSql(SheetID)+"'";
 			System.Data.DataView dv=new System.Data.DataView(this.db.SelectDataBase(sqlcmd).Tables[0]);
 			//status = 0 新建，status = 1 已审核，status = 2 已领料，status = 6已生成入库单
 			if(dv[0]["status"].ToString()=="1" || dv[0]["status"].ToString()=="2")
@@ -350,7 +350,7 @@ namespace Com.Beldador.Storage
 
 		public bool IsMaterial(string SheetID)
         {
-			string sqlcmd = "select status from tSendWorker where SheetID = "+SheetID;
+			string sqlcmd = "select status from tSendWorker where SheetID = '"+EscapeSql(SheetID)+"'";
 			System.Data.DataView dv=new System.Data.DataView(this.db.SelectDataBase(sqlcmd).Tables[0]);
 			if(dv[0]["status"].ToString()=="2")
 				return true;
@@ -360,7 +360,7 @@ namespace Com.Beldador.Storage
 
 		public bool IsPutIn(string SheetID)
         {
-			string sqlcmd = "select status from tSendWorker where SheetID = "+SheetID;
+			string sqlcmd = "select status from tSendWorker where SheetID = '"+EscapeSql(SheetID)+"'";
 			System.Data.DataView dv=new System.Data.DataView(this.db.SelectDataBase(sqlcmd).Tables[0]);
 			if(dv[0]["status"].ToString()=="6")
 				return true;
@@ -610,7 +610,7 @@ namespace Com.Beldador.Storage
 		//回退对应生产计划明细的派工数量
 		public int SendToPlan(string ID)
 		{
-			return this.db.UpdateDataBase("update tProductPlanDetail set tProductPlanDetail.NoNums=tProductPlanDetail.NoNums+A.Number,tProductPlanDetail.IsNums=tProductPlanDetail.IsNums-A.Number,tProductPlanDetail.Status=0 from tSendWorkerDetail A where ProID=A.ProductID and A.SheetID = "+ID+" and tProductPlanDetail.SheetID = (select PlanID from tSendWorker where SheetID = "+ID+")");
+			return this.db.UpdateDataBase("update tProductPlanDetail set tProductPlanDetail.NoNums=tProductPlanDetail.NoNums+A.Number,tProductPlanDetail.IsNums=tProductPlanDetail.IsNums-A.Number,tProductPlanDetail.Status=0 from tSendWorkerDetail A where ProID=A.ProductID and A.SheetID = '"+EscapeSql(ID)+"' and tProductPlanDetail.SheetID = (select PlanID from tSendWorker where SheetID = '"+EscapeSql(ID)+"')");
 		}
 		//设置生产计划的状态为“已派工”
 		public int SetPlanSend(string PlanNo)
