@@ -1,6 +1,7 @@
 using System;
 using System.Data;
 using System.Data.SqlClient;
+using System.Globalization;
 using ZDClass;
 
 namespace Com.Beldador.Storage
@@ -20,6 +21,20 @@ namespace Com.Beldador.Storage
 		private static string SqlText(string value)
 		{
 			return value == null ? "" : value.Replace("'", "''");
+		}
+
+		private static string SqlIdList(string value)
+		{
+			string[] parts = value.Split(',');
+			for (int i = 0; i < parts.Length; i++)
+				parts[i] = long.Parse(parts[i].Trim()).ToString(CultureInfo.InvariantCulture);
+			return string.Join(",", parts);
+		}
+
+		private static string SqlNumber(string value)
+		{
+			if (value == null || value.Trim().Length == 0) return "NULL";
+			return decimal.Parse(value.Trim(), NumberStyles.Float, CultureInfo.InvariantCulture).ToString(CultureInfo.InvariantCulture);
 		}
 
 		/// <summary>
@@ -66,17 +81,17 @@ namespace Com.Beldador.Storage
 		/// <returns></returns>
 		public DataSet GetGoods(string sID)
 		{
-			return db.SelectDataBase("select * from tGoods where GoodsID in("+sID+")");
+			return db.SelectDataBase("select * from tGoods where GoodsID in("+SqlIdList(sID)+")");
 		}
 		public DataSet GetMaterial(string DetailID)
 		{
-			return db.SelectDataBase("select * from tGetMaterialDetail where DetailID in ("+DetailID+")");
+			return db.SelectDataBase("select * from tGetMaterialDetail where DetailID in ("+SqlIdList(DetailID)+")");
 		}
 		#region 设置单据状态
 		public bool CheckMaterialStatus(string DetailID)
 		{
 			bool resultvalue=false;
-			DataView dv= new DataView(db.SelectDataBase("select Status from GetMaterialDetail where DetailID="+DetailID).Tables[0]);
+			DataView dv= new DataView(db.SelectDataBase("select Status from GetMaterialDetail where DetailID="+long.Parse(DetailID).ToString(CultureInfo.InvariantCulture)).Tables[0]);
 			if(dv.Count>0)
 			{
 				resultvalue= dv[0]["Status"].ToString()=="1";
@@ -90,7 +105,7 @@ namespace Com.Beldador.Storage
 
 		public void SetMaterialStatus(string DetailID)
 		{
-			db.SelectDataBase("update GetMaterialDetail set Status=1 where DetailID in("+DetailID+")");
+			db.SelectDataBase("update GetMaterialDetail set Status=1 where DetailID in("+SqlIdList(DetailID)+")");
 		}
 
 		#endregion
@@ -113,18 +128,18 @@ namespace Com.Beldador.Storage
 				"OutNums," +
 				"AllMoney," +
 				"GoodsType) values("
-				+BillOfTakeoutID+","
-				+GoodsID+",'"
+				+SqlNumber(BillOfTakeoutID)+","
+				+SqlNumber(GoodsID)+",'"
 				+SqlText(GoodsCode)+"','"
 				+SqlText(GoodsName)+"','"
 				+SqlText(Model)+"','"
 				+SqlText(Spec)+"','"
 				+SqlText(UnitName)+"',"
-				+CurStoreNums+","
-				+Price+","
-				+OutNums+","
-				+AllMoney+","
-				+GoodsType+")");
+				+SqlNumber(CurStoreNums)+","
+				+SqlNumber(Price)+","
+				+SqlNumber(OutNums)+","
+				+SqlNumber(AllMoney)+","
+				+SqlNumber(GoodsType)+")");
 		}
 		/// <summary>
 		///更新领料单中的明细 
@@ -133,7 +148,7 @@ namespace Com.Beldador.Storage
 		/// <returns></returns>
 		public int UpdateSheetDetail(string pNo,decimal Num,string Money,string DetailID)
 		{
-			return db.UpdateDataBase("update tGetMaterialDetail set pNo='"+SqlText(pNo)+"',OutNums = "+Num+",AllMoney = "+Money+" where DetailID = "+DetailID);
+			return db.UpdateDataBase("update tGetMaterialDetail set pNo='"+SqlText(pNo)+"',OutNums = "+Num+",AllMoney = "+SqlNumber(Money)+" where DetailID = "+long.Parse(DetailID).ToString(CultureInfo.InvariantCulture));
 		}
 
 		/// <summary>
@@ -142,7 +157,7 @@ namespace Com.Beldador.Storage
 		/// <returns></returns>
 		public void DeltBuyApplyDetail(string DetailID)
 		{
-			db.UpdateDataBase("delete from tGetMaterialDetail where DetailID="+DetailID);
+			db.UpdateDataBase("delete from tGetMaterialDetail where DetailID="+long.Parse(DetailID).ToString(CultureInfo.InvariantCulture));
 		}
 		#region 属性和变量定义
 		private string _AllMoney;
