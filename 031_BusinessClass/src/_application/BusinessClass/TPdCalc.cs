@@ -28,6 +28,19 @@ namespace Com.Beldador.Storage
 			return value == null ? "" : value.Replace("'", "''");
 		}
 
+		private static string SqlNum(string value)
+		{
+			return decimal.Parse(value, System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture).ToString(System.Globalization.CultureInfo.InvariantCulture);
+		}
+
+		private static string SqlIntList(string value)
+		{
+			string[] parts = value.Split(',');
+			for (int i = 0; i < parts.Length; i++)
+				parts[i] = int.Parse(parts[i]).ToString();
+			return string.Join(",", parts);
+		}
+
 		#region "属性"
         private string _CheckDate;
 		public string CheckDate
@@ -125,11 +138,11 @@ namespace Com.Beldador.Storage
 				"TableMan," +
 				"TableDate) values('"+
 				SqlText(SheetNo)+"',"+
-                SendWorkID+",'"+
+                SqlNum(SendWorkID)+",'"+
 				SqlText(pNo)+"',"+
-				ClassID+","+
-                ToManFee+","+
-				Status+",'"+
+				SqlNum(ClassID)+","+
+                SqlNum(ToManFee)+","+
+				SqlNum(Status)+",'"+
 				SqlText(Memo)+"','"+
 				SqlText(TableMan)+"',getDate())");
 		}
@@ -190,7 +203,7 @@ namespace Com.Beldador.Storage
 		public int CheckSheet(string SheetID,string CheckPerson)
 		{
             return db.UpdateDataBase("update tCalcSheet set Status = 1,CheckPerson='" + SqlText(CheckPerson) +
-                "',CheckDate = '" + System.DateTime.Now + "' where SheetID = " + SheetID);
+                "',CheckDate = '" + System.DateTime.Now + "' where SheetID = " + int.Parse(SheetID));
 		}
 
         /// <summary>
@@ -225,7 +238,7 @@ namespace Com.Beldador.Storage
         /// <param name="SheetID"></param>
         public void DataList(string SheetID)
         {
-            DataSet ds = db.SelectDataBase("select * from tCalcSheet where SheetID = " + SheetID);
+            DataSet ds = db.SelectDataBase("select * from tCalcSheet where SheetID = " + int.Parse(SheetID));
             DataView dv = new DataView(ds.Tables[0]);
             SheetNo = dv[0]["SheetNo"].ToString();
             ClassID = dv[0]["ClassID"].ToString();
@@ -247,15 +260,15 @@ namespace Com.Beldador.Storage
 		/// <returns></returns>
 		public int DelSheet(string SheetID)
 		{
-			if (db.UpdateDataBase("delete from tCalcDetail where DetailID in (select DetailID from tCalcSheetDetail where SheetID=" + SheetID + ")") < 0)
+			if (db.UpdateDataBase("delete from tCalcDetail where DetailID in (select DetailID from tCalcSheetDetail where SheetID=" + int.Parse(SheetID) + ")") < 0)
 			{
 				return -1;
 			}
 
-            if (db.UpdateDataBase("delete from tCalcSheetDetail where SheetID = " + SheetID) < 0)
+            if (db.UpdateDataBase("delete from tCalcSheetDetail where SheetID = " + int.Parse(SheetID)) < 0)
                 return 1;
 
-			return db.UpdateDataBase("delete from tCalcSheet where SheetID = " + SheetID);
+			return db.UpdateDataBase("delete from tCalcSheet where SheetID = " + int.Parse(SheetID));
 		}
 
 
@@ -353,7 +366,7 @@ namespace Com.Beldador.Storage
         /// <returns></returns>
         public DataSet GetEmpDoc(string sID)
         {
-            return db.SelectDataBase("select * from tCompanyEmployee where EmpID in(" + sID + ")");
+            return db.SelectDataBase("select * from tCompanyEmployee where EmpID in(" + SqlIntList(sID) + ")");
         }
 
         public override string GetNewNO()
@@ -431,7 +444,7 @@ namespace Com.Beldador.Storage
 		/// <returns></returns>
 		public bool IsChecked(string SheetID)
 		{
-			DataSet ds = db.SelectDataBase("select Status from tCalcSheet where SheetID = "+SheetID);
+			DataSet ds = db.SelectDataBase("select Status from tCalcSheet where SheetID = "+int.Parse(SheetID));
 			DataView dv =new DataView(ds.Tables[0]);
 			return dv[0]["Status"].ToString()=="1";
 		}
@@ -460,12 +473,12 @@ namespace Com.Beldador.Storage
 		public int UpdateSheet(string SheetID)
 		{
 			return db.UpdateDataBase("update tCalcSheet set SheetNo = '"+SqlText(SheetNo)+
-                "' ,SendWorkID = "+SendWorkID+
-				" ,ClassID = "+ClassID+
+                "' ,SendWorkID = "+SqlNum(SendWorkID)+
+				" ,ClassID = "+SqlNum(ClassID)+
 				" ,pNo       = '"+SqlText(pNo)+
-                "' ,ToManFee  = " + ToManFee +
+                "' ,ToManFee  = " + SqlNum(ToManFee) +
 				" ,Memo       = '"+SqlText(Memo)+
-				"' where SheetID = "+SheetID);
+				"' where SheetID = "+int.Parse(SheetID));
 		}
 
 	}
