@@ -101,15 +101,15 @@ namespace Com.Beldador.Storage
 				"unit," +
 				"Number," +
 				"GoodsType) values("
-				+InsID+","
-				+ProductID+",'"
+				+"'"+SqlText(InsID)+"','"
+				+SqlText(ProductID)+"','"
 				+SqlText(SourceNo)+"','"
 				+SqlText(SourceName)+"','"
 				+SqlText(Model)+"','"
 				+SqlText(Spec)+"','"
-				+SqlText(Unit)+"',"
-				+Number+","
-				+GoodsType+")");
+				+SqlText(Unit)+"','"
+				+SqlText(Number)+"','"
+				+SqlText(GoodsType)+"')");
 		}
 
 		/// <summary>
@@ -119,18 +119,18 @@ namespace Com.Beldador.Storage
 		/// <returns></returns>
 		public DataSet GetDetailPages(string where)
 		{
-			return db.SelectDataBase("select DetailID,productID,sourceNo,sourceName,Model,spec,unit,Number,GoodsType from tProductInstallDetail where GoodsType<2 and InsID = "+@where);
+			return db.SelectDataBase("select DetailID,productID,sourceNo,sourceName,Model,spec,unit,Number,GoodsType from tProductInstallDetail where GoodsType<2 and InsID = '"+SqlText(@where)+"'");
 		}
 
 		public DataSet GetDetailPackPages(string where)
 		{
-			return db.SelectDataBase("select DetailID,productID,sourceNo,sourceName,Model,spec,unit,Number,GoodsType from tProductInstallDetail where GoodsType=3 and InsID = "+@where);
+			return db.SelectDataBase("select DetailID,productID,sourceNo,sourceName,Model,spec,unit,Number,GoodsType from tProductInstallDetail where GoodsType=3 and InsID = '"+SqlText(@where)+"'");
 		}
 
 
 		public DataSet GetGoods(string sID)
 		{
-			return db.SelectDataBase("select * from tGoods where GoodsID in("+sID+")");
+			return db.SelectDataBase("select * from tGoods where GoodsID in('"+SqlText(sID).Replace(",", "','")+"')");
 		}
 	}
 }
