@@ -142,7 +142,7 @@ namespace Com.Beldador.Storage
 		/// <returns></returns>
 		public int DelSheet(string SheetID)
 		{
-			return db.UpdateDataBase("delete from tWorkpreface where WorkID = "+SheetID);
+			return db.UpdateDataBase("delete from tWorkpreface where WorkID = '"+SqlText(SheetID)+"'");
 		}
 
 		/// <summary>
@@ -161,10 +161,10 @@ namespace Com.Beldador.Storage
 				"',ProcessTime = '"+SqlText(ProcessTime)+
 				"',Conveyancetime = '"+SqlText(Conveyancetime)+
 				"',Keywork = '"+SqlText(Keywork)+
-				"',EqID ="+EqID+
+				"',EqID ="+(EqID == "null" ? "null" : "'"+SqlText(EqID)+"'")+
 				",EqName = '"+SqlText(EqName)+
 				"',Memo = '"+SqlText(Memo)+
-				"' WHERE WorkID ="+SheetID);
+				"' WHERE WorkID ='"+SqlText(SheetID)+"'");
 		}
 
 		/// <summary>
@@ -223,7 +223,7 @@ namespace Com.Beldador.Storage
 				"EqID," +
 				"EqName," +
 				"Memo) VALUES('"+SqlText(WorkNo)+"','"+SqlText(WorkName)+"','"+SqlText(WorkCenter)+"','"+SqlText(LineupTime)+"','"+SqlText(PreparTime)+"','"+SqlText(WaitTime)+
-				"','"+SqlText(ProcessTime)+"','"+SqlText(Conveyancetime)+"','"+SqlText(Keywork)+"',"+EqID+",'"+SqlText(EqName)+"','"+SqlText(Memo)+"')");
+				"','"+SqlText(ProcessTime)+"','"+SqlText(Conveyancetime)+"','"+SqlText(Keywork)+"',"+(EqID == "null" ? "null" : "'"+SqlText(EqID)+"'")+",'"+SqlText(EqName)+"','"+SqlText(Memo)+"')");
 		}
 
         public override int Refurbish()
