@@ -72,13 +72,13 @@ namespace Com.Beldador.Storage
 
 		public int DelSheet(string SheetID)
 		{
-			return db.UpdateDataBase("update tEquipmentsDoc set Status=4 where EqID = " + SheetID);
+			return db.UpdateDataBase("update tEquipmentsDoc set Status=4 where EqID = '" + SqlText(SheetID) + "'");
 		}
 
 		
 		public int EditSheet(string SheetID)
 		{
-			return db.UpdateDataBase("UPDATE tEquipmentsDoc SET EqNo = '" + SqlText(EqNo) + "',EqName = '" + SqlText(EqName) + "',EqType = '" + SqlText(EqType) + "',tType = '" + SqlText(tType) + "',DeptID = " + DeptID + ",AddWay = '" + SqlText(AddWay) + "',UseStatus = '" + SqlText(UseStatus) + "',Place = '" + SqlText(Place) + "',sValue = '" + SqlText(sValue) + "',UseMonth = '" + SqlText(UseMonth) + "',ProUnit = '" + SqlText(ProUnit) + "',ProAbility = '" + SqlText(ProAbility) + "',Status = '" + SqlText(Status) + "',Manger='"+SqlText(Manger)+"',Memo = '" + SqlText(Memo) + "' WHERE EqID =" + SheetID);
+			return db.UpdateDataBase("UPDATE tEquipmentsDoc SET EqNo = '" + SqlText(EqNo) + "',EqName = '" + SqlText(EqName) + "',EqType = '" + SqlText(EqType) + "',tType = '" + SqlText(tType) + "',DeptID = '" + SqlText(DeptID) + "',AddWay = '" + SqlText(AddWay) + "',UseStatus = '" + SqlText(UseStatus) + "',Place = '" + SqlText(Place) + "',sValue = '" + SqlText(sValue) + "',UseMonth = '" + SqlText(UseMonth) + "',ProUnit = '" + SqlText(ProUnit) + "',ProAbility = '" + SqlText(ProAbility) + "',Status = '" + SqlText(Status) + "',Manger='"+SqlText(Manger)+"',Memo = '" + SqlText(Memo) + "' WHERE EqID = '" + SqlText(SheetID) + "'");
 		}
 
 		public string GetNewNo(string EmpID)
@@ -99,7 +99,7 @@ namespace Com.Beldador.Storage
 		
 		public int NewSheet()
 		{
-			return db.UpdateDataBase("INSERT INTO tEquipmentsDoc VALUES('" + SqlText(EqNo) + "','" + SqlText(EqName) + "','" + SqlText(EqType) + "','" + SqlText(tType) + "'," + DeptID + ",'" + SqlText(AddWay) + "','" + SqlText(UseStatus) + "','"+SqlText(Place)+"','" + SqlText(sValue) + "','" + SqlText(UseMonth) + "','" + SqlText(ProUnit) +"','" +SqlText(ProAbility) + "','" + SqlText(Status) + "','"+SqlText(Manger)+"','" + SqlText(Memo)+"')");
+			return db.UpdateDataBase("INSERT INTO tEquipmentsDoc VALUES('" + SqlText(EqNo) + "','" + SqlText(EqName) + "','" + SqlText(EqType) + "','" + SqlText(tType) + "','" + SqlText(DeptID) + "','" + SqlText(AddWay) + "','" + SqlText(UseStatus) + "','"+SqlText(Place)+"','" + SqlText(sValue) + "','" + SqlText(UseMonth) + "','" + SqlText(ProUnit) +"','" +SqlText(ProAbility) + "','" + SqlText(Status) + "','"+SqlText(Manger)+"','" + SqlText(Memo)+"')");
 		}
 		
 		public override int Refurbish()
