@@ -21,6 +21,11 @@ namespace Com.Beldador.Storage
                 TDetailOfBuy detailObj = new TDetailOfBuy();
                 detailObj.CustomerID = CustomerID;
                 SqlDataReader pmDataReader = detailObj.GetProDetailInfo(int.Parse(proID));
+                if (pmDataReader == null)
+                {
+                    DBClass.CloseConnection();
+                    return;
+                }
                 if (pmDataReader.Read())
                 {
                     for (int i = 0; i < dataObj.Tables["tmpProList"].Columns.Count; i++)
@@ -85,7 +90,7 @@ namespace Com.Beldador.Storage
             double sumBuyMoney = 0;
             double sumMoney = 0;
 
-            if (dataObj.Tables["tmpProList"].Rows[dataObj.Tables["tmpProList"].Rows.Count - 1][1].ToString().Equals("合计"))
+            if (dataObj.Tables["tmpProList"].Rows.Count > 0 && dataObj.Tables["tmpProList"].Rows[dataObj.Tables["tmpProList"].Rows.Count - 1][1].ToString().Equals("合计"))
             {
                 iCheckRow = dataObj.Tables["tmpProList"].Rows.Count - 1;
             }
@@ -100,9 +105,9 @@ namespace Com.Beldador.Storage
                 sumSubMoney += double.Parse(dataObj.Tables["tmpProList"].Rows[i][12].ToString());
                 sumBuyMoney += double.Parse(dataObj.Tables["tmpProList"].Rows[i][7].ToString());
             }
-            if (!dataObj.Tables["tmpProList"].Rows[dataObj.Tables["tmpProList"].Rows.Count - 1][1].ToString().Equals("合计"))
+            if (dataObj.Tables["tmpProList"].Rows.Count == 0 || !dataObj.Tables["tmpProList"].Rows[dataObj.Tables["tmpProList"].Rows.Count - 1][1].ToString().Equals("合计"))
             {
-                dataObj.Tables["tmpProList"].Rows.Add(new object[] { "0", "", "", "", "", "", "", sumBuyMoney, sumMoney, 0, 100, sumNum, sumSubMoney, "", null, "合计", null });
+                dataObj.Tables["tmpProList"].Rows.Add(new object[] { "0", "合计", "", "", "", "", "", sumBuyMoney, sumMoney, 0, 100, sumNum, sumSubMoney, "", null, "合计", null });
 
             }
             else
