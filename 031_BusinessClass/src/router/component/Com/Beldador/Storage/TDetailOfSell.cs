@@ -86,6 +86,8 @@ namespace Com.Beldador.Storage
                 }
                 else
                 {
+                    pmDataReader.Close();
+                    DBClass.CloseConnection();
                     return null;
                 }
             }
