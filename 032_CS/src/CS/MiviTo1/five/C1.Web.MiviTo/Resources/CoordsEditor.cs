@@ -17,7 +17,9 @@ namespace C1.Web.MiviToBase
 		protected override object SetItems(object editValue, object[] value)
 		{
 			if(editValue != null) return base.SetItems(editValue, value);
-			return value;
+			Array items = Array.CreateInstance(CollectionItemType, value.Length);
+			Array.Copy(value, items, value.Length);
+			return items;
 		}
 	}
 }
