@@ -33,6 +33,7 @@ namespace C1.Web.MiviToBase
 			{
 				object[] values = new object[count];
 				count = 0;
+				s = s.Replace("{", "{{").Replace("}", "}}");
 				foreach(string key in keywords.Keys)
 				{
 					if(s.IndexOf(key) != -1)
