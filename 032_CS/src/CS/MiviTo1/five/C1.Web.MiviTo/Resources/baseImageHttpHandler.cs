@@ -88,9 +88,10 @@ namespace C1.Web.MiviToBase
 				try
 				{
 					string filename = context.Server.MapPath(key);
+					string imgext = Path.GetExtension(filename).ToLower(System.Globalization.CultureInfo.InvariantCulture);
 					FileInfo fi = new FileInfo(filename);
 					int len = (int)fi.Length;
-					if(len > 0)
+					if(len > 0 && (imgext == ".gif" || imgext == ".jpg" || imgext == ".png"))
 					{
 						bits = new byte[len];
 						FileStream fs = fi.OpenRead();
