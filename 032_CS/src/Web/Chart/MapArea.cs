@@ -799,8 +799,8 @@ namespace C1.Web.MiviTo
 									areas[index] = html;
 							}
 							catch { }
+							index++;
 						}
-						index++;
 					}
 				}
 			}
@@ -878,7 +878,11 @@ namespace C1.Web.MiviTo
                         else
                             plotRadius = rect.Height / 2;
                         Point center = new Point(rect.X + rect.Width / 2, rect.Y + rect.Height / 2);
-                        rect = GetPlotAreaRect();
+                        VelteNor.Win.C1Chart.PlotArea axisPlotArea = chart.ChartArea.PlotArea;
+                        if (axisPlotArea != null && axisPlotArea.Visible)
+                            rect = chart.ChartArea.AxisX.GetAxisRect();
+                        else
+                            rect = Rectangle.Empty;
                         int axisRadius;
                         if (rect.Width < rect.Height)
                             axisRadius = rect.Width / 2;
