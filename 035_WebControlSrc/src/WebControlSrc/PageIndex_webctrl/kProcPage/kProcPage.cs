@@ -178,7 +178,7 @@ subTable.HorizontalAlign = HorizontalAlign.Right;
 	private void GoToPage(int pageIndex) 
 	{ 
 
-		if ( pageIndex == 0 ) pageIndex = 1; 
+		if ( pageIndex < 1 ) pageIndex = 1; 
 		if ( pageIndex > Pages ) pageIndex = Pages; 
 		PageChangedEventArgs e = new PageChangedEventArgs(); 
 		e.OldPageIndex = CurrentPageIndex; 
@@ -220,7 +220,7 @@ subTable.HorizontalAlign = HorizontalAlign.Right;
 		for(int i=1; i<=Pages; i++) dd.Items.Add(i.ToString()); 
 		if ( CurrentPageIndex > Pages ) 
 		{ 
-			CurrentPageIndex = CurrentPageIndex - 1; 
+			CurrentPageIndex = Pages; 
 			dd.SelectedIndex = CurrentPageIndex - 1; 
 		} 
 		else 
