@@ -233,11 +233,11 @@ namespace Com.Beldador.Storage
     {
       try
       {
-        float cancelMan;
+        double cancelMan;
         string strSql;
         if (CancelStatus)
         {
-          cancelMan = float.Parse(DS.Tables["tmpProList"].Rows[DS.Tables["tmpProList"].Rows.Count - 1][11].ToString());
+          cancelMan = double.Parse(DS.Tables["tmpProList"].Rows[DS.Tables["tmpProList"].Rows.Count - 1][11].ToString());
           strSql = "Update tBillOfSell SET CountAllMoney=CountAllMoney-"+cancelMan+",CancelStatus=2,IsPayAllMoney=0 where BillOfSellID="+BillID.ToString();
           CommObj.CommandText = strSql;
           CommObj.ExecuteNonQuery();
@@ -263,7 +263,7 @@ namespace Com.Beldador.Storage
       {
         if (CancelStatus)
         {
-          float cancelMan = float.Parse(DS.Tables["tmpProList"].Rows[DS.Tables["tmpProList"].Rows.Count - 1][11].ToString());
+          double cancelMan = double.Parse(DS.Tables["tmpProList"].Rows[DS.Tables["tmpProList"].Rows.Count - 1][11].ToString());
           if (cancelMan > 0)
           {
             string strSql = "Insert into tSellPay (BillOfSellID,PayMan,RecvedMan,PayMoney,Type,WriteMan,WriteTime,PayTypeID,CustomerID) values("+BillID.ToString()+",@WriteMan,@CustomerName,"+cancelMan.ToString()+",1,@WriteMan,'"+System.DateTime.Now.ToShortDateString()+"',@PayType,@CustomerID)";
