@@ -364,11 +364,11 @@ namespace Com.Beldador.Storage
 		{
 			try
 			{
-				float tmpAllMoney;
+				double tmpAllMoney;
 				string strSql;
 				if (CancelStatus) //已完成 
 				{
-					tmpAllMoney=float.Parse(DS.Tables["tmpProList"].Rows[DS.Tables["tmpProList"].Rows.Count-1][11].ToString());
+					tmpAllMoney=double.Parse(DS.Tables["tmpProList"].Rows[DS.Tables["tmpProList"].Rows.Count-1][11].ToString());
 					
 					if (tmpAllMoney > 0)
 					{
@@ -403,7 +403,7 @@ namespace Com.Beldador.Storage
 			{
 				if (CancelStatus)	//退钱
 				{
-					float AllMoney=float.Parse(DS.Tables["tmpProList"].Rows[DS.Tables["tmpProList"].Rows.Count-1][11].ToString());
+					double AllMoney=double.Parse(DS.Tables["tmpProList"].Rows[DS.Tables["tmpProList"].Rows.Count-1][11].ToString());
 					//金额为零不操作
 					if (AllMoney >0 )
 					{
