@@ -50,7 +50,7 @@ namespace Com.Beldador.Storage
         public int AddSheetDetail()
         {
 
-            return db.UpdateDataBase("insert into tProductPlanDetail(SheetID,ProductNo,ProID,ProductName,Model,Spec,Unit,Price,Number,NoNums,PNO,Moneys,status,CustID) values(" + SheetID + ",'" + SqlText(ProductNo) + "'," + ProID + ",'" + SqlText(ProductName) + "','" + SqlText(Model) + "','" + SqlText(Spec) + "','" + SqlText(Unit) + "'," + Price + "," + Number + "," + Number + ",'" + SqlText(PNO) + "'," + Moneys + "," + Status + "," + CustID + ")");
+            return db.UpdateDataBase("insert into tProductPlanDetail(SheetID,ProductNo,ProID,ProductName,Model,Spec,Unit,Price,Number,NoNums,PNO,Moneys,status,CustID) values(" + SheetID + ",'" + SqlText(ProductNo) + "'," + ProID + ",'" + SqlText(ProductName) + "','" + SqlText(Model) + "','" + SqlText(Spec) + "','" + SqlText(Unit) + "','" + SqlText(Price) + "','" + SqlText(Number) + "','" + SqlText(Number) + "','" + SqlText(PNO) + "','" + SqlText(Moneys == "" ? "0" : Moneys) + "'," + Status + "," + CustID + ")");
         }
 
         public int CreateBuyApply(Int32 SheetID,string SheetNo,string ApplyPerson,string TablePerson,Int32 DeptID)
@@ -75,7 +75,7 @@ namespace Com.Beldador.Storage
 
         public DataSet DeptList(string CompID)
         {
-            return db.SelectDataBase("select * from tDepartment where CompID=" + CompID);
+            return db.SelectDataBase("select * from tDepartment where CompID='" + SqlText(CompID) + "'");
         }
 
 
@@ -83,7 +83,7 @@ namespace Com.Beldador.Storage
         {
             if (EmpID != "")
             {
-                DataView dv = new DataView(db.SelectDataBase("select CompID from tCompanyEmployee where EmpID =" + EmpID).Tables[0]);
+                DataView dv = new DataView(db.SelectDataBase("select CompID from tCompanyEmployee where EmpID ='" + SqlText(EmpID) + "'").Tables[0]);
                 return dv[0]["CompID"].ToString();
             }
             else
