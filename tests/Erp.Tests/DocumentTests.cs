@@ -148,6 +148,8 @@ public class DocumentTests
         Assert.Contains("回复己", all.Html);
         Assert.Contains("贝尔达多公司", all.Html);
         Assert.DoesNotContain("btnAnswer", all.Html);
+        string previous = Regex.Match(all.Html, @"__doPostBack\((?:'|&#39;)([^'&]+)(?:'|&#39;)[^>]*>上一页<").Groups[1].Value;
+        Assert.Contains("回复己", site.PostBack(all, previous, "").Html);   // the previous page of the first page stays on it
 
         var menu = site.Get("/Main/menu.aspx").Html;
         foreach (var u in new[] { "SendDoc", "DocMain", "NewDoc" })

@@ -360,9 +360,9 @@ public class StaffTests
         Assert.Equal(2, Org.Id($"select eType from tCompanyEmployee where EmpID={id}"));
 
         page = site.Get("/Humanres/EmployeeEdit.aspx?SheetID=" + id);
-        page = site.Post(page, "btnSave", ("txMobile", "13800000000"), ("ddtxeType", "0"));
+        page = site.Post(page, "btnSave", ("txMobile", "13800000000"), ("txAddress", "O'Connell路1号"), ("ddtxeType", "0"));
         Assert.Contains("修改成功", page.Html);
-        Assert.Equal("13800000000", Site.Scalar($"select Mobile from tCompanyEmployee where EmpID={id}"));
+        Assert.Equal("13800000000|O'Connell路1号", Site.Scalar($"select Mobile||'|'||Address from tCompanyEmployee where EmpID={id}"));
     }
 
     [Fact]

@@ -230,6 +230,7 @@ public class PlanningTests
         var site = new Site();
         int p = Goods("CR", 2, 80m);
         int w1 = WorkStep(site, "CRA"), w2 = WorkStep(site, "CRB"), w3 = WorkStep(site, "CRC");
+        Site.Exec($"update tWorkPreface set WorkName = '名CR''A{U}' where WorkID = {w1}");   // a step name with an apostrophe
         var page = site.Get("/Produce/PdCrafRouteEdit.aspx");
         string no = page["txNO"];
         Assert.StartsWith("GYLX", no);
@@ -242,6 +243,7 @@ public class PlanningTests
         Assert.Contains("数据保存成功", page.Html);
         int id = Int(Site.Scalar($"select CrafID from tCrafRoute where CrafNo = '{no}'"));
         Assert.Equal("2.0000,3.5000", (string)Site.Scalar($"select string_agg(ProductFee::text, ',' order by ProductFee) from tCrafRouteDetail where CrafID = {id}"));
+        Assert.Equal(1, Int(Site.Scalar($"select count(*) from tCrafRouteDetail where CrafID = {id} and WorkName = '名CR''A{U}'")));
 
         // a step added later through sp_AddCrafRoute; the route's fee is the sum of its steps' fees
         page = site.Get($"/Produce/PdCrafRouteEdit.aspx?SheetID={id}");

@@ -379,6 +379,12 @@ public class SalesTests
         var site = new Site();
         Assert.Contains($"window.returnValue='{order}'", site.Post(site.Get("/Order/SelectBillOfOrder.aspx"), "btnSearch", ("txBillOfSellNo", n)).Html);
 
+        int order2 = Order(n + "-2", cust, 1, 0);   // a bill asking for more than the stock is refused, and its order stays open
+        int big = Bill(n + "-C", cust, n, 0, "2026-03-05", (goods, 9, 10));
+        Site.Exec($"update tBillOfSell set OrderID={order2} where BillOfSellID={big}");
+        Assert.Contains("销售单审核失败", site.Post(site.Get($"/sell/billOfSellView.aspx?ID={big}"), "miCheck", ("ddlStoreHouse", store.ToString())).Html);
+        Assert.Equal(0, Convert.ToInt32(Site.Scalar($"select Processed from tOrder where OrderID={order2}")));
+
         var view = site.Post(site.Get($"/sell/billOfSellView.aspx?ID={bill}"), "miCheck", ("ddlStoreHouse", store.ToString()));
         Assert.Contains("销售单审核成功", view.Html);
         Assert.Contains(n, view.Html);   // the order number on the bill
