@@ -495,8 +495,7 @@ namespace Com.Beldador.Storage
                                 SqlCom.Transaction.Rollback();
                                 return false;
                             }
-                            SqlCom.CommandText = "update tOrder set Processed=1 where OrderID=" + this.OrderID;
-                            SqlCom.ExecuteNonQuery();
+                            this.SetOrderProcessed(SqlCom, this.OrderID);
                         }
                     }
                     else
@@ -569,8 +568,7 @@ namespace Com.Beldador.Storage
 
                             if (judge == "0")
                             {
-                                SqlCom.CommandText = "update tOrder set Processed=1 where OrderID=" + this.OrderID;
-                                SqlCom.ExecuteNonQuery();
+                                this.SetOrderProcessed(SqlCom, this.OrderID);
                             }
                             else
                             {
@@ -680,8 +678,7 @@ namespace Com.Beldador.Storage
                                 SqlCom.Transaction.Rollback();
                                 return false;
                             }
-                            SqlCom.CommandText = "update tOrder set Processed=1 where OrderID=" + this.OrderID;
-                            SqlCom.ExecuteNonQuery();
+                            this.SetOrderProcessed(SqlCom, this.OrderID);
                         }
                     }
                     else
@@ -755,8 +752,7 @@ namespace Com.Beldador.Storage
 
                             if (int.Parse(judge) == 0)
                             {
-                                SqlCom.CommandText = "update tOrder set Processed=1 where OrderID=" + this.OrderID;
-                                SqlCom.ExecuteNonQuery();
+                                this.SetOrderProcessed(SqlCom, this.OrderID);
                             }
                             else
                             {
@@ -808,10 +804,10 @@ namespace Com.Beldador.Storage
         /// 设定定单状态为已处理
         /// </summary>
         /// <param name="OrderID"></param>
-        private void SetOrderProcessed(long OrderID)
+        private void SetOrderProcessed(SqlCommand SqlCom, long OrderID)
         {
-            string str_sql = "update tOrder set Processed=1 where OrderID=" + OrderID;
-            db.UpdateDataBase(str_sql);
+            SqlCom.CommandText = "update tOrder set Processed=1 where OrderID=" + OrderID;
+            SqlCom.ExecuteNonQuery();
         }
         /// <summary>
         /// 设定出货单状态为已处理

@@ -603,8 +603,7 @@ namespace Com.Beldador.Storage
                         strCheckValue = "@CheckMan,'" + this.CheckTime.ToShortDateString() + "',";
                         if (OrderID > 0)
                         {
-                            cmd.CommandText = "update tOrder set Processed=1 where OrderID=" + OrderID.ToString();
-                            cmd.ExecuteNonQuery();
+                            this.SetOrderProcessed(cmd, OrderID);
                         }
                     }
                     else
@@ -717,9 +716,10 @@ namespace Com.Beldador.Storage
         /// 将定单设为已处理
         /// </summary>
         /// <param name="OrderID"></param>
-        private void SetOrderProcessed(long OrderID)
+        private void SetOrderProcessed(SqlCommand cmd, long OrderID)
         {
-            DBClass.SQLOperation("update tOrder set Processed=1 where OrderID=" + OrderID.ToString());
+            cmd.CommandText = "update tOrder set Processed=1 where OrderID=" + OrderID.ToString();
+            cmd.ExecuteNonQuery();
         }
         #region Properties
         /// <summary>
