@@ -1,4 +1,4 @@
-// Stands in for the ComponentOne chart engine (C1.Win.C1Chart; 032_CS names it VelteNor.Win.C1Chart):
+// Stands in for the ComponentOne chart engine (C1.Win.C1Chart):
 // the chart itself. It draws its groups (line, bar, pie; area, polar and radar plainly) with System.Drawing
 // and saves / loads its whole state as a string (SaveChartToString / LoadChartFromString).
 using System;

@@ -1,4 +1,4 @@
-// Stands in for the ComponentOne chart engine (C1.Win.C1Chart; 032_CS names it VelteNor.Win.C1Chart):
+// Stands in for the ComponentOne chart engine (C1.Win.C1Chart):
 // the layout of a chart at a size: where the titles, legend, axes, plot, bars, points, pies and labels go,
 // and the conversions between pixels and data that ChartGroup offers.
 using System;

@@ -1,4 +1,4 @@
-// Stands in for the ComponentOne chart engine (C1.Win.C1Chart; 032_CS names it VelteNor.Win.C1Chart):
+// Stands in for the ComponentOne chart engine (C1.Win.C1Chart):
 // draws a laid-out chart with System.Drawing (GDI+; libgdiplus on Mono).
 using System;
 using System.Collections.Generic;

@@ -1,4 +1,4 @@
-// Stands in for the ComponentOne chart engine (C1.Win.C1Chart; 032_CS names it VelteNor.Win.C1Chart):
+// Stands in for the ComponentOne chart engine (C1.Win.C1Chart):
 // the chart's state as XML, for C1Chart.SaveChartToString / LoadChartFromString (a web page keeps it in its view state).
 using System;
 using System.Drawing;

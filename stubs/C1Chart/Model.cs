@@ -1,5 +1,5 @@
-// Stands in for the ComponentOne chart engine (C1.Win.C1Chart; 032_CS names it VelteNor.Win.C1Chart):
-// the chart's object model. Only the members the project's pages, ZDClass.Tools and 032_CS use.
+// Stands in for the ComponentOne chart engine (C1.Win.C1Chart):
+// the chart's object model. Only the members the project's pages, ZDClass.Tools and the chart control (src/C1) use.
 using System;
 using System.Collections;
 using System.Collections.Generic;

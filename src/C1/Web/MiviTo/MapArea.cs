@@ -8,7 +8,6 @@ using System.Collections.Specialized;
 
 namespace C1.Web.MiviTo
 {
-    using VelteNor = global::C1;
     /// <summary>
     /// The MapArea class.
     /// </summary>
@@ -75,7 +74,7 @@ namespace C1.Web.MiviTo
             set { Shape2 = (C1.Web.MiviToBase.ChartAreaKind)value; }
         }
         
-		private void SetLabelKeywords(VelteNor.Win.C1Chart.Label label)
+		private void SetLabelKeywords(C1.Win.C1Chart.Label label)
 		{
 			Keywords["#TEXT"] = label.Text;
 			Keywords["#XVAL"] = label.AttachMethodData.X;
@@ -88,17 +87,17 @@ namespace C1.Web.MiviTo
         {
             get
             {
-                VelteNor.Win.C1Chart.C1Chart chart = (VelteNor.Win.C1Chart.C1Chart)OwnerChart.A1;
+                C1.Win.C1Chart.C1Chart chart = (C1.Win.C1Chart.C1Chart)OwnerChart.A1;
                 if (chart != null)
                 {
-                    VelteNor.Win.C1Chart.Chart2DTypeEnum type = chart.ChartGroups.Group0.ChartType;
-                    return type.Equals(VelteNor.Win.C1Chart.Chart2DTypeEnum.Polar) || type.Equals(VelteNor.Win.C1Chart.Chart2DTypeEnum.Radar);
+                    C1.Win.C1Chart.Chart2DTypeEnum type = chart.ChartGroups.Group0.ChartType;
+                    return type.Equals(C1.Win.C1Chart.Chart2DTypeEnum.Polar) || type.Equals(C1.Win.C1Chart.Chart2DTypeEnum.Radar);
                 }
                 return false;
             }
         }
 
-        private CoordTransform GetCoordTransform(VelteNor.Win.C1Chart.Axis axisX, VelteNor.Win.C1Chart.Axis axisY, VelteNor.Win.C1Chart.ChartGroup group)
+        private CoordTransform GetCoordTransform(C1.Win.C1Chart.Axis axisX, C1.Win.C1Chart.Axis axisY, C1.Win.C1Chart.ChartGroup group)
         {
             CoordTransform transform = CoordTransform.Zero;
             DataPoint right = new DataPoint(axisX.Max, axisY.Min);
@@ -132,7 +131,7 @@ namespace C1.Web.MiviTo
             pendingName = pendingName + "function " + ((System.Web.UI.Control)OwnerChart).ID + "_" + signature + "\n{\n" + body + "}\n";
 		}
 
-		private void AppendPolarScript(VelteNor.Win.C1Chart.Axis axisX, VelteNor.Win.C1Chart.Axis axisY, VelteNor.Win.C1Chart.ChartGroup group)
+		private void AppendPolarScript(C1.Win.C1Chart.Axis axisX, C1.Win.C1Chart.Axis axisY, C1.Win.C1Chart.ChartGroup group)
 		{
 			Rectangle rect = Rectangle.Empty;
 			string script = String.Empty;
@@ -186,17 +185,17 @@ namespace C1.Web.MiviTo
 
 		private void AppendCircularScripts()
 		{
-			VelteNor.Win.C1Chart.C1Chart chart = (VelteNor.Win.C1Chart.C1Chart)OwnerChart.A1;
-			VelteNor.Win.C1Chart.ChartGroup group = chart.ChartGroups.Group0;
-			VelteNor.Win.C1Chart.Area area = null;
-			VelteNor.Win.C1Chart.Axis axisX = null;
-			VelteNor.Win.C1Chart.Axis axisY = null;
+			C1.Win.C1Chart.C1Chart chart = (C1.Win.C1Chart.C1Chart)OwnerChart.A1;
+			C1.Win.C1Chart.ChartGroup group = chart.ChartGroups.Group0;
+			C1.Win.C1Chart.Area area = null;
+			C1.Win.C1Chart.Axis axisX = null;
+			C1.Win.C1Chart.Axis axisY = null;
 			if (group.ChartData.SeriesList.Count > 0)
 			{
 				area = chart.ChartArea;
 				axisX = area.AxisX;
 				axisY = area.AxisY;
-                if (group.ChartType == VelteNor.Win.C1Chart.Chart2DTypeEnum.Radar)
+                if (group.ChartType == C1.Win.C1Chart.Chart2DTypeEnum.Radar)
                     AppendRadarScript(axisX, axisY, group);
                 else
 					AppendPolarScript(axisX, axisY, group);
@@ -209,14 +208,14 @@ namespace C1.Web.MiviTo
 				if (axisX == null)
 					axisX = area.AxisX;
 				axisY = area.AxisY2;
-                if (group.ChartType == VelteNor.Win.C1Chart.Chart2DTypeEnum.Radar)
+                if (group.ChartType == C1.Win.C1Chart.Chart2DTypeEnum.Radar)
                     AppendRadarScript(axisX, axisY, group);
                 else
 					AppendPolarScript(axisX, axisY, group);
 			}
 		}
 
-		private void AppendRadarScript(VelteNor.Win.C1Chart.Axis axisX, VelteNor.Win.C1Chart.Axis axisY, VelteNor.Win.C1Chart.ChartGroup group)
+		private void AppendRadarScript(C1.Win.C1Chart.Axis axisX, C1.Win.C1Chart.Axis axisY, C1.Win.C1Chart.ChartGroup group)
 		{
 			Rectangle rect = Rectangle.Empty;
 			string script = string.Empty;
@@ -298,11 +297,11 @@ namespace C1.Web.MiviTo
 
 		private void AppendLinearScripts()
 		{
-			VelteNor.Win.C1Chart.C1Chart chart = (VelteNor.Win.C1Chart.C1Chart)OwnerChart.A1;
-			VelteNor.Win.C1Chart.ChartGroup group = chart.ChartGroups.Group0;
-			VelteNor.Win.C1Chart.Area area = null;
-			VelteNor.Win.C1Chart.Axis axisX = null;
-			VelteNor.Win.C1Chart.Axis axisY = null;
+			C1.Win.C1Chart.C1Chart chart = (C1.Win.C1Chart.C1Chart)OwnerChart.A1;
+			C1.Win.C1Chart.ChartGroup group = chart.ChartGroups.Group0;
+			C1.Win.C1Chart.Area area = null;
+			C1.Win.C1Chart.Axis axisX = null;
+			C1.Win.C1Chart.Axis axisY = null;
 			CoordTransform transform = CoordTransform.Zero;
 			string script = string.Empty;
 			string template = "  // Converts coordinates relative to the image to data coordinates\n" +
@@ -311,7 +310,7 @@ namespace C1.Web.MiviTo
 				"  dp.x=x*{0}+{1};\n" +
 				"  dp.y=y*{2}+{3};\n" +
 				"  return dp;\n";
-			if (group.ChartData.SeriesList.Count > 0 && group.ChartType != VelteNor.Win.C1Chart.Chart2DTypeEnum.Pie)
+			if (group.ChartData.SeriesList.Count > 0 && group.ChartType != C1.Win.C1Chart.Chart2DTypeEnum.Pie)
 			{
 				area = chart.ChartArea;
 				axisX = area.AxisX;
@@ -321,7 +320,7 @@ namespace C1.Web.MiviTo
 				AppendScript(group.Name + "_CoordToDataCoord(x,y)", script);
 			}
 			group = chart.ChartGroups.Group1;
-			if (group.ChartData.SeriesList.Count > 0 && group.ChartType != VelteNor.Win.C1Chart.Chart2DTypeEnum.Pie)
+			if (group.ChartData.SeriesList.Count > 0 && group.ChartType != C1.Win.C1Chart.Chart2DTypeEnum.Pie)
 			{
 				if (area == null)
 					area = chart.ChartArea;
@@ -336,10 +335,10 @@ namespace C1.Web.MiviTo
 
         private Rectangle GetPlotAreaRect()
         {
-            VelteNor.Win.C1Chart.C1Chart chart = (VelteNor.Win.C1Chart.C1Chart)OwnerChart.A1;
+            C1.Win.C1Chart.C1Chart chart = (C1.Win.C1Chart.C1Chart)OwnerChart.A1;
             if (chart != null)
             {
-                VelteNor.Win.C1Chart.PlotArea plotArea = chart.ChartArea.PlotArea;
+                C1.Win.C1Chart.PlotArea plotArea = chart.ChartArea.PlotArea;
                 Keywords["#TEXT"] = "";
                 if (plotArea != null && plotArea.Visible)
                 {
@@ -364,7 +363,7 @@ namespace C1.Web.MiviTo
 
         private Rectangle GetAxisAreaRect()
         {
-            VelteNor.Win.C1Chart.C1Chart chart = (VelteNor.Win.C1Chart.C1Chart)OwnerChart.A1;
+            C1.Win.C1Chart.C1Chart chart = (C1.Win.C1Chart.C1Chart)OwnerChart.A1;
             if (chart != null)
             {
                 Rectangle rect = Rectangle.Empty;
@@ -374,7 +373,7 @@ namespace C1.Web.MiviTo
                         if (IsCircular)
                         {
                             shapeKind = C1.Web.MiviToBase.ChartAreaKind.baseCircle;
-                            VelteNor.Win.C1Chart.PlotArea plotArea = chart.ChartArea.PlotArea;
+                            C1.Win.C1Chart.PlotArea plotArea = chart.ChartArea.PlotArea;
                             rect = new Rectangle(plotArea.Location, plotArea.Size);
                         }
                         else
@@ -423,9 +422,9 @@ namespace C1.Web.MiviTo
             }
         }
 
-        private bool Is3DRotated(VelteNor.Win.C1Chart.C1Chart chart)
+        private bool Is3DRotated(C1.Win.C1Chart.C1Chart chart)
         {
-            VelteNor.Win.C1Chart.View3D view = chart.ChartArea.PlotArea.View3D;
+            C1.Win.C1Chart.View3D view = chart.ChartArea.PlotArea.View3D;
             return view.Depth != 0 && (view.Rotation != 0 || view.Elevation != 0);
         }
 
@@ -440,7 +439,7 @@ namespace C1.Web.MiviTo
 			string[] areas = null;
 			string[] frameAreas = null;
 			int i;
-			VelteNor.Win.C1Chart.C1Chart chart = (VelteNor.Win.C1Chart.C1Chart)OwnerChart.A1;
+			C1.Win.C1Chart.C1Chart chart = (C1.Win.C1Chart.C1Chart)OwnerChart.A1;
             if (chart != null)
             {
                 int count = 0;
@@ -468,29 +467,29 @@ namespace C1.Web.MiviTo
                 }
                 for (i = 0; i < chart.ChartGroups.Count; i++)
                 {
-                    VelteNor.Win.C1Chart.ChartGroup group = chart.ChartGroups[i];
+                    C1.Win.C1Chart.ChartGroup group = chart.ChartGroups[i];
                     if (group.Visible)
                     {
                         switch (group.ChartType)
                         {
-                            case VelteNor.Win.C1Chart.Chart2DTypeEnum.Radar:
+                            case C1.Win.C1Chart.Chart2DTypeEnum.Radar:
                                 if (group.Radar.Filled)
                                     index = AddFilledRadarAreas(areas, index, group);
                                 else
                                     index = AddRectangleAreas(areas, index, group);
                                 break;
-                            case VelteNor.Win.C1Chart.Chart2DTypeEnum.Pie:
+                            case C1.Win.C1Chart.Chart2DTypeEnum.Pie:
                                 index = AddPieAreas(areas, index, group);
                                 index = Add3DAreas(areas, index, group);
                                 break;
-                            case VelteNor.Win.C1Chart.Chart2DTypeEnum.Area:
+                            case C1.Win.C1Chart.Chart2DTypeEnum.Area:
                                 index = nb(areas, index, group);
                                 break;
-                            case VelteNor.Win.C1Chart.Chart2DTypeEnum.Bar:
+                            case C1.Win.C1Chart.Chart2DTypeEnum.Bar:
                                 index = AddRectangleAreas(areas, index, group);
                                 index = Add3DAreas(areas, index, group);
                                 break;
-                            case VelteNor.Win.C1Chart.Chart2DTypeEnum.XYPlot:
+                            case C1.Win.C1Chart.Chart2DTypeEnum.XYPlot:
                                 if (group.Use3D && Is3DRotated(chart))
                                     index = Add3DAreas(areas, index, group);
                                 else
@@ -515,19 +514,19 @@ namespace C1.Web.MiviTo
 		protected override string[] getLegendItemHtmlAreas()
         {
 			string[] areas = null;
-			VelteNor.Win.C1Chart.C1Chart chart = (VelteNor.Win.C1Chart.C1Chart)OwnerChart.A1;
+			C1.Win.C1Chart.C1Chart chart = (C1.Win.C1Chart.C1Chart)OwnerChart.A1;
 			if (chart != null && chart.Legend.Visible)
 			{
 				int count = 0;
 				int index = 0;
 				int groupIndex = 0;
 				int seriesIndex = 0;
-				VelteNor.Win.C1Chart.ChartDataSeriesCollection seriesList = null;
+				C1.Win.C1Chart.ChartDataSeriesCollection seriesList = null;
 				for (groupIndex = 0; groupIndex < chart.ChartGroups.Count; groupIndex++)
 				{
 					seriesList = chart.ChartGroups[groupIndex].ChartData.SeriesList;
 					for (seriesIndex = 0; seriesIndex < seriesList.Count; seriesIndex++)
-						if (seriesList[seriesIndex].Display != VelteNor.Win.C1Chart.SeriesDisplayEnum.Exclude)
+						if (seriesList[seriesIndex].Display != C1.Win.C1Chart.SeriesDisplayEnum.Exclude)
 							count++;
 				}
 				areas = (string[])Array.CreateInstance(typeof(string), count);
@@ -536,7 +535,7 @@ namespace C1.Web.MiviTo
 					seriesList = chart.ChartGroups[groupIndex].ChartData.SeriesList;
 					for (seriesIndex = 0; seriesIndex < seriesList.Count; seriesIndex++)
 					{
-						if (seriesList[seriesIndex].Display != VelteNor.Win.C1Chart.SeriesDisplayEnum.Exclude)
+						if (seriesList[seriesIndex].Display != C1.Win.C1Chart.SeriesDisplayEnum.Exclude)
 						{
 							areas[index] = string.Empty;
 							Keywords["#TEXT"] = seriesList[seriesIndex].Label;
@@ -553,21 +552,21 @@ namespace C1.Web.MiviTo
 			return areas;
 		}
 
-		private bool IsPlotted(VelteNor.Win.C1Chart.ChartDataSeries series)
+		private bool IsPlotted(C1.Win.C1Chart.ChartDataSeries series)
 		{
-            return series.Display == VelteNor.Win.C1Chart.SeriesDisplayEnum.Show ||
-                series.Display == VelteNor.Win.C1Chart.SeriesDisplayEnum.ExcludeHoles;
+            return series.Display == C1.Win.C1Chart.SeriesDisplayEnum.Show ||
+                series.Display == C1.Win.C1Chart.SeriesDisplayEnum.ExcludeHoles;
 		}
 
-		private int CountGroupAreas(VelteNor.Win.C1Chart.ChartGroup group)
+		private int CountGroupAreas(C1.Win.C1Chart.ChartGroup group)
 		{
 			if (!group.Visible)
 				return 0;
-			VelteNor.Win.C1Chart.ChartDataSeriesCollection seriesList = group.ChartData.SeriesList;
+			C1.Win.C1Chart.ChartDataSeriesCollection seriesList = group.ChartData.SeriesList;
             int count = 0;
-            if (group.ChartType == VelteNor.Win.C1Chart.Chart2DTypeEnum.Bar ||
-                group.ChartType == VelteNor.Win.C1Chart.Chart2DTypeEnum.Pie ||
-                group.ChartType == VelteNor.Win.C1Chart.Chart2DTypeEnum.Area)
+            if (group.ChartType == C1.Win.C1Chart.Chart2DTypeEnum.Bar ||
+                group.ChartType == C1.Win.C1Chart.Chart2DTypeEnum.Pie ||
+                group.ChartType == C1.Win.C1Chart.Chart2DTypeEnum.Area)
             {
                 PropertyInfo cacheProperty = group.GetType().GetProperty("_plotCache", BindingFlags.NonPublic | BindingFlags.Instance);
                 if (cacheProperty != null)
@@ -582,7 +581,7 @@ namespace C1.Web.MiviTo
                 }
             }
             switch (group.ChartType) {
-                case VelteNor.Win.C1Chart.Chart2DTypeEnum.Radar:
+                case C1.Win.C1Chart.Chart2DTypeEnum.Radar:
                     for (int seriesIndex = 0; seriesIndex < seriesList.Count; seriesIndex++)
                     {
 						if (IsPlotted(seriesList[seriesIndex]))
@@ -594,14 +593,14 @@ namespace C1.Web.MiviTo
 						}
 					}
 					break;
-                case VelteNor.Win.C1Chart.Chart2DTypeEnum.Area:
+                case C1.Win.C1Chart.Chart2DTypeEnum.Area:
                     for (int seriesIndex = 0; seriesIndex < seriesList.Count; seriesIndex++)
                     {
 						if (IsPlotted(seriesList[seriesIndex]))
 							count += mz(group, seriesIndex);
 					}
 					break;
-                case VelteNor.Win.C1Chart.Chart2DTypeEnum.Polar:
+                case C1.Win.C1Chart.Chart2DTypeEnum.Polar:
                 default:
                     for (int seriesIndex = 0; seriesIndex < seriesList.Count; seriesIndex++)
                     {
@@ -613,7 +612,7 @@ namespace C1.Web.MiviTo
 			return count;
 		}
 
-		private void SetPointKeywords(VelteNor.Win.C1Chart.ChartDataSeries series, int pointIndex)
+		private void SetPointKeywords(C1.Win.C1Chart.ChartDataSeries series, int pointIndex)
 		{
 			Keywords["#IPOINT"] = pointIndex;
 			Keywords["#XVAL"] = series.X[pointIndex];
@@ -633,9 +632,9 @@ namespace C1.Web.MiviTo
 			Keywords["#Y3VAL"] = string.Empty;
 		}
 
-		private int AddRectangleAreas(string[] areas, int index, VelteNor.Win.C1Chart.ChartGroup group)
+		private int AddRectangleAreas(string[] areas, int index, C1.Win.C1Chart.ChartGroup group)
 		{
-			VelteNor.Win.C1Chart.ChartDataSeriesCollection seriesList = group.ChartData.SeriesList;
+			C1.Win.C1Chart.ChartDataSeriesCollection seriesList = group.ChartData.SeriesList;
 			for (int seriesIndex = seriesList.Count - 1; seriesIndex >= 0; seriesIndex--)
 			{
 				if (IsPlotted(seriesList[seriesIndex]))
@@ -662,16 +661,16 @@ namespace C1.Web.MiviTo
 			return index;
 		}
 
-		private int Add3DAreas(string[] areas, int index, VelteNor.Win.C1Chart.ChartGroup group)
+		private int Add3DAreas(string[] areas, int index, C1.Win.C1Chart.ChartGroup group)
 		{
 			return Add3DAreas(areas, index, group, -1);
 		}
 
-		private int Add3DAreas(string[] areas, int index, VelteNor.Win.C1Chart.ChartGroup group, int onlySeries)
+		private int Add3DAreas(string[] areas, int index, C1.Win.C1Chart.ChartGroup group, int onlySeries)
 		{
 			if (!group.Use3D)
 				return index;
-			VelteNor.Win.C1Chart.ChartDataSeriesCollection seriesList = group.ChartData.SeriesList;
+			C1.Win.C1Chart.ChartDataSeriesCollection seriesList = group.ChartData.SeriesList;
             PropertyInfo cacheProperty = group.GetType().GetProperty("_plotCache", BindingFlags.NonPublic | BindingFlags.Instance);
 			if (cacheProperty == null)
 				return index;
@@ -717,16 +716,16 @@ namespace C1.Web.MiviTo
 			return index;
 		}
 
-		private bool NeedsFrameAreas(VelteNor.Win.C1Chart.ChartGroup group)
+		private bool NeedsFrameAreas(C1.Win.C1Chart.ChartGroup group)
 		{
-			return group.ChartType == VelteNor.Win.C1Chart.Chart2DTypeEnum.Area && group.Visible;
+			return group.ChartType == C1.Win.C1Chart.Chart2DTypeEnum.Area && group.Visible;
 		}
 
 		private string[] GetFrameAreas()
 		{
 			MapAreaCollection mapAreas = (MapAreaCollection)OwnerChart.bb;
-			VelteNor.Win.C1Chart.C1Chart chart = (VelteNor.Win.C1Chart.C1Chart)OwnerChart.A1;
-			VelteNor.Win.C1Chart.PlotArea plotArea = chart.ChartArea.PlotArea;
+			C1.Win.C1Chart.C1Chart chart = (C1.Win.C1Chart.C1Chart)OwnerChart.A1;
+			C1.Win.C1Chart.PlotArea plotArea = chart.ChartArea.PlotArea;
 			MapArea chartAreaMap = (MapArea)mapAreas.getByString("ChartArea");
 			if (chartAreaMap == null)
 				chartAreaMap = new MapArea();
@@ -758,7 +757,7 @@ namespace C1.Web.MiviTo
 			return areas;
 		}
 
-		private double ClampToAxis(double value, VelteNor.Win.C1Chart.Axis axis)
+		private double ClampToAxis(double value, C1.Win.C1Chart.Axis axis)
 		{
 			if (value < axis.Min)
 				return axis.Min;
@@ -767,10 +766,10 @@ namespace C1.Web.MiviTo
 			return value;
 		}
 
-		private int AddFilledRadarAreas(string[] areas, int index, VelteNor.Win.C1Chart.ChartGroup group)
+		private int AddFilledRadarAreas(string[] areas, int index, C1.Win.C1Chart.ChartGroup group)
 		{
-			VelteNor.Win.C1Chart.C1Chart chart = (VelteNor.Win.C1Chart.C1Chart)OwnerChart.A1;
-			VelteNor.Win.C1Chart.ChartDataSeriesCollection seriesList = group.ChartData.SeriesList;
+			C1.Win.C1Chart.C1Chart chart = (C1.Win.C1Chart.C1Chart)OwnerChart.A1;
+			C1.Win.C1Chart.ChartDataSeriesCollection seriesList = group.ChartData.SeriesList;
 			ClearPointKeywords();
 			for (int seriesIndex = 0; seriesIndex < seriesList.Count; seriesIndex++)
 			{
@@ -807,11 +806,11 @@ namespace C1.Web.MiviTo
 			return index;
 		}
 
-		private int AddPieAreas(string[] areas, int index, VelteNor.Win.C1Chart.ChartGroup group)
+		private int AddPieAreas(string[] areas, int index, C1.Win.C1Chart.ChartGroup group)
 		{
-			VelteNor.Win.C1Chart.ChartDataSeriesCollection seriesList = group.ChartData.SeriesList;
-			VelteNor.Win.C1Chart.C1Chart chart = (VelteNor.Win.C1Chart.C1Chart)OwnerChart.A1;
-			VelteNor.Win.C1Chart.View3D view = chart.ChartArea.PlotArea.View3D;
+			C1.Win.C1Chart.ChartDataSeriesCollection seriesList = group.ChartData.SeriesList;
+			C1.Win.C1Chart.C1Chart chart = (C1.Win.C1Chart.C1Chart)OwnerChart.A1;
+			C1.Win.C1Chart.View3D view = chart.ChartArea.PlotArea.View3D;
 			for (int seriesIndex = seriesList.Count - 1; seriesIndex >= 0; seriesIndex--)
 			{
 				if (IsPlotted(seriesList[seriesIndex]))
@@ -861,7 +860,7 @@ namespace C1.Web.MiviTo
 
 		internal override string[] GetHtmlAreas()
 		{
-			VelteNor.Win.C1Chart.C1Chart chart = (VelteNor.Win.C1Chart.C1Chart)OwnerChart.A1;
+			C1.Win.C1Chart.C1Chart chart = (C1.Win.C1Chart.C1Chart)OwnerChart.A1;
             switch (Name)
             {
                 case "AxisX":
@@ -878,7 +877,7 @@ namespace C1.Web.MiviTo
                         else
                             plotRadius = rect.Height / 2;
                         Point center = new Point(rect.X + rect.Width / 2, rect.Y + rect.Height / 2);
-                        VelteNor.Win.C1Chart.PlotArea axisPlotArea = chart.ChartArea.PlotArea;
+                        C1.Win.C1Chart.PlotArea axisPlotArea = chart.ChartArea.PlotArea;
                         if (axisPlotArea != null && axisPlotArea.Visible)
                             rect = chart.ChartArea.AxisX.GetAxisRect();
                         else
@@ -921,10 +920,10 @@ namespace C1.Web.MiviTo
             return base.GetHtmlAreas();
         }
 
-		private string[] GetScrollBarAreas(VelteNor.Win.C1Chart.C1Chart chart, bool buttons)
+		private string[] GetScrollBarAreas(C1.Win.C1Chart.C1Chart chart, bool buttons)
 		{
 			StringCollection collected = new StringCollection();
-			foreach (VelteNor.Win.C1Chart.Axis axis in chart.ChartArea.Axes)
+			foreach (C1.Win.C1Chart.Axis axis in chart.ChartArea.Axes)
 			{
 				string[] axisAreas = GetAxisScrollBarAreas(axis, buttons);
 				if (axisAreas != null)
@@ -940,12 +939,12 @@ namespace C1.Web.MiviTo
             return null;
 		}
 
-		private string[] GetAxisScrollBarAreas(VelteNor.Win.C1Chart.Axis axis, bool buttons)
+		private string[] GetAxisScrollBarAreas(C1.Win.C1Chart.Axis axis, bool buttons)
 		{
             if (!axis.Visible || !axis.ScrollBar.Visible)
                 return null;
 
-			VelteNor.Win.C1ChartBase.IRectangleMapProvider provider = axis.ScrollBar;
+			C1.Win.C1ChartBase.IRectangleMapProvider provider = axis.ScrollBar;
 			int rectIndex = buttons ? 0 : 2;
 			string[] areas = new string[2];
 			shapeKind = C1.Web.MiviToBase.ChartAreaKind.baseRectangle;

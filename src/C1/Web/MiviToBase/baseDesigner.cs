@@ -1,6 +1,6 @@
 namespace C1.Web.MiviToBase
 {
-	using VelteNor.Win.C1Chart.Imaging;
+	using C1.Win.C1Chart.Imaging;
 	using System;
 	using System.IO;
 	using System.Web.UI;
