@@ -13,7 +13,7 @@ namespace ZDClass
 		/// <summary>
 		/// 初始化图表：标题、X/Y 轴标题，显示图例，清空原有的数据系列与 X 轴标签
 		/// </summary>
-		public void MiviToInit(C1.Web.MiviTo.MiviTo chart, string header, string xTitle, string yTitle)
+		public void C1WebChartInit(C1.Web.C1WebChart.C1WebChart chart, string header, string xTitle, string yTitle)
 		{
 			chart.Header.Text = header;
 			chart.Header.Visible = true;
@@ -31,7 +31,7 @@ namespace ZDClass
 		/// 把 dv 的 valueCol 列绑定为第 series 条数据系列（名称 label，显示在图例中），
 		/// X 值为行号 1, 2, ...（空值画为断点）
 		/// </summary>
-		public void BindSeries(C1.Web.MiviTo.MiviTo chart, int series, DataView dv, string valueCol, string label)
+		public void BindSeries(C1.Web.C1WebChart.C1WebChart chart, int series, DataView dv, string valueCol, string label)
 		{
 			BindSeries(chart, series, dv, valueCol, label, null);
 		}
@@ -39,7 +39,7 @@ namespace ZDClass
 		/// <summary>
 		/// 同上，并以 dv 的 xCol 列作为 X 轴标签（日期显示为 yyyy-MM-dd）
 		/// </summary>
-		public void BindSeries(C1.Web.MiviTo.MiviTo chart, int series, DataView dv, string valueCol, string label, string xCol)
+		public void BindSeries(C1.Web.C1WebChart.C1WebChart chart, int series, DataView dv, string valueCol, string label, string xCol)
 		{
 			ChartDataSeriesCollection list = chart.ChartGroups[0].ChartData.SeriesList;
 			while (list.Count <= series)

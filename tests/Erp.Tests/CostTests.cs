@@ -80,7 +80,7 @@ public class CostTests
 
     static byte[] ChartImage(HttpClient http, Page page)
     {
-        string src = System.Net.WebUtility.HtmlDecode(Regex.Match(page.Html, @"name=""MiviTo1""[^>]*src=""([^""]+)""|src=""([^""]*MiviToImage[^""]*)""").Groups.Cast<Group>().Skip(1).First(g => g.Success).Value);
+        string src = System.Net.WebUtility.HtmlDecode(Regex.Match(page.Html, @"name=""C1WebChart1""[^>]*src=""([^""]+)""|src=""([^""]*C1WebChartImage[^""]*)""").Groups.Cast<Group>().Skip(1).First(g => g.Success).Value);
         var r = http.GetAsync(new Uri(new Uri(page.Url), src)).Result;
         Assert.Equal("image/png", r.Content.Headers.ContentType.MediaType);
         return r.Content.ReadAsByteArrayAsync().Result;
@@ -114,7 +114,7 @@ public class CostTests
         byte[] pie = ChartImage(http, page);
         Assert.NotEqual(more, bars);
         Assert.NotEqual(bars, pie);
-        Assert.Equal(pie, ChartImage(http, site.Post(page, "MiviTo1")));
+        Assert.Equal(pie, ChartImage(http, site.Post(page, "C1WebChart1")));
 
         var print = site.Get("/Produce/PdCostOfProductChartPrint.aspx?chart=zx");
         Assert.Equal(bars.Length > 0, ChartImage(http, print).Length > 0);

@@ -1,6 +1,6 @@
 <%@ Page Language="C#" Inherits="Buy_BillOfBuyPriceStat" %>
 <%@ Register TagPrefix="kc" Namespace="IXRIRA.WebComponents" Assembly="Erp" %>
-<%@ Register TagPrefix="c1" Namespace="C1.Web.MiviTo" Assembly="Erp" %>
+<%@ Register TagPrefix="c1" Namespace="C1.Web.C1WebChart" Assembly="Erp" %>
 <html>
 <head><title>采购询价分析</title></head>
 <body>
@@ -11,7 +11,7 @@
 <kc:xMouseImage ID="XImaZxBtn" runat="server" AlternateText="柱形图" />
 <kc:xMouseImage ID="XImaYbBtn" runat="server" AlternateText="饼图" />
 <br />
-<c1:MiviTo ID="MiviTo1" runat="server" Width="700" Height="420" />
+<c1:C1WebChart ID="C1WebChart1" runat="server" Width="700" Height="420" />
 </form>
 </body>
 </html>

@@ -27,7 +27,7 @@ public partial class Buy_BillOfBuyPriceStat : PageBase
         XImaQxBtn.Click += new System.Web.UI.ImageClickEventHandler(XImaQxBtn_Click);
         XImaZxBtn.Click += new System.Web.UI.ImageClickEventHandler(XImaZxBtn_Click);
         XImaYbBtn.Click += new System.Web.UI.ImageClickEventHandler(XImaYbBtn_Click);
-        MiviTo1.Click += new System.Web.UI.ImageClickEventHandler(MiviTo1_Click);
+        C1WebChart1.Click += new System.Web.UI.ImageClickEventHandler(C1WebChart1_Click);
     }
 
     private void Page_Load(object sender, System.EventArgs e)
@@ -35,12 +35,12 @@ public partial class Buy_BillOfBuyPriceStat : PageBase
         if (!IsPostBack)
         {
             txGoods.Value = Request.QueryString["Goods"];
-            kt.MiviToInit(MiviTo1, "采购询价分析", "供应商", "价格（元）");
-            MiviTo1.Footer.Text = "请在图表上点击数据点查看详细数据！";
+            kt.C1WebChartInit(C1WebChart1, "采购询价分析", "供应商", "价格（元）");
+            C1WebChart1.Footer.Text = "请在图表上点击数据点查看详细数据！";
             if (GetDataSet().Tables.Count > 0)
             {
                 dv = new DataView(GetDataSet().Tables[0]);
-                kt.BindSeries(MiviTo1, 0, dv, "Price", txGoods.Value, "ShortName");
+                kt.BindSeries(C1WebChart1, 0, dv, "Price", txGoods.Value, "ShortName");
                 txTemp.Value = "qx";
 
             }
@@ -48,28 +48,28 @@ public partial class Buy_BillOfBuyPriceStat : PageBase
     }
     private void XImaQxBtn_Click(object sender, System.Web.UI.ImageClickEventArgs e)
     {
-        MiviTo1.ChartGroups[0].ChartType = Chart2DTypeEnum.XYPlot;
+        C1WebChart1.ChartGroups[0].ChartType = Chart2DTypeEnum.XYPlot;
         txTemp.Value = "qx";
     }
 
     private void XImaYbBtn_Click(object sender, System.Web.UI.ImageClickEventArgs e)
     {
-        MiviTo1.ChartGroups[0].ChartType = Chart2DTypeEnum.Pie;
+        C1WebChart1.ChartGroups[0].ChartType = Chart2DTypeEnum.Pie;
         txTemp.Value = "yb";
     }
 
     private void XImaZxBtn_Click(object sender, System.Web.UI.ImageClickEventArgs e)
     {
-        MiviTo1.ChartGroups[0].ChartType = Chart2DTypeEnum.Bar;
+        C1WebChart1.ChartGroups[0].ChartType = Chart2DTypeEnum.Bar;
         txTemp.Value = "zx";
     }
-    private void MiviTo1_Click(object sender, System.Web.UI.ImageClickEventArgs e)
+    private void C1WebChart1_Click(object sender, System.Web.UI.ImageClickEventArgs e)
     {
         int gIndex = -1;
         int SeriesIndex = -1;
         int pointIndex = -1;
         int dataIndex = -1;
-        ChartGroup group = MiviTo1.ChartGroups[0];
+        ChartGroup group = C1WebChart1.ChartGroups[0];
         if (group.CoordToDataIndex(e.X, e.Y, CoordinateFocusEnum.YCoord, ref SeriesIndex, ref pointIndex, ref dataIndex))
         {
             if (pointIndex >= 0 && dataIndex <= 10)
@@ -79,14 +79,14 @@ public partial class Buy_BillOfBuyPriceStat : PageBase
                     if (SeriesIndex == 0)
                     {
                         dv = new DataView(GetDataSet().Tables[0]);
-                        MiviTo1.Footer.Text = "当前数据是：" + dv[pointIndex]["Price"].ToString();
+                        C1WebChart1.Footer.Text = "当前数据是：" + dv[pointIndex]["Price"].ToString();
                     }
                     gIndex = pointIndex;
                 }
             }
             else
             {
-                MiviTo1.Footer.Text = "请在图表上点击数据点查看详细数据！";
+                C1WebChart1.Footer.Text = "请在图表上点击数据点查看详细数据！";
                 gIndex = -1;
             }
         }

@@ -46,13 +46,13 @@ public partial class Buy_BillOfBuyPriceStat {
     protected global::IXRIRA.WebComponents.xMouseImage XImaYbBtn;
     
     /// <summary>
-    /// MiviTo1 控件。
+    /// C1WebChart1 控件。
     /// </summary>
     /// <remarks>
     /// 自动生成的字段。
     /// 若要进行修改，请将字段声明从设计器文件中移到代码隐藏文件中。
     /// </remarks>
-    protected global::C1.Web.MiviTo.MiviTo MiviTo1;
+    protected global::C1.Web.C1WebChart.C1WebChart C1WebChart1;
     
     /// <summary>
     /// Form1 控件。

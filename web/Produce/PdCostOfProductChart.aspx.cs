@@ -18,18 +18,18 @@ public partial class Produce_PdCostOfProductChart : PageBase
         if (!IsPostBack)
         {
 
-            kt.MiviToInit(MiviTo1, "生产成本核算图表分析", "统计日期", "费用（元）");
+            kt.C1WebChartInit(C1WebChart1, "生产成本核算图表分析", "统计日期", "费用（元）");
 
-            MiviTo1.Footer.Text = "请在图表上点击数据点查看详细数据！";//设置表头文本
+            C1WebChart1.Footer.Text = "请在图表上点击数据点查看详细数据！";//设置表头文本
 
             dv = new DataView(GetDataSet().Tables[0]);
 
-            kt.BindSeries(MiviTo1, 0, dv, "CostMaterial", "成本费", "StatTime");
-            kt.BindSeries(MiviTo1, 1, dv, "PayPerson", "人工费");
-            kt.BindSeries(MiviTo1, 2, dv, "MakePay", "制造费");
-            kt.BindSeries(MiviTo1, 3, dv, "CostTotal", "成本合计");
-            kt.BindSeries(MiviTo1, 4, dv, "SaleTotal", "销售合计");
-            kt.BindSeries(MiviTo1, 5, dv, "SaleBenifit", "销售毛利");
+            kt.BindSeries(C1WebChart1, 0, dv, "CostMaterial", "成本费", "StatTime");
+            kt.BindSeries(C1WebChart1, 1, dv, "PayPerson", "人工费");
+            kt.BindSeries(C1WebChart1, 2, dv, "MakePay", "制造费");
+            kt.BindSeries(C1WebChart1, 3, dv, "CostTotal", "成本合计");
+            kt.BindSeries(C1WebChart1, 4, dv, "SaleTotal", "销售合计");
+            kt.BindSeries(C1WebChart1, 5, dv, "SaleBenifit", "销售毛利");
             txTemp.Value = "qx";
         }
 
@@ -62,10 +62,10 @@ public partial class Produce_PdCostOfProductChart : PageBase
     //=========================================
     public static DataView dv;
 
-    protected void MiviTo1_Click(object sender, ImageClickEventArgs e)
+    protected void C1WebChart1_Click(object sender, ImageClickEventArgs e)
     {
         int oldSeries = -1, seriesIndex = -1, pointIndex = -1, distance = -1;
-        ChartGroup group = MiviTo1.ChartGroups[0];
+        ChartGroup group = C1WebChart1.ChartGroups[0];
 
         if (group.CoordToDataIndex(e.X, e.Y, C1.Win.C1Chart.CoordinateFocusEnum.YCoord, ref seriesIndex, ref pointIndex, ref distance))
         {
@@ -76,23 +76,23 @@ public partial class Produce_PdCostOfProductChart : PageBase
                     switch (seriesIndex)
                     {
                         case 0:
-                            MiviTo1.Footer.Text = "当前数据是：" + System.Convert.ToString(dv[pointIndex]["CostMaterial"]);
+                            C1WebChart1.Footer.Text = "当前数据是：" + System.Convert.ToString(dv[pointIndex]["CostMaterial"]);
                             
                             break;
                         case 1:
-                            MiviTo1.Footer.Text = "当前数据是：" + System.Convert.ToString(dv[pointIndex]["PayPerson"]);
+                            C1WebChart1.Footer.Text = "当前数据是：" + System.Convert.ToString(dv[pointIndex]["PayPerson"]);
                             break;
                         case 2:
-                            MiviTo1.Footer.Text = "当前数据是：" + System.Convert.ToString(dv[pointIndex]["MakePay"]);
+                            C1WebChart1.Footer.Text = "当前数据是：" + System.Convert.ToString(dv[pointIndex]["MakePay"]);
                             break;
                         case 3:
-                            MiviTo1.Footer.Text = "当前数据是：" + System.Convert.ToString(dv[pointIndex]["CostTotal"]);
+                            C1WebChart1.Footer.Text = "当前数据是：" + System.Convert.ToString(dv[pointIndex]["CostTotal"]);
                             break;
                         case 4:
-                            MiviTo1.Footer.Text = "当前数据是：" + System.Convert.ToString(dv[pointIndex]["SaleTotal"]);
+                            C1WebChart1.Footer.Text = "当前数据是：" + System.Convert.ToString(dv[pointIndex]["SaleTotal"]);
                             break;
                         case 5:
-                            MiviTo1.Footer.Text = "当前数据是：" + System.Convert.ToString(dv[pointIndex]["SaleBenifit"]);
+                            C1WebChart1.Footer.Text = "当前数据是：" + System.Convert.ToString(dv[pointIndex]["SaleBenifit"]);
                             break;
 
                     }
@@ -101,7 +101,7 @@ public partial class Produce_PdCostOfProductChart : PageBase
             }
             else
             {
-                MiviTo1.Footer.Text = "请在图表上点击数据点查看详细数据！";//设置表头文本
+                C1WebChart1.Footer.Text = "请在图表上点击数据点查看详细数据！";//设置表头文本
                 oldSeries = -1; //在表中没有点击到数据时 将datapoint 的值设成-1
             }
         }
@@ -109,19 +109,19 @@ public partial class Produce_PdCostOfProductChart : PageBase
 
     protected void XImaQxBtn_Click(object sender, ImageClickEventArgs e)
     {
-        MiviTo1.ChartGroups[0].ChartType = Chart2DTypeEnum.XYPlot;
+        C1WebChart1.ChartGroups[0].ChartType = Chart2DTypeEnum.XYPlot;
         txTemp.Value = "qx";//
     }
 
     protected void XImaYbBtn_Click(object sender, ImageClickEventArgs e)
     {
-        MiviTo1.ChartGroups[0].ChartType = Chart2DTypeEnum.Pie;
+        C1WebChart1.ChartGroups[0].ChartType = Chart2DTypeEnum.Pie;
         txTemp.Value = "yb";
     }
 
     protected void XImaZxBtn_Click(object sender, ImageClickEventArgs e)
     {
-        MiviTo1.ChartGroups[0].ChartType = Chart2DTypeEnum.Bar;
+        C1WebChart1.ChartGroups[0].ChartType = Chart2DTypeEnum.Bar;
         txTemp.Value = "zx";
     }
 
@@ -144,7 +144,7 @@ public partial class Produce_PdCostOfProductChart : PageBase
         this.XImaQxBtn.Click += new System.Web.UI.ImageClickEventHandler(this.XImaQxBtn_Click);
         this.XImaZxBtn.Click += new System.Web.UI.ImageClickEventHandler(this.XImaZxBtn_Click);
         this.XImaYbBtn.Click += new System.Web.UI.ImageClickEventHandler(this.XImaYbBtn_Click);
-        this.MiviTo1.Click += new System.Web.UI.ImageClickEventHandler(this.MiviTo1_Click);
+        this.C1WebChart1.Click += new System.Web.UI.ImageClickEventHandler(this.C1WebChart1_Click);
 
     }
 

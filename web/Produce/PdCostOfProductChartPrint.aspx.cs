@@ -23,16 +23,16 @@ public partial class Produce_PdCostOfProductChartPrint : PageBase
             txTemp.Value = Request.QueryString["chart"];
 
 
-            kt.MiviToInit(MiviTo1, "生产成本核算图表分析", "统计日期", "费用（元）");
+            kt.C1WebChartInit(C1WebChart1, "生产成本核算图表分析", "统计日期", "费用（元）");
 
             DataView dvv = new DataView(GetDataSet().Tables[0]);
 
-            kt.BindSeries(MiviTo1, 0, dvv, "CostMaterial", "成本费", "StatTime");
-            kt.BindSeries(MiviTo1, 1, dvv, "PayPerson", "人工费");
-            kt.BindSeries(MiviTo1, 2, dvv, "MakePay", "制造费");
-            kt.BindSeries(MiviTo1, 3, dvv, "CostTotal", "成本合计");
-            kt.BindSeries(MiviTo1, 4, dvv, "SaleTotal", "销售合计");
-            kt.BindSeries(MiviTo1, 5, dvv, "SaleBenifit", "销售毛利");
+            kt.BindSeries(C1WebChart1, 0, dvv, "CostMaterial", "成本费", "StatTime");
+            kt.BindSeries(C1WebChart1, 1, dvv, "PayPerson", "人工费");
+            kt.BindSeries(C1WebChart1, 2, dvv, "MakePay", "制造费");
+            kt.BindSeries(C1WebChart1, 3, dvv, "CostTotal", "成本合计");
+            kt.BindSeries(C1WebChart1, 4, dvv, "SaleTotal", "销售合计");
+            kt.BindSeries(C1WebChart1, 5, dvv, "SaleBenifit", "销售毛利");
 
 
 
@@ -40,17 +40,17 @@ public partial class Produce_PdCostOfProductChartPrint : PageBase
             if (txTemp.Value == "qx")
             {
 
-                MiviTo1.ChartGroups[0].ChartType = Chart2DTypeEnum.XYPlot;
+                C1WebChart1.ChartGroups[0].ChartType = Chart2DTypeEnum.XYPlot;
             }
             else if (txTemp.Value == "zx")
             {
 
-                MiviTo1.ChartGroups[0].ChartType = Chart2DTypeEnum.Bar;
+                C1WebChart1.ChartGroups[0].ChartType = Chart2DTypeEnum.Bar;
             }
             else
             {
 
-                MiviTo1.ChartGroups[0].ChartType = Chart2DTypeEnum.Pie;
+                C1WebChart1.ChartGroups[0].ChartType = Chart2DTypeEnum.Pie;
             }
             lblPhone.Text = "联系电话：" + Database.COMPANYPHONE;
             lblCompanyName.Text = lblCompanyName.Text + Database.COMPANYNAME;

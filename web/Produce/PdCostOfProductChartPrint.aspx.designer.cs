@@ -1,5 +1,5 @@
 public partial class Produce_PdCostOfProductChartPrint {
-    protected global::C1.Web.MiviTo.MiviTo MiviTo1;
+    protected global::C1.Web.C1WebChart.C1WebChart C1WebChart1;
     protected global::System.Web.UI.HtmlControls.HtmlInputHidden txTemp;
     protected global::System.Web.UI.WebControls.Label labSheetName;
     protected global::System.Web.UI.WebControls.Label lblPhone;

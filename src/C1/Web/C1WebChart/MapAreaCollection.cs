@@ -1,11 +1,11 @@
-namespace C1.Web.MiviTo
+namespace C1.Web.C1WebChart
 {
 	using System;
 	using System.Web;
 	using System.Web.UI;
 	using System.Drawing;
 	using System.Drawing.Imaging;
-	using C1.Web.MiviToBase;
+	using C1.Web.C1WebChartBase;
 
 	/// <summary>
 	/// Represents a collection of areas in an image map.
@@ -150,4 +150,4 @@ namespace C1.Web.MiviTo
 			return ma;
 		}
 	} // class MapAreaCollection
-} // namespace C1.Web.MiviTo
+} // namespace C1.Web.C1WebChart

@@ -1,4 +1,4 @@
-namespace C1.Web.MiviToBase
+namespace C1.Web.C1WebChartBase
 {
 	using System;
 	using System.Collections;
@@ -34,7 +34,7 @@ namespace C1.Web.MiviToBase
 	public abstract class baseWebChart : ImageButton
 	{
 		/// <summary>The URL the image handler is registered at in Web.config (system.web/httpHandlers).</summary>
-		internal const string HandlerUrl = "~/MiviToImage.axd";
+		internal const string HandlerUrl = "~/C1WebChartImage.axd";
 
 		/// <summary>The size an image is drawn at when Width or Height is not given in pixels.</summary>
 		internal static readonly Size DefaultSize = new Size(600, 400);
@@ -88,14 +88,14 @@ namespace C1.Web.MiviToBase
 			if (context.Session != null)
 			{
 				// one image per chart and page in a session: the next drawing replaces it
-				string key = "MiviTo" + ((uint)(Page.AppRelativeVirtualPath + "|" + UniqueID).GetHashCode()).ToString("x8");
+				string key = "C1WebChart" + ((uint)(Page.AppRelativeVirtualPath + "|" + UniqueID).GetHashCode()).ToString("x8");
 				context.Session[key + "_ImageBytes"] = bits;
 				context.Session[key + "_Hash"] = key + file;
 				ImageUrl = HandlerUrl + SessionParam.SessionQueryParam(key) + "&t=" + DateTime.UtcNow.Ticks.ToString();
 			}
 			else
 			{
-				string key = "MiviTo" + Guid.NewGuid().ToString("N");
+				string key = "C1WebChart" + Guid.NewGuid().ToString("N");
 				DateTime until = DateTime.UtcNow.AddMinutes(20);
 				context.Cache.Insert(key + "_ImageBytes", bits, null, until, Cache.NoSlidingExpiration);
 				context.Cache.Insert(key + "_Hash", key + file, null, until, Cache.NoSlidingExpiration);

@@ -3,7 +3,7 @@ using System.Collections;
 using System.Collections.Generic;
 using System.Drawing;
 
-namespace C1.Web.MiviTo
+namespace C1.Web.C1WebChart
 {
 	/// <summary>
 	/// The MapArea parts that MapArea.cs calls but does not hold: the areas of the chart labels and
@@ -24,9 +24,9 @@ namespace C1.Web.MiviTo
 				if (rect.IsEmpty) continue;
 				SetLabelKeywords(label);
 				cachedRect = rect;
-				shapeKind = C1.Web.MiviToBase.ChartAreaKind.baseRectangle;
+				shapeKind = C1.Web.C1WebChartBase.ChartAreaKind.baseRectangle;
 				string html = getHtmlArea();
-				if (!C1.Web.MiviToBase.AreaMath.ea(html))
+				if (!C1.Web.C1WebChartBase.AreaMath.ea(html))
 					areas.Add(html);
 			}
 			return areas.ToArray();
@@ -108,10 +108,10 @@ namespace C1.Web.MiviTo
 						coords[k * 2] = (int)polygon[k].XValue;
 						coords[k * 2 + 1] = (int)polygon[k].YValue;
 					}
-					shapeKind = C1.Web.MiviToBase.ChartAreaKind.baseRegion;
+					shapeKind = C1.Web.C1WebChartBase.ChartAreaKind.baseRegion;
 					coordValues = coords;
 					string html = getHtmlArea();
-					if (!C1.Web.MiviToBase.AreaMath.ea(html))
+					if (!C1.Web.C1WebChartBase.AreaMath.ea(html))
 						areas[index] = html;
 					index++;
 				}

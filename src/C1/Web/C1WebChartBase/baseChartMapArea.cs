@@ -1,4 +1,4 @@
-namespace C1.Web.MiviToBase
+namespace C1.Web.C1WebChartBase
 {
 	using C1.Win.C1ChartBase;
 	using System;

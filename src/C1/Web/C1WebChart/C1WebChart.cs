@@ -1,11 +1,11 @@
-namespace C1.Web.MiviTo
+namespace C1.Web.C1WebChart
 {
 	using System;
 	using System.Drawing;
 	using System.Drawing.Imaging;
 	using System.IO;
 	using System.Web.UI;
-	using C1.Web.MiviToBase;
+	using C1.Web.C1WebChartBase;
 	using C1.Win.C1Chart;
 
 	/// <summary>
@@ -13,15 +13,15 @@ namespace C1.Web.MiviTo
 	/// A click on it posts back the clicked pixel and raises Click; ChartGroups[0].CoordToDataIndex then
 	/// finds the data point there. The chart (titles, series, chart type) is kept in the view state, so a
 	/// postback that changes only the chart type or the footer draws the same data again.
-	/// The image is served by <see cref="MiviToImageHandler"/>, registered in Web.config as MiviToImage.axd.
+	/// The image is served by <see cref="C1WebChartImageHandler"/>, registered in Web.config as C1WebChartImage.axd.
 	/// </summary>
-	[ToolboxData("<{0}:MiviTo runat=server></{0}:MiviTo>")]
-	public class MiviTo : baseWebChart
+	[ToolboxData("<{0}:C1WebChart runat=server></{0}:C1WebChart>")]
+	public class C1WebChart : baseWebChart
 	{
 		private readonly C1Chart chart = new C1Chart();
 		private readonly baseInnerChart inner;
 
-		public MiviTo()
+		public C1WebChart()
 		{
 			_chart = chart;
 			MapAreaCollection areas = new MapAreaCollection();
@@ -110,10 +110,10 @@ namespace C1.Web.MiviTo
 	}
 
 	/// <summary>
-	/// Serves the chart images MiviTo stores in the Session or the Cache. Registered in Web.config:
-	/// &lt;add verb="GET" path="MiviToImage.axd" type="C1.Web.MiviTo.MiviToImageHandler, Erp" /&gt;
+	/// Serves the chart images C1WebChart stores in the Session or the Cache. Registered in Web.config:
+	/// &lt;add verb="GET" path="C1WebChartImage.axd" type="C1.Web.C1WebChart.C1WebChartImageHandler, Erp" /&gt;
 	/// </summary>
-	public class MiviToImageHandler : baseImageHttpHandler
+	public class C1WebChartImageHandler : baseImageHttpHandler
 	{
 	}
 }

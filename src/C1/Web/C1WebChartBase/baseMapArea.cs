@@ -1,4 +1,4 @@
-namespace C1.Web.MiviToBase
+namespace C1.Web.C1WebChartBase
 {
 	using System;
 	using System.Web;

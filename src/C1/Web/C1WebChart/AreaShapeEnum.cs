@@ -1,4 +1,4 @@
-namespace C1.Web.MiviTo {
+namespace C1.Web.C1WebChart {
 	/// <summary>
 	/// Specifies the shape type for image maps. Also determines what parameters are
 	/// described in the <b>Coords</b> property.
@@ -88,4 +88,4 @@ namespace C1.Web.MiviTo {
 		/// </summary>
 		Application = 1 // if saved at WebSession, it will be unique per each user.
 	} // enum
-} // namespace C1.Web.MiviTo
+} // namespace C1.Web.C1WebChart

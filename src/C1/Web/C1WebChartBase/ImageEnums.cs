@@ -1,4 +1,4 @@
-namespace C1.Web.MiviToBase {
+namespace C1.Web.C1WebChartBase {
 	internal enum ChartAreaKind {
 		Rect = 0,
 		Circle,

@@ -8,23 +8,23 @@ using System.Web.UI;
 using System.Web.UI.Design;
 using System.Web.UI.WebControls;
 
-namespace C1.Web.MiviTo.Designer
+namespace C1.Web.C1WebChart.Designer
 {
-	public class MiviToDesigner : C1.Web.MiviToBase.baseChartDesigner
+	public class C1WebChartDesigner : C1.Web.C1WebChartBase.baseChartDesigner
 	{
 		protected override string Filter {
   			get { return C1.Util.Localization.T.ld("Chart2D xml files(*.chart2dxml)|*.chart2dxml|All files (*.*)|*.*"); }
 		}
 
-        private MiviTo chart = null;
-		public MiviToDesigner() : base()
+        private C1WebChart chart = null;
+		public C1WebChartDesigner() : base()
 		{
 		}
 
         public override void Initialize(IComponent component)
         {
             base.Initialize(component);
-            chart = (MiviTo)component;
+            chart = (C1WebChart)component;
             if (chart != null)
             {
                 chart.AssignUpdateChartDelegate();

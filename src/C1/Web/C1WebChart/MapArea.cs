@@ -6,12 +6,12 @@ using System.Reflection;
 using System.Globalization;
 using System.Collections.Specialized;
 
-namespace C1.Web.MiviTo
+namespace C1.Web.C1WebChart
 {
     /// <summary>
     /// The MapArea class.
     /// </summary>
-	public partial class MapArea : C1.Web.MiviToBase.baseChartMapArea
+	public partial class MapArea : C1.Web.C1WebChartBase.baseChartMapArea
 	{
 		ArrayList[] filledPolygons = null;
 		
@@ -71,7 +71,7 @@ namespace C1.Web.MiviTo
         public AreaShapeEnum Shape
         {
             get { return (AreaShapeEnum)Shape2; }
-            set { Shape2 = (C1.Web.MiviToBase.ChartAreaKind)value; }
+            set { Shape2 = (C1.Web.C1WebChartBase.ChartAreaKind)value; }
         }
         
 		private void SetLabelKeywords(C1.Win.C1Chart.Label label)
@@ -346,13 +346,13 @@ namespace C1.Web.MiviTo
                     pendingName = null;
                     if (IsCircular)
                     {
-                        shapeKind = C1.Web.MiviToBase.ChartAreaKind.baseCircle;
+                        shapeKind = C1.Web.C1WebChartBase.ChartAreaKind.baseCircle;
                         rect = chart.ChartArea.AxisX.GetAxisRect();
                         AppendCircularScripts();
                     }
                     else
                     {
-                        shapeKind = C1.Web.MiviToBase.ChartAreaKind.baseRectangle;
+                        shapeKind = C1.Web.C1WebChartBase.ChartAreaKind.baseRectangle;
                         AppendLinearScripts();
                     }
                     return rect;
@@ -372,13 +372,13 @@ namespace C1.Web.MiviTo
                     case "AxisX":
                         if (IsCircular)
                         {
-                            shapeKind = C1.Web.MiviToBase.ChartAreaKind.baseCircle;
+                            shapeKind = C1.Web.C1WebChartBase.ChartAreaKind.baseCircle;
                             C1.Win.C1Chart.PlotArea plotArea = chart.ChartArea.PlotArea;
                             rect = new Rectangle(plotArea.Location, plotArea.Size);
                         }
                         else
                         {
-                            shapeKind = C1.Web.MiviToBase.ChartAreaKind.baseRectangle;
+                            shapeKind = C1.Web.C1WebChartBase.ChartAreaKind.baseRectangle;
                             rect = chart.ChartArea.AxisX.GetAxisRect();
                         }
                         Keywords["#TEXT"] = chart.ChartArea.AxisX.Text;
@@ -542,7 +542,7 @@ namespace C1.Web.MiviTo
 							Keywords["#ISERIES"] = seriesIndex;
 							cachedRect = chart.Legend.RectFromSeries(groupIndex, seriesIndex);
 							string html = getHtmlArea();
-							if (!C1.Web.MiviToBase.AreaMath.ea(html))
+							if (!C1.Web.C1WebChartBase.AreaMath.ea(html))
 								areas[index] = html;
 							index++;
 						}
@@ -648,10 +648,10 @@ namespace C1.Web.MiviTo
 						if (!rect.IsEmpty)
 						{
 							cachedRect = rect;
-							shapeKind = C1.Web.MiviToBase.ChartAreaKind.baseRectangle;
+							shapeKind = C1.Web.C1WebChartBase.ChartAreaKind.baseRectangle;
 							SetPointKeywords(seriesList[seriesIndex], pointIndex);
 							string html = getHtmlArea();
-							if (!C1.Web.MiviToBase.AreaMath.ea(html))
+							if (!C1.Web.C1WebChartBase.AreaMath.ea(html))
                                 areas[index] = html;
 						}
 						index++;
@@ -698,16 +698,16 @@ namespace C1.Web.MiviTo
 						Keywords["#ISERIES"] = seriesIndex;
 						if (pointIndex != -1)
 							SetPointKeywords(seriesList[seriesIndex], pointIndex);
-						shapeKind = C1.Web.MiviToBase.ChartAreaKind.baseRegion;
+						shapeKind = C1.Web.C1WebChartBase.ChartAreaKind.baseRegion;
 						int[] coords = (int[])Array.CreateInstance(typeof(int), poly.Length * 2);
 						for (int k = 0; k < poly.Length; k++)
 						{
-							coords[2 * k] = C1.Web.MiviToBase.AreaMath.ef(poly[k].X);
-							coords[2 * k + 1] = C1.Web.MiviToBase.AreaMath.ef(poly[k].Y);
+							coords[2 * k] = C1.Web.C1WebChartBase.AreaMath.ef(poly[k].X);
+							coords[2 * k + 1] = C1.Web.C1WebChartBase.AreaMath.ef(poly[k].Y);
 						}
 						coordValues = coords;
 						string html = getHtmlArea();
-						if (!C1.Web.MiviToBase.AreaMath.ea(html))
+						if (!C1.Web.C1WebChartBase.AreaMath.ea(html))
                             areas[index] = html;
 						index++;
 					}
@@ -791,10 +791,10 @@ namespace C1.Web.MiviTo
 									coords[k * 2] = (int)polygon[k].XValue;
 									coords[k * 2 + 1] = (int)polygon[k].YValue;
 								}
-								shapeKind = C1.Web.MiviToBase.ChartAreaKind.baseRegion;
+								shapeKind = C1.Web.C1WebChartBase.ChartAreaKind.baseRegion;
 								coordValues = coords;
 								string html = getHtmlArea();
-								if (!C1.Web.MiviToBase.AreaMath.ea(html))
+								if (!C1.Web.C1WebChartBase.AreaMath.ea(html))
 									areas[index] = html;
 							}
 							catch { }
@@ -826,18 +826,18 @@ namespace C1.Web.MiviTo
 						if (!rect.IsEmpty && group.DataIndexToCoord(seriesIndex, pointIndex, ref centerX, ref centerY))
 						{
 							SetPointKeywords(seriesList[seriesIndex], pointIndex);
-							int radius = C1.Web.MiviToBase.AreaMath.eg(Math.Sqrt((rect.X - centerX) * (rect.X - centerX) + (rect.Y - centerY) * (rect.Y - centerY)));
+							int radius = C1.Web.C1WebChartBase.AreaMath.eg(Math.Sqrt((rect.X - centerX) * (rect.X - centerX) + (rect.Y - centerY) * (rect.Y - centerY)));
 							int flatRadius = radius;
 							if (view.Depth != 0 && group.Use3D)
 							{
-								double stretch = Math.Abs(1d / Math.Sin(view.Elevation * C1.Web.MiviToBase.AreaMath.du));
+								double stretch = Math.Abs(1d / Math.Sin(view.Elevation * C1.Web.C1WebChartBase.AreaMath.du));
 								double dx = rect.X - centerX;
 								double dy = rect.Y - centerY;
 								double length = Math.Sqrt(dx * dx + stretch * stretch * dy * dy);
-								flatRadius = C1.Web.MiviToBase.AreaMath.eg(length / stretch);
-								radius = C1.Web.MiviToBase.AreaMath.eg(length);
+								flatRadius = C1.Web.C1WebChartBase.AreaMath.eg(length / stretch);
+								radius = C1.Web.C1WebChartBase.AreaMath.eg(length);
 							}
-							Point[] points = C1.Web.MiviToBase.AreaMath.ec(rect.Location, rect.Width, rect.Height, radius, flatRadius);
+							Point[] points = C1.Web.C1WebChartBase.AreaMath.ec(rect.Location, rect.Width, rect.Height, radius, flatRadius);
 							int pointCount = points.Length;
 							int[] coords = (int[])Array.CreateInstance(typeof(int), pointCount * 2);
 							for (int k = 0; k < pointCount; k++)
@@ -845,10 +845,10 @@ namespace C1.Web.MiviTo
 								coords[k * 2] = points[k].X;
 								coords[k * 2 + 1] = points[k].Y;
 							}
-							shapeKind = C1.Web.MiviToBase.ChartAreaKind.baseRegion;
+							shapeKind = C1.Web.C1WebChartBase.ChartAreaKind.baseRegion;
 							coordValues = coords;
 							string html = getHtmlArea();
-							if (!C1.Web.MiviToBase.AreaMath.ea(html))
+							if (!C1.Web.C1WebChartBase.AreaMath.ea(html))
                                 areas[index] = html;
 						}
 						index++;
@@ -887,11 +887,11 @@ namespace C1.Web.MiviTo
                             axisRadius = rect.Width / 2;
                         else
                             axisRadius = rect.Height / 2;
-                        shapeKind = C1.Web.MiviToBase.ChartAreaKind.baseRegion;
+                        shapeKind = C1.Web.C1WebChartBase.ChartAreaKind.baseRegion;
                         customFlag = true;
                         for (int sector = 0; sector < 8; sector++)
                         {
-                            Point[] points = C1.Web.MiviToBase.AreaMath.eh(center, plotRadius, axisRadius, 15, sector);
+                            Point[] points = C1.Web.C1WebChartBase.AreaMath.eh(center, plotRadius, axisRadius, 15, sector);
                             int[] coords = (int[])Array.CreateInstance(typeof(int), points.Length * 2);
                             for (int k = 0; k < points.Length; k++)
                             {
@@ -903,7 +903,7 @@ namespace C1.Web.MiviTo
                         }
                         if (count == 9)
                         {
-                            shapeKind = C1.Web.MiviToBase.ChartAreaKind.baseRectangle;
+                            shapeKind = C1.Web.C1WebChartBase.ChartAreaKind.baseRectangle;
                             Rectangle title = chart.ChartArea.AxisX.GetTitleRectangle();
                             Coords = new int[] { title.Left, title.Top, title.Right, title.Bottom };
                             areas[8] = getHtmlArea();
@@ -947,7 +947,7 @@ namespace C1.Web.MiviTo
 			C1.Win.C1ChartBase.IRectangleMapProvider provider = axis.ScrollBar;
 			int rectIndex = buttons ? 0 : 2;
 			string[] areas = new string[2];
-			shapeKind = C1.Web.MiviToBase.ChartAreaKind.baseRectangle;
+			shapeKind = C1.Web.C1WebChartBase.ChartAreaKind.baseRectangle;
 			Keywords["#TEXT"] = axis.Name + "Dec";
 			cachedRect = provider.GetRect(rectIndex);
 			areas[0] = getHtmlArea();

@@ -1,4 +1,4 @@
-namespace C1.Web.MiviToBase
+namespace C1.Web.C1WebChartBase
 {
 	using C1.Win.C1Chart.Imaging;
 	using System;
@@ -91,7 +91,7 @@ namespace C1.Web.MiviToBase
 
 		protected override string GetEmptyDesignTimeHtml()
 		{
-			return base.CreatePlaceHolderDesignTimeHtml("MiviTo control");
+			return base.CreatePlaceHolderDesignTimeHtml("C1WebChart control");
 		}
 
 		protected override string GetErrorDesignTimeHtml(Exception e)
