@@ -1,7 +1,7 @@
 -- Beldador ERP: the plainest seed a first run needs (loaded after db/schema.sql).
 set search_path = dbo, public;
 
--- ==== Organisation and the administrator (sign-in issue) ====
+-- ==== Organisation and the administrator ====
 insert into tCompany (CompNO, CompName, Corporation, Tel1) values ('001', '贝尔达多公司', '管理员', '0755-00000000');
 insert into tDepartment (CompID, DeptNO, DeptName) values (1, '001', '总经理室');
 insert into tCompanyEmployee (CompID, DeptID, EmpNO, EmpName, eType) values (1, 1, '0001', '管理员', 0);
@@ -16,7 +16,7 @@ insert into tModel (ModelID, ModelName, PModelID, OrderNums) values
  (21, '质量检验', null, 9), (22, '生产管理', null, 10), (23, '人力资源', null, 11), (24, '内部公文', null, 12),
  (25, '会员卡', null, 13);
 
--- ==== Rights, modules and menus (issue 5) ====
+-- ==== Rights, modules and menus ====
 -- under 系统设置 (11); 11019-11021 and 11027 are the ModelIDs the pages check, the others check none
 insert into tModel (ModelID, ModelName, PModelID, URL, OrderNums) values
  (11501, '模块管理', 11, '../Power/ModelList.aspx', 101),
@@ -26,7 +26,7 @@ insert into tModel (ModelID, ModelName, PModelID, URL, OrderNums) values
  (11019, '权限组授权', 11, '../Power/RightSetRole.aspx', 105),
  (11021, '模块授权', 11, '../Power/RightSetModel.aspx', 106);
 
--- ==== Base data (issue 6) ====
+-- ==== Base data ====
 -- under 系统设置 (11), with the ModelIDs the pages check; ExesType and PayType check 11028 and PowerGroup 11027,
 -- so their menu rows have ids of their own
 insert into tModel (ModelID, ModelName, PModelID, URL, OrderNums) values
@@ -64,7 +64,7 @@ insert into tModel (ModelID, ModelName, PModelID, URL, OrderNums) values
  (11039, '易耗用品规格', 11, '../Config/OfficeSpec.aspx', 239),
  (11005, '计量单位', 11, '../Config/tUnit.aspx', 241);
 
--- ==== Organisation, settings, staff (issue 7) ====
+-- ==== Organisation, settings, staff ====
 -- pages of 系统设置 and 人力资源; the ModelIDs are the ones the pages check (TGlobal.HaveRight), except
 -- the pages that check another module's right (RetailStoreroom: 11020, DataClear: 11032) or none (Back_Database),
 -- which get menu rows of their own
@@ -88,9 +88,9 @@ insert into tBaseData (DataValue, DataType, Enabled) values ('正式工', 17, 1)
 -- the system-user form (TEmpInPut) always stores a birthday and reads it back with DateTime.Parse
 update tEmployee set Birthday = '1980-01-01' where Account = 'admin' and Birthday is null;
 
--- ==== Purchasing (issue 8) ====
+-- ==== Purchasing ====
 -- 13001 purchase bill editor, 13002 returns against a bill, 13003 statistics (the rights the pages check);
--- the other rows are menu entries (13005 is the supplier archive of the customers issue)
+-- the other rows are menu entries (13005, the supplier archive, is inserted with the customer pages below)
 insert into tModel (ModelID, ModelName, PModelID, URL, OrderNums) values
  (13001, '新建采购单（原料）', 13, '../Buy/BillOfBuyEdit.aspx?ProcType=0', 1),
  (13019, '新建采购单（半成品）', 13, '../Buy/BillOfBuyEdit.aspx?ProcType=1', 2),
@@ -110,7 +110,7 @@ insert into tModel (ModelID, ModelName, PModelID, URL, OrderNums) values
 -- bill-number prefixes: purchase bills and supplier returns (TGlobal.C_BillType_Buy)
 insert into tSheetCode (Code, CompID, SheetType, SheetName) values ('CG', 1, 10, '采购单');
 
--- ==== Sales (issue 9) ====
+-- ==== Sales ====
 -- orders (15) and sales (16): the pages and pickers; OrderOfSell checks 15001, BillOfSell 16001,
 -- the customer-return editor 16002, SellWar 16003 (the other rows are menu entries of those pages)
 insert into tModel (ModelID, ModelName, PModelID, URL, OrderNums) values
@@ -131,7 +131,7 @@ insert into tModel (ModelID, ModelName, PModelID, URL, OrderNums) values
 insert into tSheetCode (Code, CompID, SheetType, SheetName) values ('DD', 1, 15, '订货单'), ('XS', 1, 16, '销售单');
 
 
--- ==== Goods and storeroom (issue 10) ====
+-- ==== Goods and storeroom ====
 -- the goods archives (ucGoodsList checks 12001..12008 by goods type and mode) and the storekeeper setting
 insert into tModel (ModelID, ModelName, PModelID, URL, OrderNums) values
  (12001, '产品档案', 12, '../Product/GoodsList.aspx?GoodsType=2', 1),
@@ -146,7 +146,7 @@ insert into tModel (ModelID, ModelName, PModelID, URL, OrderNums) values
 insert into tSheetCode (Code, CompID, SheetType, SheetName) values
  ('RK', 1, 11, '入库单'), ('CK', 1, 12, '出库单'), ('PD', 1, 13, '盘点单'), ('DB', 1, 14, '调拨单');
 
--- ==== Sales statistics (issue 11) ====
+-- ==== Sales statistics ====
 -- the statistics (17001-17006 are the modules the reports check; SellWar, 16003, is a sales page)
 insert into tModel (ModelID, ModelName, PModelID, URL, OrderNums) values
  (16003, '销售预警', 16, '../Count/SellWar.aspx', 9),
@@ -161,7 +161,7 @@ insert into tModel (ModelID, ModelName, PModelID, URL, OrderNums) values
  (17009, '分销客户关系', 17, '../Count/SetCustomerRelation.aspx', 9);
 
 
--- ==== Finance (issue 12) ====
+-- ==== Finance ====
 -- finance pages under 财务管理 (18); the pages check 18001 receivables/receipts, 18002 sales-bill receipts,
 -- 18003 payables/payments, 18004 unpaid purchase bills, 18008 collection reports
 insert into tModel (ModelID, ModelName, PModelID, URL, OrderNums) values
@@ -180,7 +180,7 @@ insert into tModel (ModelID, ModelName, PModelID, URL, OrderNums) values
 -- gathering types (收款/付款方式, tBaseData DataType 6 = TGlobal.C_GathType): receipts and payments need one
 insert into tBaseData (DataValue, DataType, Enabled) values ('现金', 6, 1), ('银行转帐', 6, 1);
 
--- ==== Production planning (issue 13) ====
+-- ==== Production planning ====
 -- sub-modules of 生产管理 (22); the ModelIDs are the ones the pages check (BuyApply* checks 22008)
 insert into tModel (ModelID, ModelName, PModelID, URL, OrderNums) values
  (22001, '生产经营计划', 22, '../Produce/PdMainPlanView.aspx', 1),
@@ -197,7 +197,7 @@ insert into tSheetCode (Code, CompID, SheetType, SheetName) values
  ('GYLX', 1, 25, '生产工艺路线'), ('SCQQ', 1, 26, '生产请求单'), ('PLD', 1, 30, '产品配料单'),
  ('GX', 1, 33, '生产工序定义');
 
--- ==== Production execution (issue 14) ====
+-- ==== Production execution ====
 -- modules of the production pages (rights 22002..22013 as the pages check them; 22101.. are menu entries of pages
 -- without a right check). 22008 is the right of the send-worker editor; the purchase-request list checks it too.
 insert into tModel (ModelID, ModelName, PModelID, URL, OrderNums, Stauts) values
@@ -217,13 +217,13 @@ on conflict (ModelID) do nothing;
 insert into tSheetCode (Code, CompID, SheetType, SheetName) values
  ('LL', 1, 27, '生产领料单'), ('JJ', 1, 28, '生产计件单'), ('BZ', 1, 31, '车间班组'), ('SB', 1, 32, '设备档案');
 
--- ==== Production cost (issue 15) ====
+-- ==== Production cost ====
 insert into tModel (ModelID, ModelName, PModelID, URL, OrderNums) values
  (22007, '生产成本核算', 22, '../Produce/PdCostOfProductView.aspx', 20)
 on conflict (ModelID) do nothing;
 insert into tSheetCode (Code, CompID, SheetType, SheetName) values ('CBHS', 1, 29, '生产成本核算');
 
--- ==== Quality (issue 16) ====
+-- ==== Quality ====
 insert into tModel (ModelID, ModelName, PModelID, URL, OrderNums, Stauts) values
  (21001, '质量检测标准', 21, '../QualityCheck/QualityStandard.aspx', 1, 1),
  (21002, '质量检验报告', 21, '../QualityCheck/QualityRecordView.aspx', 2, 1)
@@ -231,7 +231,7 @@ on conflict (ModelID) do nothing;
 -- document numbers: inspection record 22
 insert into tSheetCode (Code, CompID, SheetType, SheetName) values ('ZJ', 1, 22, '质量检验报告');
 
--- ==== Customers (issue 17) ====
+-- ==== Customers ====
 -- sub-modules of 客户关系 (19) with the ModelIDs the pages check; rights-only rows (row scope) are not shown (Stauts 0)
 insert into tModel (ModelID, ModelName, PModelID, URL, OrderNums, Stauts) values
  (19001, '客户档案', 19, '../Customer/CustomerMeg.aspx', 1, 1),
@@ -242,7 +242,7 @@ insert into tModel (ModelID, ModelName, PModelID, URL, OrderNums, Stauts) values
  (19006, '产品返点率', 19, '../Customer/RateList.aspx', 6, 1),
  (19007, '返点提示', 19, '../Customer/BackPointHint.aspx', 7, 1),
  (19009, '负责的客户', 19, null, 9, 0);
--- rights these pages check that sit under other top modules (their own issues may add them first)
+-- rights these pages check that sit under other top modules
 insert into tModel (ModelID, ModelName, PModelID, URL, OrderNums, Stauts) values
  (13005, '供应商档案', 13, '../Customer/ProviderList.aspx', 5, 1),
  (18009, '期初应收', 18, '../Customer/CustPayPrice.aspx', 9, 1),
@@ -250,7 +250,7 @@ insert into tModel (ModelID, ModelName, PModelID, URL, OrderNums, Stauts) values
  (11003, '员工', 11, null, 3, 0)
 on conflict (ModelID) do nothing;
 
--- ==== Member cards (issue 18) ====
+-- ==== Member cards ====
 -- the member-card pages check no right: their menu entries under 会员卡 (25)
 insert into tModel (ModelID, ModelName, PModelID, URL, OrderNums, Stauts) values
  (25001, '会员卡类别', 25, '../M_membercard/membercardType.aspx', 1, 1),
@@ -258,7 +258,7 @@ insert into tModel (ModelID, ModelName, PModelID, URL, OrderNums, Stauts) values
  (25003, '会员卡交易', 25, '../M_membercard/membertransaction.aspx', 3, 1),
  (25004, '积分增加', 25, '../M_membercard/IntegralIncrease.aspx', 4, 1);
 
--- ==== Internal documents (issue 19) ====
+-- ==== Internal documents ====
 -- the document pages check no right: their menu entries under 内部公文 (24)
 insert into tModel (ModelID, ModelName, PModelID, URL, OrderNums, Stauts) values
  (24001, '撰写公文', 24, '../AdminCenter/SendDoc.aspx', 1, 1),

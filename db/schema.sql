@@ -1675,7 +1675,7 @@ create view vwService as
     from tAfterService S
     inner join tCustomer C on C.CustomerID = S.CustomerID;
 
--- ==== Sign-in, main frame and rights checks (issues 3, 4) ====
+-- ==== Sign-in, main frame and rights checks ====
 -- full names: ancestors first, joined by '-' (TCompany.GetFullName, TDept.GetFullName)
 create or replace function fnGetParentCompanyStr(pCompID int) returns varchar language sql stable as $$
     with recursive up as (
@@ -1712,7 +1712,7 @@ create or replace function sp_GetRoleMenu(pPModelID int, pWorkerNo varchar) retu
     order by m.OrderNums, m.ModelID;
 $$;
 
--- ==== Rights, modules and menus (issue 5) ====
+-- ==== Rights, modules and menus ====
 -- Rights are rows of tRight: ObjType 'W' (a worker, ObjID = EmpID) or 'R' (a rights group, ObjID = tBaseData DataID),
 -- Operator a comma list of Q/A/M/D/C, Range free text.
 
@@ -1811,7 +1811,7 @@ begin
     return 0;
 end $$;
 
--- ==== Base data (issue 6) ====
+-- ==== Base data ====
 -- Config_tUnit: a unit's conversions to other units (the global ones, GoodID null), e.g. "1箱=12个 1箱=2打"
 create or replace function fnUnitConversion(pUnitID int) returns varchar language sql stable as $$
     select coalesce(string_agg('1' || u.UnitName || '=' || trim_scale(c.Nums)::text || v.UnitName, ' ' order by c.ConvID), '')::varchar
@@ -1821,7 +1821,7 @@ create or replace function fnUnitConversion(pUnitID int) returns varchar languag
     where c.UnitID = pUnitID and c.GoodID is null;
 $$;
 
--- ==== Organisation, settings, staff (issue 7) ====
+-- ==== Organisation, settings, staff ====
 -- fnGetAreaClassStr(id,0,0): the area and all the areas under it, as a comma list of AreaIDs (the area itself first)
 -- that callers splice into "AreaID in (...)" (TCustomer, TSellPay.ReportList, the sales and purchase pickers).
 -- The two other arguments are passed as 0 by every caller and change nothing.
@@ -1887,7 +1887,7 @@ begin
     return 0;
 end $$;
 
--- ==== Purchasing (issue 8) ====
+-- ==== Purchasing ====
 -- next sequence number of a purchase bill / supplier return (used inside the INSERT and, padded, in the bill number)
 create or replace function fnGetNewBillOfBuyNo() returns int language sql volatile as $$
     select coalesce(max(SequenceNum), 0) + 1 from tBillOfBuy;
@@ -1974,7 +1974,7 @@ begin
     order by max(b.CustomerName);
 end $$;
 
--- ==== Sales (issue 9) ====
+-- ==== Sales ====
 -- new bill numbers: the next SequenceNum of the table (used inside the INSERT and, padded, in the bill number)
 create or replace function fnGetNewBillOfSellNo() returns int language sql volatile as $$
     select coalesce(max(SequenceNum), 0) + 1 from tBillOfSell;
@@ -1997,7 +1997,7 @@ create or replace function fnGeClassName(pClassID int) returns varchar language 
     select DataValue from tBaseDataTree where DataID = pClassID;
 $$;
 
--- ==== Goods and storeroom (issue 10) ====
+-- ==== Goods and storeroom ====
 -- stock of a goods in a storehouse (0 when it has none there)
 create or replace function fnGetGoodsStoreNums(pGoodsID int, pStoreHouseID int) returns numeric language sql stable as $$
     select coalesce((select CurStoreNums from tProductStoreNums where GoodsID = pGoodsID and StoreHouseID = pStoreHouseID), 0);
@@ -2075,7 +2075,7 @@ begin
     return 0;
 end $$;
 
--- ==== Sales statistics (issue 11) ====
+-- ==== Sales statistics ====
 -- The sales statistics count approved sales bills (Status=1) by their SellDate, net of what was returned:
 -- a line counts Nums-CancelNums and FactMoney-CancelMoney (returns against the bill), and the lines of
 -- approved customer returns (tSellBack Status=1, by SellBackDate) count negatively. A return carries no
@@ -2211,8 +2211,8 @@ end;
 $$;
 
 
--- ==== Finance (issue 12) ====
--- ==== Production planning (issue 13) ====
+-- ==== Finance ====
+-- ==== Production planning ====
 -- Parameter names are the callers' (@sID -> sid); inside a body they are qualified with the function's
 -- name where a column has the same name.
 
@@ -2346,7 +2346,7 @@ create or replace function sp_AddCrafRoute(sid varchar, crafid int) returns void
 $$;
 
 
--- ==== Production execution (issue 14) ====
+-- ==== Production execution ====
 -- ids of a comma list ('3,5,8') as integers; blanks and non-numbers are skipped
 create or replace function produce_id_list(pIDs varchar) returns setof int language sql immutable as $$
     select trim(x)::int from unnest(string_to_array(coalesce(pIDs, ''), ',')) x where trim(x) ~ '^[0-9]+$';
@@ -2481,7 +2481,7 @@ create or replace function sp_CalcWage(SheetID int) returns void language sql as
     where s.SheetID = sp_CalcWage.SheetID;
 $$;
 
--- ==== Production cost (issue 15) ====
+-- ==== Production cost ====
 -- The material issued for a batch (pNo): the lines of the approved get-material sheets (tGetMaterial.Status 1),
 -- each worth its quantity x price, of a kind: 1 raw and semi-finished (normal issue, GoodsType < 2), 2 parts
 -- (normal issue, GoodsType 3), 3 raw over-issued (TakeoutType 1).
@@ -2532,7 +2532,7 @@ returns table ("货品编号" varchar, "货品名称" varchar, "型号" varchar,
 $$;
 
 
--- ==== Quality (issue 16) ====
+-- ==== Quality ====
 -- TQualityCheckRecordDetail.AddDetail: the chosen check standards become the items of the inspection record
 create or replace function sp_AddQCRecord(sID varchar, RecordID int) returns void language sql as $$
     insert into tProductQCRecDetail (RecordID, ProjectID, QCProject, QCStandard)
@@ -2540,8 +2540,8 @@ create or replace function sp_AddQCRecord(sID varchar, RecordID int) returns voi
     from tQuantityCheckstandard s where s.ProjectID in (select produce_id_list(sID)) order by s.ProjectID;
 $$;
 
--- ==== Customers (issue 17) ====
--- ==== Member cards (issue 18) ====
+-- ==== Customers ====
+-- ==== Member cards ====
 
--- ==== Internal documents (issue 19) ====
+-- ==== Internal documents ====
 

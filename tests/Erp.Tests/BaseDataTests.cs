@@ -6,7 +6,7 @@ namespace Erp.Tests;
 [CollectionDefinition("BaseData")]
 public class BaseDataCollection { }
 
-/// <summary>Base data (issue 6): flat dictionaries, models and specs per category, category trees, units.</summary>
+/// <summary>Base data: flat dictionaries, models and specs per category, category trees, units.</summary>
 [Collection("BaseData")]
 public class BaseDataTests
 {

@@ -3,7 +3,7 @@ using Xunit;
 
 namespace Erp.Tests;
 
-/// <summary>Production cost: the cost sheet of a batch, its drill-down, and the cost chart (issue 15).</summary>
+/// <summary>Production cost: the cost sheet of a batch, its drill-down, and the cost chart.</summary>
 public class CostTests
 {
     static readonly string U = (DateTime.Now.Ticks % 100000000).ToString();

@@ -3,7 +3,7 @@ using Xunit;
 
 namespace Erp.Tests;
 
-/// <summary>Customer relations (issue 17): register, file tabs, pickers, service log, contracts, fees, quotas, rebates, SMS.</summary>
+/// <summary>Customer relations: register, file tabs, pickers, service log, contracts, fees, quotas, rebates, SMS.</summary>
 public class CustomerTests
 {
     static int NewCustomer(string name, int type = 1) =>

@@ -3,7 +3,7 @@ using Xunit;
 
 namespace Erp.Tests;
 
-/// <summary>Internal documents (issue 19): compose and send, my documents, inbox and signing, replies.</summary>
+/// <summary>Internal documents: compose and send, my documents, inbox and signing, replies.</summary>
 public class DocumentTests
 {
     static int NewEmployee(string name) =>

@@ -3,7 +3,7 @@ using Xunit;
 
 namespace Erp.Tests;
 
-/// <summary>Production execution (issue 14): send-worker sheets, material issue, workshop calendar, piece work,
+/// <summary>Production execution: send-worker sheets, material issue, workshop calendar, piece work,
 /// quotas, equipment, workshops and teams.</summary>
 public class ExecutionTests
 {

@@ -2,7 +2,7 @@ using Xunit;
 
 namespace Erp.Tests;
 
-/// <summary>Finance (issue 12): receivables and payables with their settlements, supplier payments and customer
+/// <summary>Finance: receivables and payables with their settlements, supplier payments and customer
 /// receipts with their approval, collection reports, invoices and expense bills.</summary>
 public class FinanceTests
 {

@@ -2,7 +2,7 @@ using Xunit;
 
 namespace Erp.Tests;
 
-/// <summary>Issue 10: the product picker, the goods archive, the storeroom utilities and the stock bill prints.</summary>
+/// <summary>Goods and storeroom: the product picker, the goods archive, the storeroom utilities and the stock bill prints.</summary>
 public class GoodsTests
 {
     [Fact]

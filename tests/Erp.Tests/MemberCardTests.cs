@@ -3,7 +3,7 @@ using Xunit;
 
 namespace Erp.Tests;
 
-/// <summary>Member cards (issue 18): card types, cards, card transactions, points pages.</summary>
+/// <summary>Member cards: card types, cards, card transactions, points pages.</summary>
 public class MemberCardTests
 {
     static int NewCardType(string remark, decimal discount) =>

@@ -6,7 +6,7 @@ using Xunit;
 
 namespace Erp.Tests;
 
-/// <summary>Helpers of the organisation tests (issue 7).</summary>
+/// <summary>Helpers of the organisation tests.</summary>
 static class Org
 {
     static int n;

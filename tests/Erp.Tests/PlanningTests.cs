@@ -4,7 +4,7 @@ using Xunit;
 namespace Erp.Tests;
 
 /// <summary>Production planning: master plans, production requests and their release, work steps, craft routes,
-/// bills of material, purchase requests (issue 13).</summary>
+/// bills of material, purchase requests.</summary>
 public class PlanningTests
 {
     // unique per run, so that a kept stack can run the tests again

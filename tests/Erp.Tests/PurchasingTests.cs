@@ -42,7 +42,7 @@ static class Trade
     public static string Alerts(Page p) => string.Join("|", Regex.Matches(p.Html, @"alert\('([^']*)'\);</script>").Select(m => m.Groups[1].Value));
 }
 
-/// <summary>Issue 8: purchase bills, returns against a bill and by supplier, pickers, statistics, line history, prices, prints.</summary>
+/// <summary>Purchasing: purchase bills, returns against a bill and by supplier, pickers, statistics, line history, prices, prints.</summary>
 public class PurchasingTests
 {
     /// <summary>Enters a purchase bill of a supplier with lines (goods, quantity, price, discount %) and clicks save or approve.</summary>

@@ -3,7 +3,7 @@ using Xunit;
 
 namespace Erp.Tests;
 
-/// <summary>Quality checks (issue 16): inspection standards per goods category and inspection records.</summary>
+/// <summary>Quality checks: inspection standards per goods category and inspection records.</summary>
 public class QualityTests
 {
     static readonly string Run = Guid.NewGuid().ToString("N").Substring(0, 6);

@@ -3,7 +3,7 @@ using Xunit;
 
 namespace Erp.Tests;
 
-/// <summary>Rights, modules and menus (issue 5): the module registry, menu shortcuts, rights groups, assigning rights
+/// <summary>Rights, modules and menus: the module registry, menu shortcuts, rights groups, assigning rights
 /// and their enforcement. Shares a collection with the base-data tests: both add tBaseData rows and the group editor
 /// takes the new group's id as max(DataID).</summary>
 [Collection("BaseData")]

@@ -5,7 +5,7 @@ using static Erp.Tests.SalesTests;
 
 namespace Erp.Tests;
 
-/// <summary>Sales statistics and their prints (issue 11). Each test counts bills of its own year, so
+/// <summary>Sales statistics and their prints. Each test counts bills of its own year, so
 /// that bills other tests make on other dates stay out of its period.</summary>
 public class SalesStatsTests
 {

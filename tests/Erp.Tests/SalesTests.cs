@@ -3,7 +3,7 @@ using Xunit;
 
 namespace Erp.Tests;
 
-/// <summary>Sales (issue 9): orders, sales bills, customer returns, their pickers and prints.</summary>
+/// <summary>Sales: orders, sales bills, customer returns, their pickers and prints.</summary>
 public class SalesTests
 {
     // Prerequisites of other modules (customers, goods, stock), named uniquely per test.
