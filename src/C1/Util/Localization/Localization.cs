@@ -4,9 +4,9 @@ namespace C1.Util.Localization
 	/// Text lookup of the chart control's messages. The project ships no translated resources,
 	/// so a message is shown as it is written.
 	/// </summary>
-	internal static class T
+	internal static class Strings
 	{
-		internal static string ld(string text)
+		internal static string Localize(string text)
 		{
 			return text;
 		}

@@ -26,7 +26,7 @@ namespace C1.Web.C1WebChart
 			_chart = chart;
 			MapAreaCollection areas = new MapAreaCollection();
 			areas._owner = this;
-			bb = areas;
+			mapAreas = areas;
 			inner = new baseInnerChart(
 				new baseChartRect(() => chart.Header.Visible && chart.Header.Text.Length > 0, () => chart.Header.Text, () => Sized.Header.Location, () => Sized.Header.Size),
 				new baseChartRect(() => chart.Footer.Visible && chart.Footer.Text.Length > 0, () => chart.Footer.Text, () => Sized.Footer.Location, () => Sized.Footer.Size),
@@ -78,7 +78,7 @@ namespace C1.Web.C1WebChart
 		/// <summary>The image map areas (links and tooltips on parts of the chart).</summary>
 		public MapAreaCollection MapAreas
 		{
-			get { return (MapAreaCollection)bb; }
+			get { return (MapAreaCollection)mapAreas; }
 		}
 
 		protected override byte[] RenderImage(Size size)

@@ -14,7 +14,7 @@ namespace C1.Web.C1WebChart
 		/// <summary>One rectangle per visible chart label.</summary>
 		protected override string[] getLabelHtmlAreas()
 		{
-			C1.Win.C1Chart.C1Chart chart = (C1.Win.C1Chart.C1Chart)OwnerChart.A1;
+			C1.Win.C1Chart.C1Chart chart = (C1.Win.C1Chart.C1Chart)OwnerChart.Chart;
 			if (chart == null) return null;
 			List<string> areas = new List<string>();
 			foreach (C1.Win.C1Chart.Label label in chart.ChartLabels.LabelsCollection)
@@ -26,7 +26,7 @@ namespace C1.Web.C1WebChart
 				cachedRect = rect;
 				shapeKind = C1.Web.C1WebChartBase.ChartAreaKind.baseRectangle;
 				string html = getHtmlArea();
-				if (!C1.Web.C1WebChartBase.AreaMath.ea(html))
+				if (!C1.Web.C1WebChartBase.AreaMath.IsEmpty(html))
 					areas.Add(html);
 			}
 			return areas.ToArray();
@@ -76,7 +76,7 @@ namespace C1.Web.C1WebChart
 		/// <summary>The pixel row of the value 0 (or of the nearest end of the axis).</summary>
 		private int BaseLine(C1.Win.C1Chart.ChartGroup group, DataPoint near)
 		{
-			C1.Win.C1Chart.C1Chart chart = (C1.Win.C1Chart.C1Chart)OwnerChart.A1;
+			C1.Win.C1Chart.C1Chart chart = (C1.Win.C1Chart.C1Chart)OwnerChart.Chart;
 			C1.Win.C1Chart.Axis axisY = group == chart.ChartGroups.Group1 ? chart.ChartArea.AxisY2 : chart.ChartArea.AxisY;
 			double dataX = 0;
 			double dataY = 0;
@@ -111,7 +111,7 @@ namespace C1.Web.C1WebChart
 					shapeKind = C1.Web.C1WebChartBase.ChartAreaKind.baseRegion;
 					coordValues = coords;
 					string html = getHtmlArea();
-					if (!C1.Web.C1WebChartBase.AreaMath.ea(html))
+					if (!C1.Web.C1WebChartBase.AreaMath.IsEmpty(html))
 						areas[index] = html;
 					index++;
 				}

@@ -87,7 +87,7 @@ namespace C1.Web.C1WebChart
         {
             get
             {
-                C1.Win.C1Chart.C1Chart chart = (C1.Win.C1Chart.C1Chart)OwnerChart.A1;
+                C1.Win.C1Chart.C1Chart chart = (C1.Win.C1Chart.C1Chart)OwnerChart.Chart;
                 if (chart != null)
                 {
                     C1.Win.C1Chart.Chart2DTypeEnum type = chart.ChartGroups.Group0.ChartType;
@@ -185,7 +185,7 @@ namespace C1.Web.C1WebChart
 
 		private void AppendCircularScripts()
 		{
-			C1.Win.C1Chart.C1Chart chart = (C1.Win.C1Chart.C1Chart)OwnerChart.A1;
+			C1.Win.C1Chart.C1Chart chart = (C1.Win.C1Chart.C1Chart)OwnerChart.Chart;
 			C1.Win.C1Chart.ChartGroup group = chart.ChartGroups.Group0;
 			C1.Win.C1Chart.Area area = null;
 			C1.Win.C1Chart.Axis axisX = null;
@@ -297,7 +297,7 @@ namespace C1.Web.C1WebChart
 
 		private void AppendLinearScripts()
 		{
-			C1.Win.C1Chart.C1Chart chart = (C1.Win.C1Chart.C1Chart)OwnerChart.A1;
+			C1.Win.C1Chart.C1Chart chart = (C1.Win.C1Chart.C1Chart)OwnerChart.Chart;
 			C1.Win.C1Chart.ChartGroup group = chart.ChartGroups.Group0;
 			C1.Win.C1Chart.Area area = null;
 			C1.Win.C1Chart.Axis axisX = null;
@@ -335,7 +335,7 @@ namespace C1.Web.C1WebChart
 
         private Rectangle GetPlotAreaRect()
         {
-            C1.Win.C1Chart.C1Chart chart = (C1.Win.C1Chart.C1Chart)OwnerChart.A1;
+            C1.Win.C1Chart.C1Chart chart = (C1.Win.C1Chart.C1Chart)OwnerChart.Chart;
             if (chart != null)
             {
                 C1.Win.C1Chart.PlotArea plotArea = chart.ChartArea.PlotArea;
@@ -363,7 +363,7 @@ namespace C1.Web.C1WebChart
 
         private Rectangle GetAxisAreaRect()
         {
-            C1.Win.C1Chart.C1Chart chart = (C1.Win.C1Chart.C1Chart)OwnerChart.A1;
+            C1.Win.C1Chart.C1Chart chart = (C1.Win.C1Chart.C1Chart)OwnerChart.Chart;
             if (chart != null)
             {
                 Rectangle rect = Rectangle.Empty;
@@ -439,7 +439,7 @@ namespace C1.Web.C1WebChart
 			string[] areas = null;
 			string[] frameAreas = null;
 			int i;
-			C1.Win.C1Chart.C1Chart chart = (C1.Win.C1Chart.C1Chart)OwnerChart.A1;
+			C1.Win.C1Chart.C1Chart chart = (C1.Win.C1Chart.C1Chart)OwnerChart.Chart;
             if (chart != null)
             {
                 int count = 0;
@@ -514,7 +514,7 @@ namespace C1.Web.C1WebChart
 		protected override string[] getLegendItemHtmlAreas()
         {
 			string[] areas = null;
-			C1.Win.C1Chart.C1Chart chart = (C1.Win.C1Chart.C1Chart)OwnerChart.A1;
+			C1.Win.C1Chart.C1Chart chart = (C1.Win.C1Chart.C1Chart)OwnerChart.Chart;
 			if (chart != null && chart.Legend.Visible)
 			{
 				int count = 0;
@@ -542,7 +542,7 @@ namespace C1.Web.C1WebChart
 							Keywords["#ISERIES"] = seriesIndex;
 							cachedRect = chart.Legend.RectFromSeries(groupIndex, seriesIndex);
 							string html = getHtmlArea();
-							if (!C1.Web.C1WebChartBase.AreaMath.ea(html))
+							if (!C1.Web.C1WebChartBase.AreaMath.IsEmpty(html))
 								areas[index] = html;
 							index++;
 						}
@@ -651,7 +651,7 @@ namespace C1.Web.C1WebChart
 							shapeKind = C1.Web.C1WebChartBase.ChartAreaKind.baseRectangle;
 							SetPointKeywords(seriesList[seriesIndex], pointIndex);
 							string html = getHtmlArea();
-							if (!C1.Web.C1WebChartBase.AreaMath.ea(html))
+							if (!C1.Web.C1WebChartBase.AreaMath.IsEmpty(html))
                                 areas[index] = html;
 						}
 						index++;
@@ -702,12 +702,12 @@ namespace C1.Web.C1WebChart
 						int[] coords = (int[])Array.CreateInstance(typeof(int), poly.Length * 2);
 						for (int k = 0; k < poly.Length; k++)
 						{
-							coords[2 * k] = C1.Web.C1WebChartBase.AreaMath.ef(poly[k].X);
-							coords[2 * k + 1] = C1.Web.C1WebChartBase.AreaMath.ef(poly[k].Y);
+							coords[2 * k] = C1.Web.C1WebChartBase.AreaMath.Round(poly[k].X);
+							coords[2 * k + 1] = C1.Web.C1WebChartBase.AreaMath.Round(poly[k].Y);
 						}
 						coordValues = coords;
 						string html = getHtmlArea();
-						if (!C1.Web.C1WebChartBase.AreaMath.ea(html))
+						if (!C1.Web.C1WebChartBase.AreaMath.IsEmpty(html))
                             areas[index] = html;
 						index++;
 					}
@@ -723,8 +723,8 @@ namespace C1.Web.C1WebChart
 
 		private string[] GetFrameAreas()
 		{
-			MapAreaCollection mapAreas = (MapAreaCollection)OwnerChart.bb;
-			C1.Win.C1Chart.C1Chart chart = (C1.Win.C1Chart.C1Chart)OwnerChart.A1;
+			MapAreaCollection mapAreas = (MapAreaCollection)OwnerChart.mapAreas;
+			C1.Win.C1Chart.C1Chart chart = (C1.Win.C1Chart.C1Chart)OwnerChart.Chart;
 			C1.Win.C1Chart.PlotArea plotArea = chart.ChartArea.PlotArea;
 			MapArea chartAreaMap = (MapArea)mapAreas.getByString("ChartArea");
 			if (chartAreaMap == null)
@@ -768,7 +768,7 @@ namespace C1.Web.C1WebChart
 
 		private int AddFilledRadarAreas(string[] areas, int index, C1.Win.C1Chart.ChartGroup group)
 		{
-			C1.Win.C1Chart.C1Chart chart = (C1.Win.C1Chart.C1Chart)OwnerChart.A1;
+			C1.Win.C1Chart.C1Chart chart = (C1.Win.C1Chart.C1Chart)OwnerChart.Chart;
 			C1.Win.C1Chart.ChartDataSeriesCollection seriesList = group.ChartData.SeriesList;
 			ClearPointKeywords();
 			for (int seriesIndex = 0; seriesIndex < seriesList.Count; seriesIndex++)
@@ -794,7 +794,7 @@ namespace C1.Web.C1WebChart
 								shapeKind = C1.Web.C1WebChartBase.ChartAreaKind.baseRegion;
 								coordValues = coords;
 								string html = getHtmlArea();
-								if (!C1.Web.C1WebChartBase.AreaMath.ea(html))
+								if (!C1.Web.C1WebChartBase.AreaMath.IsEmpty(html))
 									areas[index] = html;
 							}
 							catch { }
@@ -809,7 +809,7 @@ namespace C1.Web.C1WebChart
 		private int AddPieAreas(string[] areas, int index, C1.Win.C1Chart.ChartGroup group)
 		{
 			C1.Win.C1Chart.ChartDataSeriesCollection seriesList = group.ChartData.SeriesList;
-			C1.Win.C1Chart.C1Chart chart = (C1.Win.C1Chart.C1Chart)OwnerChart.A1;
+			C1.Win.C1Chart.C1Chart chart = (C1.Win.C1Chart.C1Chart)OwnerChart.Chart;
 			C1.Win.C1Chart.View3D view = chart.ChartArea.PlotArea.View3D;
 			for (int seriesIndex = seriesList.Count - 1; seriesIndex >= 0; seriesIndex--)
 			{
@@ -826,18 +826,18 @@ namespace C1.Web.C1WebChart
 						if (!rect.IsEmpty && group.DataIndexToCoord(seriesIndex, pointIndex, ref centerX, ref centerY))
 						{
 							SetPointKeywords(seriesList[seriesIndex], pointIndex);
-							int radius = C1.Web.C1WebChartBase.AreaMath.eg(Math.Sqrt((rect.X - centerX) * (rect.X - centerX) + (rect.Y - centerY) * (rect.Y - centerY)));
+							int radius = C1.Web.C1WebChartBase.AreaMath.Round(Math.Sqrt((rect.X - centerX) * (rect.X - centerX) + (rect.Y - centerY) * (rect.Y - centerY)));
 							int flatRadius = radius;
 							if (view.Depth != 0 && group.Use3D)
 							{
-								double stretch = Math.Abs(1d / Math.Sin(view.Elevation * C1.Web.C1WebChartBase.AreaMath.du));
+								double stretch = Math.Abs(1d / Math.Sin(view.Elevation * C1.Web.C1WebChartBase.AreaMath.DegreesToRadians));
 								double dx = rect.X - centerX;
 								double dy = rect.Y - centerY;
 								double length = Math.Sqrt(dx * dx + stretch * stretch * dy * dy);
-								flatRadius = C1.Web.C1WebChartBase.AreaMath.eg(length / stretch);
-								radius = C1.Web.C1WebChartBase.AreaMath.eg(length);
+								flatRadius = C1.Web.C1WebChartBase.AreaMath.Round(length / stretch);
+								radius = C1.Web.C1WebChartBase.AreaMath.Round(length);
 							}
-							Point[] points = C1.Web.C1WebChartBase.AreaMath.ec(rect.Location, rect.Width, rect.Height, radius, flatRadius);
+							Point[] points = C1.Web.C1WebChartBase.AreaMath.PieSlice(rect.Location, rect.Width, rect.Height, radius, flatRadius);
 							int pointCount = points.Length;
 							int[] coords = (int[])Array.CreateInstance(typeof(int), pointCount * 2);
 							for (int k = 0; k < pointCount; k++)
@@ -848,7 +848,7 @@ namespace C1.Web.C1WebChart
 							shapeKind = C1.Web.C1WebChartBase.ChartAreaKind.baseRegion;
 							coordValues = coords;
 							string html = getHtmlArea();
-							if (!C1.Web.C1WebChartBase.AreaMath.ea(html))
+							if (!C1.Web.C1WebChartBase.AreaMath.IsEmpty(html))
                                 areas[index] = html;
 						}
 						index++;
@@ -860,7 +860,7 @@ namespace C1.Web.C1WebChart
 
 		internal override string[] GetHtmlAreas()
 		{
-			C1.Win.C1Chart.C1Chart chart = (C1.Win.C1Chart.C1Chart)OwnerChart.A1;
+			C1.Win.C1Chart.C1Chart chart = (C1.Win.C1Chart.C1Chart)OwnerChart.Chart;
             switch (Name)
             {
                 case "AxisX":
@@ -891,7 +891,7 @@ namespace C1.Web.C1WebChart
                         customFlag = true;
                         for (int sector = 0; sector < 8; sector++)
                         {
-                            Point[] points = C1.Web.C1WebChartBase.AreaMath.eh(center, plotRadius, axisRadius, 15, sector);
+                            Point[] points = C1.Web.C1WebChartBase.AreaMath.RingSector(center, plotRadius, axisRadius, 15, sector);
                             int[] coords = (int[])Array.CreateInstance(typeof(int), points.Length * 2);
                             for (int k = 0; k < points.Length; k++)
                             {

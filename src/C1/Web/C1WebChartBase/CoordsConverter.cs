@@ -51,7 +51,7 @@ namespace C1.Web.C1WebChartBase
 			}
 			catch
 			{
-				throw new FormatException(C1.Util.Localization.T.ld("Invalid string format."));
+				throw new FormatException(C1.Util.Localization.Strings.Localize("Invalid string format."));
 			}
 		}
 

@@ -50,7 +50,7 @@ namespace C1.Web.C1WebChartBase
 				}
 				catch
 				{
-					throw new FormatException(C1.Util.Localization.T.ld("Bad format of keyword(s)") + ": " + text);
+					throw new FormatException(C1.Util.Localization.Strings.Localize("Bad format of keyword(s)") + ": " + text);
 				}
 			}
 			return s;

@@ -145,7 +145,7 @@ namespace C1.Web.C1WebChartBase
 				{
 					if(chart != null && !chart.serializers.AddName(value))
 					{
-						throw new ArgumentException(C1.Util.Localization.T.ld("MapArea names must be unique."));
+						throw new ArgumentException(C1.Util.Localization.Strings.Localize("MapArea names must be unique."));
 					}
 					this.areaName = value;
 				}

@@ -96,7 +96,7 @@ namespace C1.Web.C1WebChartBase
 
 		protected override string GetErrorDesignTimeHtml(Exception e)
 		{
-			return base.CreatePlaceHolderDesignTimeHtml(C1.Util.Localization.T.ld("There was an error rendering the control.<br>Check to make sure all properties are valid."));
+			return base.CreatePlaceHolderDesignTimeHtml(C1.Util.Localization.Strings.Localize("There was an error rendering the control.<br>Check to make sure all properties are valid."));
 		}
 
 
@@ -120,7 +120,7 @@ namespace C1.Web.C1WebChartBase
 			dlog.Filter = Filter;
 			dlog.FilterIndex = 1;
 			dlog.RestoreDirectory = true;
-			dlog.Title = C1.Util.Localization.T.ld("Load chart description from file");
+			dlog.Title = C1.Util.Localization.Strings.Localize("Load chart description from file");
 			if (dlog.ShowDialog() == DialogResult.OK)
 			{
 				// load the file
@@ -143,7 +143,7 @@ namespace C1.Web.C1WebChartBase
 			dlog.Filter = Filter;
 			dlog.FilterIndex = 1;
 			dlog.RestoreDirectory = true;
-			dlog.Title = C1.Util.Localization.T.ld("Save chart description to file");
+			dlog.Title = C1.Util.Localization.Strings.Localize("Save chart description to file");
 			if (dlog.ShowDialog() == DialogResult.OK)
 			{
 				saveToFile(dlog.FileName);
@@ -153,8 +153,8 @@ namespace C1.Web.C1WebChartBase
 		private bool CheckWithUser()
 		{
 			// ask user
-			var r = MessageBox.Show(C1.Util.Localization.T.ld("Current data will be lost. Continue?"), 
-				C1.Util.Localization.T.ld("Warning"), 
+			var r = MessageBox.Show(C1.Util.Localization.Strings.Localize("Current data will be lost. Continue?"), 
+				C1.Util.Localization.Strings.Localize("Warning"), 
 				MessageBoxButtons.YesNo, 
 				MessageBoxIcon.Warning) == DialogResult.Yes;
 			return r;
@@ -279,15 +279,15 @@ namespace C1.Web.C1WebChartBase
 
 			// Create the list of verbs (right-click menu)
 			string pname = ((System.Reflection.AssemblyProductAttribute)System.Attribute.GetCustomAttribute(System.Reflection.Assembly.GetAssembly(typeof(baseWebChart)), typeof(System.Reflection.AssemblyProductAttribute))).Product;
-			Verbs.Add(new DesignerVerb(String.Format(C1.Util.Localization.T.ld("About {0}..."), pname), new EventHandler(doAbout)));
-			Verbs.Add(new DesignerVerb(C1.Util.Localization.T.ld("Chart Wizard... "), new EventHandler(doWizard)));
-			Verbs.Add(new DesignerVerb(C1.Util.Localization.T.ld("Load Chart... "), new EventHandler(doLoad)));
-			Verbs.Add(new DesignerVerb(C1.Util.Localization.T.ld("Save Chart... "), new EventHandler(doSave)));
-			Verbs.Add(new DesignerVerb(C1.Util.Localization.T.ld("Chart Properties... "), new EventHandler(doPropPages)));
-			Verbs.Add(new DesignerVerb(C1.Util.Localization.T.ld("HttpHandler string to clipboard"), new EventHandler(doHttpHandlerStringToClipboard)));
-			Verbs.Add(new DesignerVerb(C1.Util.Localization.T.ld("HttpHandler string to clipboard (tagged)"), new EventHandler(doHttpHandlerStringToClipboardWithTags)));
-			Verbs.Add(new DesignerVerb(C1.Util.Localization.T.ld("Reset Chart..."), new EventHandler(doReset)));
-			Verbs.Add(new DesignerVerb(C1.Util.Localization.T.ld("Reset To Default Chart..."), new EventHandler(doResetToDefault)));
+			Verbs.Add(new DesignerVerb(String.Format(C1.Util.Localization.Strings.Localize("About {0}..."), pname), new EventHandler(doAbout)));
+			Verbs.Add(new DesignerVerb(C1.Util.Localization.Strings.Localize("Chart Wizard... "), new EventHandler(doWizard)));
+			Verbs.Add(new DesignerVerb(C1.Util.Localization.Strings.Localize("Load Chart... "), new EventHandler(doLoad)));
+			Verbs.Add(new DesignerVerb(C1.Util.Localization.Strings.Localize("Save Chart... "), new EventHandler(doSave)));
+			Verbs.Add(new DesignerVerb(C1.Util.Localization.Strings.Localize("Chart Properties... "), new EventHandler(doPropPages)));
+			Verbs.Add(new DesignerVerb(C1.Util.Localization.Strings.Localize("HttpHandler string to clipboard"), new EventHandler(doHttpHandlerStringToClipboard)));
+			Verbs.Add(new DesignerVerb(C1.Util.Localization.Strings.Localize("HttpHandler string to clipboard (tagged)"), new EventHandler(doHttpHandlerStringToClipboardWithTags)));
+			Verbs.Add(new DesignerVerb(C1.Util.Localization.Strings.Localize("Reset Chart..."), new EventHandler(doReset)));
+			Verbs.Add(new DesignerVerb(C1.Util.Localization.Strings.Localize("Reset To Default Chart..."), new EventHandler(doResetToDefault)));
 
 			// get a reference to the control
 			webchart = null;

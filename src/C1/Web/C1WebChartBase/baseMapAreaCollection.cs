@@ -46,7 +46,7 @@ namespace C1.Web.C1WebChartBase
 				area.Name = name;
 			}
 			if (find(name) != null)
-				throw new ArgumentException(C1.Util.Localization.T.ld("MapArea names must be unique."));
+				throw new ArgumentException(C1.Util.Localization.Strings.Localize("MapArea names must be unique."));
 			if (_owner != null) _owner.serializers.AddName(name);
 			area.OwnerChart = _owner;
 		}

@@ -40,7 +40,7 @@ namespace C1.Web.C1WebChartBase
 		internal static readonly Size DefaultSize = new Size(600, 400);
 
 		internal object _chart;
-		internal baseMapAreaCollection bb;
+		internal baseMapAreaCollection mapAreas;
 		internal readonly baseSerializers serializers = new baseSerializers();
 		private string mapHtml = string.Empty;
 
@@ -49,7 +49,7 @@ namespace C1.Web.C1WebChartBase
 		}
 
 		/// <summary>The inner chart (the engine's chart object).</summary>
-		internal object A1
+		internal object Chart
 		{
 			get { return _chart; }
 		}
@@ -102,13 +102,13 @@ namespace C1.Web.C1WebChartBase
 				ImageUrl = HandlerUrl + CacheParam.CacheQueryParam(key);
 			}
 
-			mapHtml = bb != null ? bb.GetHTMLMap(string.Empty) : string.Empty;
+			mapHtml = mapAreas != null ? mapAreas.GetHTMLMap(string.Empty) : string.Empty;
 		}
 
 		protected override void AddAttributesToRender(HtmlTextWriter writer)
 		{
 			base.AddAttributesToRender(writer);
-			if (mapHtml.Length > 0) writer.AddAttribute("usemap", "#" + bb.MapName(string.Empty));
+			if (mapHtml.Length > 0) writer.AddAttribute("usemap", "#" + mapAreas.MapName(string.Empty));
 		}
 
 		protected override void Render(HtmlTextWriter writer)

@@ -13,7 +13,7 @@ namespace C1.Web.C1WebChart.Designer
 	public class C1WebChartDesigner : C1.Web.C1WebChartBase.baseChartDesigner
 	{
 		protected override string Filter {
-  			get { return C1.Util.Localization.T.ld("Chart2D xml files(*.chart2dxml)|*.chart2dxml|All files (*.*)|*.*"); }
+  			get { return C1.Util.Localization.Strings.Localize("Chart2D xml files(*.chart2dxml)|*.chart2dxml|All files (*.*)|*.*"); }
 		}
 
         private C1WebChart chart = null;
@@ -28,7 +28,7 @@ namespace C1.Web.C1WebChart.Designer
             if (chart != null)
             {
                 chart.AssignUpdateChartDelegate();
-                chart.A1.ChartChanged += new System.EventHandler(this.ChartChanged);
+                chart.Chart.ChartChanged += new System.EventHandler(this.ChartChanged);
                 chart.UpdateChart();
             }
         }
