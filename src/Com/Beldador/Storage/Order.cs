@@ -215,18 +215,18 @@ namespace Com.Beldador.Storage
                     {
                         string ProType;
                         string IDNum = DS.Tables["tmpProList"].Rows[i][0].ToString();
-                        string UnitID = DS.Tables["tmpProList"].Rows[i][1].ToString();
-                        string UnitName = DS.Tables["tmpProList"].Rows[i][2].ToString();
-                        string ModuleName = DS.Tables["tmpProList"].Rows[i][3].ToString();
-                        string Model = DS.Tables["tmpProList"].Rows[i][4].ToString();
-                        string Factory = DS.Tables["tmpProList"].Rows[i][6].ToString();
-                        string Color = DS.Tables["tmpProList"].Rows[i][5].ToString();
+                        string GoodsName = DS.Tables["tmpProList"].Rows[i][1].ToString();
+                        string Model = DS.Tables["tmpProList"].Rows[i][2].ToString();
+                        string Spec = DS.Tables["tmpProList"].Rows[i][3].ToString();
+                        string Color = DS.Tables["tmpProList"].Rows[i][4].ToString();
+                        string UnitName = DS.Tables["tmpProList"].Rows[i][6].ToString();
+                        string UnitID = DS.Tables["tmpProList"].Rows[i][5].ToString();
                         string Nums = DS.Tables["tmpProList"].Rows[i][9].ToString();
                         string Price = DS.Tables["tmpProList"].Rows[i][10].ToString();
                         string FactMoney = DS.Tables["tmpProList"].Rows[i][11].ToString();
                         string Memo = DS.Tables["tmpProList"].Rows[i][12].ToString();
                         string GoodsCode = DS.Tables["tmpProList"].Rows[i][14].ToString();
-                        string StoreCount = DS.Tables["tmpProList"].Rows[i][13].ToString();
+                        string BuyPrice = DS.Tables["tmpProList"].Rows[i][13].ToString();
                         string PutInStatus = "0";
                         if (DS.Tables["tmpProList"].Rows[i][7].ToString().Equals("组件"))
                         {
@@ -242,12 +242,12 @@ namespace Com.Beldador.Storage
                         CommObj.Parameters.Clear();
                         CommObj.Parameters.AddWithValue("@ProcID", IDNum);
                         CommObj.Parameters.AddWithValue("@GoodsCode", GoodsCode);
-                        CommObj.Parameters.AddWithValue("@GoodsName", UnitID);
-                        CommObj.Parameters.AddWithValue("@Model", UnitName);
-                        CommObj.Parameters.AddWithValue("@Spec", ModuleName);
-                        CommObj.Parameters.AddWithValue("@Color", Model);
-                        CommObj.Parameters.AddWithValue("@UnitName", Factory);
-                        CommObj.Parameters.AddWithValue("@UnitID", Color);
+                        CommObj.Parameters.AddWithValue("@GoodsName", GoodsName);
+                        CommObj.Parameters.AddWithValue("@Model", Model);
+                        CommObj.Parameters.AddWithValue("@Spec", Spec);
+                        CommObj.Parameters.AddWithValue("@Color", Color);
+                        CommObj.Parameters.AddWithValue("@UnitName", UnitName);
+                        CommObj.Parameters.AddWithValue("@UnitID", UnitID);
                         CommObj.Parameters.AddWithValue("@CancelNums", Nums);
                         CommObj.Parameters.AddWithValue("@Price", Price);
                         CommObj.Parameters.AddWithValue("@CancelMoney", FactMoney);

@@ -86,7 +86,7 @@ namespace Com.Beldador.Storage {
                         bool boAppendRow = true;
                         for (int j = 0; j < dataObj.Tables["tmpProList"].Rows.Count; j++)
                         {
-                            if (dataObj.Tables["tmpProList"].Rows[j].ItemArray[0].ToString().Equals(proIDList[i]))
+                            if (dataObj.Tables["tmpProList"].Rows[j].ItemArray[(int)TableCols.ProcID].ToString().Equals(proIDList[i]))
                             {
                                 boAppendRow = false;
                                 break;
@@ -392,7 +392,7 @@ namespace Com.Beldador.Storage {
                      bool boAppendRow = true;
                      for (int j = 0; j < dataObj.Tables["tmpProList"].Rows.Count; j++)
                      {
-                         if (dataObj.Tables["tmpProList"].Rows[j].ItemArray[0].ToString().Equals(proIDList[i]))
+                         if (dataObj.Tables["tmpProList"].Rows[j].ItemArray[(int)TableCols.ProcID].ToString().Equals(proIDList[i]))
                          {
                              boAppendRow = false;
                              break;

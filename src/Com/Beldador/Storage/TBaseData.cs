@@ -127,14 +127,14 @@ namespace Com.Beldador.Storage
             return DBClass.dataSetQuery(strSql.ToString());
         }
 
-        public DataSet getListNN(int GT)
+        public DataSet getListNN(int GoodsID)
         {
             StringBuilder strSql = new StringBuilder();
             strSql.Append("select * from tBaseData where DataType=");
             strSql.Append(_DataType);
-            if (GT > 0)
+            if (GoodsID > 0)
             {
-                strSql.Append(" and GoodsID=" + GT + "");
+                strSql.Append(" and GoodsID=" + GoodsID + "");
             }
             else
             {
@@ -150,14 +150,14 @@ namespace Com.Beldador.Storage
             return DBClass.dataSetQuery(strSql.ToString());
         }
 
-        public DataSet getListNNN(int GT)
+        public DataSet getListNNN(int GoodsID)
         {
             StringBuilder strSql = new StringBuilder();
             strSql.Append("select * from tBaseData where DataType=");
             strSql.Append(_DataType);
-            if (GT > 0)
+            if (GoodsID > 0)
             {
-                strSql.Append(" and (GoodsID is null or GoodsID=" + GT + ")");
+                strSql.Append(" and (GoodsID is null or GoodsID=" + GoodsID + ")");
             }
             else
             {
@@ -177,9 +177,9 @@ namespace Com.Beldador.Storage
         {
             return DBClass.dataSetQuery("select max(DataID) as MaxNum from tBaseData");
         }
-        public SqlDataReader GetOne(int DType, int GooD)
+        public SqlDataReader GetOne(int DType, int GoodsID)
         {
-            return DBClass.Query("select * from tBaseData where DataType=" + DType + " and GoodsID=" + GooD + "");
+            return DBClass.Query("select * from tBaseData where DataType=" + DType + " and GoodsID=" + GoodsID + "");
         }
 
         public void Init(int opId)         

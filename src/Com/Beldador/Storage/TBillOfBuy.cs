@@ -612,19 +612,19 @@ namespace Com.Beldador.Storage
                         strCheckValue = "";
                     }
                     //新建
-                    System.Text.StringBuilder sbColumns = new System.Text.StringBuilder();
+                    System.Text.StringBuilder sbValues = new System.Text.StringBuilder();
                     strSql = "BillNO,SequenceNum,CustomerID,BuyDate,BuyerID,AreaID,CustomerName,LinkMan,Tel,Address,GiveDate,GatheringTypeID,TransTypeID,OrderID,OrderType,WriteTime,WriteMan,"+strCheck+"Payouter,StoreMan,QualityMan,FactoryDeputy,UpfrontMoney,AllMoney,FactAllMoney,CountAllMoney,Memo,Status,PayMoney,NoPayMoney,IsPayAllMoney,CancelStatus,Discount,ApplyTime,BuyReason,ApplyPerson,DeptID,GoodsType";
-                    sbColumns.Append("@BillNO," + TGlobal.GetDBFuncFullName("fnGetNewBillOfBuyNo()") + ",@CustomerID,'" + this.BuyDate.ToShortDateString() + "',@BuyerID,@AreaID,@CustomerName,@LinkMan,@Tel,@Address,null,@GatheringTypeID,@TransTypeID,");
+                    sbValues.Append("@BillNO," + TGlobal.GetDBFuncFullName("fnGetNewBillOfBuyNo()") + ",@CustomerID,'" + this.BuyDate.ToShortDateString() + "',@BuyerID,@AreaID,@CustomerName,@LinkMan,@Tel,@Address,null,@GatheringTypeID,@TransTypeID,");
                     if (this.OrderID == 0)
                     {
-                        sbColumns.Append("null,");
+                        sbValues.Append("null,");
                     }
                     else
                     {
-                        sbColumns.Append(this.OrderID + ",");
+                        sbValues.Append(this.OrderID + ",");
                     }
-                    sbColumns.Append("@OrderType,'" + this.WriteTime.ToShortDateString() + "',@WriteMan," + strCheckValue + "@Payouter,@StoreMan,@QualityMan,@FactoryDeputy," + this.UpfrontMoney + "," + this.AllMoney + "," + this.FactAllMoney + "," + this.CountAllMoney + ",@Memo," + this.Status + "," + this.PayMoney + "," + this.NoPayMoney + "," + this.IsPayAllMoney + "," + this.CancelStatus + "," + this.Discount + ",@ApplyTime,@BuyReason,@ApplyPerson,@DeptID,@GoodsType");
-                    cmd.CommandText = "Insert into tBillOfBuy (" + strSql + ") values(" + sbColumns.ToString() + ");select isnull(@@identity,0) as newID;";
+                    sbValues.Append("@OrderType,'" + this.WriteTime.ToShortDateString() + "',@WriteMan," + strCheckValue + "@Payouter,@StoreMan,@QualityMan,@FactoryDeputy," + this.UpfrontMoney + "," + this.AllMoney + "," + this.FactAllMoney + "," + this.CountAllMoney + ",@Memo," + this.Status + "," + this.PayMoney + "," + this.NoPayMoney + "," + this.IsPayAllMoney + "," + this.CancelStatus + "," + this.Discount + ",@ApplyTime,@BuyReason,@ApplyPerson,@DeptID,@GoodsType");
+                    cmd.CommandText = "Insert into tBillOfBuy (" + strSql + ") values(" + sbValues.ToString() + ");select isnull(@@identity,0) as newID;";
                     this.BillOfBuyID = int.Parse(cmd.ExecuteScalar().ToString());
                     if (this.BillOfBuyID > 0)
                     {

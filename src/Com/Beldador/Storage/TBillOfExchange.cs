@@ -106,7 +106,7 @@ namespace Com.Beldador.Storage
 		public Int32 FromStoreHouseID
 		{
 			get{return _FromStoreHouseID;}
-			set	{_FromStoreHouseID = (int)value;}
+			set	{_FromStoreHouseID = value;}
 		}
 		/// <summary>
 		/// 目标库房编号
@@ -115,7 +115,7 @@ namespace Com.Beldador.Storage
 		public Int32 ToStoreHouseID
 		{
 			get{return _ToStoreHouseID;}
-			set	{_ToStoreHouseID = (int)value;}
+			set	{_ToStoreHouseID = value;}
 		}
 		/// <summary>
 		/// 调拨员编号
@@ -124,7 +124,7 @@ namespace Com.Beldador.Storage
 		public Int32 ExchangeEmpID
 		{
 			get{return _ExchangeEmpID;}
-			set	{_ExchangeEmpID = (int)value;}
+			set	{_ExchangeEmpID = value;}
 		}
 		/// <summary>
 		/// 调拨员姓名
@@ -133,7 +133,7 @@ namespace Com.Beldador.Storage
 		public string ExchangeMan
 		{
 			get{return _ExchangeMan;}
-			set	{_ExchangeMan = (string)value;}
+			set	{_ExchangeMan = value;}
 		}
 		/// <summary>
 		/// 调拨日期
@@ -142,7 +142,7 @@ namespace Com.Beldador.Storage
 		public DateTime ExchangeDate
 		{
 			get{return _ExchangeDate;}
-			set	{_ExchangeDate = (DateTime)value;}
+			set	{_ExchangeDate = value;}
 		}
 		/// <summary>
 		/// 起始仓管员ID
@@ -151,7 +151,7 @@ namespace Com.Beldador.Storage
 		public Int32 FromStorerID
 		{
 			get{return _FromStorerID;}
-			set	{_FromStorerID = (int)value;}
+			set	{_FromStorerID = value;}
 		}
 		/// <summary>
 		/// 目标仓管员ID
@@ -160,7 +160,7 @@ namespace Com.Beldador.Storage
 		public Int32 ToStoreID
 		{
 			get{return _ToStoreID;}
-			set	{_ToStoreID = (int)value;}
+			set	{_ToStoreID = value;}
 		}
 		/// <summary>
 		/// 起始仓管员姓名
@@ -169,7 +169,7 @@ namespace Com.Beldador.Storage
 		public string FromStorer
 		{
 			get{return _FromStorer;}
-			set	{_FromStorer = (string)value;}
+			set	{_FromStorer = value;}
 		}
 		/// <summary>
 		/// 目标仓管员姓名
@@ -178,7 +178,7 @@ namespace Com.Beldador.Storage
 		public string ToStorer
 		{
 			get{return _ToStorer;}
-			set	{_ToStorer = (string)value;}
+			set	{_ToStorer = value;}
 		}
 		/// <summary>
 		/// 单据总金额
@@ -196,7 +196,7 @@ namespace Com.Beldador.Storage
 		public Int32 GoodsType
 		{
 			get{return _GoodsType;}
-			set	{_GoodsType = (int)value;}
+			set	{_GoodsType = value;}
 		}
 		/// <summary>
 		/// 审核状态
@@ -205,7 +205,7 @@ namespace Com.Beldador.Storage
 		public Int32 Status
 		{
 			get{return _Status;}
-			set	{_Status = (int)value;}
+			set	{_Status = value;}
 		}
 		/// <summary>
 		/// 质检人姓名
@@ -214,7 +214,7 @@ namespace Com.Beldador.Storage
 		public string QualityMan
 		{
 			get{return _QualityMan;}
-			set	{_QualityMan = (string)value;}
+			set	{_QualityMan = value;}
 		}
 		/// <summary>
 		/// 备注
@@ -223,7 +223,7 @@ namespace Com.Beldador.Storage
 		public string Memo
 		{
 			get{return _Memo;}
-			set	{_Memo = (string)value;}
+			set	{_Memo = value;}
 		}
 		/// <summary>
 		/// 获取单据审核状态
@@ -259,8 +259,8 @@ namespace Com.Beldador.Storage
 		/// </summary>
 		public override int Refurbish()
 		{
-			int k;
-			k = -1;
+			int result;
+			result = -1;
 			System.Data.SqlClient.SqlDataReader DR;
 			try
 			{
@@ -285,27 +285,25 @@ namespace Com.Beldador.Storage
 					this.WriteMan = DR["MakeBillMan"].ToString();
 					this.WriteTime = DateTime.Parse(DR["MakeBillDate"].ToString());
 					this.CheckMan = DR["CheckMan"].ToString();
-					DateTime CheckTime0001;
-					CheckTime0001 = new System.DateTime();
 					if(DR["CheckTime"].ToString() == "")
-						this.CheckTime = CheckTime0001;
+						this.CheckTime = new System.DateTime();
 					else
 						this.CheckTime = DateTime.Parse(DR["CheckTime"].ToString());
 
 					this.Validity = true;
 				}
 				
-				k = 0;
+				result = 0;
 				DR.Close();
 				ZDClass.DBClass.CloseConnection();
 			}
 			catch(Exception e)
 			{
 				new TEProcess(e).SaveExceptionInfo();
-				k = -1;
+				result = -1;
 			}
 
-			return k;
+			return result;
 		}
 
 		/// <summary>
@@ -494,10 +492,7 @@ namespace Com.Beldador.Storage
 			
 			this.SortString = " ExchangeDate DESC, BillNO DESC";
 
-			string pSQL;
-			pSQL = SB.ToString();
-			
-			return getListProcPage(pSQL,"BillOfExchangeID",pCurPage,TGlobal.PAGESIZE,out pRecNums,out pRecPages);
+			return getListProcPage(SB.ToString(),"BillOfExchangeID",pCurPage,TGlobal.PAGESIZE,out pRecNums,out pRecPages);
 		}
 
 
@@ -536,7 +531,7 @@ namespace Com.Beldador.Storage
 			string mShowMsg = "";
 
 			TBillOfPutin myBillOfPutin = new TBillOfPutin();
-			myBillOfPutin.GoodsType = (int)_GoodsType;
+			myBillOfPutin.GoodsType = _GoodsType;
 
 			DataSet ds = DBClass.dataSetQuery("select * from tDetailOfExchange where BillOfExchangeID="+pBillOfExchangeID.ToString());
 			if(ds.Tables[0].Rows.Count>0)
@@ -555,7 +550,7 @@ namespace Com.Beldador.Storage
 					myPutinItem.Price = double.Parse(myDR["Price"].ToString());
 					myPutinItem.Nums = double.Parse(myDR["ExchangeNums"].ToString());
 					myPutinItem.AllMoney = double.Parse(myDR["AllMoney"].ToString());
-					myPutinItem.GoodsType = (int)_GoodsType;
+					myPutinItem.GoodsType = _GoodsType;
 					myPutinItem.PutinType = TGlobal.C_PutinType_Exchange;
 					myPutinItem.UnitName = myDR["UnitName"].ToString();
 					myPutinItem.Memo = myDR["Memo"].ToString();
@@ -567,11 +562,11 @@ namespace Com.Beldador.Storage
 
 				myBillOfPutin.DetailItems = myPutinItems;//入库明细
 				myBillOfPutin.NO = myBillOfPutin.GetNewNo(myPage.Session["EmpID"].ToString());
-				myBillOfPutin.StoreHouseID = (int)this._ToStoreHouseID;
-				myBillOfPutin.PutinEmpID = (int)this._ExchangeEmpID;
+				myBillOfPutin.StoreHouseID = this._ToStoreHouseID;
+				myBillOfPutin.PutinEmpID = this._ExchangeEmpID;
 				myBillOfPutin.PutinEmpName = this.ExchangeMan;
 				myBillOfPutin.WriteMan = this.ExchangeMan;
-				myBillOfPutin.StorerID = (int)this._ToStoreID;
+				myBillOfPutin.StorerID = this._ToStoreID;
 				myBillOfPutin.Storer = this._ToStorer;
 				myBillOfPutin.AllMoney = mAllMoney;
 				myBillOfPutin.PutinType = TGlobal.C_PutinType_Exchange;
@@ -618,7 +613,7 @@ namespace Com.Beldador.Storage
 			string mBillOfTakeoutIDS = "null";
 			string mShowMsg ="";
 			TBillOfTakeout myBillOfTakeout = new TBillOfTakeout();
-			myBillOfTakeout.GoodsType = (int)_GoodsType;
+			myBillOfTakeout.GoodsType = _GoodsType;
 
 
 			DataSet ds = DBClass.dataSetQuery("select * from tDetailOfExchange where BillOfExchangeID="+pBillOfExchangeID.ToString());
@@ -637,7 +632,7 @@ namespace Com.Beldador.Storage
 					myTakeoutItem.Price = double.Parse(myDR["Price"].ToString());
 					myTakeoutItem.Nums = Math.Abs(double.Parse(myDR["ExchangeNums"].ToString()));
 					myTakeoutItem.AllMoney = Math.Abs(double.Parse(myDR["AllMoney"].ToString()));
-					myTakeoutItem.GoodsType = (int)_GoodsType;
+					myTakeoutItem.GoodsType = _GoodsType;
 					myTakeoutItem.TakeoutType = TGlobal.C_TakeoutType_Exchange;
 					myTakeoutItem.UnitName = myDR["UnitName"].ToString();
 					myTakeoutItem.Memo = myDR["Memo"].ToString();
@@ -649,11 +644,11 @@ namespace Com.Beldador.Storage
 
 				myBillOfTakeout.DetailItems = myTakeoutItems;//出库明细
 				myBillOfTakeout.NO = myBillOfTakeout.GetNewNo(myPage.Session["EmpID"].ToString());
-				myBillOfTakeout.StoreHouseID = (int)this._FromStoreHouseID;
-				myBillOfTakeout.TakeoutEmpID = (int)this._ExchangeEmpID;
+				myBillOfTakeout.StoreHouseID = this._FromStoreHouseID;
+				myBillOfTakeout.TakeoutEmpID = this._ExchangeEmpID;
 				myBillOfTakeout.TakeoutEmpName = this.ExchangeMan;
 				myBillOfTakeout.WriteMan = this.ExchangeMan;
-				myBillOfTakeout.StorerID = (int)this._FromStorerID;
+				myBillOfTakeout.StorerID = this._FromStorerID;
 				myBillOfTakeout.Storer = this._FromStorer;
 				myBillOfTakeout.AllMoney = mAllMoney;
 				myBillOfTakeout.TakeoutType = TGlobal.C_TakeoutType_Exchange;

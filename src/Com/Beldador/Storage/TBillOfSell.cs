@@ -472,7 +472,7 @@ namespace Com.Beldador.Storage
                     this.CountAllMoney = double.Parse(DS.Tables["tmpProList"].Rows[DS.Tables["tmpProList"].Rows.Count - 1][12].ToString());
                 }
                 bool ExecteRes;
-                bool aaa = false;   //aaa是判断是否新建还是修改，true为新建，false为修改
+                bool isNewBill = false;   //isNewBill是判断是否新建还是修改，true为新建，false为修改
                 //设定新增字符串/更新字符串with a boolean...
                 string TableFieldStr, TableFieldValueStr;
                 StringBuilder FieldNameList;
@@ -545,7 +545,7 @@ namespace Com.Beldador.Storage
                         ExecteRes = true;
                     else
                         ExecteRes = false;
-                    aaa = true;
+                    isNewBill = true;
                 }
                 else
                 {
@@ -584,7 +584,7 @@ namespace Com.Beldador.Storage
                     SqlCom.CommandText = "update tBillOfSell set " + MyFieldList.ToString() + " where " + WhereStr;
                     SqlCom.ExecuteNonQuery();
                     ExecteRes = true;
-                    aaa = false;
+                    isNewBill = false;
                 }
 
                 //保存付款记录(销售应收帐,如果是审核需要增加付款记录)
@@ -613,7 +613,7 @@ namespace Com.Beldador.Storage
                 if (ExecteRes)
                 {
                     TDetailOfSell MyTDOIS = new TDetailOfSell();
-                    ExecteRes = MyTDOIS.SaveProDetailList(this.BillOfSellID, DS, aaa, SqlCom, this.SellDate.ToShortDateString());
+                    ExecteRes = MyTDOIS.SaveProDetailList(this.BillOfSellID, DS, isNewBill, SqlCom, this.SellDate.ToShortDateString());
                 }
 
                 if (ExecteRes) SqlCom.Transaction.Commit();
@@ -636,7 +636,7 @@ namespace Com.Beldador.Storage
             }
         }
 
-        public bool SaveBillOfSell(int BillID, DataSet DS, string str)
+        public bool SaveBillOfSell(int BillID, DataSet DS, string StoreHouseID)
         {
             //保存销售单
             SqlConnection SqlCon = new SqlConnection(ZDClass.DBClass.getConnStr());
@@ -655,7 +655,7 @@ namespace Com.Beldador.Storage
                     this.CountAllMoney = double.Parse(DS.Tables["tmpProList"].Rows[DS.Tables["tmpProList"].Rows.Count - 1][12].ToString());
                 }
                 bool ExecteRes;
-                bool aaa = false;   //aaa是判断是否新增还是修改，true为新增，false为修改
+                bool isNewBill = false;   //isNewBill是判断是否新增还是修改，true为新增，false为修改
                 //设定新增字符串/更新字符串with a boolean...
                 string TableFieldStr, TableFieldValueStr;
                 StringBuilder FieldNameList;
@@ -729,7 +729,7 @@ namespace Com.Beldador.Storage
                         ExecteRes = true;
                     else
                         ExecteRes = false;
-                    aaa = true;
+                    isNewBill = true;
                 }
                 else
                 {
@@ -768,7 +768,7 @@ namespace Com.Beldador.Storage
                     SqlCom.CommandText = "update tBillOfSell set " + MyFieldList.ToString() + " where " + WhereStr;
                     SqlCom.ExecuteNonQuery();
                     ExecteRes = true;
-                    aaa = false;
+                    isNewBill = false;
                 }
 
 
@@ -777,7 +777,7 @@ namespace Com.Beldador.Storage
                 if (ExecteRes)
                 {
                     TDetailOfSell MyTDOIS = new TDetailOfSell();
-                    ExecteRes = MyTDOIS.SaveProDetailList(this.BillOfSellID, DS, aaa, SqlCom, this.SellDate.ToShortDateString(), str);
+                    ExecteRes = MyTDOIS.SaveProDetailList(this.BillOfSellID, DS, isNewBill, SqlCom, this.SellDate.ToShortDateString(), StoreHouseID);
                 }
                 if (ExecteRes)
                 { SqlCom.Transaction.Commit(); }

@@ -116,7 +116,7 @@ namespace Com.Beldador.Storage
         {
           string detailID = DS.Tables["tmpProList"].Rows[i][0].ToString();
           string strSql;
-          double dcolor = double.Parse(DS.Tables["tmpProList"].Rows[i][10].ToString());
+          double cancelNumsValue = double.Parse(DS.Tables["tmpProList"].Rows[i][10].ToString());
           string statusStr;
           string cancelDateStr;
           string cancelNums;
@@ -233,12 +233,12 @@ namespace Com.Beldador.Storage
     {
       try
       {
-        double cancelMan;
+        double cancelMoney;
         string strSql;
         if (CancelStatus)
         {
-          cancelMan = double.Parse(DS.Tables["tmpProList"].Rows[DS.Tables["tmpProList"].Rows.Count - 1][11].ToString());
-          strSql = "Update tBillOfSell SET CountAllMoney=CountAllMoney-"+cancelMan+",CancelStatus=2,IsPayAllMoney=0 where BillOfSellID="+BillID.ToString();
+          cancelMoney = double.Parse(DS.Tables["tmpProList"].Rows[DS.Tables["tmpProList"].Rows.Count - 1][11].ToString());
+          strSql = "Update tBillOfSell SET CountAllMoney=CountAllMoney-"+cancelMoney+",CancelStatus=2,IsPayAllMoney=0 where BillOfSellID="+BillID.ToString();
           CommObj.CommandText = strSql;
           CommObj.ExecuteNonQuery();
         }
@@ -263,10 +263,10 @@ namespace Com.Beldador.Storage
       {
         if (CancelStatus)
         {
-          double cancelMan = double.Parse(DS.Tables["tmpProList"].Rows[DS.Tables["tmpProList"].Rows.Count - 1][11].ToString());
-          if (cancelMan > 0)
+          double cancelMoney = double.Parse(DS.Tables["tmpProList"].Rows[DS.Tables["tmpProList"].Rows.Count - 1][11].ToString());
+          if (cancelMoney > 0)
           {
-            string strSql = "Insert into tSellPay (BillOfSellID,PayMan,RecvedMan,PayMoney,Type,WriteMan,WriteTime,PayTypeID,CustomerID) values("+BillID.ToString()+",@WriteMan,@CustomerName,"+cancelMan.ToString()+",1,@WriteMan,'"+System.DateTime.Now.ToShortDateString()+"',@PayType,@CustomerID)";
+            string strSql = "Insert into tSellPay (BillOfSellID,PayMan,RecvedMan,PayMoney,Type,WriteMan,WriteTime,PayTypeID,CustomerID) values("+BillID.ToString()+",@WriteMan,@CustomerName,"+cancelMoney.ToString()+",1,@WriteMan,'"+System.DateTime.Now.ToShortDateString()+"',@PayType,@CustomerID)";
             CommObj.CommandText = strSql;
             CommObj.Parameters.Clear();
             CommObj.Parameters.AddWithValue("@WriteMan", (object)WriteMan ?? DBNull.Value);

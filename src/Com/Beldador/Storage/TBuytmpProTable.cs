@@ -85,10 +85,10 @@ namespace Com.Beldador.Storage
         public void CalTotalInfo(DataSet dataObj)
         {
             double iCheckRow;
-            double sumNum = 0;
             double sumSubMoney = 0;
-            double sumBuyMoney = 0;
-            double sumMoney = 0;
+            double sumFactMoney = 0;
+            double sumStoreNums = 0;
+            double sumNums = 0;
 
             if (dataObj.Tables["tmpProList"].Rows.Count > 0 && dataObj.Tables["tmpProList"].Rows[dataObj.Tables["tmpProList"].Rows.Count - 1][1].ToString().Equals("合计"))
             {
@@ -100,14 +100,14 @@ namespace Com.Beldador.Storage
             }
             for (int i = 0; i < iCheckRow; i++)
             {
-                sumMoney += double.Parse(dataObj.Tables["tmpProList"].Rows[i][8].ToString());
-                sumNum += double.Parse(dataObj.Tables["tmpProList"].Rows[i][11].ToString());
-                sumSubMoney += double.Parse(dataObj.Tables["tmpProList"].Rows[i][12].ToString());
-                sumBuyMoney += double.Parse(dataObj.Tables["tmpProList"].Rows[i][7].ToString());
+                sumNums += double.Parse(dataObj.Tables["tmpProList"].Rows[i][8].ToString());
+                sumSubMoney += double.Parse(dataObj.Tables["tmpProList"].Rows[i][11].ToString());
+                sumFactMoney += double.Parse(dataObj.Tables["tmpProList"].Rows[i][12].ToString());
+                sumStoreNums += double.Parse(dataObj.Tables["tmpProList"].Rows[i][7].ToString());
             }
             if (dataObj.Tables["tmpProList"].Rows.Count == 0 || !dataObj.Tables["tmpProList"].Rows[dataObj.Tables["tmpProList"].Rows.Count - 1][1].ToString().Equals("合计"))
             {
-                dataObj.Tables["tmpProList"].Rows.Add(new object[] { "0", "合计", "", "", "", "", "", sumBuyMoney, sumMoney, 0, 100, sumNum, sumSubMoney, "", null, "合计", null });
+                dataObj.Tables["tmpProList"].Rows.Add(new object[] { "0", "合计", "", "", "", "", "", sumStoreNums, sumNums, 0, 100, sumSubMoney, sumFactMoney, "", null, "合计", null });
 
             }
             else
@@ -115,9 +115,9 @@ namespace Com.Beldador.Storage
                 int CheckRow = dataObj.Tables["tmpProList"].Rows.Count - 1;
 
                 dataObj.Tables["tmpProList"].Rows[CheckRow][10] = 100;
-                dataObj.Tables["tmpProList"].Rows[CheckRow][8] = sumMoney;
-                dataObj.Tables["tmpProList"].Rows[CheckRow][11] = sumNum;
-                dataObj.Tables["tmpProList"].Rows[CheckRow][12] = sumSubMoney;
+                dataObj.Tables["tmpProList"].Rows[CheckRow][8] = sumNums;
+                dataObj.Tables["tmpProList"].Rows[CheckRow][11] = sumSubMoney;
+                dataObj.Tables["tmpProList"].Rows[CheckRow][12] = sumFactMoney;
             }
         }
 

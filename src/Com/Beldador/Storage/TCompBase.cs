@@ -402,19 +402,19 @@ namespace Com.Beldador.Storage
         /// <returns>逗号分隔的子产品ID</returns>
         public string GetGoodsID(int GoodsID)
         {
-            string changenums = "";
+            string subProcIDs = "";
             SqlDataReader DR = DBClass.Query("select SubProcID from tProductPrice where ProcID=" + GoodsID);
             while (DR.Read())
             {
-                changenums = changenums + DR["SubProcID"].ToString() + ",";
+                subProcIDs = subProcIDs + DR["SubProcID"].ToString() + ",";
             }
             DR.Close();
             DBClass.CloseConnection();
-            if (changenums.Length > 0)
+            if (subProcIDs.Length > 0)
             {
-                changenums = changenums.Substring(0, changenums.Length - 1);
+                subProcIDs = subProcIDs.Substring(0, subProcIDs.Length - 1);
             }
-            return changenums;
+            return subProcIDs;
         }
 
         /// <summary>
@@ -456,28 +456,28 @@ namespace Com.Beldador.Storage
         /// <summary>
         /// 产品价格月-顾客列表
         /// </summary>
-        /// <param name="DR">产品ID</param>
+        /// <param name="ProcID">产品ID</param>
         /// <returns></returns>
-        public System.Data.SqlClient.SqlDataReader getListDR(int DR)
+        public System.Data.SqlClient.SqlDataReader getListDR(int ProcID)
         {
-            return DBClass.Query("select P.PriceID,P.ProcID,P.SubProcID,P.SubNums,P.SubPrice AS Price,P.UnitID,G.GoodsName,U.UnitName from tProductPrice AS P INNER JOIN tGoods AS G ON P.SubProcID=G.GoodsID INNER JOIN tUnit AS U ON P.UnitID=U.UnitID where ProcID=" + DR);
+            return DBClass.Query("select P.PriceID,P.ProcID,P.SubProcID,P.SubNums,P.SubPrice AS Price,P.UnitID,G.GoodsName,U.UnitName from tProductPrice AS P INNER JOIN tGoods AS G ON P.SubProcID=G.GoodsID INNER JOIN tUnit AS U ON P.UnitID=U.UnitID where ProcID=" + ProcID);
         }
 
         /// <summary>
         /// 取得状态价格表
         /// </summary>
-        /// <param name="DS">产品ID</param>
-        /// <param name="DT">价格状态ID</param>
+        /// <param name="ProcID">产品ID</param>
+        /// <param name="ProcStatusID">价格状态ID</param>
         /// <returns>返回DataSet</returns>
-        public System.Data.DataSet getListDS(int DS, int DT)
+        public System.Data.DataSet getListDS(int ProcID, int ProcStatusID)
         {
             string s = "select S.Price,P.ProcID,P.ProcStatusID,P.Price AS Money,PP.SubNums,G.GoodsName,U.UnitName,PP.SubProcID from tProductStatusPrice AS P INNER JOIN tSubProcStatusPrice AS S ON P.ProcID=S.ProcID and P.ProcStatusID=S.ProcStatusID INNER JOIN tProductPrice AS PP ON S.SubProcID=PP.SubProcID AND P.ProcID=PP.ProcID INNER JOIN tGoods AS G ON S.SubProcID=G.GoodsID";
-            return DBClass.dataSetQuery(s + " INNER JOIN tUnit AS U ON PP.UnitID=U.UnitID WHERE PP.ProcID=" + DS + " AND P.ProcStatusID=" + DT);
+            return DBClass.dataSetQuery(s + " INNER JOIN tUnit AS U ON PP.UnitID=U.UnitID WHERE PP.ProcID=" + ProcID + " AND P.ProcStatusID=" + ProcStatusID);
         }
 
-        public System.Data.DataSet getListDS2(int DS, int DT)
+        public System.Data.DataSet getListDS2(int ProcID, int ProcStatusID)
         {
-            return DBClass.dataSetQuery("select * from tProductStatusPrice WHERE ProcID=" + DS + " AND ProcStatusID=" + DT);
+            return DBClass.dataSetQuery("select * from tProductStatusPrice WHERE ProcID=" + ProcID + " AND ProcStatusID=" + ProcStatusID);
         }
 
         /// <summary>
@@ -502,12 +502,12 @@ namespace Com.Beldador.Storage
                     mRow[1] = "&nbsp;&nbsp;<font color=blue><b>[" + sqldr["PMenuName"] + "]</b></font>";
                     mTable.Rows.Add(mRow);
                 }
-                DataRow mrow = mTable.NewRow();
+                DataRow menuRow = mTable.NewRow();
                 string sFunc = "";
                 if (Convert.ToInt32(sqldr["Stauts"]) == 1) { sFunc = "checked"; }
-                mrow[0] = "<input name='chkID' type='checkbox' value='" + sqldr["MenuID"] + "' " + sFunc + ">";
-                mrow[1] = sqldr["MenuName"];
-                mTable.Rows.Add(mrow);
+                menuRow[0] = "<input name='chkID' type='checkbox' value='" + sqldr["MenuID"] + "' " + sFunc + ">";
+                menuRow[1] = sqldr["MenuName"];
+                mTable.Rows.Add(menuRow);
                 sTemp = sqldr["PMenuName"].ToString();
             }
             sqldr.Close();
