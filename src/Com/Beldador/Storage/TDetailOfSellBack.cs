@@ -33,12 +33,12 @@ namespace Com.Beldador.Storage
         /// </summary>
         protected bool ClearDetailList(int SellBackID, SqlCommand CommObj)
         {
-            bool b = true;
+            bool result = true;
             try
             {
                 CommObj.CommandText = "delete from TDetailOfSellBack where SellBackID=" + SellBackID;
                 CommObj.ExecuteNonQuery();
-                return b;
+                return result;
             }
             catch (Exception e)
             {
@@ -97,16 +97,16 @@ namespace Com.Beldador.Storage
                         tableObj.NewColumns(dataObj.Tables["tmpProList"].Columns);
                     }
 
-                    object[] index = new object[dataObj.Tables["tmpProList"].Columns.Count];
+                    object[] rowValues = new object[dataObj.Tables["tmpProList"].Columns.Count];
 
                     SqlDataReader dataReader = DBClass.Query("Select a.ProcID,a.GoodsCode,a.GoodsName,a.Model,a.Spec,a.Color,A.Price as BuyPrice,a.UnitName,a.UnitID,case a.procType when 0 then '套件' when 1 then '组件' end as procType,b.CurStoreNums,a.CancelNums as Nums,a.Price,a.Rate,a.CancelMoney as FactMoney,a.CancelReason as Memo from tDetailOfSellBack a join tGoods b on a.ProcID=b.GoodsID where a.SellBackID=" + BillID);
                     while (dataReader.Read())
                     {
                         for (int i = 0; i < dataObj.Tables["tmpProList"].Columns.Count; i++)
                         {
-                            index[i] = dataReader[dataObj.Tables["tmpProList"].Columns[i].ColumnName];
+                            rowValues[i] = dataReader[dataObj.Tables["tmpProList"].Columns[i].ColumnName];
                         }
-                        dataObj.Tables["tmpProList"].Rows.Add(index);
+                        dataObj.Tables["tmpProList"].Rows.Add(rowValues);
                     }
                     dataReader.Close();
                     DBClass.CloseConnection();
@@ -141,21 +141,21 @@ namespace Com.Beldador.Storage
                     string procType;
                     for (int i = 0; i < DS.Tables["tmpProList"].Rows.Count - 1; i++)
                     {
-                        string ProcID = DS.Tables["tmpProList"].Rows[i][0].ToString();
-                        string GoodsCode = DS.Tables["tmpProList"].Rows[i][1].ToString();
-                        string GoodsName = DS.Tables["tmpProList"].Rows[i][2].ToString();
-                        string Model = DS.Tables["tmpProList"].Rows[i][3].ToString();
-                        string Spec = DS.Tables["tmpProList"].Rows[i][4].ToString();
-                        string Price = DS.Tables["tmpProList"].Rows[i][6].ToString();
-                        string Color = DS.Tables["tmpProList"].Rows[i][5].ToString();
-                        string UnitName = DS.Tables["tmpProList"].Rows[i][9].ToString();
-                        string UnitID = DS.Tables["tmpProList"].Rows[i][10].ToString();
-                        string Nums = DS.Tables["tmpProList"].Rows[i][11].ToString();
-                        string FactMoney = DS.Tables["tmpProList"].Rows[i][14].ToString();
-                        string ProcMemo = DS.Tables["tmpProList"].Rows[i][13].ToString();
+                        string ProcID = DS.Tables["tmpProList"].Rows[i][(int)TableCols.ProcID].ToString();
+                        string GoodsCode = DS.Tables["tmpProList"].Rows[i][(int)TableCols.GoodsCode].ToString();
+                        string GoodsName = DS.Tables["tmpProList"].Rows[i][(int)TableCols.GoodsName].ToString();
+                        string Model = DS.Tables["tmpProList"].Rows[i][(int)TableCols.Model].ToString();
+                        string Spec = DS.Tables["tmpProList"].Rows[i][(int)TableCols.Spec].ToString();
+                        string Price = DS.Tables["tmpProList"].Rows[i][(int)TableCols.Price].ToString();
+                        string Color = DS.Tables["tmpProList"].Rows[i][(int)TableCols.Color].ToString();
+                        string UnitName = DS.Tables["tmpProList"].Rows[i][(int)TableCols.UnitName].ToString();
+                        string UnitID = DS.Tables["tmpProList"].Rows[i][(int)TableCols.UnitID].ToString();
+                        string Nums = DS.Tables["tmpProList"].Rows[i][(int)TableCols.Nums].ToString();
+                        string FactMoney = DS.Tables["tmpProList"].Rows[i][(int)TableCols.SubMoney].ToString();
+                        string ProcMemo = DS.Tables["tmpProList"].Rows[i][(int)TableCols.Memo].ToString();
                         string Status = "0";
 
-                        if (DS.Tables["tmpProList"].Rows[i][7].ToString().Equals("组件"))
+                        if (DS.Tables["tmpProList"].Rows[i][(int)TableCols.ProcType].ToString().Equals("组件"))
                         {
                             procType = "1";
                         }

@@ -13,13 +13,13 @@ namespace Com.Beldador.Storage
 
         public int addnewuser()   
         {
-            string timedata = "CompID,DeptID,EmpNO,EmpName,Sex,TypeID,Birthday,Pocility,IdentyNum,GraduateSchool,Mobile,Address,HomeTel,HealthyStatus,Marrage,Long,Weight,Posts,eType,Job,JoinDate,LeftDate,Photo,BaseWages,Memo";
-            string intdata = CompID + "," + DeptID + ",'" + Q(EmpNO) + "','" + Q(EmpName) + "','" + Q(Sex) + "'," + TypeID + "," + Birthday + ",'" +
+            string fieldList = "CompID,DeptID,EmpNO,EmpName,Sex,TypeID,Birthday,Pocility,IdentyNum,GraduateSchool,Mobile,Address,HomeTel,HealthyStatus,Marrage,Long,Weight,Posts,eType,Job,JoinDate,LeftDate,Photo,BaseWages,Memo";
+            string valueList = CompID + "," + DeptID + ",'" + Q(EmpNO) + "','" + Q(EmpName) + "','" + Q(Sex) + "'," + TypeID + "," + Birthday + ",'" +
                     Q(Pocility) + "','" +  Q(IdentyNum) + "','" + Q(GraduateSchool) + "','" +
                     Q(Mobile) + "','" + Q(Address) + "','" + Q(HomeTel) + "','" + Q(HealthyStatus) + "'," + Marrage + ",'" + Q(Long) + "','" + 
                     Q(Weight) + "','" + Q(Posts) + "'," + eType + ",'" + Q(Job) + "'," + JoinDate + "," + LeftDate + ",'" + Q(Photo) + "'," + BaseWages + ",'" + Q(Memo) + "'";
 
-            return db.UpdateDataBase("insert into tCompanyEmployee (" + timedata + ") values (" + intdata + ")");
+            return db.UpdateDataBase("insert into tCompanyEmployee (" + fieldList + ") values (" + valueList + ")");
         }
 
         //转义字符串中的单引号

@@ -58,16 +58,14 @@ namespace Com.Beldador.Storage
 		public void AddDetail(string sID,string SheetID)
 		{
 			int BillOfTakeoutID=int.Parse(SheetID);
-			SqlParameter[] arParms;
 			
 			SqlParameter[] parm = new SqlParameter[2];
 			parm[0] = db.MakeInParam("@sID",SqlDbType.VarChar,50,sID);
 			parm[1] = db.MakeInParam("@SheetID",SqlDbType.Int,8,BillOfTakeoutID);
-			arParms = parm;
 			
 			try
 			{
-				db.RunProc(Database.GetDBFuncFullName("sp_AddDetailOfTakeout"),arParms);
+				db.RunProc(Database.GetDBFuncFullName("sp_AddDetailOfTakeout"),parm);
 			}
 			catch (Exception ex)
 			{

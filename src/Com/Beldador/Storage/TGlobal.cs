@@ -216,12 +216,12 @@ namespace Com.Beldador.Storage
 		public static string GetDynamicCode(int iLength)
 		{
 			string result="";
-			using (System.Security.Cryptography.RNGCryptoServiceProvider r1 = new System.Security.Cryptography.RNGCryptoServiceProvider())
+			using (System.Security.Cryptography.RNGCryptoServiceProvider rng = new System.Security.Cryptography.RNGCryptoServiceProvider())
 			{
 				byte[] buffer = new byte[4];
 				for (int i=0; i<iLength; i++)
 				{
-					r1.GetBytes(buffer);
+					rng.GetBytes(buffer);
 					result = result + (BitConverter.ToUInt32(buffer, 0) % 9).ToString();
 				}
 			}
@@ -509,14 +509,14 @@ namespace Com.Beldador.Storage
 		/// <param name="pColName"></param>
 		public static void SortDataSet(DataSet pDS ,string pColName)
 		{
-			string tempstr="";
+			string lastValue="";
 			DataTable dt=pDS.Tables[0];
 			for(int i=0;i<dt.Rows.Count;i++)
 			{
-				string istring=dt.Rows[i][pColName].ToString();
-				if(tempstr!=istring)
+				string curValue=dt.Rows[i][pColName].ToString();
+				if(lastValue!=curValue)
 				{
-					tempstr=istring;
+					lastValue=curValue;
 				}
 				else
 				{

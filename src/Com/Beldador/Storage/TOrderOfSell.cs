@@ -444,33 +444,33 @@ namespace Com.Beldador.Storage
 
                 bool blnExec;
                 bool added;
-                string setOption;
-                string flagOption;
+                string checkColumns;
+                string checkValues;
                 if (OrderID == 0)
                 {
                     if (this._Status == 1)
                     {
-                        setOption = "CheckMan,CheckTime,";
-                        flagOption = "@CheckMan,'" + CheckTime.ToShortDateString() + "',";
+                        checkColumns = "CheckMan,CheckTime,";
+                        checkValues = "@CheckMan,'" + CheckTime.ToShortDateString() + "',";
                     }
                     else
                     {
-                        setOption = "";
-                        flagOption = "";
+                        checkColumns = "";
+                        checkValues = "";
                     }
                     StringBuilder strAdd = new StringBuilder();
-                    string getOption = "OrderNO,SequenceNum,CustomerID,AreaID,TransTypeID,SellerID,CustomerName,LinkMan,Tel,Mobile,Address,"
-                        + setOption + "BuyDate,GiveDate,AllMoney,UpfrontMoney,FactoryDeputy,Status,WriteTime,WriteMan,OrderType,memo";
+                    string columns = "OrderNO,SequenceNum,CustomerID,AreaID,TransTypeID,SellerID,CustomerName,LinkMan,Tel,Mobile,Address,"
+                        + checkColumns + "BuyDate,GiveDate,AllMoney,UpfrontMoney,FactoryDeputy,Status,WriteTime,WriteMan,OrderType,memo";
                     strAdd.Append("@OrderNO," +
                        TGlobal.GetDBFuncFullName("fnGetNewOrderOfSellNo()") + "," +
                        CustomerID + "," + AreaID + "," + TransTypeID + "," + SellerID +
                        ",@CustomerName,@LinkMan,@Tel,@Mobile,@Address,"
-                       + flagOption
+                       + checkValues
                        );
                     strAdd.Append("'" + BuyDate.ToShortDateString() + "','" + GiveDate.ToShortDateString() + "'," +
                         AllMoney + "," + UpfrontMoney + ",@FactoryDeputy," +
                         Status + ",'" + WriteTime.ToShortDateString() + "',@WriteMan,@OrderType,@Memo");
-                    objCommand.CommandText = "Insert into TOrder (" + getOption +
+                    objCommand.CommandText = "Insert into TOrder (" + columns +
                         ") values(" + strAdd.ToString() + ");" +
                         "select isnull(@@identity,0) as newID;";
                     AddOrderParameters(objCommand);

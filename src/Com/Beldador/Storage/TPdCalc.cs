@@ -154,15 +154,13 @@ namespace Com.Beldador.Storage
         public void AddCreateCalcWage(string SheetID)
         {
             int SheetIDInt = int.Parse(SheetID);
-            SqlParameter[] arParms;
 			
             SqlParameter[] parm = new SqlParameter[1];
             parm[0] = db.MakeInParam("@SheetID",SqlDbType.Int,8, SheetIDInt);
-            arParms = parm;
 			
             try
             {
-                db.RunProc(Database.GetDBFuncFullName("sp_CreateCalcWage"),arParms);
+                db.RunProc(Database.GetDBFuncFullName("sp_CreateCalcWage"),parm);
             }
             catch (Exception ex)
             {
@@ -177,15 +175,13 @@ namespace Com.Beldador.Storage
         public void CalcWage(string SheetID)
         {
             int SheetIDInt = int.Parse(SheetID);
-            SqlParameter[] arParms;
 			
             SqlParameter[] parm = new SqlParameter[1];
             parm[0] = db.MakeInParam("@SheetID",SqlDbType.Int,8, SheetIDInt);
-            arParms = parm;
 			
             try
             {
-                db.RunProc(Database.GetDBFuncFullName("sp_CalcWage"),arParms);
+                db.RunProc(Database.GetDBFuncFullName("sp_CalcWage"),parm);
             }
             catch (Exception ex)
             {
@@ -214,16 +210,14 @@ namespace Com.Beldador.Storage
         public void CreateCalcWageAdd(string SheetID, string IDs)
         {
             int SheetIDInt = int.Parse(SheetID);
-            SqlParameter[] arParms;
 			
             SqlParameter[] parm = new SqlParameter[2];
             parm[0] = db.MakeInParam("@SheetID",SqlDbType.Int,8, SheetIDInt);
             parm[1] = db.MakeInParam("@EmpIDs",SqlDbType.VarChar,50, IDs);
-            arParms = parm;
 			
             try
             {
-                db.RunProc(Database.GetDBFuncFullName("sp_CreateCalcWageAdd"),arParms);
+                db.RunProc(Database.GetDBFuncFullName("sp_CreateCalcWageAdd"),parm);
             }
             catch (Exception ex)
             {
@@ -281,17 +275,15 @@ namespace Com.Beldador.Storage
         {
             string Fee;
             int SheetIDInt = int.Parse(SheetID);
-            SqlParameter[] arParms;
 			
             SqlParameter[] parm = new SqlParameter[2];
             parm[0] = db.MakeInParam("@SheetID",SqlDbType.Int,8, SheetIDInt);
             parm[1] = db.MakeOutParam("@Fee",SqlDbType.Float,12);
-            arParms = parm;
 			
             try
             {
-                db.RunProc(Database.GetDBFuncFullName("sp_GetCalcFee"),arParms);
-                Fee = arParms[1].Value.ToString();
+                db.RunProc(Database.GetDBFuncFullName("sp_GetCalcFee"),parm);
+                Fee = parm[1].Value.ToString();
             }
             catch (Exception ex)
             {

@@ -36,12 +36,12 @@ namespace Com.Beldador.Storage
 
         public void DataList(string SheetID)
         {
-            DataView OP = new DataView(db.SelectDataBase("select * from tClassDoc where ClassID = '" + SqlText(SheetID) + "'").Tables[0]);
-            ClassNo = OP[0]["ClassNo"].ToString();
-            ClassName = OP[0]["ClassName"].ToString();
-            ClassType = OP[0]["ClassType"].ToString();
-            Memo = OP[0]["Memo"].ToString();
-            PareID = OP[0]["ParentID"].ToString();
+            DataView dv = new DataView(db.SelectDataBase("select * from tClassDoc where ClassID = '" + SqlText(SheetID) + "'").Tables[0]);
+            ClassNo = dv[0]["ClassNo"].ToString();
+            ClassName = dv[0]["ClassName"].ToString();
+            ClassType = dv[0]["ClassType"].ToString();
+            Memo = dv[0]["Memo"].ToString();
+            PareID = dv[0]["ParentID"].ToString();
         }
 
         public int DelCarData(string ClassID)
@@ -93,8 +93,8 @@ namespace Com.Beldador.Storage
         {
             if (PareID != "")
             {
-                DataView OP = new DataView(db.SelectDataBase("select * from tClassDoc where ClassID=" + PareID).Tables[0]);
-                return OP[0]["ClassName"].ToString();
+                DataView dv = new DataView(db.SelectDataBase("select * from tClassDoc where ClassID=" + PareID).Tables[0]);
+                return dv[0]["ClassName"].ToString();
             }
             else
                 return "";
@@ -107,16 +107,16 @@ namespace Com.Beldador.Storage
 
         public string GetClassID(string ClassNo)
         {
-            DataView OP = new DataView(db.SelectDataBase("select * from tClassDoc where type=1 and ClassNo='" + SqlText(ClassNo) + "'").Tables[0]);
-            return OP[0]["ClassID"].ToString();
+            DataView dv = new DataView(db.SelectDataBase("select * from tClassDoc where type=1 and ClassNo='" + SqlText(ClassNo) + "'").Tables[0]);
+            return dv[0]["ClassID"].ToString();
         }
 
         public string GetCompID(string EmpID)
         {
             if (EmpID != "")
             {
-                DataView OP = new DataView(db.SelectDataBase("select CompID from tCompanyEmployee where EmpID =" + EmpID).Tables[0]);
-                return OP[0]["CompID"].ToString();
+                DataView dv = new DataView(db.SelectDataBase("select CompID from tCompanyEmployee where EmpID =" + EmpID).Tables[0]);
+                return dv[0]["CompID"].ToString();
             }
             else
                 return "";
@@ -154,14 +154,14 @@ namespace Com.Beldador.Storage
 
         public int IsChildTree(string ParentID)
         {
-            DataView OP = new DataView(db.SelectDataBase("select * from tClassDoc where ParentID =" + ParentID).Tables[0]);
-            return OP.Count;
+            DataView dv = new DataView(db.SelectDataBase("select * from tClassDoc where ParentID =" + ParentID).Tables[0]);
+            return dv.Count;
         }
 
         public int IsEmp(string ClassID)
         {
-            DataView OP = new DataView(db.SelectDataBase("select * from tCompanyEmployee where ClassID ='" + SqlText(ClassID) + "'").Tables[0]);
-            return OP.Count;
+            DataView dv = new DataView(db.SelectDataBase("select * from tCompanyEmployee where ClassID ='" + SqlText(ClassID) + "'").Tables[0]);
+            return dv.Count;
         }
 
         public int MoveCarData(string ClassID, string Move)

@@ -167,11 +167,11 @@ namespace Com.Beldador.Storage
 
 		public DataSet CostOfProductDetail(string pNo,string CostType)
 		{
-			int flag=int.Parse(CostType);
+			int costType=int.Parse(CostType);
 			SqlParameter[] parameters =
 				{
 					db.MakeInParam("@pNo",SqlDbType.VarChar,50,pNo),
-					db.MakeInParam("@CostType",SqlDbType.Int,4,flag),
+					db.MakeInParam("@CostType",SqlDbType.Int,4,costType),
 				};
 			return db.dsRunProc(Database.GetDBFuncFullName("sp_CostOfProductDetail"),parameters);
 		}
@@ -247,28 +247,28 @@ namespace Com.Beldador.Storage
 
 		public void GetStatDataList(string SheetID)
 		{
-			DataView dr=new DataView(db.SelectDataBase("select * from tCostOfProduct where SheetID="+long.Parse(SheetID).ToString(CultureInfo.InvariantCulture)).Tables[0]);
-			SheetNo=dr[0]["SheetNo"].ToString();
-			pNo=dr[0]["pNo"].ToString();
-			Material1=dr[0]["CostMaterial1"].ToString();
-			Material2=dr[0]["CostMaterial2"].ToString();
-			Material3=dr[0]["CostMaterial3"].ToString();
-			Material=dr[0]["CostMaterial"].ToString();
-			Calc=dr[0]["PayPerson"].ToString();
-			Eq=dr[0]["MakePay"].ToString();
-			AllCost=dr[0]["CostTotal"].ToString();
-			Sale=dr[0]["SaleTotal"].ToString();
-			Cost=dr[0]["SaleBenifit"].ToString();
-			StatDate=dr[0]["StatTime"].ToString();
-			SaleTime=dr[0]["SaleTime"].ToString();
-			Memo=dr[0]["Memo"].ToString();
-			StatMan=dr[0]["StatPerson"].ToString();
+			DataView dv=new DataView(db.SelectDataBase("select * from tCostOfProduct where SheetID="+long.Parse(SheetID).ToString(CultureInfo.InvariantCulture)).Tables[0]);
+			SheetNo=dv[0]["SheetNo"].ToString();
+			pNo=dv[0]["pNo"].ToString();
+			Material1=dv[0]["CostMaterial1"].ToString();
+			Material2=dv[0]["CostMaterial2"].ToString();
+			Material3=dv[0]["CostMaterial3"].ToString();
+			Material=dv[0]["CostMaterial"].ToString();
+			Calc=dv[0]["PayPerson"].ToString();
+			Eq=dv[0]["MakePay"].ToString();
+			AllCost=dv[0]["CostTotal"].ToString();
+			Sale=dv[0]["SaleTotal"].ToString();
+			Cost=dv[0]["SaleBenifit"].ToString();
+			StatDate=dv[0]["StatTime"].ToString();
+			SaleTime=dv[0]["SaleTime"].ToString();
+			Memo=dv[0]["Memo"].ToString();
+			StatMan=dv[0]["StatPerson"].ToString();
 		}
 		public void GetSaleData(string SheetID)
 		{
-			DataView dr=new DataView(db.SelectDataBase("select pNo,CheckDate from tProductPlan where SheetID="+long.Parse(SheetID).ToString(CultureInfo.InvariantCulture)).Tables[0]);
-			SalepNo=dr[0]["pNo"].ToString();
-			SaleTime=dr[0]["CheckDate"].ToString();
+			DataView dv=new DataView(db.SelectDataBase("select pNo,CheckDate from tProductPlan where SheetID="+long.Parse(SheetID).ToString(CultureInfo.InvariantCulture)).Tables[0]);
+			SalepNo=dv[0]["pNo"].ToString();
+			SaleTime=dv[0]["CheckDate"].ToString();
 		}
 
 		#region 覆盖函数

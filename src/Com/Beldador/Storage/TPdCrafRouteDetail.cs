@@ -236,15 +236,13 @@ namespace Com.Beldador.Storage
         //添加到tCrafRouteDetail表中。
         public void AddDetail(string sID, string SheetID)
         {
-            int as2 = int.Parse(SheetID);
-            SqlParameter[] commandParameters;
+            int crafID = int.Parse(SheetID);
             SqlParameter[] sqlParams = new SqlParameter[2];
             sqlParams[0] = this.db.MakeInParam("@sID", SqlDbType.VarChar, 50, sID);
-            sqlParams[1] = this.db.MakeInParam("@crafID", SqlDbType.Int, 4, as2); 
-            commandParameters = sqlParams; 
+            sqlParams[1] = this.db.MakeInParam("@crafID", SqlDbType.Int, 4, crafID); 
             try
             {
-                this.db.RunProc(ZDClass.Database.GetDBFuncFullName("sp_AddCrafRoute"), commandParameters);
+                this.db.RunProc(ZDClass.Database.GetDBFuncFullName("sp_AddCrafRoute"), sqlParams);
             }
             catch (Exception ex)
             {

@@ -124,14 +124,12 @@ using ZDClass;
 			public void AddDetail(string sID,string SheetID)
 			{
 				int sheetID = Int32.Parse(SheetID);
-				SqlParameter[] ProParm;
 				SqlParameter[] sqlParams = new SqlParameter[2];
 				sqlParams[0]=db.MakeInParam("@sID",SqlDbType.VarChar,50,sID);
 				sqlParams[1]=db.MakeInParam("@SheetID",SqlDbType.Int,4,sheetID);
-				ProParm = sqlParams;
 				try
 				{
-					db.RunProc(Database.GetDBFuncFullName("sp_AddMainPlanDetail"),ProParm);
+					db.RunProc(Database.GetDBFuncFullName("sp_AddMainPlanDetail"),sqlParams);
 				}
 				catch(Exception	ee)
 				{

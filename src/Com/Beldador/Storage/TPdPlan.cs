@@ -58,12 +58,11 @@ namespace Com.Beldador.Storage
 
         public bool CreatePdSendWorker(string SheetNo, string PlanID, string DetailID)
         {
-            int num = int.Parse(PlanID);
-            SqlParameter[] parameterArray = new SqlParameter[] { this.db.MakeInParam("@SheetNo", SqlDbType.VarChar, 50, SheetNo), this.db.MakeInParam("@PlanID", SqlDbType.Int, 8, num), this.db.MakeInParam("@DetailID", SqlDbType.VarChar, 50, DetailID) };
-            SqlParameter[] values = parameterArray;
+            int planID = int.Parse(PlanID);
+            SqlParameter[] parameters = new SqlParameter[] { this.db.MakeInParam("@SheetNo", SqlDbType.VarChar, 50, SheetNo), this.db.MakeInParam("@PlanID", SqlDbType.Int, 8, planID), this.db.MakeInParam("@DetailID", SqlDbType.VarChar, 50, DetailID) };
             try
             {
-                this.db.RunProc(Database.GetDBFuncFullName("sp_CreatePdSendWorker"), values);
+                this.db.RunProc(Database.GetDBFuncFullName("sp_CreatePdSendWorker"), parameters);
                 DataView view = new DataView(this.db.SelectDataBase("select * from tProductPlanDetail where DetailID in(" + SqlList(DetailID) + ")").Tables[0]);
                 if (view.Count > 0)
                 {
@@ -85,12 +84,11 @@ namespace Com.Beldador.Storage
 
         public void CreatePlan(string SheetID, string OrderNO)
         {
-            int num = int.Parse(SheetID);
-            SqlParameter[] parameterArray = new SqlParameter[] { this.db.MakeInParam("@SheetID", SqlDbType.Int, 4, num), this.db.MakeInParam("@OrderNO", SqlDbType.VarChar, 50, OrderNO) };
-            SqlParameter[] values = parameterArray;
+            int sheetID = int.Parse(SheetID);
+            SqlParameter[] parameters = new SqlParameter[] { this.db.MakeInParam("@SheetID", SqlDbType.Int, 4, sheetID), this.db.MakeInParam("@OrderNO", SqlDbType.VarChar, 50, OrderNO) };
             try
             {
-                this.db.RunProc(Database.GetDBFuncFullName("sp_AddPdplan"), values);
+                this.db.RunProc(Database.GetDBFuncFullName("sp_AddPdplan"), parameters);
             }
             catch (Exception exception)
             {
@@ -226,24 +224,24 @@ namespace Com.Beldador.Storage
 
         public int UpdateSheet(string SheetID)
         {
-            string str = "";
+            string strTimes = "";
             if (this.StartWorkTime != "")
             {
-                str = str + "' ,StartWorkTime = '" + SqlText(this.StartWorkTime);
+                strTimes = strTimes + "' ,StartWorkTime = '" + SqlText(this.StartWorkTime);
             }
             if (this.FinishWorkTime != "")
             {
-                str = str + "' ,FinishWorkTime = '" + SqlText(this.FinishWorkTime);
+                strTimes = strTimes + "' ,FinishWorkTime = '" + SqlText(this.FinishWorkTime);
             }
             if (this.CheckDate != "")
             {
-                str = str + "' ,CheckDate = '" + SqlText(this.CheckDate);
+                strTimes = strTimes + "' ,CheckDate = '" + SqlText(this.CheckDate);
             }
             if (this.RecordTime != "")
             {
-                str = str + "' ,RecordTime = '" + SqlText(this.RecordTime);
+                strTimes = strTimes + "' ,RecordTime = '" + SqlText(this.RecordTime);
             }
-            return this.db.UpdateDataBase("update tProductPlan set OrderIDs = '" + SqlText(this.OrderIDs) + str + "' ,PNO = '" + SqlText(this.PNO) + "' ,DeptID = '" + SqlText(this.DeptID) + "' ,TotalMoney = '" + SqlText(this.TotalMoney) + "' ,CheckPerson = '" + SqlText(this.CheckPerson) + "' ,CreatTablePerson = '" + SqlText(this.CreatTablePerson) + "' ,Memo = '" + SqlText(this.Memo) + "' where SheetID = '" + SqlText(SheetID) + "'");
+            return this.db.UpdateDataBase("update tProductPlan set OrderIDs = '" + SqlText(this.OrderIDs) + strTimes + "' ,PNO = '" + SqlText(this.PNO) + "' ,DeptID = '" + SqlText(this.DeptID) + "' ,TotalMoney = '" + SqlText(this.TotalMoney) + "' ,CheckPerson = '" + SqlText(this.CheckPerson) + "' ,CreatTablePerson = '" + SqlText(this.CreatTablePerson) + "' ,Memo = '" + SqlText(this.Memo) + "' where SheetID = '" + SqlText(SheetID) + "'");
         }
 
         public string CheckDate

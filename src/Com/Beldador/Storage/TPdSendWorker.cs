@@ -287,11 +287,11 @@ namespace Com.Beldador.Storage
 
 		public string GetCompID(string EmpID)
 		{
-			string tempstr;
+			string sql;
 			if(EmpID != "")
 			{
-			    tempstr = "select CompID from tCompanyEmployee where EmpID ="+EmpID;
-			    System.Data.DataView dv = new System.Data.DataView(this.db.SelectDataBase(tempstr).Tables[0]);
+			    sql = "select CompID from tCompanyEmployee where EmpID ="+EmpID;
+			    System.Data.DataView dv = new System.Data.DataView(this.db.SelectDataBase(sql).Tables[0]);
 				return dv[0]["CompID"].ToString();
 			}
 			else
@@ -302,11 +302,11 @@ namespace Com.Beldador.Storage
 		//返回当前选中的生产计划单编号
 		public string GetPlanSheetNo()
 		{
-			string tempstr;
+			string sql;
 			if(PlanID != "")
 			{
-			    tempstr = "select SheetNo from tProductPlan where SheetID = "+PlanID;
-			    System.Data.DataView dv = new System.Data.DataView(this.db.SelectDataBase(tempstr).Tables[0]);
+			    sql = "select SheetNo from tProductPlan where SheetID = "+PlanID;
+			    System.Data.DataView dv = new System.Data.DataView(this.db.SelectDataBase(sql).Tables[0]);
 				return dv[0]["SheetNo"].ToString();
 			}
 			else
@@ -314,11 +314,11 @@ namespace Com.Beldador.Storage
 		}
 		public string GetClassName()
 		{
-			string tempstr;
+			string sql;
 			if(ClassID != "")
 			{
-			    tempstr = "select ClassName from tClassDoc where ClassID = "+ClassID;
-			    System.Data.DataView dv = new System.Data.DataView(this.db.SelectDataBase(tempstr).Tables[0]);
+			    sql = "select ClassName from tClassDoc where ClassID = "+ClassID;
+			    System.Data.DataView dv = new System.Data.DataView(this.db.SelectDataBase(sql).Tables[0]);
 				return dv[0]["ClassName"].ToString();
 			}
 			else
@@ -327,9 +327,9 @@ namespace Com.Beldador.Storage
 
 		public string GetDeptName()
 		{
-			string tempstr;
-			tempstr = "select DeptName from tDepartment where DeptID = "+DeptID;
-			System.Data.DataView dv = new System.Data.DataView(db.SelectDataBase(tempstr).Tables[0]);
+			string sql;
+			sql = "select DeptName from tDepartment where DeptID = "+DeptID;
+			System.Data.DataView dv = new System.Data.DataView(db.SelectDataBase(sql).Tables[0]);
 			if(dv.Count>0)
 			    return dv[0]["DeptName"].ToString();
 			else
@@ -448,7 +448,7 @@ namespace Com.Beldador.Storage
 					mycm.Transaction=mytran;
 
 				
-					string sql,tempid;
+					string sql,newBillID;
 					DataRow dr;
 					string height,width,GS,tsnumber,height1,width1,number;
 					try
@@ -458,11 +458,11 @@ namespace Com.Beldador.Storage
 						{
 							sql="insert into tGetMaterial(BillNO,MakeBillMan,MakeBillDate,pNo,ClassID,TakeoutType,SendWorkID) select '"+EscapeSql(SheetNoY)+"','"+EscapeSql(MakeBillMan)+"',getdate(),'"+EscapeSql(SheetNo)+"',ClassID,0,SheetID from tSendWorker where SheetID="+SheetID+" select @@IDENTITY";
 							mycm.CommandText=sql;
-							tempid=mycm.ExecuteScalar().ToString();//新建后返回的领料单ID
+							newBillID=mycm.ExecuteScalar().ToString();//新建后返回的领料单ID
 										
 							foreach(DataRow dr1 in ds.Tables[0].Rows)//遍历构件下产品清单
 							{
-								dr=(DataRow)dr1;
+								dr=dr1;
 								height=dr["height"].ToString();
 								width=dr["width"].ToString();
 								GS=dr["GS"].ToString();
@@ -473,7 +473,7 @@ namespace Com.Beldador.Storage
 											
 									tsnumber=dr["tsnumber"].ToString();//构件下此产品数量
 								
-									sql="declare @pNo varchar(20) select @pNo=pNo from tSendWorker where SheetID="+id+" insert into tGetMaterialDetail(BillOfTakeoutID,GoodsID,GoodsCode,GoodsName,Model,Spec,Price,pNo,OutNums,UnitName,CurStoreNums,GoodsType,CustID) select "+tempid+", ProductID,SourceNo,SourceName,Model,Spec,Price,@pNo,Number,Unit,CurStoreNums,GoodsType,CustID from (select top 1 D.ProductID,D.SourceNo,D.SourceName,D.Model,D.Spec,D.Unit,G.Price,(("+GS+")*"+tsnumber+") as Number,G.CurStoreNums,G.GoodsType,B.CustID  from tSendWorker as A inner join tSendWorkerDetail as B on A.sheetid = B.sheetid inner join tproductinstall as C on B.ProductID = C.productid inner join tproductinstalldetail as D on C.insid=D.insid inner join tgoods as G on G.GoodsID  = D.productid inner join tunit as E on B.unit = E.unitname left join tunitconversion F on F.unitid = E.unitid\twhere E.GoodsType=2 and A.sheetid="+id+" and D.productid="+dr["productid"].ToString()+") a where GoodsType<2";
+									sql="declare @pNo varchar(20) select @pNo=pNo from tSendWorker where SheetID="+id+" insert into tGetMaterialDetail(BillOfTakeoutID,GoodsID,GoodsCode,GoodsName,Model,Spec,Price,pNo,OutNums,UnitName,CurStoreNums,GoodsType,CustID) select "+newBillID+", ProductID,SourceNo,SourceName,Model,Spec,Price,@pNo,Number,Unit,CurStoreNums,GoodsType,CustID from (select top 1 D.ProductID,D.SourceNo,D.SourceName,D.Model,D.Spec,D.Unit,G.Price,(("+GS+")*"+tsnumber+") as Number,G.CurStoreNums,G.GoodsType,B.CustID  from tSendWorker as A inner join tSendWorkerDetail as B on A.sheetid = B.sheetid inner join tproductinstall as C on B.ProductID = C.productid inner join tproductinstalldetail as D on C.insid=D.insid inner join tgoods as G on G.GoodsID  = D.productid inner join tunit as E on B.unit = E.unitname left join tunitconversion F on F.unitid = E.unitid\twhere E.GoodsType=2 and A.sheetid="+id+" and D.productid="+dr["productid"].ToString()+") a where GoodsType<2";
 									mycm.CommandText=sql;
 									mycm.ExecuteNonQuery();
 								}
@@ -484,18 +484,18 @@ namespace Com.Beldador.Storage
 						{
 							sql="insert into tGetMaterial(BillNO,MakeBillMan,MakeBillDate,pNo,ClassID,TakeoutType,SendWorkID) select '"+EscapeSql(SheetNoB)+"','"+EscapeSql(MakeBillMan)+"',getdate(),'"+EscapeSql(SheetNo)+"',ClassID,0,SheetID from tSendWorker where SheetID="+SheetID+" select @@IDENTITY";
 							mycm.CommandText=sql;
-							tempid=mycm.ExecuteScalar().ToString();
+							newBillID=mycm.ExecuteScalar().ToString();
 								
 							foreach(DataRow dr2 in ds.Tables[0].Rows)//遍历构件下产品清单
 							{
-								dr=(DataRow)dr2;
+								dr=dr2;
 								height1=dr["height"].ToString();
 								width1=dr["width"].ToString();
 								number=dr["number"].ToString();
 								tsnumber=dr["tsnumber"].ToString();
 								if(number!="" && number!="0")//为散货
 								{
-									sql="declare @pNo varchar(20) select @pNo=pNo from tSendWorker where SheetID="+id+" insert into tGetMaterialDetail(BillOfTakeoutID,GoodsID,GoodsCode,GoodsName,Model,Spec,Price,pNo,OutNums,UnitName,CurStoreNums,GoodsType,CustID) select "+tempid+", ProductID,SourceNo,SourceName,Model,Spec,Price,@pNo,Number,Unit,CurStoreNums,GoodsType,CustID from (select top 1 D.ProductID,D.SourceNo,D.SourceName,D.Model,D.Spec,D.Unit,G.Price,("+number+"*"+tsnumber+") as Number,G.CurStoreNums,G.GoodsType,B.CustID  from tSendWorker as A inner join tSendWorkerDetail as B on A.sheetid = B.sheetid inner join tproductinstall as C on B.ProductID = C.productid inner join tproductinstalldetail as D on C.insid=D.insid inner join tgoods as G on G.GoodsID  = D.productid inner join tunit as E on B.unit = E.unitname left join tunitconversion F on F.unitid = E.unitid\twhere E.GoodsType=2 and A.sheetid="+id+" and D.productid="+dr["productid"].ToString()+") a where GoodsType=3";
+									sql="declare @pNo varchar(20) select @pNo=pNo from tSendWorker where SheetID="+id+" insert into tGetMaterialDetail(BillOfTakeoutID,GoodsID,GoodsCode,GoodsName,Model,Spec,Price,pNo,OutNums,UnitName,CurStoreNums,GoodsType,CustID) select "+newBillID+", ProductID,SourceNo,SourceName,Model,Spec,Price,@pNo,Number,Unit,CurStoreNums,GoodsType,CustID from (select top 1 D.ProductID,D.SourceNo,D.SourceName,D.Model,D.Spec,D.Unit,G.Price,("+number+"*"+tsnumber+") as Number,G.CurStoreNums,G.GoodsType,B.CustID  from tSendWorker as A inner join tSendWorkerDetail as B on A.sheetid = B.sheetid inner join tproductinstall as C on B.ProductID = C.productid inner join tproductinstalldetail as D on C.insid=D.insid inner join tgoods as G on G.GoodsID  = D.productid inner join tunit as E on B.unit = E.unitname left join tunitconversion F on F.unitid = E.unitid\twhere E.GoodsType=2 and A.sheetid="+id+" and D.productid="+dr["productid"].ToString()+") a where GoodsType=3";
 									mycm.CommandText=sql;
 									mycm.ExecuteNonQuery();
 								}
@@ -573,11 +573,11 @@ namespace Com.Beldador.Storage
 		//返回质检单号
 		public string GetQcSheetNo()
 		{
-			string tempstr;
+			string sql;
 			if(this.QcID != "")
 			{
-			    tempstr = "select SheetNo from tProductQCRecord where RecordID = "+this.QcID;
-			    System.Data.DataView dv = new System.Data.DataView(this.db.SelectDataBase(tempstr).Tables[0]);
+			    sql = "select SheetNo from tProductQCRecord where RecordID = "+this.QcID;
+			    System.Data.DataView dv = new System.Data.DataView(this.db.SelectDataBase(sql).Tables[0]);
 				return dv[0]["SheetNo"].ToString();
 				
 			}
@@ -590,17 +590,15 @@ namespace Com.Beldador.Storage
 		//根据单号获取单据ID
 		public string GetSheetID(string SheetNo)
 		{
-			string tempstr = "select SheetID from tSendWorker where SheetNo = '"+EscapeSql(SheetNo)+"'";
-			DataView dv = new DataView(this.db.SelectDataBase(tempstr).Tables[0]);
+			string sql = "select SheetID from tSendWorker where SheetNo = '"+EscapeSql(SheetNo)+"'";
+			DataView dv = new DataView(this.db.SelectDataBase(sql).Tables[0]);
 			if(dv.Count>0)  return dv[0]["SheetID"].ToString();
 			return "";
 		}
 		//获取新的派工编码
 		public string GetSheetNo(string EmpID)
 		{
-			string x=null;
-			x=ZDClass.Tools.RowCounts("tSendWorker","SheetID","SheetNo",TGlobal.GetSheetCode(EmpID,TGlobal.SheetNo_PdSendWorker,false));
-			return x;
+			return ZDClass.Tools.RowCounts("tSendWorker","SheetID","SheetNo",TGlobal.GetSheetCode(EmpID,TGlobal.SheetNo_PdSendWorker,false));
 			
 		}
 		public override int Refurbish()
