@@ -94,7 +94,7 @@ namespace Com.Beldador.Storage
 
         public string GetSheet(string SheetType)
         {
-            string str = "";
+            string sheetNo = "";
             DataView view = null;
             if (SheetType == "采购入库")
             {
@@ -109,9 +109,9 @@ namespace Com.Beldador.Storage
             if (SheetType == "生产入库")
             {
                 view = new DataView(this.db.SelectDataBase("select SheetNo from tSendWorker where SheetID = '" + SqlText(this.QcSheetID) + "'").Tables[0]);
-                str = view[0]["SheetNo"].ToString();
+                sheetNo = view[0]["SheetNo"].ToString();
             }
-            return str;
+            return sheetNo;
         }
 
         public string GetSheetID(string SheetNo)

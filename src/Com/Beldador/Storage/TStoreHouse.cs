@@ -15,7 +15,7 @@ namespace Com.Beldador.Storage
         private double _AreaNums;
         private string _DutyMan;
         private string _HouseName;
-        private string _ParentID1;
+        private string _ParentHouseID;
         private string _ParentName;
         #endregion
 
@@ -101,7 +101,7 @@ namespace Com.Beldador.Storage
                 this.HouseName = dr["HouseName"].ToString();
                 this.DutyMan = dr["DutyMan"].ToString();
                 this.AreaNums = Convert.ToDouble(dr["AreaNums"].ToString());
-                this.ParentID1 = dr["ParentHouseID"].ToString();
+                this.ParentHouseID = dr["ParentHouseID"].ToString();
                 this.ParentName = dr["PN"].ToString();
             }
             dr.Close();
@@ -152,10 +152,10 @@ namespace Com.Beldador.Storage
         /// <summary>
         /// 父级库房编号
         /// </summary>
-        public string ParentID1
+        public string ParentHouseID
         {
-            get { return _ParentID1; }
-            set { _ParentID1 = value; }
+            get { return _ParentHouseID; }
+            set { _ParentHouseID = value; }
         }
 
         /// <summary>

@@ -83,7 +83,7 @@ namespace Com.Beldador.Storage
                 {
                     for (int i = 0; i < proIDList.Length; i++)
                     {
-                        if (dataObj.Tables["tmpProList"].Rows[dataObj.Tables["tmpProList"].Rows.Count - 1][1].ToString().Equals("合计"))
+                        if (dataObj.Tables["tmpProList"].Rows[dataObj.Tables["tmpProList"].Rows.Count - 1][(int)TableCols.GoodsCode].ToString().Equals("合计"))
                         {
                             dataObj.Tables["tmpProList"].Rows[dataObj.Tables["tmpProList"].Rows.Count - 1].Delete();
                         }
@@ -113,7 +113,7 @@ namespace Com.Beldador.Storage
             {
                 return;
             }
-            if (dataObj.Tables["tmpProList"].Rows[dataObj.Tables["tmpProList"].Rows.Count - 1][1].ToString().Equals("合计"))
+            if (dataObj.Tables["tmpProList"].Rows[dataObj.Tables["tmpProList"].Rows.Count - 1][(int)TableCols.GoodsCode].ToString().Equals("合计"))
             {
                 count = dataObj.Tables["tmpProList"].Rows.Count - 1;
             }
@@ -129,7 +129,7 @@ namespace Com.Beldador.Storage
                 SumStoreNums += Double.Parse(dataObj.Tables["tmpProList"].Rows[i][TableCols.CurStoreNums.ToString()].ToString());
             }
 
-            if (!dataObj.Tables["tmpProList"].Rows[dataObj.Tables["tmpProList"].Rows.Count - 1][1].ToString().Equals("合计"))
+            if (!dataObj.Tables["tmpProList"].Rows[dataObj.Tables["tmpProList"].Rows.Count - 1][(int)TableCols.GoodsCode].ToString().Equals("合计"))
             {
                 Object[] dataRow = new Object[dataObj.Tables["tmpProList"].Columns.Count];
                 dataRow[(int)TableCols.GoodsID] = "0";

@@ -113,8 +113,8 @@ namespace Com.Beldador.Storage
         /// </summary>
         public void CalTotalInfo(DataSet dataObj)
         {
-            double count, SumNum, SumSubMoney, TotalFactMoney, SumStoreNums;
-            SumNum = SumSubMoney = TotalFactMoney = SumStoreNums = 0.0;
+            double count, SumNum, SumFactMoney, SumSubMoney, SumStoreNums;
+            SumNum = SumFactMoney = SumSubMoney = SumStoreNums = 0.0;
             if (dataObj.Tables["tmpProList"] == null || dataObj.Tables["tmpProList"].Rows.Count == 0)
             {
                 return;
@@ -131,8 +131,8 @@ namespace Com.Beldador.Storage
             for (int i = 0; i < count; i++)
             {
                 SumStoreNums += Double.Parse(dataObj.Tables["tmpProList"].Rows[i][TableCols.CurStoreNums.ToString()].ToString());
-                TotalFactMoney += Double.Parse(dataObj.Tables["tmpProList"].Rows[i][TableCols.SubMoney.ToString()].ToString());
-                SumSubMoney += Double.Parse(dataObj.Tables["tmpProList"].Rows[i][TableCols.FactMoney.ToString()].ToString());
+                SumSubMoney += Double.Parse(dataObj.Tables["tmpProList"].Rows[i][TableCols.SubMoney.ToString()].ToString());
+                SumFactMoney += Double.Parse(dataObj.Tables["tmpProList"].Rows[i][TableCols.FactMoney.ToString()].ToString());
                 SumNum += Double.Parse(dataObj.Tables["tmpProList"].Rows[i][TableCols.Nums.ToString()].ToString());
             }
 
@@ -150,8 +150,8 @@ namespace Com.Beldador.Storage
                 dataRow[(int)TableCols.Nums] = SumNum;
                 dataRow[(int)TableCols.Price] = 0;
                 dataRow[(int)TableCols.Rate] = 100;
-                dataRow[(int)TableCols.SubMoney] = TotalFactMoney;
-                dataRow[(int)TableCols.FactMoney] = SumSubMoney;
+                dataRow[(int)TableCols.SubMoney] = SumSubMoney;
+                dataRow[(int)TableCols.FactMoney] = SumFactMoney;
                 dataRow[(int)TableCols.Memo] = "";
                 dataRow[(int)TableCols.BatchNO] = "";
                 dataObj.Tables["tmpProList"].Rows.Add(dataRow);
@@ -162,8 +162,8 @@ namespace Com.Beldador.Storage
                 dataObj.Tables["tmpProList"].Rows[SumRowIndex][TableCols.CurStoreNums.ToString()] = SumStoreNums;
                 dataObj.Tables["tmpProList"].Rows[SumRowIndex][TableCols.Rate.ToString()] = 100;
                 dataObj.Tables["tmpProList"].Rows[SumRowIndex][TableCols.Nums.ToString()] = SumNum;
-                dataObj.Tables["tmpProList"].Rows[SumRowIndex][TableCols.SubMoney.ToString()] = TotalFactMoney;
-                dataObj.Tables["tmpProList"].Rows[SumRowIndex][TableCols.FactMoney.ToString()] = SumSubMoney;
+                dataObj.Tables["tmpProList"].Rows[SumRowIndex][TableCols.SubMoney.ToString()] = SumSubMoney;
+                dataObj.Tables["tmpProList"].Rows[SumRowIndex][TableCols.FactMoney.ToString()] = SumFactMoney;
             }
         }
 

@@ -119,9 +119,9 @@ namespace Com.Beldador.Storage
         public void CalTotalInfo(DataSet dataObj)
         {
             double MaxRow = 0;
-            Double Num = 0;
-            Double Rate = 0;
-            Double SubMoney = 0;
+            Double SumStoreNums = 0;
+            Double SumSubMoney = 0;
+            Double SumFactMoney = 0;
             Double SubNums = 0;
             if (dataObj.Tables["tmpProList"] == null)
             {
@@ -139,9 +139,9 @@ namespace Com.Beldador.Storage
             for (int i = 0; i < MaxRow; i++)
             {
                 SubNums += Convert.ToDouble(dataObj.Tables["tmpProList"].Rows[i][(int)TableCols.Nums].ToString());
-                Rate += Convert.ToDouble(dataObj.Tables["tmpProList"].Rows[i][(int)TableCols.SubMoney].ToString());
-                SubMoney += Convert.ToDouble(dataObj.Tables["tmpProList"].Rows[i][(int)TableCols.FactMoney].ToString());
-                Num += Convert.ToDouble(dataObj.Tables["tmpProList"].Rows[i][(int)TableCols.CurStoreNums].ToString());
+                SumSubMoney += Convert.ToDouble(dataObj.Tables["tmpProList"].Rows[i][(int)TableCols.SubMoney].ToString());
+                SumFactMoney += Convert.ToDouble(dataObj.Tables["tmpProList"].Rows[i][(int)TableCols.FactMoney].ToString());
+                SumStoreNums += Convert.ToDouble(dataObj.Tables["tmpProList"].Rows[i][(int)TableCols.CurStoreNums].ToString());
             }
             //计算合计
             object[] row;
@@ -149,14 +149,14 @@ namespace Com.Beldador.Storage
             {
                 row = new object[dataObj.Tables["tmpProList"].Columns.Count];
 
-                row[0] = "0"; row[(int)TableCols.GoodsCode] = "合计";
-                row[2] = ""; row[3] = ""; row[4] = ""; row[5] = ""; row[6] = "";
-                row[(int)TableCols.CurStoreNums] = Num;
+                row[(int)TableCols.ProcID] = "0"; row[(int)TableCols.GoodsCode] = "合计";
+                row[(int)TableCols.Model] = ""; row[(int)TableCols.Spec] = ""; row[(int)TableCols.Color] = ""; row[(int)TableCols.UnitName] = ""; row[(int)TableCols.ProcType] = "";
+                row[(int)TableCols.CurStoreNums] = SumStoreNums;
                 row[(int)TableCols.Nums] = SubNums;
                 row[(int)TableCols.Price] = 0;
                 row[(int)TableCols.Rate] = 100;
-                row[(int)TableCols.SubMoney] = Rate;
-                row[(int)TableCols.FactMoney] = SubMoney;
+                row[(int)TableCols.SubMoney] = SumSubMoney;
+                row[(int)TableCols.FactMoney] = SumFactMoney;
                 row[(int)TableCols.Memo] = "";
 
                 dataObj.Tables["tmpProList"].Rows.Add(row);
@@ -164,11 +164,11 @@ namespace Com.Beldador.Storage
             else
             {
                 int RowNum = dataObj.Tables["tmpProList"].Rows.Count - 1;
-                dataObj.Tables["tmpProList"].Rows[RowNum][(int)TableCols.CurStoreNums] = Num;
+                dataObj.Tables["tmpProList"].Rows[RowNum][(int)TableCols.CurStoreNums] = SumStoreNums;
                 dataObj.Tables["tmpProList"].Rows[RowNum][(int)TableCols.Rate] = 100;
                 dataObj.Tables["tmpProList"].Rows[RowNum][(int)TableCols.Nums] = SubNums;
-                dataObj.Tables["tmpProList"].Rows[RowNum][(int)TableCols.SubMoney] = Rate;
-                dataObj.Tables["tmpProList"].Rows[RowNum][(int)TableCols.FactMoney] = SubMoney;
+                dataObj.Tables["tmpProList"].Rows[RowNum][(int)TableCols.SubMoney] = SumSubMoney;
+                dataObj.Tables["tmpProList"].Rows[RowNum][(int)TableCols.FactMoney] = SumFactMoney;
             }
         }
 
@@ -188,7 +188,7 @@ namespace Com.Beldador.Storage
                         bool CanAdd = true;
                         for (int j = 0; j < dataObj.Tables["tmpProList"].Rows.Count; j++)
                         {
-                            if (dataObj.Tables["tmpProList"].Rows[j].ItemArray[0].ToString().Equals(proIDList[i]))
+                            if (dataObj.Tables["tmpProList"].Rows[j].ItemArray[(int)TableCols.ProcID].ToString().Equals(proIDList[i]))
                             {
                                 CanAdd = false;
                                 break;
@@ -221,8 +221,8 @@ namespace Com.Beldador.Storage
             if (proID != "undefined")
             {
                 object[] row = new object[dataObj.Tables["tmpProList"].Columns.Count];
-                TDetailOfSell ko = new TDetailOfSell();
-                SqlDataReader DR = ko.GetProDetailInfo(Int32.Parse(proID));
+                TDetailOfSell sellDetail = new TDetailOfSell();
+                SqlDataReader DR = sellDetail.GetProDetailInfo(Int32.Parse(proID));
                 if (DR == null)
                 {
                     DBClass.CloseConnection();

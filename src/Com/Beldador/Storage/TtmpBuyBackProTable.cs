@@ -61,17 +61,17 @@ namespace Com.Beldador.Storage
                 {
                     for (int i = 0; i < proIDList.Length; i++)
                     {
-                        bool flag = true;
+                        bool canAdd = true;
                         for (int j = 0; j < dataObj.Tables["tmpProList"].Rows.Count; j++)
                         {
                             if (dataObj.Tables["tmpProList"].Rows[j].ItemArray[0].ToString().Equals(proIDList[i]))
                             {
-                                flag = false;
+                                canAdd = false;
                                 break;
                             }
 
                         }
-                        if (flag)
+                        if (canAdd)
                         {
                             if (dataObj.Tables["tmpProList"].Rows[dataObj.Tables["tmpProList"].Rows.Count - 1][1].ToString().Equals("合计"))
                             {
@@ -97,26 +97,26 @@ namespace Com.Beldador.Storage
         public void CalTotalInfo(DataSet dataObj)
         {
             double lSize;
-            double TotalCurStoreNums=0;
+            double UnusedFactMoney=0;
             double TotalNums = 0;
             double TotalFactMoney = 0;
-            double BuyPrice = 0;
+            double TotalCurStoreNums = 0;
             if (dataObj.Tables["tmpProList"].Rows.Count == 0)
                 return;
             if (dataObj.Tables["tmpProList"].Rows[dataObj.Tables["tmpProList"].Rows.Count - 1][1].ToString().Equals("合计"))
             {
-                lSize = (double)(dataObj.Tables["tmpProList"].Rows.Count - 1);
+                lSize = dataObj.Tables["tmpProList"].Rows.Count - 1;
             }
             else
             {
-                lSize = (double)(dataObj.Tables["tmpProList"].Rows.Count);
+                lSize = dataObj.Tables["tmpProList"].Rows.Count;
             }
             for (int i = 0; i < lSize; i++)
             {
                 TotalNums += double.Parse(dataObj.Tables["tmpProList"].Rows[i][9].ToString());
                 TotalFactMoney += double.Parse(dataObj.Tables["tmpProList"].Rows[i][11].ToString());
-                TotalCurStoreNums += double.Parse(dataObj.Tables["tmpProList"].Rows[i][11].ToString());
-                BuyPrice += double.Parse(dataObj.Tables["tmpProList"].Rows[i][8].ToString());
+                UnusedFactMoney += double.Parse(dataObj.Tables["tmpProList"].Rows[i][11].ToString());
+                TotalCurStoreNums += double.Parse(dataObj.Tables["tmpProList"].Rows[i][8].ToString());
             }
 
             if (!dataObj.Tables["tmpProList"].Rows[dataObj.Tables["tmpProList"].Rows.Count - 1][1].ToString().Equals("合计"))
@@ -128,7 +128,7 @@ namespace Com.Beldador.Storage
                 row[3] = "";
                 row[6] = "";
                 row[7] = "";
-                row[8] = BuyPrice;
+                row[8] = TotalCurStoreNums;
                 row[9] = TotalNums;
                 row[10] = 0;
                 row[11] = TotalFactMoney;
@@ -147,22 +147,22 @@ namespace Com.Beldador.Storage
         public void NewColumns(DataColumnCollection tblColumns)
         {
             //订单临时表创建
-            DataColumnCollection ds = tblColumns;
-            ds.Add("ProcID", typeof(int));
-            ds.Add("GoodsName", typeof(string));
-            ds.Add("Model", typeof(string));
-            ds.Add("Spec", typeof(string));
-            ds.Add("Color", typeof(string));
-            ds.Add("UnitID", typeof(int));
-            ds.Add("UnitName", typeof(string));
-            ds.Add("ProcType", typeof(string));
-            ds.Add("CurStoreNums", typeof(double));
-            ds.Add("Nums", typeof(double));
-            ds.Add("Price", typeof(double));
-            ds.Add("FactMoney", typeof(double));
-            ds.Add("Memo", typeof(string));
-            ds.Add("BuyPrice", typeof(double));
-            ds.Add("GoodsCode", typeof(string));
+            DataColumnCollection dataCols = tblColumns;
+            dataCols.Add("ProcID", typeof(int));
+            dataCols.Add("GoodsName", typeof(string));
+            dataCols.Add("Model", typeof(string));
+            dataCols.Add("Spec", typeof(string));
+            dataCols.Add("Color", typeof(string));
+            dataCols.Add("UnitID", typeof(int));
+            dataCols.Add("UnitName", typeof(string));
+            dataCols.Add("ProcType", typeof(string));
+            dataCols.Add("CurStoreNums", typeof(double));
+            dataCols.Add("Nums", typeof(double));
+            dataCols.Add("Price", typeof(double));
+            dataCols.Add("FactMoney", typeof(double));
+            dataCols.Add("Memo", typeof(string));
+            dataCols.Add("BuyPrice", typeof(double));
+            dataCols.Add("GoodsCode", typeof(string));
         }
 
 

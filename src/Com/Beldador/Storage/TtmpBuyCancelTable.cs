@@ -25,17 +25,17 @@ namespace Com.Beldador.Storage
 			
 				if(BillID > 0)
 				{
-					object[] myD = new object[dataObj.Tables["tmpProList"].Columns.Count];
+					object[] row = new object[dataObj.Tables["tmpProList"].Columns.Count];
 					SqlDataReader sdr = GetProDetailInfo(BillID);
 					if(sdr.HasRows)
 						while (sdr.Read())
 						{
 							for(int i=0;i<dataObj.Tables["tmpProList"].Columns.Count;i++)
 							{
-								myD[i] = sdr[dataObj.Tables["tmpProList"].Columns[i].ColumnName];
+								row[i] = sdr[dataObj.Tables["tmpProList"].Columns[i].ColumnName];
 							}
 			
-							dataObj.Tables["tmpProList"].Rows.Add(myD);
+							dataObj.Tables["tmpProList"].Rows.Add(row);
 
 						}
 					sdr.Close();
@@ -55,8 +55,8 @@ namespace Com.Beldador.Storage
 		{
 			float Count;
 
-			double TotalMoney = 0 ,TotalFactMoney = 0 , TotalCount = 0 ,TotalCountMoney = 0;
-			float TotalGoodsCount = 0;
+			double TotalCancelNums = 0 ,TotalCancelMoney = 0 , TotalSubMoney = 0 ,TotalFactMoney = 0;
+			float TotalNums = 0;
 
 			if(dataObj.Tables["tmpProList"].Rows[dataObj.Tables["tmpProList"].Rows.Count - 1][1].ToString().Equals("合计"))
 			{
@@ -70,11 +70,11 @@ namespace Com.Beldador.Storage
 
 			for(int i = 0 ; i < Count ; i++)
 			{
-				TotalGoodsCount = TotalGoodsCount + float.Parse(dataObj.Tables["tmpProList"].Rows[i][7].ToString());
-				TotalCount = TotalCount + float.Parse(dataObj.Tables["tmpProList"].Rows[i][8].ToString());
-				TotalCountMoney = TotalCountMoney + float.Parse(dataObj.Tables["tmpProList"].Rows[i][9].ToString());
-				TotalMoney = TotalMoney + float.Parse(dataObj.Tables["tmpProList"].Rows[i][10].ToString());
-				TotalFactMoney = TotalFactMoney + float.Parse(dataObj.Tables["tmpProList"].Rows[i][11].ToString());
+				TotalNums = TotalNums + float.Parse(dataObj.Tables["tmpProList"].Rows[i][7].ToString());
+				TotalSubMoney = TotalSubMoney + float.Parse(dataObj.Tables["tmpProList"].Rows[i][8].ToString());
+				TotalFactMoney = TotalFactMoney + float.Parse(dataObj.Tables["tmpProList"].Rows[i][9].ToString());
+				TotalCancelNums = TotalCancelNums + float.Parse(dataObj.Tables["tmpProList"].Rows[i][10].ToString());
+				TotalCancelMoney = TotalCancelMoney + float.Parse(dataObj.Tables["tmpProList"].Rows[i][11].ToString());
 			}
 
 
@@ -82,18 +82,18 @@ namespace Com.Beldador.Storage
 
 			if(!(dataObj.Tables["tmpProList"].Rows[dataObj.Tables["tmpProList"].Rows.Count - 1][1].ToString().Equals("合计")))
 			{
-				dataObj.Tables["tmpProList"].Rows.Add(new object[]{"0","合计","","","",0,0,TotalGoodsCount,TotalCount,TotalCountMoney,TotalMoney,TotalFactMoney,null,"",null});
+				dataObj.Tables["tmpProList"].Rows.Add(new object[]{"0","合计","","","",0,0,TotalNums,TotalSubMoney,TotalFactMoney,TotalCancelNums,TotalCancelMoney,null,"",null});
 			}
 				//增加后重算
 			else
 			{
 				int i = dataObj.Tables["tmpProList"].Rows.Count - 1;
 				dataObj.Tables["tmpProList"].Rows[i][6] = 0;
-				dataObj.Tables["tmpProList"].Rows[i][7] = TotalGoodsCount;
-				dataObj.Tables["tmpProList"].Rows[i][8] = TotalCount;
-				dataObj.Tables["tmpProList"].Rows[i][9] = TotalCountMoney;
-				dataObj.Tables["tmpProList"].Rows[i][10] = TotalMoney;
-				dataObj.Tables["tmpProList"].Rows[i][11] = TotalFactMoney;
+				dataObj.Tables["tmpProList"].Rows[i][7] = TotalNums;
+				dataObj.Tables["tmpProList"].Rows[i][8] = TotalSubMoney;
+				dataObj.Tables["tmpProList"].Rows[i][9] = TotalFactMoney;
+				dataObj.Tables["tmpProList"].Rows[i][10] = TotalCancelNums;
+				dataObj.Tables["tmpProList"].Rows[i][11] = TotalCancelMoney;
 			}
 
 		}

@@ -16,10 +16,10 @@ namespace Com.Beldador.Storage
         {
             if (!proID.Equals("undefined"))
             {
-                object[] objArray = new object[dataObj.Tables["tmpProList"].Columns.Count];
-                TDetailOfSell sell1 = new TDetailOfSell();
-                sell1.CustomerID = this.CustomerID;
-                SqlDataReader reader = sell1.GetProDetailInfo(Convert.ToInt32(proID));
+                object[] row = new object[dataObj.Tables["tmpProList"].Columns.Count];
+                TDetailOfSell sellDetail = new TDetailOfSell();
+                sellDetail.CustomerID = this.CustomerID;
+                SqlDataReader reader = sellDetail.GetProDetailInfo(Convert.ToInt32(proID));
                 if (reader == null)
                 {
                     DBClass.CloseConnection();
@@ -29,10 +29,10 @@ namespace Com.Beldador.Storage
                 {
                     for (int i = 0; i < dataObj.Tables["tmpProList"].Columns.Count; i++)
                     {
-                        objArray[i] = reader[dataObj.Tables["tmpProList"].Columns[i].ColumnName];
+                        row[i] = reader[dataObj.Tables["tmpProList"].Columns[i].ColumnName];
                     }
                 }
-                dataObj.Tables["tmpProList"].Rows.Add(objArray);
+                dataObj.Tables["tmpProList"].Rows.Add(row);
                 reader.Close();
                 DBClass.CloseConnection();
             }
@@ -52,16 +52,16 @@ namespace Com.Beldador.Storage
                 {
                     for (int i = 0; i < proIDList.Length; i++)
                     {
-                        bool flag = true;
+                        bool canAdd = true;
                         for (int j = 0; j < dataObj.Tables["tmpProList"].Rows.Count; j++)
                         {
                             if (dataObj.Tables["tmpProList"].Rows[j].ItemArray[0].ToString().Equals(proIDList[i]))
                             {
-                                flag = false;
+                                canAdd = false;
                                 break;
                             }
                         }
-                        if (flag)
+                        if (canAdd)
                         {
                             if (dataObj.Tables["tmpProList"].Rows[dataObj.Tables["tmpProList"].Rows.Count - 1][1].ToString().Equals("合计"))
                             {
@@ -85,49 +85,49 @@ namespace Com.Beldador.Storage
 		/// <param name="dataObj">报价单DataSet对象</param>
 		public void CalTotalInfo(DataSet dataObj)
 		{
-			double num;
-			double num2=0.0;
-			double num3=0.0;
-			double num4=0.0;
-			double num5=0.0;
+			double rowCount;
+			double totalCurStoreNums=0.0;
+			double totalFactMoney=0.0;
+			double unusedFactMoney=0.0;
+			double totalNums=0.0;
 			if (dataObj.Tables["tmpProList"].Rows.Count > 0) 
 			{
 				if (dataObj.Tables["tmpProList"].Rows[dataObj.Tables["tmpProList"].Rows.Count - 1][1].ToString().Equals("合计"))
 				{
-					num = dataObj.Tables["tmpProList"].Rows.Count - 1;
+					rowCount = dataObj.Tables["tmpProList"].Rows.Count - 1;
 				}
 				else
 				{
-					num = dataObj.Tables["tmpProList"].Rows.Count;
+					rowCount = dataObj.Tables["tmpProList"].Rows.Count;
 				}
-				for (int i = 0; i < num; i++)
+				for (int i = 0; i < rowCount; i++)
 				{
-					num5 += double.Parse(dataObj.Tables["tmpProList"].Rows[i][9].ToString());
-					num3 += double.Parse(dataObj.Tables["tmpProList"].Rows[i][11].ToString());
-					num4 += double.Parse(dataObj.Tables["tmpProList"].Rows[i][11].ToString());
-					num2 += double.Parse(dataObj.Tables["tmpProList"].Rows[i][8].ToString());
+					totalNums += double.Parse(dataObj.Tables["tmpProList"].Rows[i][9].ToString());
+					totalFactMoney += double.Parse(dataObj.Tables["tmpProList"].Rows[i][11].ToString());
+					unusedFactMoney += double.Parse(dataObj.Tables["tmpProList"].Rows[i][11].ToString());
+					totalCurStoreNums += double.Parse(dataObj.Tables["tmpProList"].Rows[i][8].ToString());
 				}
 				if (!dataObj.Tables["tmpProList"].Rows[dataObj.Tables["tmpProList"].Rows.Count - 1][1].ToString().Equals("合计"))
 				{
-					object[] objArray = new object[dataObj.Tables["tmpProList"].Columns.Count];
-					objArray[0] = "0";
-					objArray[1] = "合计";
-					objArray[14] = "合计";
-					objArray[3] = "";
-					objArray[6] = "";
-					objArray[7] = "";
-					objArray[8] = num2;
-					objArray[9] = num5;
-					objArray[10] = 0;
-					objArray[11] = num3;
-					objArray[12] = "";
-					dataObj.Tables["tmpProList"].Rows.Add(objArray);
+					object[] row = new object[dataObj.Tables["tmpProList"].Columns.Count];
+					row[0] = "0";
+					row[1] = "合计";
+					row[14] = "合计";
+					row[3] = "";
+					row[6] = "";
+					row[7] = "";
+					row[8] = totalCurStoreNums;
+					row[9] = totalNums;
+					row[10] = 0;
+					row[11] = totalFactMoney;
+					row[12] = "";
+					dataObj.Tables["tmpProList"].Rows.Add(row);
 				}
 				else
 				{
 					int index = dataObj.Tables["tmpProList"].Rows.Count - 1;
-					dataObj.Tables["tmpProList"].Rows[index][9] = num5;
-					dataObj.Tables["tmpProList"].Rows[index][11] = num3;
+					dataObj.Tables["tmpProList"].Rows[index][9] = totalNums;
+					dataObj.Tables["tmpProList"].Rows[index][11] = totalFactMoney;
 				}
 			}
 		}
@@ -135,24 +135,24 @@ namespace Com.Beldador.Storage
         //初始化datatable
         public void NewColumns(DataColumnCollection tblColumns)
         {
-            DataColumnCollection tblColumns2 = tblColumns;
-            tblColumns2.Add("ProcID", typeof(int));
-            tblColumns2.Add("GoodsName", typeof(string));
-            tblColumns2.Add("Model", typeof(string));
-            tblColumns2.Add("Spec", typeof(string));
-            tblColumns2.Add("Color", typeof(string));
-            tblColumns2.Add("UnitID", typeof(int));
-            tblColumns2.Add("UnitName", typeof(string));
-            tblColumns2.Add("ProcType", typeof(string));
-            tblColumns2.Add("CurStoreNums", typeof(double));
-            tblColumns2.Add("Nums", typeof(double));
-            tblColumns2.Add("Price", typeof(double));
-            tblColumns2.Add("FactMoney", typeof(double));
-            tblColumns2.Add("Memo", typeof(string));
-            tblColumns2.Add("BuyPrice", typeof(double));
-            tblColumns2.Add("GoodsCode", typeof(string));
-            tblColumns2.Add("height", typeof(string));
-            tblColumns2.Add("width", typeof(string));
+            DataColumnCollection dataCols = tblColumns;
+            dataCols.Add("ProcID", typeof(int));
+            dataCols.Add("GoodsName", typeof(string));
+            dataCols.Add("Model", typeof(string));
+            dataCols.Add("Spec", typeof(string));
+            dataCols.Add("Color", typeof(string));
+            dataCols.Add("UnitID", typeof(int));
+            dataCols.Add("UnitName", typeof(string));
+            dataCols.Add("ProcType", typeof(string));
+            dataCols.Add("CurStoreNums", typeof(double));
+            dataCols.Add("Nums", typeof(double));
+            dataCols.Add("Price", typeof(double));
+            dataCols.Add("FactMoney", typeof(double));
+            dataCols.Add("Memo", typeof(string));
+            dataCols.Add("BuyPrice", typeof(double));
+            dataCols.Add("GoodsCode", typeof(string));
+            dataCols.Add("height", typeof(string));
+            dataCols.Add("width", typeof(string));
         }
 
         public void ProcessSumRow(DataGrid DG)

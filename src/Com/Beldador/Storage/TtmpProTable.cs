@@ -17,22 +17,22 @@ namespace Com.Beldador.Storage
 
                 TDetailOfSell tdet = new TDetailOfSell();
                 tdet.CustomerID = this.CustomerID;
-                SqlDataReader obj;
+                SqlDataReader reader;
                 if (this.StoreroomID == 0)
-                    obj = tdet.GetProDetailInfo(int.Parse(proID));
+                    reader = tdet.GetProDetailInfo(int.Parse(proID));
                 else
-                    obj = tdet.GetProDetailInfo(int.Parse(proID), this.StoreroomID);
-                if (obj != null)
+                    reader = tdet.GetProDetailInfo(int.Parse(proID), this.StoreroomID);
+                if (reader != null)
                 {
-                    if (obj.Read())
+                    if (reader.Read())
                     {
                         for (int j = 0; j < dataObj.Tables["tmpProList"].Columns.Count; j++)
                         {
-                            objArr.SetValue(obj[dataObj.Tables["tmpProList"].Columns[j].ColumnName], j);
+                            objArr.SetValue(reader[dataObj.Tables["tmpProList"].Columns[j].ColumnName], j);
                         }
                         dataObj.Tables["tmpProList"].Rows.Add(objArr);
                     }
-                    obj.Close();
+                    reader.Close();
                 }
                 DBClass.CloseConnection();
             }
@@ -85,7 +85,7 @@ namespace Com.Beldador.Storage
 		{
             if (dataObj.Tables.Count == 0 || dataObj.Tables[0].Rows.Count == 0)
                 return;
-			double num;
+			double rowCount;
 			double subTotal = 0;
 			double factTotal = 0;
 			double theoricalNums = 0;
@@ -93,13 +93,13 @@ namespace Com.Beldador.Storage
 			
 			if (dataObj.Tables["tmpProList"].Rows[dataObj.Tables["tmpProList"].Rows.Count - 1][1].ToString().Equals("合计"))
 			{
-				num = dataObj.Tables["tmpProList"].Rows.Count - 1;
+				rowCount = dataObj.Tables["tmpProList"].Rows.Count - 1;
 			}
 			else
 			{
-				num = dataObj.Tables["tmpProList"].Rows.Count;				
+				rowCount = dataObj.Tables["tmpProList"].Rows.Count;				
 			}
-			for (int i = 0; i < num; i++) 
+			for (int i = 0; i < rowCount; i++) 
 			{
 				nums += double.Parse(dataObj.Tables["tmpProList"].Rows[i][8].ToString());
 				subTotal += double.Parse(dataObj.Tables["tmpProList"].Rows[i][11].ToString());
@@ -155,16 +155,16 @@ namespace Com.Beldador.Storage
                              "b.CurStoreNums,a.GoodsCode,'' as PutInStatus,0 as StoreroomID " +
                             "from tDetailOfOrder a join tGoods b on a.procID=b.GoodsID where a.OrderID="+OrderID;
 
-                SqlDataReader obj = DBClass.Query(sql);
-				while(obj.Read())
+                SqlDataReader reader = DBClass.Query(sql);
+				while(reader.Read())
 				{
 					for (int j = 0;j < dataObj.Tables["tmpProList"].Columns.Count;j++)
 					{
-						objArr.SetValue(obj[dataObj.Tables["tmpProList"].Columns[j].ColumnName],j);
+						objArr.SetValue(reader[dataObj.Tables["tmpProList"].Columns[j].ColumnName],j);
 					}
 					dataObj.Tables["tmpProList"].Rows.Add(objArr);
 				}
-                obj.Close();
+                reader.Close();
                 DBClass.CloseConnection();
 			}
 			CalTotalInfo(dataObj);

@@ -28,7 +28,7 @@ namespace Com.Beldador.Storage
 
                 if (BillID > 0)
                 {
-                    object[] objArray = new object[dataObj.Tables["tmpProList"].Columns.Count];
+                    object[] row = new object[dataObj.Tables["tmpProList"].Columns.Count];
                     SqlDataReader reader = this.GetProDetailInfo(BillID);
                     if (reader.HasRows)
                     {
@@ -36,9 +36,9 @@ namespace Com.Beldador.Storage
                         {
                             for (int i = 0; i < dataObj.Tables["tmpProList"].Columns.Count; i++)
                             {
-                                objArray[i] = reader[dataObj.Tables["tmpProList"].Columns[i].ColumnName];
+                                row[i] = reader[dataObj.Tables["tmpProList"].Columns[i].ColumnName];
                             }
-                            dataObj.Tables["tmpProList"].Rows.Add(objArray);
+                            dataObj.Tables["tmpProList"].Rows.Add(row);
                         }
                     }
                     reader.Close();
@@ -56,57 +56,57 @@ namespace Com.Beldador.Storage
 
         public void CalTotalInfo(DataSet dataObj)
         {
-            float num;
-            double num2 = 0.0;
-            double num3 = 0.0;
-            double num4 = 0.0;
-            double num5 = 0.0;
-            float num6 = 0f;
+            float rowCount;
+            double totalCancelNums = 0.0;
+            double totalCancelMoney = 0.0;
+            double totalSubMoney = 0.0;
+            double totalFactMoney = 0.0;
+            float totalNums = 0f;
                 if (dataObj.Tables["tmpProList"].Rows[dataObj.Tables["tmpProList"].Rows.Count - 1][1].ToString().Equals("合计"))
                 {
-                    num = dataObj.Tables["tmpProList"].Rows.Count - 1;
+                    rowCount = dataObj.Tables["tmpProList"].Rows.Count - 1;
                 }
                 else
                 {
-                    num = dataObj.Tables["tmpProList"].Rows.Count;
+                    rowCount = dataObj.Tables["tmpProList"].Rows.Count;
                 }
-                for (int i = 0; i < num; i++)
+                for (int i = 0; i < rowCount; i++)
                 {
-                    num6 += float.Parse(dataObj.Tables["tmpProList"].Rows[i][7].ToString());
-                    num4 += float.Parse(dataObj.Tables["tmpProList"].Rows[i][8].ToString());
-                    num5 += float.Parse(dataObj.Tables["tmpProList"].Rows[i][9].ToString());
-                    num2 += float.Parse(dataObj.Tables["tmpProList"].Rows[i][10].ToString());
-                    num3 += float.Parse(dataObj.Tables["tmpProList"].Rows[i][11].ToString());
+                    totalNums += float.Parse(dataObj.Tables["tmpProList"].Rows[i][7].ToString());
+                    totalSubMoney += float.Parse(dataObj.Tables["tmpProList"].Rows[i][8].ToString());
+                    totalFactMoney += float.Parse(dataObj.Tables["tmpProList"].Rows[i][9].ToString());
+                    totalCancelNums += float.Parse(dataObj.Tables["tmpProList"].Rows[i][10].ToString());
+                    totalCancelMoney += float.Parse(dataObj.Tables["tmpProList"].Rows[i][11].ToString());
                 }
                 if (!dataObj.Tables["tmpProList"].Rows[dataObj.Tables["tmpProList"].Rows.Count - 1][1].ToString().Equals("合计"))
                 {
-                    object[] objArray = new object[14];
-                    objArray[0] = "0";
-                    objArray[1] = "合计";
-                    objArray[2] = "";
-                    objArray[3] = "";
-                    objArray[4] = "";
-                    objArray[5] = "";
-                    objArray[6] = "";
-                    objArray[7] = num6;
-                    objArray[5] = 0;
-                    objArray[6] = 0;
-                    objArray[8] = num4;
-                    objArray[9] = num5;
-                    objArray[10] = num2;
-                    objArray[11] = num3;
-                    objArray[13] = "";
-                    dataObj.Tables["tmpProList"].Rows.Add(objArray);
+                    object[] row = new object[14];
+                    row[0] = "0";
+                    row[1] = "合计";
+                    row[2] = "";
+                    row[3] = "";
+                    row[4] = "";
+                    row[5] = "";
+                    row[6] = "";
+                    row[7] = totalNums;
+                    row[5] = 0;
+                    row[6] = 0;
+                    row[8] = totalSubMoney;
+                    row[9] = totalFactMoney;
+                    row[10] = totalCancelNums;
+                    row[11] = totalCancelMoney;
+                    row[13] = "";
+                    dataObj.Tables["tmpProList"].Rows.Add(row);
                 }
                 else
                 {
                     int index = dataObj.Tables["tmpProList"].Rows.Count - 1;
                     dataObj.Tables["tmpProList"].Rows[index][6] = 0;
-                    dataObj.Tables["tmpProList"].Rows[index][7] = num6;
-                    dataObj.Tables["tmpProList"].Rows[index][8] = num4;
-                    dataObj.Tables["tmpProList"].Rows[index][9] = num5;
-                    dataObj.Tables["tmpProList"].Rows[index][10] = num2;
-                    dataObj.Tables["tmpProList"].Rows[index][11] = num3;
+                    dataObj.Tables["tmpProList"].Rows[index][7] = totalNums;
+                    dataObj.Tables["tmpProList"].Rows[index][8] = totalSubMoney;
+                    dataObj.Tables["tmpProList"].Rows[index][9] = totalFactMoney;
+                    dataObj.Tables["tmpProList"].Rows[index][10] = totalCancelNums;
+                    dataObj.Tables["tmpProList"].Rows[index][11] = totalCancelMoney;
                 }
         }
 
@@ -128,34 +128,34 @@ namespace Com.Beldador.Storage
 
         public void NewColumns(DataColumnCollection tblColumns)
         {
-            DataColumnCollection tblColumns2 = tblColumns;
-            tblColumns2.Add("DetailID", typeof(int));
-            tblColumns2.Add("GoodsCode", typeof(string));
-            tblColumns2.Add("GoodsName", typeof(string));
-            tblColumns2.Add("Model", typeof(string));
-            tblColumns2.Add("Spec", typeof(string));
-            tblColumns2.Add("Price", typeof(float));
-            tblColumns2.Add("Rate", typeof(float));
-            tblColumns2.Add("Nums", typeof(float));
-            tblColumns2.Add("SubMoney", typeof(float));
-            tblColumns2.Add("FactMoney", typeof(float));
-            tblColumns2.Add("CancelNums", typeof(float));
-            tblColumns2.Add("CancelMoney", typeof(float));
-            tblColumns2.Add("CancelMan", typeof(string));
-            tblColumns2.Add("CancelReason", typeof(string));
-            tblColumns2.Add("CancelStatus", typeof(string));
+            DataColumnCollection dataCols = tblColumns;
+            dataCols.Add("DetailID", typeof(int));
+            dataCols.Add("GoodsCode", typeof(string));
+            dataCols.Add("GoodsName", typeof(string));
+            dataCols.Add("Model", typeof(string));
+            dataCols.Add("Spec", typeof(string));
+            dataCols.Add("Price", typeof(float));
+            dataCols.Add("Rate", typeof(float));
+            dataCols.Add("Nums", typeof(float));
+            dataCols.Add("SubMoney", typeof(float));
+            dataCols.Add("FactMoney", typeof(float));
+            dataCols.Add("CancelNums", typeof(float));
+            dataCols.Add("CancelMoney", typeof(float));
+            dataCols.Add("CancelMan", typeof(string));
+            dataCols.Add("CancelReason", typeof(string));
+            dataCols.Add("CancelStatus", typeof(string));
         }
 
         public void UpdateDataSet(DataSet DS, DataGrid DG)
         {
             for (int i = 0; i < DG.Items.Count; i++)
             {
-                string text1 = ((TextBox)DG.Items[i].FindControl("tbCancelNums")).Text;
-                string text2 = ((TextBox)DG.Items[i].FindControl("tbCancelMoney")).Text;
+                string cancelNumsText = ((TextBox)DG.Items[i].FindControl("tbCancelNums")).Text;
+                string cancelMoneyText = ((TextBox)DG.Items[i].FindControl("tbCancelMoney")).Text;
                 DS.Tables[0].Rows[i][7] = double.Parse(((TextBox)DG.Items[i].FindControl("tbNum")).Text);
                 DS.Tables[0].Rows[i][9] = double.Parse(((TextBox)DG.Items[i].FindControl("tbFactMoney")).Text);
-                if (!string.IsNullOrEmpty(text1)) DS.Tables[0].Rows[i][10] = double.Parse(text1); else DS.Tables[0].Rows[i][10] = 0;
-                if (!string.IsNullOrEmpty(text2)) DS.Tables[0].Rows[i][11] = double.Parse(text2); else DS.Tables[0].Rows[i][11] = 0;
+                if (!string.IsNullOrEmpty(cancelNumsText)) DS.Tables[0].Rows[i][10] = double.Parse(cancelNumsText); else DS.Tables[0].Rows[i][10] = 0;
+                if (!string.IsNullOrEmpty(cancelMoneyText)) DS.Tables[0].Rows[i][11] = double.Parse(cancelMoneyText); else DS.Tables[0].Rows[i][11] = 0;
                 DS.Tables[0].Rows[i][12] = ((TextBox)DG.Items[i].FindControl("tbCancelMan")).Text;
                 DS.Tables[0].Rows[i][13] = ((TextBox)DG.Items[i].FindControl("tbCancelReason")).Text;
             }

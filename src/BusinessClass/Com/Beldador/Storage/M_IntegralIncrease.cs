@@ -64,8 +64,7 @@ namespace BusinessClass.Com.Beldador.Storage
 		StringBuilder strSql=new StringBuilder();
 		strSql.Append("select count(1) from [M_IntegralIncrease]");
 		strSql.Append(" where id=" + id + "");
-		string mys = Database.QueryScalar(strSql.ToString());
-		if(mys == "0")
+		if(Database.QueryScalar(strSql.ToString()) == "0")
 		{
 			return false;
 		}

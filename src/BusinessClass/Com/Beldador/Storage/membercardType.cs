@@ -52,8 +52,7 @@ namespace BusinessClass.Com.Beldador.Storage
 			StringBuilder strSql=new StringBuilder();
 			strSql.Append("select count(1) from [M_membercardType]");
 			strSql.Append("where cardid="+cardid+"");
-			string obj = ZDClass.Database.QueryScalar(strSql.ToString());
-			if (obj == "0" )
+			if (ZDClass.Database.QueryScalar(strSql.ToString()) == "0" )
 			{
 				return false;
 			}
