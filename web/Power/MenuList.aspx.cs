@@ -149,13 +149,13 @@ public partial class Power_MenuList : PageBase
         int iModelID = 1;
         TCompBase _base = new TCompBase("tMenu", "MENUID");
         if (this.ddlModel.SelectedValue != "") { iModelID = Convert.ToInt32(this.ddlModel.SelectedValue); }
-        KDataGrid1.ConnDs = (DataSet)_base.getMenuList(iModelID);
+        KDataGrid1.ConnDs = _base.getMenuList(iModelID);
         KDataGrid1.BindGrid();
     }
 
     private void ModelBind()
     {
-        ddlModel.DataSource = (DataSet)DBClass.dataSetQuery("select * from tMenu where PMenuID is null");
+        ddlModel.DataSource = DBClass.dataSetQuery("select * from tMenu where PMenuID is null");
         ddlModel.DataTextField = "MenuName";
         ddlModel.DataValueField = "MenuID";
         ddlModel.DataBind();
@@ -173,7 +173,7 @@ public partial class Power_MenuList : PageBase
 
     private void UserMenuBind()
     {
-        KDataGrid2.ConnDs = (DataSet)DBClass.dataSetQuery("select MenuID,(select MenuName from tMenu where MenuID=A.MenuID)as MenuName from tMenuOfPerson A where EmpID =" + Session["EmpID"].ToString());
+        KDataGrid2.ConnDs = DBClass.dataSetQuery("select MenuID,(select MenuName from tMenu where MenuID=A.MenuID)as MenuName from tMenuOfPerson A where EmpID =" + Session["EmpID"].ToString());
         try { KDataGrid2.BindGrid(); }
         catch
         {

@@ -29,17 +29,15 @@ public partial class Power_ModelEdit : PageBase
             No = Convert.ToInt32(ds.Tables[0].Rows[0]["NO"]) + 1;
         }
         string sNo = No.ToString();
-        string temp = "";
-        string temp2 = "";
+        string zeros = "";
         if (No.ToString().Length < 3)
         {
             for (int i = 0; i < 3 - No.ToString().Length; i++)
             {
-                temp = temp + "0";
+                zeros = zeros + "0";
             }
         }
-        temp2 = "1" + temp + sNo;
-        tbCoding.Text = temp2;
+        tbCoding.Text = "1" + zeros + sNo;
     }
     private void EditBind()
     {

@@ -129,17 +129,17 @@ public class kProcPage : System.Web.UI.WebControls.WebControl,INamingContainer
 mainTable.HorizontalAlign = HorizontalAlign.Left; 
 		TableRow mainTableRow=new TableRow(); 
 		
-		TableCell tmp1=new TableCell(); 
+		TableCell labelCell=new TableCell(); 
 		
 		lb = new Label(); 
 		lb.Text = "当前页：" + CurrentPageIndex + " 共 " + Pages + " 页";
 		lb.Font.Size = 9; 
-		tmp1.Controls.Add(lb); 
+		labelCell.Controls.Add(lb); 
 		
-		mainTableRow.Cells.Add(tmp1); 
+		mainTableRow.Cells.Add(labelCell); 
 		mainTable.Rows.Add(mainTableRow); 
 		
-		string[] ds = {"首页","上一页","下一页","末页"}; 
+		string[] buttonTexts = {"首页","上一页","下一页","末页"}; 
 		
 		
 		Table subTable=new Table(); 
@@ -160,7 +160,7 @@ subTable.HorizontalAlign = HorizontalAlign.Right;
 			{ 
 				TableCell tmpCell=new TableCell(); 
 				LinkButton lbutton = new LinkButton(); 
-				lbutton.Text=ds[j]; 
+				lbutton.Text=buttonTexts[j]; 
 				lbutton.Click+=new EventHandler(IndexButtonClick); 
 				tmpCell.Controls.Add(lbutton); 
 				tmpRow.Cells.Add(tmpCell); 

@@ -37,7 +37,7 @@ namespace C1.Web.C1WebChart
 		/// a radar series is one polygon through its points; an area series is one polygon per run of points
 		/// between holes, closed along the base line. Returns how many there are.
 		/// </summary>
-		private int mz(C1.Win.C1Chart.ChartGroup group, int seriesIndex)
+		private int ComputeFilledPolygons(C1.Win.C1Chart.ChartGroup group, int seriesIndex)
 		{
 			C1.Win.C1Chart.ChartDataSeriesCollection seriesList = group.ChartData.SeriesList;
 			if (filledPolygons == null || filledPolygons.Length != seriesList.Count)
@@ -88,7 +88,7 @@ namespace C1.Web.C1WebChart
 		}
 
 		/// <summary>Adds the polygons of the filled series of an area chart, from index on; returns the next index.</summary>
-		private int nb(string[] areas, int index, C1.Win.C1Chart.ChartGroup group)
+		private int AddAreaChartAreas(string[] areas, int index, C1.Win.C1Chart.ChartGroup group)
 		{
 			C1.Win.C1Chart.ChartDataSeriesCollection seriesList = group.ChartData.SeriesList;
 			ClearPointKeywords();
@@ -97,7 +97,7 @@ namespace C1.Web.C1WebChart
 				if (!IsPlotted(seriesList[seriesIndex])) continue;
 				Keywords["#TEXT"] = seriesList[seriesIndex].Label;
 				Keywords["#ISERIES"] = seriesIndex;
-				mz(group, seriesIndex);
+				ComputeFilledPolygons(group, seriesIndex);
 				foreach (DataPoint[] polygon in filledPolygons[seriesIndex])
 				{
 					if (index >= areas.Length) return index;

@@ -70,8 +70,8 @@ namespace C1.Web.C1WebChart
         ]
         public AreaShapeEnum Shape
         {
-            get { return (AreaShapeEnum)Shape2; }
-            set { Shape2 = (C1.Web.C1WebChartBase.ChartAreaKind)value; }
+            get { return (AreaShapeEnum)ShapeKind; }
+            set { ShapeKind = (C1.Web.C1WebChartBase.ChartAreaKind)value; }
         }
         
 		private void SetLabelKeywords(C1.Win.C1Chart.Label label)
@@ -126,9 +126,9 @@ namespace C1.Web.C1WebChart
 
 		internal void AppendScript(string signature, string body)
 		{
-			if (pendingName == null)
-				pendingName = "";
-            pendingName = pendingName + "function " + ((System.Web.UI.Control)OwnerChart).ID + "_" + signature + "\n{\n" + body + "}\n";
+			if (pendingScript == null)
+				pendingScript = "";
+            pendingScript = pendingScript + "function " + ((System.Web.UI.Control)OwnerChart).ID + "_" + signature + "\n{\n" + body + "}\n";
 		}
 
 		private void AppendPolarScript(C1.Win.C1Chart.Axis axisX, C1.Win.C1Chart.Axis axisY, C1.Win.C1Chart.ChartGroup group)
@@ -343,7 +343,7 @@ namespace C1.Web.C1WebChart
                 if (plotArea != null && plotArea.Visible)
                 {
                     Rectangle rect = new Rectangle(plotArea.Location, plotArea.Size);
-                    pendingName = null;
+                    pendingScript = null;
                     if (IsCircular)
                     {
                         shapeKind = C1.Web.C1WebChartBase.ChartAreaKind.baseCircle;
@@ -483,7 +483,7 @@ namespace C1.Web.C1WebChart
                                 index = Add3DAreas(areas, index, group);
                                 break;
                             case C1.Win.C1Chart.Chart2DTypeEnum.Area:
-                                index = nb(areas, index, group);
+                                index = AddAreaChartAreas(areas, index, group);
                                 break;
                             case C1.Win.C1Chart.Chart2DTypeEnum.Bar:
                                 index = AddRectangleAreas(areas, index, group);
@@ -587,7 +587,7 @@ namespace C1.Web.C1WebChart
 						if (IsPlotted(seriesList[seriesIndex]))
 						{
 							if (group.Radar.Filled)
-								count += mz(group, seriesIndex);
+								count += ComputeFilledPolygons(group, seriesIndex);
 							else
 								count += seriesList[seriesIndex].Length;
 						}
@@ -597,7 +597,7 @@ namespace C1.Web.C1WebChart
                     for (int seriesIndex = 0; seriesIndex < seriesList.Count; seriesIndex++)
                     {
 						if (IsPlotted(seriesList[seriesIndex]))
-							count += mz(group, seriesIndex);
+							count += ComputeFilledPolygons(group, seriesIndex);
 					}
 					break;
                 case C1.Win.C1Chart.Chart2DTypeEnum.Polar:

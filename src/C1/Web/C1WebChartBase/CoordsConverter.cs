@@ -65,8 +65,7 @@ namespace C1.Web.C1WebChartBase
 		{
 			if(value is string)
 			{
-				string s = (string)value;
-				return ParseCoords(s);
+				return ParseCoords((string)value);
 			}
 			return base.ConvertFrom(context, culture, value);
 		}
@@ -75,8 +74,7 @@ namespace C1.Web.C1WebChartBase
 		{
 			if(destinationType.Equals(typeof(string)) && value != null)
 			{
-				int[] v = (int[])value;
-				return FormatCoords(v);
+				return FormatCoords((int[])value);
 			}
 			return base.ConvertTo(context, culture, value, destinationType);
 		}

@@ -17,7 +17,7 @@ namespace C1.Web.C1WebChartBase
 		internal Rectangle cachedRect = Rectangle.Empty;
 		internal int[] coordValues = null;
 		internal bool customFlag = true;
-		internal string pendingName = null;
+		internal string pendingScript = null;
 		private bool trackViewState = false;
 		
 		#endregion
@@ -124,7 +124,7 @@ namespace C1.Web.C1WebChartBase
 		
 		#region ** render
 
-		internal ChartAreaKind Shape2
+		internal ChartAreaKind ShapeKind
 		{
 			get{return shapeKind;}
 			set

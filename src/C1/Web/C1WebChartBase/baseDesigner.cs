@@ -76,8 +76,7 @@ namespace C1.Web.C1WebChartBase
 				saveFile();
 				
 				// grab the Html
-				string r = base.GetDesignTimeHtml();
-				return r;
+				return base.GetDesignTimeHtml();
 			}
 			catch
 			{
@@ -153,11 +152,10 @@ namespace C1.Web.C1WebChartBase
 		private bool CheckWithUser()
 		{
 			// ask user
-			var r = MessageBox.Show(C1.Util.Localization.Strings.Localize("Current data will be lost. Continue?"), 
+			return MessageBox.Show(C1.Util.Localization.Strings.Localize("Current data will be lost. Continue?"), 
 				C1.Util.Localization.Strings.Localize("Warning"), 
 				MessageBoxButtons.YesNo, 
 				MessageBoxIcon.Warning) == DialogResult.Yes;
-			return r;
 		}
 
 		private void doReset (Object sender, EventArgs e)
@@ -234,8 +232,7 @@ namespace C1.Web.C1WebChartBase
 				_id = String.Format("{0}_{1:x}", "c1cd_", DateTime.Now.Ticks);
 			}
 			if(_imgid > _maximages) _imgid = 0;
-			string id = String.Format("{0}_{1}", _id, _imgid++);
-			return id;
+			return String.Format("{0}_{1}", _id, _imgid++);
 		}
 
 		private void saveFile()

@@ -110,7 +110,7 @@ namespace C1.Web.C1WebChartBase
 			{
 				baseChartMapArea a = (baseChartMapArea)List[i];
 				if (a.IsEmpty) continue;
-				a.pendingName = null;
+				a.pendingScript = null;
 				string[] html = a.GetHtmlAreas();
 				if (html != null)
 				{
@@ -119,7 +119,7 @@ namespace C1.Web.C1WebChartBase
 						if (!AreaMath.IsEmpty(h)) areas.Append(h).Append('\n');
 					}
 				}
-				if (a.pendingName != null) scripts.Append(a.pendingName);
+				if (a.pendingScript != null) scripts.Append(a.pendingScript);
 			}
 			if (areas.Length == 0 && scripts.Length == 0) return string.Empty;
 

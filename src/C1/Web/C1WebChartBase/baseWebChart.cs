@@ -84,13 +84,13 @@ namespace C1.Web.C1WebChartBase
 			if (context == null) return;
 
 			byte[] bits = RenderImage(ImageSize);
-			string file = GetImageExtension();
+			string extension = GetImageExtension();
 			if (context.Session != null)
 			{
 				// one image per chart and page in a session: the next drawing replaces it
 				string key = "C1WebChart" + ((uint)(Page.AppRelativeVirtualPath + "|" + UniqueID).GetHashCode()).ToString("x8");
 				context.Session[key + "_ImageBytes"] = bits;
-				context.Session[key + "_Hash"] = key + file;
+				context.Session[key + "_Hash"] = key + extension;
 				ImageUrl = HandlerUrl + SessionParam.SessionQueryParam(key) + "&t=" + DateTime.UtcNow.Ticks.ToString();
 			}
 			else
@@ -98,7 +98,7 @@ namespace C1.Web.C1WebChartBase
 				string key = "C1WebChart" + Guid.NewGuid().ToString("N");
 				DateTime until = DateTime.UtcNow.AddMinutes(20);
 				context.Cache.Insert(key + "_ImageBytes", bits, null, until, Cache.NoSlidingExpiration);
-				context.Cache.Insert(key + "_Hash", key + file, null, until, Cache.NoSlidingExpiration);
+				context.Cache.Insert(key + "_Hash", key + extension, null, until, Cache.NoSlidingExpiration);
 				ImageUrl = HandlerUrl + CacheParam.CacheQueryParam(key);
 			}
 
