@@ -109,11 +109,11 @@ using Com.Beldador.Storage;
                 string show="";
                 string Fname=Path.GetFileName(file.PostedFile.FileName);
                 if(IsServerExecutable(Fname)) return;
-                string fname=Fname.Substring(Fname.LastIndexOf(".")+1);
+                string extension=Fname.Substring(Fname.LastIndexOf(".")+1);
                 string picurl="/"+Fname.Substring(Fname.LastIndexOf("\\")+1);
                 string url_sc=path+picurl;
                 file.PostedFile.SaveAs(MapPath(".")+"/"+url_sc);  
-                string ftype=fname.ToLower();
+                string ftype=extension.ToLower();
                 if(ftype=="doc")
                 { 
                     show="../Images/word.gif";
@@ -166,7 +166,7 @@ using Com.Beldador.Storage;
                 } 
                 string flname=Fname.Substring(Fname.LastIndexOf("\\")+1,Fname.Length-Fname.LastIndexOf("\\")-1);
                 txAttach.Value=txAttach.Value+iic+flname+",";
-                lbImg.Text=lbImg.Text+"&nbsp;&nbsp;&nbsp;<a target=_blank href='"+filepath+"'><img src='"+show+"' border=0></a>&nbsp;"+flname. ToString();
+                lbImg.Text=lbImg.Text+"&nbsp;&nbsp;&nbsp;<a target=_blank href='"+filepath+"'><img src='"+show+"' border=0></a>&nbsp;"+flname;
             }
         }
     } 

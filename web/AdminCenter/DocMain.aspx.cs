@@ -68,7 +68,7 @@ using Com.Beldador.Storage;
         private void PageBind()
         {      
             int nCount=1;
-            KProcPage1.ConnDs =(DataSet) dm.GetAllPages( KProcPage1.CurrentPageIndex,out nCount, this.Session["EmpName"].ToString());
+            KProcPage1.ConnDs =dm.GetAllPages( KProcPage1.CurrentPageIndex,out nCount, this.Session["EmpName"].ToString());
             KProcPage1.Pages= nCount; 
             KProcPage1.ControlToPaginate="KDataGrid1"; 
             KProcPage1.BindPager();
@@ -77,7 +77,7 @@ using Com.Beldador.Storage;
         private void SendPageBind()
         {      
             int nCount=1;
-            KProcPage1.ConnDs =(DataSet) dm.GetSendPages( KProcPage1.CurrentPageIndex,out nCount,this.Session["EmpName"].ToString());
+            KProcPage1.ConnDs =dm.GetSendPages( KProcPage1.CurrentPageIndex,out nCount,this.Session["EmpName"].ToString());
             KProcPage1.Pages= nCount; 
             KProcPage1.ControlToPaginate="KDataGrid1"; 
             KProcPage1.BindPager(); 
@@ -86,7 +86,7 @@ using Com.Beldador.Storage;
         private void DraftPageBind()
         {      
             int nCount=1;
-            KProcPage1.ConnDs =(DataSet) dm.GetDraftPages( KProcPage1.CurrentPageIndex,out nCount,this.Session["EmpName"].ToString());
+            KProcPage1.ConnDs =dm.GetDraftPages( KProcPage1.CurrentPageIndex,out nCount,this.Session["EmpName"].ToString());
             KProcPage1.Pages= nCount; 
             KProcPage1.ControlToPaginate="KDataGrid1"; 
             KProcPage1.BindPager(); 
@@ -122,7 +122,7 @@ using Com.Beldador.Storage;
         private void btnDel_Click(object sender, System.Web.UI.ImageClickEventArgs e) 
         {
             bool bflag = false;
-            string bnd="DocFiles";
+            string docFolder="DocFiles";
             if (Request.Form["chkID"] == null)
             {
                 Response.Write("<script language=javascript>alert('请选择要删除的公文！');history.go(-1);</script>");
@@ -148,7 +148,7 @@ using Com.Beldador.Storage;
                 {
                     if (dm.GetDocType(rid) == "0")
                     {
-                        System.IO.File.Delete(Server.MapPath("") + "\\" + bnd + "\\" + dm.GetMainUrl(rid));
+                        System.IO.File.Delete(Server.MapPath("") + "\\" + docFolder + "\\" + dm.GetMainUrl(rid));
                         dm.DelRDoc(rid);
                     }
                     else
@@ -167,7 +167,7 @@ using Com.Beldador.Storage;
                                 arrayPic = (picurl_re.Substring(0, picurl_re.Length)).Split(',');
                                 for (int j = 0; j < arrayPic.Length; j++)
                                 {
-                                    System.IO.File.Delete(Server.MapPath("") + "\\" + bnd + "\\" + arrayPic[j]);
+                                    System.IO.File.Delete(Server.MapPath("") + "\\" + docFolder + "\\" + arrayPic[j]);
                                 }
                             }
                             if (picurl_main != "")
@@ -176,7 +176,7 @@ using Com.Beldador.Storage;
                                 arrayPic = (picurl_main.Substring(0, picurl_main.Length)).Split(',');
                                 for (int j = 0; j < arrayPic.Length; j++)
                                 {
-                                    System.IO.File.Delete(Server.MapPath("") + "\\" + bnd + "\\" + arrayPic[j]);
+                                    System.IO.File.Delete(Server.MapPath("") + "\\" + docFolder + "\\" + arrayPic[j]);
                                 }
                             }
                             dm.DelDoc(rid);
@@ -191,7 +191,7 @@ using Com.Beldador.Storage;
                     {
                         if (dm.GetDocType(arrayFrom[i]) == "0")
                         {
-                            System.IO.File.Delete(Server.MapPath("") + "\\" + bnd + "\\" + dm.GetMainUrl(arrayFrom[i]));
+                            System.IO.File.Delete(Server.MapPath("") + "\\" + docFolder + "\\" + dm.GetMainUrl(arrayFrom[i]));
                             dm.DelRDoc(arrayFrom[i]);
                         }
                         else
@@ -210,7 +210,7 @@ using Com.Beldador.Storage;
                                     arrayPic = (picurl_re.Substring(0, picurl_re.Length)).Split(',');
                                     for (int j = 0; j < arrayPic.Length; j++)
                                     {
-                                        System.IO.File.Delete(Server.MapPath("") + "\\" + bnd + "\\" + arrayPic[j]);
+                                        System.IO.File.Delete(Server.MapPath("") + "\\" + docFolder + "\\" + arrayPic[j]);
                                     }
                                 }
                                 if (picurl_main != "")
@@ -219,7 +219,7 @@ using Com.Beldador.Storage;
                                     arrayPic = (picurl_main.Substring(0, picurl_main.Length)).Split(',');
                                     for (int j = 0; j < arrayPic.Length; j++)
                                     {
-                                        System.IO.File.Delete(Server.MapPath("") + "\\" + bnd + "\\" + arrayPic[j]);
+                                        System.IO.File.Delete(Server.MapPath("") + "\\" + docFolder + "\\" + arrayPic[j]);
                                     }
                                 }
                                 dm.DelDoc(arrayFrom[i]);
@@ -250,7 +250,7 @@ using Com.Beldador.Storage;
             flag=1;
             int nCount=1;
             KProcPage1.CurrentPageIndex=1; 
-            KProcPage1.ConnDs = (DataSet)dm.GetSendPages(KProcPage1.CurrentPageIndex,out nCount,this.Session["EmpName"].ToString());
+            KProcPage1.ConnDs = dm.GetSendPages(KProcPage1.CurrentPageIndex,out nCount,this.Session["EmpName"].ToString());
             KProcPage1.Pages= nCount; 
             KProcPage1.ControlToPaginate="KDataGrid1"; 
             KProcPage1.BindPager(); 
@@ -265,7 +265,7 @@ using Com.Beldador.Storage;
             int nCount=1;
             flag=2;
             KProcPage1.CurrentPageIndex=1; 
-            KProcPage1.ConnDs = (DataSet)dm.GetAllPages(KProcPage1.CurrentPageIndex,out nCount, this.Session["EmpName"].ToString());
+            KProcPage1.ConnDs = dm.GetAllPages(KProcPage1.CurrentPageIndex,out nCount, this.Session["EmpName"].ToString());
             KProcPage1.Pages= nCount; 
             KProcPage1.ControlToPaginate="KDataGrid1"; 
             KProcPage1.BindPager(); 
@@ -280,7 +280,7 @@ using Com.Beldador.Storage;
             int nCount=1;
             flag=3;
             KProcPage1.CurrentPageIndex=1; 
-            KProcPage1.ConnDs = (DataSet)dm.GetDraftPages(KProcPage1.CurrentPageIndex,out nCount,this.Session["EmpName"].ToString());
+            KProcPage1.ConnDs = dm.GetDraftPages(KProcPage1.CurrentPageIndex,out nCount,this.Session["EmpName"].ToString());
             KProcPage1.Pages= nCount; 
             KProcPage1.ControlToPaginate="KDataGrid1"; 
             KProcPage1.BindPager(); 
@@ -289,11 +289,11 @@ using Com.Beldador.Storage;
         //点击行更改颜色
         private void KDataGrid1_ItemDataBound(object sender, System.Web.UI.WebControls.DataGridItemEventArgs e)
         {
-            string ab=e.Item.Cells[0].Text;
+            string firstCell=e.Item.Cells[0].Text;
             string accid = e.Item.Cells[1].Text;
             string fileType = e.Item.Cells[7].Text;
             string id=e.Item.Cells[9].Text;
-                if (e.Item.ItemIndex != -1 && ab != KDataGrid1.HideText)
+                if (e.Item.ItemIndex != -1 && firstCell != KDataGrid1.HideText)
                 {
                     Label labType = (Label)e.Item.FindControl("labType");
 
@@ -337,7 +337,7 @@ using Com.Beldador.Storage;
             else if (flag == 4)
             {
                 int nCount=1;
-                KProcPage1.ConnDs = (DataSet)dm.GetSearchPages((string)ViewState["sel"],KProcPage1.CurrentPageIndex,out nCount);
+                KProcPage1.ConnDs = dm.GetSearchPages((string)ViewState["sel"],KProcPage1.CurrentPageIndex,out nCount);
                 KProcPage1.Pages= nCount; 
                 KProcPage1.BindPager(); 
             }
@@ -369,7 +369,7 @@ using Com.Beldador.Storage;
 
             KProcPage1.CurrentPageIndex=1;
             ViewState["sel"]=strSql;
-            KProcPage1.ConnDs = (DataSet)dm.GetSearchPages(strSql,KProcPage1.CurrentPageIndex,out nCount);
+            KProcPage1.ConnDs = dm.GetSearchPages(strSql,KProcPage1.CurrentPageIndex,out nCount);
             KProcPage1.Pages= nCount; 
             KProcPage1.ControlToPaginate="KDataGrid1"; 
             KProcPage1.BindPager(); 

@@ -102,7 +102,7 @@ System.Web.SessionState.IRequiresSessionState
 		rflag=3;		
 		int totalrecords=1;		
 		KProcPage1.CurrentPageIndex=1;			
-		KProcPage1.ConnDs=(System.Data.DataSet)dm.GetRevAllPages(KProcPage1.CurrentPageIndex,out totalrecords,Session["EmpName"].ToString());		
+		KProcPage1.ConnDs=dm.GetRevAllPages(KProcPage1.CurrentPageIndex,out totalrecords,Session["EmpName"].ToString());		
 		KProcPage1.Pages=totalrecords;
 		KProcPage1.ControlToPaginate="KDataGrid1";
 		KProcPage1.BindPager();
@@ -128,7 +128,7 @@ System.Web.SessionState.IRequiresSessionState
 		int totalrecords=1;
 		KProcPage1.CurrentPageIndex=1;
 		ViewState["sel"]=sel;
-		KProcPage1.ConnDs=(System.Data.DataSet)dm.GetRSearchPages(sel,KProcPage1.CurrentPageIndex,out totalrecords);		
+		KProcPage1.ConnDs=dm.GetRSearchPages(sel,KProcPage1.CurrentPageIndex,out totalrecords);		
 		KProcPage1.Pages=totalrecords;
 		KProcPage1.ControlToPaginate="KDataGrid1";
 		KProcPage1.BindPager();		
@@ -168,7 +168,7 @@ System.Web.SessionState.IRequiresSessionState
 		rflag=5;
 		int totalrecords=1;		
 		KProcPage1.CurrentPageIndex=1;			
-		KProcPage1.ConnDs=(System.Data.DataSet)dm.GetDepPages(KProcPage1.CurrentPageIndex,out totalrecords,txdep.Value);		
+		KProcPage1.ConnDs=dm.GetDepPages(KProcPage1.CurrentPageIndex,out totalrecords,txdep.Value);		
 		KProcPage1.Pages=totalrecords;
 		KProcPage1.ControlToPaginate="KDataGrid1";
 		KProcPage1.BindPager();
@@ -177,7 +177,7 @@ System.Web.SessionState.IRequiresSessionState
 	private void NoReceivePageBind()
 	{
 		int totalrecords=1;		
-		KProcPage1.ConnDs=(System.Data.DataSet)dm.GetNoRevPages(KProcPage1.CurrentPageIndex,out totalrecords,this.Session["EmpName"].ToString());		
+		KProcPage1.ConnDs=dm.GetNoRevPages(KProcPage1.CurrentPageIndex,out totalrecords,this.Session["EmpName"].ToString());		
 		KProcPage1.Pages=totalrecords;
 		KProcPage1.ControlToPaginate="KDataGrid1";
 		KProcPage1.BindPager();
@@ -186,7 +186,7 @@ System.Web.SessionState.IRequiresSessionState
 	{
 		
 		int totalrecords=1;		
-		KProcPage1.ConnDs=(System.Data.DataSet)dm.GetRevAllPages(KProcPage1.CurrentPageIndex,out totalrecords,this.Session["EmpName"].ToString());		
+		KProcPage1.ConnDs=dm.GetRevAllPages(KProcPage1.CurrentPageIndex,out totalrecords,this.Session["EmpName"].ToString());		
 		KProcPage1.Pages=totalrecords;
 		KProcPage1.ControlToPaginate="KDataGrid1";
 		KProcPage1.BindPager();
@@ -196,7 +196,7 @@ System.Web.SessionState.IRequiresSessionState
 	{
 		
 		int totalrecords=1;		
-		KProcPage1.ConnDs=(System.Data.DataSet)dm.GetReceivePages(KProcPage1.CurrentPageIndex,out totalrecords,this.Session["EmpName"].ToString());		
+		KProcPage1.ConnDs=dm.GetReceivePages(KProcPage1.CurrentPageIndex,out totalrecords,this.Session["EmpName"].ToString());		
 		KProcPage1.Pages=totalrecords;
 		KProcPage1.ControlToPaginate="KDataGrid1";
 		KProcPage1.BindPager();
@@ -213,7 +213,7 @@ System.Web.SessionState.IRequiresSessionState
 		else if(rflag==4)//查询结果
 		{
 			int totalrecords=1;
-			KProcPage1.ConnDs=(System.Data.DataSet)dm.GetRSearchPages((string)ViewState["sel"],KProcPage1.CurrentPageIndex,out totalrecords);
+			KProcPage1.ConnDs=dm.GetRSearchPages((string)ViewState["sel"],KProcPage1.CurrentPageIndex,out totalrecords);
 			KProcPage1.Pages=totalrecords;
 			KProcPage1.ControlToPaginate="KDataGrid1";
 			KProcPage1.BindPager();
@@ -221,7 +221,7 @@ System.Web.SessionState.IRequiresSessionState
 		else if(rflag==5)//部门公文
 		{
 			int totalrecords=1;
-			KProcPage1.ConnDs=(System.Data.DataSet)dm.GetDepPages(KProcPage1.CurrentPageIndex,out totalrecords,txdep.Value);
+			KProcPage1.ConnDs=dm.GetDepPages(KProcPage1.CurrentPageIndex,out totalrecords,txdep.Value);
 			KProcPage1.Pages=totalrecords;
 			KProcPage1.ControlToPaginate="KDataGrid1";
 			KProcPage1.BindPager();

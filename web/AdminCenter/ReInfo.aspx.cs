@@ -46,7 +46,7 @@ using Com.Beldador.Storage;
         private void PageRevBind()
         {      
             int nCount=1;
-            KProcPage1.ConnDs =(DataSet)dm.GetRevAnswerPages( KProcPage1.CurrentPageIndex,out nCount, this.Session["EmpName"].ToString(),dm.GetRevDocID(txRevID.Value));
+            KProcPage1.ConnDs =dm.GetRevAnswerPages( KProcPage1.CurrentPageIndex,out nCount, this.Session["EmpName"].ToString(),dm.GetRevDocID(txRevID.Value));
             KProcPage1.Pages= nCount; 
             KProcPage1.ControlToPaginate="KDataGrid1"; 
             KProcPage1.BindPager();
@@ -55,7 +55,7 @@ using Com.Beldador.Storage;
         private void PageSendBind()
         {      
             int nCount=1;
-            KProcPage1.ConnDs =(DataSet)dm.GetSendAnswerPages( KProcPage1.CurrentPageIndex,out nCount,txDocID.Value);
+            KProcPage1.ConnDs =dm.GetSendAnswerPages( KProcPage1.CurrentPageIndex,out nCount,txDocID.Value);
             KProcPage1.Pages= nCount; 
             KProcPage1.ControlToPaginate="KDataGrid1"; 
             KProcPage1.BindPager(); 
@@ -98,7 +98,7 @@ using Com.Beldador.Storage;
                     Label labContent= (Label)e.Item.FindControl("labContent");
                     if(cont.Length>10)
                     {
-                        labContent.Text=cont.ToString().Substring(0,10);
+                        labContent.Text=cont.Substring(0,10);
                     }
                     else
                     {

@@ -164,22 +164,22 @@ public class AdminCenter_SeeSendRev : PageBase
         dm.CSend = txObject2.Text;
         dm.Description = txContent.Text;
         dm.sType = "1";
-        string s = dm.GetDocUrl(txDocNO.Text);
-        if (s == "" && txAttach.Value == "")
+        string oldDocUrl = dm.GetDocUrl(txDocNO.Text);
+        if (oldDocUrl == "" && txAttach.Value == "")
         {
             dm.DocUrl = "";
         }
-        else if (s == "" && txAttach.Value != "")
+        else if (oldDocUrl == "" && txAttach.Value != "")
         {
             dm.DocUrl = txAttach.Value.Substring(0, txAttach.Value.Length - 1);
         }
-        else if (s != "" && txAttach.Value == "")
+        else if (oldDocUrl != "" && txAttach.Value == "")
         {
-            dm.DocUrl = s;
+            dm.DocUrl = oldDocUrl;
         }
         else
         {
-            dm.DocUrl = s + "," + txAttach.Value.Substring(0, txAttach.Value.Length - 1);
+            dm.DocUrl = oldDocUrl + "," + txAttach.Value.Substring(0, txAttach.Value.Length - 1);
         }
 
         dm.CompID = dm.GetCompanyIDByName(txWritePerson.Text);
@@ -286,83 +286,83 @@ public class AdminCenter_SeeSendRev : PageBase
         if (file.Value != "")
         {
             string picUrl = "";
-            string Extension = "";
+            string iconUrl = "";
             string remoteFile = file.PostedFile.FileName;//取得上传文件的绝对路径
-            string f = "/" + remoteFile.Substring(remoteFile.LastIndexOfAny(new char[] { '\\', '/' }) + 1);
-            string exten = f.Substring(f.LastIndexOf(".") + 1);
+            string namePart = "/" + remoteFile.Substring(remoteFile.LastIndexOfAny(new char[] { '\\', '/' }) + 1);
+            string exten = namePart.Substring(namePart.LastIndexOf(".") + 1);
             if (Array.IndexOf(ScriptExtensions, exten.ToLower()) >= 0)
             {
                 Response.Write("<script language='javascript'>alert('不允许上传此类型的文件！');</script>");
                 return;
             }
-            string url1 = path + f;
-            file.PostedFile.SaveAs(MapPath(".") + "/" + url1);
+            string fileUrl = path + namePart;
+            file.PostedFile.SaveAs(MapPath(".") + "/" + fileUrl);
             string ext = exten.ToLower();
             if (ext == "doc")
             {
-                Extension = "../Images/word.gif";
-                picUrl = url1;
+                iconUrl = "../Images/word.gif";
+                picUrl = fileUrl;
 
             }
             else if (ext == "pdf")
             {
-                Extension = "../Images/pdf.gif";
-                picUrl = url1;
+                iconUrl = "../Images/pdf.gif";
+                picUrl = fileUrl;
 
             }
             else if (ext == "rar")
             {
-                Extension = "../Images/rar.gif";
-                picUrl = url1;
+                iconUrl = "../Images/rar.gif";
+                picUrl = fileUrl;
 
             }
             else if (ext == "jpg")
             {
-                Extension = "../Images/JPG.gif";
-                picUrl = url1;
+                iconUrl = "../Images/JPG.gif";
+                picUrl = fileUrl;
 
             }
             else if (ext == "gif")
             {
-                Extension = "../Images/gif.gif";
-                picUrl = url1;
+                iconUrl = "../Images/gif.gif";
+                picUrl = fileUrl;
 
             }
             else if (ext == "txt")
             {
-                Extension = "../Images/txt.gif";
-                picUrl = url1;
+                iconUrl = "../Images/txt.gif";
+                picUrl = fileUrl;
 
 
             }
             else if (ext == "htm")
             {
-                Extension = "../Images/html.gif";
-                picUrl = url1;
+                iconUrl = "../Images/html.gif";
+                picUrl = fileUrl;
 
             }
             else if (ext == "xls")
             {
-                Extension = "../Images/xls.gif";
-                picUrl = url1;
+                iconUrl = "../Images/xls.gif";
+                picUrl = fileUrl;
 
             }
             else if (ext == "ppt")
             {
-                Extension = "../Images/ppt.gif";
-                picUrl = url1;
+                iconUrl = "../Images/ppt.gif";
+                picUrl = fileUrl;
 
             }
             else
             {
-                Extension = "../Images/other.gif";
-                picUrl = url1;
+                iconUrl = "../Images/other.gif";
+                picUrl = fileUrl;
 
             }
 
             string filename = remoteFile.Substring(remoteFile.LastIndexOf("\\") + 1, remoteFile.Length - remoteFile.LastIndexOf("\\") - 1);
-            txAttach.Value = txAttach.Value + url + f.Substring(1) + ",";
-            lbImg.Text = lbImg.Text + "&nbsp;&nbsp;&nbsp;<a target=_blank href='" + picUrl + "'><img src='" + Extension + "' border=0></a>&nbsp;" + filename;
+            txAttach.Value = txAttach.Value + url + namePart.Substring(1) + ",";
+            lbImg.Text = lbImg.Text + "&nbsp;&nbsp;&nbsp;<a target=_blank href='" + picUrl + "'><img src='" + iconUrl + "' border=0></a>&nbsp;" + filename;
         }
     }
 
@@ -396,7 +396,7 @@ public class AdminCenter_SeeSendRev : PageBase
                 else
                 {
                     string physicalUrl = "";
-                    string Extension = "";
+                    string iconUrl = "";
                     string[] sourceStr;
                     int n;
                     string exten = "";
@@ -406,55 +406,55 @@ public class AdminCenter_SeeSendRev : PageBase
                         exten = sourceStr[n].Substring(sourceStr[n].LastIndexOf(".") + 1).ToLower();
                         if (exten == "doc")
                         {
-                            Extension = "../Images/word.gif";
+                            iconUrl = "../Images/word.gif";
                             physicalUrl = Server.MapPath("") + "\\" + path + "\\" + sourceStr[n];
                         }
                         else if (exten == "pdf")
                         {
-                            Extension = "../Images/pdf.gif";
+                            iconUrl = "../Images/pdf.gif";
                             physicalUrl = Server.MapPath("") + "\\" + path + "\\" + sourceStr[n];
                         }
                         else if (exten == "rar")
                         {
-                            Extension = "../Images/rar.gif";
+                            iconUrl = "../Images/rar.gif";
                             physicalUrl = Server.MapPath("") + "\\" + path + "\\" + sourceStr[n];
                         }
                         else if (exten == "jpg")
                         {
-                            Extension = "../Images/jpg.gif";
+                            iconUrl = "../Images/jpg.gif";
                             physicalUrl = Server.MapPath("") + "\\" + path + "\\" + sourceStr[n];
                         }
                         else if (exten == "gif")
                         {
-                            Extension = "../Images/gif.gif";
+                            iconUrl = "../Images/gif.gif";
                             physicalUrl = Server.MapPath("") + "\\" + path + "\\" + sourceStr[n];
                         }
                         else if (exten == "txt")
                         {
-                            Extension = "../Images/txt.gif";
+                            iconUrl = "../Images/txt.gif";
                             physicalUrl = Server.MapPath("") + "\\" + path + "\\" + sourceStr[n];
                         }
                         else if (exten == "htm")
                         {
-                            Extension = "../Images/html.gif";
+                            iconUrl = "../Images/html.gif";
                             physicalUrl = Server.MapPath("") + "\\" + path + "\\" + sourceStr[n];
                         }
                         else if (exten == "xls")
                         {
-                            Extension = "../Images/xls.gif";
+                            iconUrl = "../Images/xls.gif";
                             physicalUrl = Server.MapPath("") + "\\" + path + "\\" + sourceStr[n];
                         }
                         else if (exten == "ppt")
                         {
-                            Extension = "../Images/ppt.gif";
+                            iconUrl = "../Images/ppt.gif";
                             physicalUrl = Server.MapPath("") + "\\" + path + "\\" + sourceStr[n];
                         }
                         else
                         {
-                            Extension = "../Images/other.gif";
+                            iconUrl = "../Images/other.gif";
                             physicalUrl = Server.MapPath("") + "\\" + path + "\\" + sourceStr[n];
                         }
-                        lbImg.Text = lbImg.Text + "&nbsp;&nbsp;&nbsp;<a target=_blank href='" + path + "/" + sourceStr[n] + "'><img src='" + Extension + "' border=0></a>&nbsp;" + sourceStr[n];
+                        lbImg.Text = lbImg.Text + "&nbsp;&nbsp;&nbsp;<a target=_blank href='" + path + "/" + sourceStr[n] + "'><img src='" + iconUrl + "' border=0></a>&nbsp;" + sourceStr[n];
                     }
                 }
                 switch (dm.GetDocType(txDocID.Value))

@@ -322,69 +322,69 @@ public class AdminCenter_SendDoc : PageBase
         if (file.Value != "")
         {
             string picUrl = "";
-            string Extension = "";
+            string iconUrl = "";
             string remoteFile = System.IO.Path.GetFileName(file.PostedFile.FileName).TrimEnd('.', ' ');//取得上传文件的文件名
             string exten = remoteFile.Substring(remoteFile.LastIndexOf(".") + 1).ToLower();
             if (remoteFile == "" || IsServerExecutable(exten))
             {
                 return;
             }
-            string f = "/" + remoteFile.Substring(remoteFile.LastIndexOf("\\") + 1);
-            string url1 = path + f;
-            file.PostedFile.SaveAs(MapPath(".") + "/" + url1);
+            string namePart = "/" + remoteFile.Substring(remoteFile.LastIndexOf("\\") + 1);
+            string fileUrl = path + namePart;
+            file.PostedFile.SaveAs(MapPath(".") + "/" + fileUrl);
             if (exten == "doc")//判断文件类型，用来给上传文件的连接确定相应图片
             {
-                Extension = "../Images/word.gif";
-                picUrl = url1;
+                iconUrl = "../Images/word.gif";
+                picUrl = fileUrl;
             }
             else if (exten == "pdf")
             {
-                Extension = "../Images/pdf.gif";
-                picUrl = url1;
+                iconUrl = "../Images/pdf.gif";
+                picUrl = fileUrl;
             }
             else if (exten == "rar")
             {
-                Extension = "../Images/rar.gif";
-                picUrl = url1;
+                iconUrl = "../Images/rar.gif";
+                picUrl = fileUrl;
             }
             else if (exten == "jpg")
             {
-                Extension = "../Images/JPG.gif";
-                picUrl = url1;
+                iconUrl = "../Images/JPG.gif";
+                picUrl = fileUrl;
             }
             else if (exten == "gif")
             {
-                Extension = "../Images/gif.gif";
-                picUrl = url1;
+                iconUrl = "../Images/gif.gif";
+                picUrl = fileUrl;
             }
             else if (exten == "txt")
             {
-                Extension = "../Images/txt.gif";
-                picUrl = url1;
+                iconUrl = "../Images/txt.gif";
+                picUrl = fileUrl;
             }
             else if (exten == "htm")
             {
-                Extension = "../Images/html.gif";
-                picUrl = url1;
+                iconUrl = "../Images/html.gif";
+                picUrl = fileUrl;
             }
             else if (exten == "xls")
             {
-                Extension = "../Images/xls.gif";
-                picUrl = url1;
+                iconUrl = "../Images/xls.gif";
+                picUrl = fileUrl;
             }
             else if (exten == "ppt")
             {
-                Extension = "../Images/ppt.gif";
-                picUrl = url1;
+                iconUrl = "../Images/ppt.gif";
+                picUrl = fileUrl;
             }
             else
             {
-                Extension = "../Images/other.gif";
-                picUrl = url1;
+                iconUrl = "../Images/other.gif";
+                picUrl = fileUrl;
             }
             string filename = remoteFile.Substring(remoteFile.LastIndexOf("\\") + 1, remoteFile.Length - remoteFile.LastIndexOf("\\") - 1);
             txAttach.Value = txAttach.Value + url + filename + ",";
-            lbImg.Text = lbImg.Text + "&nbsp;&nbsp;&nbsp;<a target=_blank href='" + picUrl + "'><img src='" + Extension + "' border=0></a>&nbsp;" + filename;
+            lbImg.Text = lbImg.Text + "&nbsp;&nbsp;&nbsp;<a target=_blank href='" + picUrl + "'><img src='" + iconUrl + "' border=0></a>&nbsp;" + filename;
         }
     }
 

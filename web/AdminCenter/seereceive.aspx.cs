@@ -71,51 +71,51 @@ System.Web.SessionState.IRequiresSessionState
 				string[] strUrl;
 				char[] c={','};
 				strUrl=dm.DocUrl.Split(c);
-				string fname,upname;
+				string fname,extension;
 				for(int m=0;m<strUrl.Length;m++)
 				{
-                    upname = strUrl[m].Substring(strUrl[m].LastIndexOf(".") + 1).ToLower();
-					if(upname=="doc")
+                    extension = strUrl[m].Substring(strUrl[m].LastIndexOf(".") + 1).ToLower();
+					if(extension=="doc")
 					{
 						strSrc="../Images/word.gif";				  				   
 						fname=MapPath("")+"\\"+this.path+"\\"+strUrl[m];  
 					}
-					else if(upname=="pdf")
+					else if(extension=="pdf")
 					{
 						strSrc="../Images/pdf.gif";
 						fname=MapPath("")+"\\"+this.path+"\\"+strUrl[m];  
 					} 
-					else if(upname=="rar")
+					else if(extension=="rar")
 					{
 						strSrc="../Images/rar.gif";
 						fname=MapPath("")+"\\"+this.path+"\\"+strUrl[m];  
 					}
-					else if(upname=="jpg")
+					else if(extension=="jpg")
 					{
 						strSrc="../Images/JPG.gif";
 						fname=MapPath("")+"\\"+this.path+"\\"+strUrl[m];  
 					}
-					else if(upname=="gif")
+					else if(extension=="gif")
 					{
 						strSrc="../Images/gif.gif";
 						fname=MapPath("")+"\\"+this.path+"\\"+strUrl[m];  
 					}
-					else if(upname=="txt")
+					else if(extension=="txt")
 					{
 						strSrc="../Images/txt.gif";
 						fname=MapPath("")+"\\"+this.path+"\\"+strUrl[m];  
 					}
-					else if(upname=="htm")
+					else if(extension=="htm")
 					{
 						strSrc="../Images/html.gif";
 						fname=MapPath("")+"\\"+this.path+"\\"+strUrl[m];  
 					}
-					else if(upname=="xls")
+					else if(extension=="xls")
 					{
 						strSrc="../Images/xls.gif";
 						fname=MapPath("")+"\\"+this.path+"\\"+strUrl[m];  
 					}
-                    else if (upname == "ppt")
+                    else if (extension == "ppt")
                     {
                         strSrc = "../Images/ppt.gif";
                         fname = MapPath("") + "\\" + this.path + "\\" + strUrl[m];

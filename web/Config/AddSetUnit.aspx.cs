@@ -13,7 +13,7 @@ using IXRIRA.WebComponents;
 
 public partial class Config_AddSetUnit : PageBase //System.Web.UI.Page
 {
-    TCompBase obj1;
+    TCompBase compBase;
 
     DataRow objDTDR;
     DataTable objDT = new DataTable();
@@ -61,8 +61,8 @@ public partial class Config_AddSetUnit : PageBase //System.Web.UI.Page
 
             if (this.EditID.Text != "")
             {
-                obj1 = new TCompBase("tUnitConversion", "ConvID", ConvID);
-                obj1.Delete();
+                compBase = new TCompBase("tUnitConversion", "ConvID", ConvID);
+                compBase.Delete();
                 ReallyBind();
             }
             else
@@ -114,15 +114,15 @@ public partial class Config_AddSetUnit : PageBase //System.Web.UI.Page
 
     private void DgUnit_UpdateCommand(object source, System.Web.UI.WebControls.DataGridCommandEventArgs e)
     {
-        int n;
-        n = Convert.ToInt32(this.DgUnit.DataKeys[e.Item.ItemIndex].ToString());
+        int convId;
+        convId = Convert.ToInt32(this.DgUnit.DataKeys[e.Item.ItemIndex].ToString());
 
         System.Web.UI.WebControls.TextBox textBox1;
         textBox1 = (System.Web.UI.WebControls.TextBox)(e.Item.FindControl("tbNums"));
-        string valuuebCObj = textBox1.Text.Trim().Replace("'", "''");
+        string numsText = textBox1.Text.Trim().Replace("'", "''");
 
         int iNums;
-        if (!int.TryParse(valuuebCObj, out iNums))
+        if (!int.TryParse(numsText, out iNums))
         {
             Response.Write("<script language=javascript>alert('修改失败！');history.go(-1);</script>");
             this.DgUnit.EditItemIndex = -1;
@@ -132,8 +132,8 @@ public partial class Config_AddSetUnit : PageBase //System.Web.UI.Page
 
         string colNameValue = "Nums=" + iNums;
 
-        obj1 = new TCompBase("tUnitConversion", "ConvID", n);
-        if (obj1.Update(colNameValue) == 0)
+        compBase = new TCompBase("tUnitConversion", "ConvID", convId);
+        if (compBase.Update(colNameValue) == 0)
         {
 
             R.Text = "ok";
@@ -155,8 +155,8 @@ public partial class Config_AddSetUnit : PageBase //System.Web.UI.Page
 
     private void EditPage()
     {
-        obj1 = new TCompBase("tUnit", "UnitID", Convert.ToInt32(EditID.Text));
-        SqlDataReader objSDR = obj1.getObjInfo();
+        compBase = new TCompBase("tUnit", "UnitID", Convert.ToInt32(EditID.Text));
+        SqlDataReader objSDR = compBase.getObjInfo();
         if (objSDR.Read())
         {
             tbUnitName.Text = objSDR["UnitName"].ToString();
@@ -187,7 +187,7 @@ public partial class Config_AddSetUnit : PageBase //System.Web.UI.Page
         //ColNameString
         string colNameValue = "UnitName='" + sUnitName + "',GoodsType=" + sGoodsType;
         //判断该单位是否已经添加
-        obj1 = new TCompBase("tUnit", "UnitID", iUnitID);
+        compBase = new TCompBase("tUnit", "UnitID", iUnitID);
 
         SqlDataReader objSDR = DBClass.Query("select * from tUnit where UnitName='" + sUnitName + "' and GoodsType=" + sGoodsType + " and UnitID<>" + iUnitID);
         if (objSDR.Read())
@@ -200,7 +200,7 @@ public partial class Config_AddSetUnit : PageBase //System.Web.UI.Page
         {
             objSDR.Close();
             DBClass.CloseConnection();
-            if (obj1.Update(colNameValue) == 0)
+            if (compBase.Update(colNameValue) == 0)
             {
                 Response.Write("<script language=javascript>alert('" + "修改成功！" + "');" + "window.returnValue='ok';window.close();</script>");
             }
@@ -233,8 +233,8 @@ public partial class Config_AddSetUnit : PageBase //System.Web.UI.Page
 
             //ColNameString
             string colNameValue = "ConvUnitID=" + Ddl.SelectedValue + ",Nums=" + iNums;
-            obj1 = new TCompBase("tUnitConversion", "ConvID", ConvID);
-            if (obj1.Update(colNameValue) == 0)
+            compBase = new TCompBase("tUnitConversion", "ConvID", ConvID);
+            if (compBase.Update(colNameValue) == 0)
             {
                 R.Text = "ok";
                 Response.Write("<script language=javascript>alert('" + "修改成功！" + "');</script>");
@@ -284,11 +284,11 @@ public partial class Config_AddSetUnit : PageBase //System.Web.UI.Page
 
             //基本单位
             string colValue = "'" + sUnitName + "'," + sGoodsType;
-            obj1 = new TCompBase("tUnit", "UnitID");
-            int SSZ = obj1.Add("UnitName,GoodsType", colValue);
+            compBase = new TCompBase("tUnit", "UnitID");
+            int addResult = compBase.Add("UnitName,GoodsType", colValue);
 
             string strMess;
-            if (SSZ == 0)
+            if (addResult == 0)
             {
                 strMess = "保存成功";
             }
@@ -299,11 +299,11 @@ public partial class Config_AddSetUnit : PageBase //System.Web.UI.Page
 
             //换算计量单位
 
-            if (SSZ == 0)
+            if (addResult == 0)
             {
 
                 int iUnitID = 1;
-                DataSet objDataSet = obj1.GetCustMax();
+                DataSet objDataSet = compBase.GetCustMax();
                 if (objDataSet.Tables[0].Rows.Count > 0)
                 {
 
@@ -311,7 +311,7 @@ public partial class Config_AddSetUnit : PageBase //System.Web.UI.Page
 
                 }
 
-                obj1 = new TCompBase("tUnitConversion", "ConvID");
+                compBase = new TCompBase("tUnitConversion", "ConvID");
 
                 objDT = (DataTable)ViewState["objDT"];
                 for (int i = 0; i <= objDT.Rows.Count - 1; i++)
@@ -319,7 +319,7 @@ public partial class Config_AddSetUnit : PageBase //System.Web.UI.Page
                     string colValue2 = iUnitID + "," + objDT.Rows[i]["UnitID"].ToString() + "," + objDT.Rows[i]["Nums"].ToString();
 
 
-                    if (obj1.Add("UnitID,ConvUnitID,Nums", colValue2) != 0)
+                    if (compBase.Add("UnitID,ConvUnitID,Nums", colValue2) != 0)
                     {
                         DgUnit.BindGrid();
                         Response.Write("<script language=javascript>alert('" + "添加失败！" + "');history.go(-1);</script>");
@@ -409,10 +409,10 @@ public partial class Config_AddSetUnit : PageBase //System.Web.UI.Page
 
 
             //ColNameString
-            obj1 = new TCompBase("tUnitConversion", "ConvID");
+            compBase = new TCompBase("tUnitConversion", "ConvID");
             string colValue3 = EditID.Text + "," + iUnitID + "," + iConvUnitNum;
 
-            if (obj1.HaveNum(Convert.ToInt32(EditID.Text), iUnitID) == -2)
+            if (compBase.HaveNum(Convert.ToInt32(EditID.Text), iUnitID) == -2)
             {
                 Response.Write("<script language=javascript>alert('" + "该换算计量单位已经添加！" + "');history.go(-1);</script>");
                 return;
@@ -420,7 +420,7 @@ public partial class Config_AddSetUnit : PageBase //System.Web.UI.Page
             }
 
 
-            if (obj1.Add("UnitID,ConvUnitID,Nums", colValue3) == 0)
+            if (compBase.Add("UnitID,ConvUnitID,Nums", colValue3) == 0)
             {
                 ReallyBind();
                 R.Text = "ok";
@@ -446,8 +446,8 @@ public partial class Config_AddSetUnit : PageBase //System.Web.UI.Page
             Response.Write("<script language=javascript>alert('对不起！您没有权限...');</script>");
             return;
         }
-        obj1 = new TCompBase("tUnit", "UnitID", Convert.ToInt32(EditID.Text));
-        if (obj1.Delete() == 0)
+        compBase = new TCompBase("tUnit", "UnitID", Convert.ToInt32(EditID.Text));
+        if (compBase.Delete() == 0)
         {
             Response.Write("<script language=javascript>alert('" + "删除成功！" + "');" + "window.returnValue='ok';window.close();</script>");
         }

@@ -85,8 +85,8 @@ public partial class Config_Back_Database : PageBase
 
         string FilePattern="*.bak";
 
-        string[] s=System.IO.Directory.GetFiles(FilePath,FilePattern);
-        if(s.Length==0)
+        string[] files=System.IO.Directory.GetFiles(FilePath,FilePattern);
+        if(files.Length==0)
         {
             ddlFileName.Items.Add(new System.Web.UI.WebControls.ListItem("无备份文件...",""));
         }
@@ -100,11 +100,11 @@ public partial class Config_Back_Database : PageBase
             sb.Append("<table cellpadding=0 cellspacing=0 width=95% class=TBCSS border=1>");
             sb.Append("<tr><td class=tdTITLE colspan=2><b>备份文件列表</b></td></tr>");
 			
-            for(int i=0;i<s.Length;i++)
+            for(int i=0;i<files.Length;i++)
             {
-                ddlFileName.Items.Add(new System.Web.UI.WebControls.ListItem(s[i].Substring(FilePath.Length),s[i].Substring(FilePath.Length)));
+                ddlFileName.Items.Add(new System.Web.UI.WebControls.ListItem(files[i].Substring(FilePath.Length),files[i].Substring(FilePath.Length)));
 
-                FileName=s[i].Substring(FilePath.Length);
+                FileName=files[i].Substring(FilePath.Length);
                 FileUrl="DBBAK/"+FileName;
 
                 sb.Append("<tr><td height=25 width=60%>");

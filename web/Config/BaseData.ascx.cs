@@ -26,7 +26,7 @@ public class Config_BaseData : UserControlBase
 	protected	int _IndexCellEn ;
 	protected	int _IndexCellType ;
 	
-	Com.Beldador.Storage.TBaseData obj1 ;
+	Com.Beldador.Storage.TBaseData baseData ;
 
 
 
@@ -288,18 +288,18 @@ this.DataGrid1.PageIndexChanged += new DataGridPageChangedEventHandler(this.Data
         ds1.Dispose();
     }
     
-    protected string myfun(object s1)
+    protected string myfun(object dataId)
     {
         if(TGlobal.HaveRight(Page ,Convert.ToInt32(lbPower.Text),"M",""))
         {
-            return "javascript:fnOpenModWin('../Config/BaseDataEdit.aspx?UpDataType=updata&Id="+s1.ToString()+"&DataType="+_DataType+"&rand="+new Random().Next().ToString()+"','updata','400','250');document.all.BaseData1_PG.value='ok';document.forms[0].submit();";
+            return "javascript:fnOpenModWin('../Config/BaseDataEdit.aspx?UpDataType=updata&Id="+dataId.ToString()+"&DataType="+_DataType+"&rand="+new Random().Next().ToString()+"','updata','400','250');document.all.BaseData1_PG.value='ok';document.forms[0].submit();";
         }
         return "";
     }
 
-     protected string myfun1(object s1)
+     protected string myfun1(object dataValue)
     {
-         return s1.ToString();
+         return dataValue.ToString();
     }
 
 
@@ -320,8 +320,8 @@ this.DataGrid1.PageIndexChanged += new DataGridPageChangedEventHandler(this.Data
             sWhere = Request.Form["chkID"].ToString().TrimEnd(',');
             if (sWhere.Length != 0)
             {
-                obj1 = new TBaseData();
-                if (obj1.Delete(sWhere) == 0)
+                baseData = new TBaseData();
+                if (baseData.Delete(sWhere) == 0)
                 {
                     PG.Text = "ok";
                     Page.ClientScript.RegisterStartupScript(GetType(), "aa", "<script language=javascript>document.forms[0].submit();</script>");
@@ -336,14 +336,14 @@ this.DataGrid1.PageIndexChanged += new DataGridPageChangedEventHandler(this.Data
     {
         string sq = "?UpDataType=updata&Id=" + upid + "&DataType=" + iDataType + "";
 
-        string s1 = "<script language=javascript>window.showModalDialog('../Config/BaseDataEdit.aspx" + sq + "','sfsfsf','dialogWidth=400px;dialogHeight=250px;center=yes;help:no;status:no');</script>";
+        string script = "<script language=javascript>window.showModalDialog('../Config/BaseDataEdit.aspx" + sq + "','sfsfsf','dialogWidth=400px;dialogHeight=250px;center=yes;help:no;status:no');</script>";
         Response.Write("<script language=javascript>window.location.href=window.location.href;</script>");
     }
 
     public void InitGrid(int iDataType, int IndexCellType, int IndexCellen, int IndexCell)
     {
-        obj1 = new TBaseData();
-        DataSet ds = obj1.GetDataType(iDataType);
+        baseData = new TBaseData();
+        DataSet ds = baseData.GetDataType(iDataType);
         DataGrid1.DataSource = ds;
         DataGrid1.DataBind();
     }
@@ -354,9 +354,9 @@ this.DataGrid1.PageIndexChanged += new DataGridPageChangedEventHandler(this.Data
         UpDataset(_IndexCell, _DataType, int.Parse(e.CommandName));
     }
 
-    protected string myfunEnabled(object s1)
+    protected string myfunEnabled(object enabled)
     {
-        if (s1.ToString() == "0")
+        if (enabled.ToString() == "0")
         {
             return "禁用";
         }

@@ -19,7 +19,7 @@ public class Config_BaseDataEdit : PageBase
     protected System.Web.UI.WebControls.TextBox R;
     protected System.Web.UI.HtmlControls.HtmlForm Form1;
 
-    TBaseData obj1;
+    TBaseData baseData;
     string Type;
     string Id;
     string DataType;
@@ -50,8 +50,8 @@ public class Config_BaseDataEdit : PageBase
             if (Type == "updata")
             {
                 Label1.Text = "修改";
-                this.obj1 = new TBaseData(int.Parse(Id));
-                SqlDataReader DR = this.obj1.getObjInfo();
+                this.baseData = new TBaseData(int.Parse(Id));
+                SqlDataReader DR = this.baseData.getObjInfo();
                 string mEnab = "1";
                 if (DR.Read())
                 {
@@ -76,15 +76,15 @@ public class Config_BaseDataEdit : PageBase
         int iResult;
         if (Type == "updata")
         {
-            this.obj1 = new TBaseData(int.Parse(Id));
-            iResult = this.obj1.Update(string.Format("DataValue='{0}',Enabled={1}", sValue, mEnab));
+            this.baseData = new TBaseData(int.Parse(Id));
+            iResult = this.baseData.Update(string.Format("DataValue='{0}',Enabled={1}", sValue, mEnab));
         }
         else
         {
             int iGoodsID;
             string sGoodsID = int.TryParse(GoodsType, out iGoodsID) ? iGoodsID.ToString() : "null";
-            this.obj1 = new TBaseData();
-            iResult = this.obj1.Add("DataValue,Enabled,DataType,GoodsID", string.Format("'{0}',{1},{2},{3}", sValue, mEnab, int.Parse(lbType.Text), sGoodsID));
+            this.baseData = new TBaseData();
+            iResult = this.baseData.Add("DataValue,Enabled,DataType,GoodsID", string.Format("'{0}',{1},{2},{3}", sValue, mEnab, int.Parse(lbType.Text), sGoodsID));
         }
         if (iResult == 0)
         {

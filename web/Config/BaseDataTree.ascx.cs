@@ -24,19 +24,19 @@ public partial class Config_BaseDataTree : UserControlBase
         if (!IsPostBack)
         {
 
-            string[] s = new string[7];
-            s[0] = "原料";
-            s[1] = "半成品";
-            s[2] = "产品";
-            s[3] = "配件";
-            s[4] = "易耗用品";
-            s[5] = "费用类别";
-            s[6] = "帐户";
+            string[] typeNames = new string[7];
+            typeNames[0] = "原料";
+            typeNames[1] = "半成品";
+            typeNames[2] = "产品";
+            typeNames[3] = "配件";
+            typeNames[4] = "易耗用品";
+            typeNames[5] = "费用类别";
+            typeNames[6] = "帐户";
 
 
 
-            Label1.Text = s[int.Parse(_DataType)];
-            Label2.Text = s[int.Parse(_DataType)];
+            Label1.Text = typeNames[int.Parse(_DataType)];
+            Label2.Text = typeNames[int.Parse(_DataType)];
             txGoodsType.Value = _DataType;
             PageBind();
             ds = db.SelectDataBase("select * from tBaseDataTree where DataType=" + _DataType);
@@ -78,21 +78,21 @@ public partial class Config_BaseDataTree : UserControlBase
 
         foreach (DataRowView drv in dv)
         {
-            Microsoft.Web.UI.WebControls.TreeNode Obj = new Microsoft.Web.UI.WebControls.TreeNode();
-            Obj.Text = drv["DataValue"].ToString();
-            Obj.NodeData = drv["DataID"].ToString();
+            Microsoft.Web.UI.WebControls.TreeNode node = new Microsoft.Web.UI.WebControls.TreeNode();
+            node.Text = drv["DataValue"].ToString();
+            node.NodeData = drv["DataID"].ToString();
             if (child == null)
             {
-                Tr.Nodes.Add(Obj);
-                AddTree(int.Parse(drv["DataID"].ToString()), Obj, Tr);
+                Tr.Nodes.Add(node);
+                AddTree(int.Parse(drv["DataID"].ToString()), node, Tr);
             }
             else
             {
-                child.Nodes.Add(Obj);
+                child.Nodes.Add(node);
 
-                AddTree(int.Parse(drv["DataID"].ToString()), Obj, Tr);
+                AddTree(int.Parse(drv["DataID"].ToString()), node, Tr);
             }
-            Obj.Expanded = true; //true 顶级自动展开
+            node.Expanded = true; //true 顶级自动展开
         }
     }
     private void AddTreeRoot(Microsoft.Web.UI.WebControls.TreeNode child, Microsoft.Web.UI.WebControls.TreeView Tr)
@@ -102,25 +102,25 @@ public partial class Config_BaseDataTree : UserControlBase
 
         foreach (DataRowView drv in dv)
         {
-            Microsoft.Web.UI.WebControls.TreeNode Obj = new Microsoft.Web.UI.WebControls.TreeNode();
-            Obj.Text = drv["DataValue"].ToString();
-            Obj.NodeData = drv["DataID"].ToString();
+            Microsoft.Web.UI.WebControls.TreeNode node = new Microsoft.Web.UI.WebControls.TreeNode();
+            node.Text = drv["DataValue"].ToString();
+            node.NodeData = drv["DataID"].ToString();
             if (child == null)
             {
                 if (drv["ParentDataID"].ToString() == "")
                 {
-                    Tr.Nodes.Add(Obj);
-                    AddTree(int.Parse(drv["DataID"].ToString()), Obj, Tr);
+                    Tr.Nodes.Add(node);
+                    AddTree(int.Parse(drv["DataID"].ToString()), node, Tr);
                 }
 
             }
             else
             {
-                child.Nodes.Add(Obj);
+                child.Nodes.Add(node);
 
-                AddTree(int.Parse(drv["DataID"].ToString()), Obj, Tr);
+                AddTree(int.Parse(drv["DataID"].ToString()), node, Tr);
             }
-            Obj.Expanded = false;
+            node.Expanded = false;
         }
 
     }
@@ -382,8 +382,7 @@ public partial class Config_BaseDataTree : UserControlBase
         {
             return;
         }
-        int Result = db.UpdateDataBase("update tBaseDataTree set ParentDataID=" + SqlNum(txMove.Value) + " where DataID=" + SqlNum(txID.Value));
-        if (Result > 0)
+        if (db.UpdateDataBase("update tBaseDataTree set ParentDataID=" + SqlNum(txMove.Value) + " where DataID=" + SqlNum(txID.Value)) > 0)
         {
             txStatus.Value = "ok";
             Page_Load(null, null);

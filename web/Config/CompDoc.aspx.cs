@@ -77,23 +77,23 @@ public partial class Config_CompDoc : PageBase
 
         foreach (DataRowView drv in dv)
         {
-            Microsoft.Web.UI.WebControls.TreeNode Obj = new Microsoft.Web.UI.WebControls.TreeNode();
-            Obj.Text = drv["CompName"].ToString();
+            Microsoft.Web.UI.WebControls.TreeNode node = new Microsoft.Web.UI.WebControls.TreeNode();
+            node.Text = drv["CompName"].ToString();
             string strCompID = drv["CompID"].ToString();
-            Obj.NavigateUrl = "CompDoc.aspx?ID=" + strCompID;
+            node.NavigateUrl = "CompDoc.aspx?ID=" + strCompID;
             if (child == null)
             {
-                Tr.Nodes.Add(Obj);
-                AddTree(int.Parse(drv["CompID"].ToString()), Obj, Tr);
+                Tr.Nodes.Add(node);
+                AddTree(int.Parse(drv["CompID"].ToString()), node, Tr);
             }
             else
             {
-                child.Nodes.Add(Obj);
+                child.Nodes.Add(node);
 
-                AddTree(int.Parse(drv["CompID"].ToString()), Obj, Tr);
+                AddTree(int.Parse(drv["CompID"].ToString()), node, Tr);
 
             }
-            Obj.Expanded = true; //true 顶级自动展开
+            node.Expanded = true; //true 顶级自动展开
         }
     }
     private void AddTreeRoot(Microsoft.Web.UI.WebControls.TreeNode child, Microsoft.Web.UI.WebControls.TreeView Tr)
@@ -103,29 +103,29 @@ public partial class Config_CompDoc : PageBase
 
         foreach (DataRowView drv in dv)
         {
-            Microsoft.Web.UI.WebControls.TreeNode Obj = new Microsoft.Web.UI.WebControls.TreeNode();
-            Obj.Text = drv["CompName"].ToString();
+            Microsoft.Web.UI.WebControls.TreeNode node = new Microsoft.Web.UI.WebControls.TreeNode();
+            node.Text = drv["CompName"].ToString();
 
             string strCompID = drv["CompID"].ToString();
-            Obj.NavigateUrl = "CompDoc.aspx?ID=" + strCompID;
+            node.NavigateUrl = "CompDoc.aspx?ID=" + strCompID;
 
             if (child == null)
             {
                 if (drv["ParentCompID"].ToString() == "")
                 {
-                    Tr.Nodes.Add(Obj);
-                    AddTree(int.Parse(drv["CompID"].ToString()), Obj, Tr);
+                    Tr.Nodes.Add(node);
+                    AddTree(int.Parse(drv["CompID"].ToString()), node, Tr);
                 }
 
             }
             else
             {
-                child.Nodes.Add(Obj);
+                child.Nodes.Add(node);
 
-                AddTree(int.Parse(drv["CompID"].ToString()), Obj, Tr);
+                AddTree(int.Parse(drv["CompID"].ToString()), node, Tr);
 
             }
-            Obj.Expanded = true; //true 顶级自动展开
+            node.Expanded = true; //true 顶级自动展开
 
         }
 
@@ -242,19 +242,19 @@ public partial class Config_CompDoc : PageBase
         if (txStatus.Value == "0")
         {
             string sPID = (txParentID.Value == "") ? "null" : txParentID.Value;
-            UpdateHouse(true, "", sPID, ddlComType.SelectedValue, tbComNo.Text, tbComNewName.Text, tbComMan.Text, tbComModel.Text, tbComTel.Text, tbComAddress.Text, tbComTel1.Text, tbComTel2.Text, tbComFax.Text);
+            UpdateCompany(true, "", sPID, ddlComType.SelectedValue, tbComNo.Text, tbComNewName.Text, tbComMan.Text, tbComModel.Text, tbComTel.Text, tbComAddress.Text, tbComTel1.Text, tbComTel2.Text, tbComFax.Text);
             txStatus.Value = "ok";
             Page_Load(null, null);
             return;
         }
         if (txStatus.Value == "1")
         {
-            UpdateHouse(true, "", txID.Value, ddlComType.SelectedValue, tbComNo.Text, tbComNewName.Text, tbComMan.Text, tbComModel.Text, tbComTel.Text, tbComAddress.Text, tbComTel1.Text, tbComTel2.Text, tbComFax.Text);
+            UpdateCompany(true, "", txID.Value, ddlComType.SelectedValue, tbComNo.Text, tbComNewName.Text, tbComMan.Text, tbComModel.Text, tbComTel.Text, tbComAddress.Text, tbComTel1.Text, tbComTel2.Text, tbComFax.Text);
             txStatus.Value = "ok";
             Page_Load(null, null);
             return;
         }
-        UpdateHouse(false, txID.Value, "", ddlComType.SelectedValue, tbComNo.Text, tbComNewName.Text, tbComMan.Text, tbComModel.Text, tbComTel.Text, tbComAddress.Text, tbComTel1.Text, tbComTel2.Text, tbComFax.Text);
+        UpdateCompany(false, txID.Value, "", ddlComType.SelectedValue, tbComNo.Text, tbComNewName.Text, tbComMan.Text, tbComModel.Text, tbComTel.Text, tbComAddress.Text, tbComTel1.Text, tbComTel2.Text, tbComFax.Text);
         txStatus.Value = "ok";
         Page_Load(null, null);
     }
@@ -285,7 +285,7 @@ public partial class Config_CompDoc : PageBase
         Page_Load(null, null);
     }
 
-    private int UpdateHouse(bool IsAdd, string CompID, string ParentCompID, string CompTypeID, string CompNO, string CompName, string Corporation, string CorpMobile, string CorpTel, string Address, string Tel1, string Tel2, string Fax)
+    private int UpdateCompany(bool IsAdd, string CompID, string ParentCompID, string CompTypeID, string CompNO, string CompName, string Corporation, string CorpMobile, string CorpTel, string Address, string Tel1, string Tel2, string Fax)
     {
         if (IsAdd)
         {

@@ -17,7 +17,7 @@ using System.Web.UI.WebControls.WebParts;
 public partial class Config_Company : PageBase //System.Web.UI.Page
 {
     System.Web.UI.WebControls.CheckBox chbox ;
-    TCompBase obj1;
+    TCompBase compBase;
 
     //删除记录
     private void Butdel_Click(object sender, ImageClickEventArgs e)
@@ -28,23 +28,23 @@ public partial class Config_Company : PageBase //System.Web.UI.Page
 
     public void DelData(int IndexCell, String TableName, String ID)
     {
-        String flag = "";
+        String ids = "";
 
         for (int i = 0; i < Dgcompany.Items.Count; i++)
         {
             chbox = (System.Web.UI.WebControls.CheckBox)(Dgcompany.Items[i].Cells[0].Controls[0].FindControl("CheckBox1"));
             if (chbox.Checked)
             {
-                flag = flag + Dgcompany.Items[i].Cells[IndexCell].Text + ",";
+                ids = ids + Dgcompany.Items[i].Cells[IndexCell].Text + ",";
             }
         }
 
-        if (flag != "" && flag != null)
+        if (ids != "" && ids != null)
         {
-            flag = flag.TrimEnd(',');
-            obj1 = new TCompBase(TableName, ID);
+            ids = ids.TrimEnd(',');
+            compBase = new TCompBase(TableName, ID);
 
-            if (obj1.Delete(flag) == 0)
+            if (compBase.Delete(ids) == 0)
             {
                 Response.Write("<script language=javascript>window.location.href=window.location.href;window.location.reload;</script>");
             }
@@ -94,16 +94,16 @@ public partial class Config_Company : PageBase //System.Web.UI.Page
     public void InitGrid(String TableName, String ID)
     {
 
-        obj1 = new TCompBase(TableName, ID);
-        DataSet objDataSet = obj1.getList();
+        compBase = new TCompBase(TableName, ID);
+        DataSet objDataSet = compBase.getList();
 
         DataTable objDataTable = objDataSet.Tables[0];
         for (int i = 0; i < objDataTable.Columns.Count; i++)
         {
             BoundColumn objBoundColumn;
             objBoundColumn = new BoundColumn();
-            objBoundColumn.HeaderText = GetColtxt(objDataTable.Columns[i].ColumnName.ToString());
-            objBoundColumn.DataField = objDataTable.Columns[i].ColumnName.ToString();
+            objBoundColumn.HeaderText = GetColtxt(objDataTable.Columns[i].ColumnName);
+            objBoundColumn.DataField = objDataTable.Columns[i].ColumnName;
             this.Dgcompany.Columns.Add(objBoundColumn);
         }
         this.Dgcompany.DataSource = objDataSet;

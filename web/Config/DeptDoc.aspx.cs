@@ -35,8 +35,8 @@ public class Config_DeptDoc : PageBase
     protected HtmlForm Form1;
 
     Database db = new Database();
-    DataSet ds1 = new DataSet();
-    DataSet ds2 = new DataSet();
+    DataSet companyDs = new DataSet();
+    DataSet deptDs = new DataSet();
     private void Page_Load(object sender, EventArgs e)
     {
         if (!IsPostBack)
@@ -68,11 +68,11 @@ public class Config_DeptDoc : PageBase
                     tbDeptTel.Text = dv[0]["Tel"].ToString();
                 }
             }
-            ds1 = db.SelectDataBase("select * from tCompany");
+            companyDs = db.SelectDataBase("select * from tCompany");
             AddTreeRoot1(null, TreeView1);
             if (txCompID.Value != "")
             {
-                ds2 = db.SelectDataBase("select * from tDepartment where CompID=" + SqlId(txCompID.Value));
+                deptDs = db.SelectDataBase("select * from tDepartment where CompID=" + SqlId(txCompID.Value));
                 AddTreeRoot2(null, TreeView2);
                 lblCompName.Text = "当前公司是：" + GetCompName(txCompID.Value);
             }
@@ -81,7 +81,7 @@ public class Config_DeptDoc : PageBase
                 DataView dv = new DataView(db.SelectDataBase("select * from tCompany").Tables[0]);
                 string CompID = dv[0]["CompID"].ToString();
                 lblCompName.Text = "当前公司是：" + dv[0]["CompName"].ToString();
-                ds2 = db.SelectDataBase("select * from tDepartment where CompID=" + CompID);
+                deptDs = db.SelectDataBase("select * from tDepartment where CompID=" + CompID);
                 AddTreeRoot2(null, TreeView2);
             }
             ibtnDel.Attributes.Add("onClick", "return confirm('确定要删除吗？')");
@@ -94,7 +94,7 @@ public class Config_DeptDoc : PageBase
                 TreeView2.Nodes.Clear();
                 if (txCompID.Value != "")
                 {
-                    ds2 = db.SelectDataBase("select * from tDepartment where CompID=" + SqlId(txCompID.Value));
+                    deptDs = db.SelectDataBase("select * from tDepartment where CompID=" + SqlId(txCompID.Value));
                     AddTreeRoot2(null, TreeView2);
                     lblCompName.Text = "当前公司是：" + GetCompName(txCompID.Value);
                 }
@@ -103,7 +103,7 @@ public class Config_DeptDoc : PageBase
                     DataView dv = new DataView(db.SelectDataBase("select * from tCompany").Tables[0]);
                     string CompID = dv[0]["CompID"].ToString();
                     lblCompName.Text = "当前公司是：" + dv[0]["CompName"].ToString();
-                    ds2 = db.SelectDataBase("select * from tDepartment where CompID=" + CompID);
+                    deptDs = db.SelectDataBase("select * from tDepartment where CompID=" + CompID);
                     AddTreeRoot2(null, TreeView2);
                 }
             }
@@ -112,18 +112,18 @@ public class Config_DeptDoc : PageBase
 
     private void AddTree1(int ParentID, TreeNode child, TreeView Tr)
     {
-        DataView dv = new DataView(ds1.Tables[0]);
+        DataView dv = new DataView(companyDs.Tables[0]);
         dv.RowFilter = "ParentCompID = " + ParentID.ToString();
 
-        string strName, strUrl;
+        string strName, strID;
         foreach (DataRowView drv in dv)
         {
             strName = drv["CompName"].ToString();
 
             TreeNode NewNode = new TreeNode();
             NewNode.Text = strName;
-            strUrl = drv["CompID"].ToString();
-            NewNode.NavigateUrl = "DeptDoc.aspx?cID=" + strUrl.ToString();
+            strID = drv["CompID"].ToString();
+            NewNode.NavigateUrl = "DeptDoc.aspx?cID=" + strID;
             if (child == null)
             {
                 Tr.Nodes.Add(NewNode);
@@ -140,17 +140,17 @@ public class Config_DeptDoc : PageBase
 
     private void AddTree2(int ParentID, TreeNode child, TreeView Tr)
     {
-        DataView dv = new DataView(ds2.Tables[0]);
+        DataView dv = new DataView(deptDs.Tables[0]);
         dv.RowFilter = "ParentDeptID = " + ParentID.ToString();
-        string strName, strUrl;
+        string strName, strID;
         foreach (DataRowView drv in dv)
         {
             strName = drv["DeptName"].ToString();
 
             TreeNode NewNode = new TreeNode();
             NewNode.Text = strName;
-            strUrl = drv["DeptID"].ToString();
-            NewNode.NavigateUrl = "DeptDoc.aspx?cID=" + txCompID.Value + "&&ID=" + strUrl.ToString();
+            strID = drv["DeptID"].ToString();
+            NewNode.NavigateUrl = "DeptDoc.aspx?cID=" + txCompID.Value + "&&ID=" + strID;
             if (child == null)
             {
                 Tr.Nodes.Add(NewNode);
@@ -167,16 +167,16 @@ public class Config_DeptDoc : PageBase
 
     private void AddTreeRoot1(TreeNode child, TreeView Tr)
     {
-        DataView dv = new DataView(ds1.Tables[0]);
-        string strName, strUrl;
+        DataView dv = new DataView(companyDs.Tables[0]);
+        string strName, strID;
         foreach (DataRowView drv in dv)
         {
             strName = drv["CompName"].ToString();
 
             TreeNode NewNode = new TreeNode();
             NewNode.Text = strName;
-            strUrl = drv["CompID"].ToString();
-            NewNode.NavigateUrl = "DeptDoc.aspx?cID=" + strUrl.ToString();
+            strID = drv["CompID"].ToString();
+            NewNode.NavigateUrl = "DeptDoc.aspx?cID=" + strID;
             if (child == null)
             {
                 if (drv["ParentCompID"].ToString() == "")
@@ -196,16 +196,16 @@ public class Config_DeptDoc : PageBase
 
     private void AddTreeRoot2(TreeNode child, TreeView Tr)
     {
-        DataView dv = new DataView(ds2.Tables[0]);
-        string strName, strUrl;
+        DataView dv = new DataView(deptDs.Tables[0]);
+        string strName, strID;
         foreach (DataRowView drv in dv)
         {
             strName = drv["DeptName"].ToString();
 
             TreeNode NewNode = new TreeNode();
             NewNode.Text = strName;
-            strUrl = drv["DeptID"].ToString();
-            NewNode.NavigateUrl = "DeptDoc.aspx?cID=" + txCompID.Value + "&&ID=" + strUrl.ToString();
+            strID = drv["DeptID"].ToString();
+            NewNode.NavigateUrl = "DeptDoc.aspx?cID=" + txCompID.Value + "&&ID=" + strID;
             if (child == null)
             {
                 if (drv["ParentDeptID"].ToString() == "")
@@ -265,20 +265,20 @@ public class Config_DeptDoc : PageBase
         }
         if (txStatus.Value == "0")
         {
-            string ParentJobID = txParentID.Value == "" ? "null" : txParentID.Value;
-            UpdateHouse(true, "", ParentJobID, txCompID.Value, TbDeptNo.Text, tbDeptName.Text, tbDeptMan.Text, tbDeptTel.Text);
+            string ParentDeptID = txParentID.Value == "" ? "null" : txParentID.Value;
+            UpdateDept(true, "", ParentDeptID, txCompID.Value, TbDeptNo.Text, tbDeptName.Text, tbDeptMan.Text, tbDeptTel.Text);
             txStatus.Value = "ok";
             Page_Load(null, null);
         }
         else if (txStatus.Value == "1")
         {
-            UpdateHouse(true, "", txID.Value, txCompID.Value, TbDeptNo.Text, tbDeptName.Text, tbDeptMan.Text, tbDeptTel.Text);
+            UpdateDept(true, "", txID.Value, txCompID.Value, TbDeptNo.Text, tbDeptName.Text, tbDeptMan.Text, tbDeptTel.Text);
             txStatus.Value = "ok";
             Page_Load(null, null);
         }
         else
         {
-            UpdateHouse(false, txID.Value, "", "", TbDeptNo.Text, tbDeptName.Text, tbDeptMan.Text, tbDeptTel.Text);
+            UpdateDept(false, txID.Value, "", "", TbDeptNo.Text, tbDeptName.Text, tbDeptMan.Text, tbDeptTel.Text);
             txStatus.Value = "ok";
             Page_Load(null, null);
         }
@@ -298,7 +298,7 @@ public class Config_DeptDoc : PageBase
         Page_Load(null, null);
     }
 
-    private int UpdateHouse(bool IsAdd,string DeptID, string ParentDeptID,string CompID, string DeptNO, string DeptName, string Principal, string Tel)
+    private int UpdateDept(bool IsAdd,string DeptID, string ParentDeptID,string CompID, string DeptNO, string DeptName, string Principal, string Tel)
     {
         if (IsAdd)
         {

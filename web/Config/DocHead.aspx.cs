@@ -25,11 +25,11 @@ public class Config_DocHead : PageBase
             txCompID.Value = Request.QueryString["CompID"];
             if (txCompID.Value != "")
             {
-                KDataGrid1.ConnDs = (DataSet)db.SelectDataBase("select * from tDocType where CompID = " + int.Parse(txCompID.Value));
+                KDataGrid1.ConnDs = db.SelectDataBase("select * from tDocType where CompID = " + int.Parse(txCompID.Value));
             }
             else
             {
-                KDataGrid1.ConnDs = (DataSet)db.SelectDataBase("select * from tDocType");
+                KDataGrid1.ConnDs = db.SelectDataBase("select * from tDocType");
             }
             KDataGrid1.BindGrid();
             ds = db.SelectDataBase("select * from tCompany ");
@@ -40,7 +40,7 @@ public class Config_DocHead : PageBase
         {
             if (txDbClick.Value == "1")
             {
-                KDataGrid1.ConnDs = (DataSet)db.SelectDataBase("select * from tDocType" + (txCompID.Value != "" ? " where CompID = " + int.Parse(txCompID.Value) : ""));
+                KDataGrid1.ConnDs = db.SelectDataBase("select * from tDocType" + (txCompID.Value != "" ? " where CompID = " + int.Parse(txCompID.Value) : ""));
                 KDataGrid1.BindGrid();
                 txDbClick.Value = "";
                 TreeView1.Nodes.Clear();
@@ -142,7 +142,7 @@ public class Config_DocHead : PageBase
     private void KDataGrid1_PageIndexChanged(object source, System.Web.UI.WebControls.DataGridPageChangedEventArgs e)
     {
         this.KDataGrid1.CurrentPageIndex = e.NewPageIndex;
-        KDataGrid1.ConnDs = (DataSet)db.SelectDataBase("select * from tDocType" + (txCompID.Value != "" ? " where CompID = " + int.Parse(txCompID.Value) : ""));
+        KDataGrid1.ConnDs = db.SelectDataBase("select * from tDocType" + (txCompID.Value != "" ? " where CompID = " + int.Parse(txCompID.Value) : ""));
         KDataGrid1.BindGrid();
     }
 
@@ -153,7 +153,7 @@ public class Config_DocHead : PageBase
         {
             if (db.UpdateDataBase("delete from tDocType where DocHeadID=" + DocHeadID) >= 0)
             {
-                KDataGrid1.ConnDs = (DataSet)db.SelectDataBase("select * from tDocType" + (txCompID.Value != "" ? " where CompID = " + int.Parse(txCompID.Value) : ""));
+                KDataGrid1.ConnDs = db.SelectDataBase("select * from tDocType" + (txCompID.Value != "" ? " where CompID = " + int.Parse(txCompID.Value) : ""));
                 KDataGrid1.BindGrid();
                 TreeView1.Nodes.Clear();
                 ds = db.SelectDataBase("select * from tCompany ");
@@ -168,12 +168,12 @@ public class Config_DocHead : PageBase
 
     private void KDataGrid1_ItemDataBound(object sender, System.Web.UI.WebControls.DataGridItemEventArgs e)
     {
-        string j = e.Item.Cells[0].Text;
-        string i = e.Item.Cells[1].Text;
-        if (e.Item.ItemIndex != -1 && j != "&nbsp;")
+        string docHeadName = e.Item.Cells[0].Text;
+        string docHeadId = e.Item.Cells[1].Text;
+        if (e.Item.ItemIndex != -1 && docHeadName != "&nbsp;")
         {
-            e.Item.Attributes.Add("onClick", "document.all.txTemp.value=" + i + ";OnGridFoucsClick(this);");
-            e.Item.Attributes.Add("onDblClick", "OnGridFoucsDbClick( this,'../Css/modalWin.htm?page=../Config/DocHeadEdit.aspx?SheetID=" + i + "',500,300,'txDbClick');");
+            e.Item.Attributes.Add("onClick", "document.all.txTemp.value=" + docHeadId + ";OnGridFoucsClick(this);");
+            e.Item.Attributes.Add("onDblClick", "OnGridFoucsDbClick( this,'../Css/modalWin.htm?page=../Config/DocHeadEdit.aspx?SheetID=" + docHeadId + "',500,300,'txDbClick');");
             e.Item.Cells[2].Attributes.Add("onclick", "return confirm('你确定要删除此行吗？');");
         }
     }

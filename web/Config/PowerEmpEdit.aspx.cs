@@ -41,8 +41,8 @@ public class Config_PowerEmpEdit : PageBase
                 ibtnDel.Visible = true;
                 Label3.Text = "修改";
                 string mEnab = "1";
-                this.obj1 = new TBaseData(int.Parse(Id));
-                System.Data.SqlClient.SqlDataReader DR = this.obj1.getObjInfo();
+                this.baseData = new TBaseData(int.Parse(Id));
+                System.Data.SqlClient.SqlDataReader DR = this.baseData.getObjInfo();
                 if (DR.Read())
                 {
                     TextBox1.Text = DR["DataValue"].ToString();
@@ -63,10 +63,10 @@ public class Config_PowerEmpEdit : PageBase
         }
         if (this.Request.Form["getNewProList"] != null)
         {
-            string ProID = Request.Form["getNewProList"].Trim();
-            if (ProID != "")
+            string EmpIDs = Request.Form["getNewProList"].Trim();
+            if (EmpIDs != "")
             {
-                AddProc(ProID);
+                AddProc(EmpIDs);
             }
         }
     }
@@ -96,7 +96,7 @@ public class Config_PowerEmpEdit : PageBase
 
     #region 数据定义
 
-    TBaseData obj1;
+    TBaseData baseData;
     string DataType;
     DataTable objDT = new DataTable();
     DataRow objDTDR;
@@ -158,10 +158,10 @@ public class Config_PowerEmpEdit : PageBase
         this.dgEmpList.DataSource = this.objDT;
         this.dgEmpList.DataBind();
     }
-    private void AddProc(string ProcID)
+    private void AddProc(string EmpIDs)
     {
         System.Collections.Generic.List<string> ids = new System.Collections.Generic.List<string>();
-        foreach (string part in ProcID.Split(','))
+        foreach (string part in EmpIDs.Split(','))
         {
             int empId;
             if (int.TryParse(part.Trim(), out empId))
@@ -173,8 +173,8 @@ public class Config_PowerEmpEdit : PageBase
         {
             return;
         }
-        TCompBase Com = new TCompBase("tEmployee", "EmpID");
-        SqlDataReader SDR = Com.GetEmpDR("E.EmpID in (" + string.Join(",", ids) + ")");
+        TCompBase employeeTable = new TCompBase("tEmployee", "EmpID");
+        SqlDataReader SDR = employeeTable.GetEmpDR("E.EmpID in (" + string.Join(",", ids) + ")");
         objDT = (DataTable)ViewState["objDT"];
         bool IsAdded = false;
         while (SDR.Read())
@@ -209,10 +209,10 @@ public class Config_PowerEmpEdit : PageBase
     }
     private void StartBind()
     {
-        TCompBase Com = new TCompBase("tEmployee", "EmpID");
+        TCompBase employeeTable = new TCompBase("tEmployee", "EmpID");
         int dataId;
         int.TryParse(lbID.Text, out dataId);
-        SqlDataReader SDR = Com.GetEmpTwoDR("GE.DataID=" + dataId);
+        SqlDataReader SDR = employeeTable.GetEmpTwoDR("GE.DataID=" + dataId);
 
         objDT = (DataTable)ViewState["objDT"];
         while (SDR.Read())
@@ -235,8 +235,8 @@ public class Config_PowerEmpEdit : PageBase
         DataSet ds;
         if (Type == "add")
         {
-            this.obj1 = new TBaseData();
-            ds = obj1.GetMax();
+            this.baseData = new TBaseData();
+            ds = baseData.GetMax();
             if (ds.Tables[0].Rows[0]["MaxNum"].ToString() != "")
             {
                 Id = ds.Tables[0].Rows[0]["MaxNum"].ToString();
@@ -244,8 +244,8 @@ public class Config_PowerEmpEdit : PageBase
         }
         objDT = (DataTable)this.ViewState["objDT"];
 
-        TCompBase Com = new TCompBase("tGroupEmployee", "DataID");
-        if (Com.Delete("DataID=" + Id, 0) != 0)
+        TCompBase groupEmployeeTable = new TCompBase("tGroupEmployee", "DataID");
+        if (groupEmployeeTable.Delete("DataID=" + Id, 0) != 0)
         {
             Response.Write("<script language=javascript>alert('[错误信息]配置失败！--');</script>");
             return;
@@ -253,7 +253,7 @@ public class Config_PowerEmpEdit : PageBase
         objDT = (DataTable)this.ViewState["objDT"];
         for (int i = 0; i < objDT.Rows.Count; i++)
         {
-            if (Com.Add("DataID,EmpID", Id + "," + objDT.Rows[i]["EmpID"].ToString()) != 0)
+            if (groupEmployeeTable.Add("DataID,EmpID", Id + "," + objDT.Rows[i]["EmpID"].ToString()) != 0)
             {
                 Response.Write("<script language=javascript>alert('[错误信息]配置失败！');</script>");
                 return;
@@ -267,7 +267,7 @@ public class Config_PowerEmpEdit : PageBase
         if (Type == "add")
         {
             DataType = this.lbType.Text;
-            this.obj1 = new TBaseData();
+            this.baseData = new TBaseData();
             string mF = "DataValue,Enabled,DataType";
             string nF = "'{0}',{1},{2}";
             int mEnab = 0;
@@ -276,7 +276,7 @@ public class Config_PowerEmpEdit : PageBase
                 mEnab = 1;
             }
             nF = string.Format(nF, TextBox1.Text.Replace("'", "''"), mEnab, int.Parse(DataType));
-            if (this.obj1.Add(mF, nF) == 0)
+            if (this.baseData.Add(mF, nF) == 0)
             {
                 SaveMethod();
                 Response.Write("<script language=javascript>alert('添加成功！');window.close();</script>");
@@ -289,7 +289,7 @@ public class Config_PowerEmpEdit : PageBase
         }
         else
         {
-            this.obj1 = new TBaseData(int.Parse(Id));
+            this.baseData = new TBaseData(int.Parse(Id));
             string mF = "DataValue='{0}',Enabled={1}";
             int mEnab = 0;
             if (this.RadioButtonList1.Items[0].Selected)
@@ -297,7 +297,7 @@ public class Config_PowerEmpEdit : PageBase
                 mEnab = 1;
             }
             mF = string.Format(mF, TextBox1.Text.Replace("'", "''"), mEnab);
-            if (this.obj1.Update(mF) == 0)
+            if (this.baseData.Update(mF) == 0)
             {
                 SaveMethod();
                 Response.Write("<script language=javascript>alert('修改成功！');window.close();</script>");
@@ -315,8 +315,8 @@ public class Config_PowerEmpEdit : PageBase
             Response.Write("<script language=javascript>alert('对不起！您没有权限...');</script>");
             return;
         }
-        this.obj1 = new TBaseData(int.Parse(Id));
-        if (this.obj1.Delete() == 0)
+        this.baseData = new TBaseData(int.Parse(Id));
+        if (this.baseData.Delete() == 0)
         {
             Response.Write("<script language=javascript>alert('删除成功！');window.returnValue='ok';window.close();</script>");
         }

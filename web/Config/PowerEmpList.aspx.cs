@@ -136,20 +136,20 @@ public class Config_PowerEmpList : PageBase
     #endregion
 
     #region 前台函数
-    protected string myfun(object s1)
+    protected string myfun(object dataId)
     {
         if (TGlobal.HaveRight(this.Page, 11027, "M", ""))
         {
-            return "javascript:fnOpenModWinM('../js/modalWin.htm?page=../Config/PowerEmpEdit.aspx?UpDataType=updata&Id=" + s1.ToString() + "&DataType=" + TGlobal.C_RightsGroup + "&rand=" + new Random().Next().ToString() + "','updata');document.all.PG.value='ok';document.forms[0].submit();";
+            return "javascript:fnOpenModWinM('../js/modalWin.htm?page=../Config/PowerEmpEdit.aspx?UpDataType=updata&Id=" + dataId.ToString() + "&DataType=" + TGlobal.C_RightsGroup + "&rand=" + new Random().Next().ToString() + "','updata');document.all.PG.value='ok';document.forms[0].submit();";
         }
         else
         {
             return "";
         }
     }
-    protected string myfunEnabled(object s1)
+    protected string myfunEnabled(object enabled)
     {
-        if (s1.ToString() == "0")
+        if (enabled.ToString() == "0")
         {
             return "禁用";
         }

@@ -374,8 +374,8 @@
 		#region 绑定数据
 		public void InitGrid(int iDataType,int IndexCellType,int IndexCellen,int IndexCell)
 		{
-			obj1=new TBaseData() ;
-			System.Data.DataSet ds = obj1.GetDataType(iDataType);
+			baseData=new TBaseData() ;
+			System.Data.DataSet ds = baseData.GetDataType(iDataType);
 			DataGrid1.DataSource =ds;
 			DataGrid1.DataBind() ;
 		}
@@ -384,7 +384,7 @@
 		{
 			_DataType=Convert.ToInt32( lbType.Text );
 
-			TBaseData obj1=new TBaseData() ;
+			TBaseData baseData=new TBaseData() ;
 			string sql ;
 			if(txGoodsType.Value!="" )
 			{
@@ -426,7 +426,7 @@
 		{
 			string sArgs ;
 			sArgs="?UpDataType=updata&Id="+upid+"&DataType="+iDataType;
-			string s2="<script language=javascript>window.showModalDialog('../Config/BaseDataEdit.aspx"+sArgs+"','sfsfsf','px;dialogLeft=400;dialogTop=300;dialogWidth=400px;dialogHeight=250px;center=yes;help:no;status:no');</script>" ;
+			string script="<script language=javascript>window.showModalDialog('../Config/BaseDataEdit.aspx"+sArgs+"','sfsfsf','px;dialogLeft=400;dialogTop=300;dialogWidth=400px;dialogHeight=250px;center=yes;help:no;status:no');</script>" ;
 
 			this.Response.Write ("<script language=javascript>" +
 				"window.location.href=window.location.href;" +
@@ -456,9 +456,8 @@
 				strID=Request.Form["chkID"].ToString().TrimEnd(',');
 				if(strID.Length>0)
 				{
-					obj1= new TBaseData() ;
-					int n=obj1.Delete(strID);
-					if(n==0) 
+					baseData= new TBaseData() ;
+					if(baseData.Delete(strID)==0) 
 					{
 						PG.Text="ok";
 						this.Page.ClientScript.RegisterStartupScript(GetType(),"aa","<script language=javascript>document.forms[0].submit();</script>");
@@ -473,17 +472,17 @@
 		#endregion
 
 		#region 时间格式
-		protected string myfun1(object s1)
+		protected string myfun1(object dataValue)
 		{
-			return s1.ToString() ;
+			return dataValue.ToString() ;
 		}
 
 		#endregion
 
 		#region 命令列
-		protected string myfunEnabled(object s1)
+		protected string myfunEnabled(object enabled)
 		{
-			if(s1.ToString()=="0")return "禁用";
+			if(enabled.ToString()=="0")return "禁用";
 			else return "使用" ;
 		}
 
@@ -497,11 +496,11 @@
 		}
 		#endregion
 
-		protected string myfun(object s1 )
+		protected string myfun(object dataId )
 		{
 			if(TGlobal.HaveRight(this.Page,Convert.ToInt32(this.lbPower.Text),"M",""))	  
 			{
-				return "javascript:window.showModalDialog('../Config/BaseDataEdit.aspx?UpDataType=updata&Id="+s1.ToString()+"&DataType="+this._DataType+"&rand="+new Random().Next().ToString()+"','updata','px;dialogLeft=400;dialogTop=300;dialogWidth=400px;dialogHeight=250px;center=yes;help:no;status:no');document.all.ProcBaseData1_PG.value='ok';document.forms[0].submit();";
+				return "javascript:window.showModalDialog('../Config/BaseDataEdit.aspx?UpDataType=updata&Id="+dataId.ToString()+"&DataType="+this._DataType+"&rand="+new Random().Next().ToString()+"','updata','px;dialogLeft=400;dialogTop=300;dialogWidth=400px;dialogHeight=250px;center=yes;help:no;status:no');document.all.ProcBaseData1_PG.value='ok';document.forms[0].submit();";
 			}
 			return "";
 
@@ -547,7 +546,7 @@
 		}
 
 
-		private TBaseData obj1;
+		private TBaseData baseData;
 		#endregion
 
 

@@ -64,7 +64,7 @@ namespace erp.Config
             if (dgWorker.SelectedIndex != -1 && e.Item.ItemIndex != -1)
             {
                 string sSql = "select count(*) from tStoreroomRightlist where storeroomid=" +
-                    e.Item.Cells[2].Text.ToString() + " and EmpID=" + ((DataGrid)dgWorker).DataKeys[dgWorker.SelectedIndex].ToString();
+                    e.Item.Cells[2].Text + " and EmpID=" + dgWorker.DataKeys[dgWorker.SelectedIndex].ToString();
                 if (ZDClass.Database.QueryScalar(sSql) != "0")
                 {
                     ((CheckBox)e.Item.FindControl("CheckBox1")).Checked = true;
@@ -118,15 +118,15 @@ namespace erp.Config
             {
                 return;
             }
-            if (dgWorker.SelectedIndex != -1 && ((DataGrid)dgWorker).DataKeys[dgWorker.SelectedIndex].ToString() != "")
+            if (dgWorker.SelectedIndex != -1 && dgWorker.DataKeys[dgWorker.SelectedIndex].ToString() != "")
             {
                 // 保存仓库权限资料到数据库
-                ZDClass.Database.SQLOperation("delete from tStoreroomRightlist where empid=" + ((DataGrid)dgWorker).DataKeys[dgWorker.SelectedIndex].ToString());
+                ZDClass.Database.SQLOperation("delete from tStoreroomRightlist where empid=" + dgWorker.DataKeys[dgWorker.SelectedIndex].ToString());
                 foreach (DataGridItem dgi in dgResult.Items)
                 {
                     if (((CheckBox)dgi.FindControl("CheckBox1")).Checked)
                     {
-                        ZDClass.Database.SQLOperation("insert into tStoreroomRightlist values(" + (dgi.Cells[2].Text) + "," + ((DataGrid)dgWorker).DataKeys[dgWorker.SelectedIndex].ToString() + ")");
+                        ZDClass.Database.SQLOperation("insert into tStoreroomRightlist values(" + (dgi.Cells[2].Text) + "," + dgWorker.DataKeys[dgWorker.SelectedIndex].ToString() + ")");
                     }
                 }
                 Response.Write("<script language=javascript>alert('配置成功！');</script>");
@@ -143,8 +143,8 @@ namespace erp.Config
         // 绑定公司下拉菜单
         private void CompBind()
         {
-            TCompany Com = new TCompany();
-            sComp.DataSource = Com.getList();
+            TCompany company = new TCompany();
+            sComp.DataSource = company.getList();
             sComp.DataTextField = "CompName";
             sComp.DataValueField = "CompID";
             sComp.DataBind();

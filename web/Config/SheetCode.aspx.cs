@@ -228,7 +228,7 @@ public partial class Config_SheetCode : PageBase
     // ****************
     private void PageBind(string where)
     {
-        this.KDataGrid1.ConnDs=(DataSet)db.SelectDataBase("select * from tSheetCode "+where);
+        this.KDataGrid1.ConnDs=db.SelectDataBase("select * from tSheetCode "+where);
         this.KDataGrid1.BindGrid();
     }
     // ****************

@@ -91,25 +91,25 @@ public partial class Config_StoreHouse : PageBase
         dvTemp.RowFilter   =   "ParentHouseID = " + ParentID.ToString();
 
         //添加root子节点 
-        foreach (DataRowView Temprow in dvTemp)  //遍历表 
+        foreach (DataRowView row in dvTemp)  //遍历表 
         { 
             //添加数据对象中的每一条数据 
-            Microsoft.Web.UI.WebControls.TreeNode tntemp = new Microsoft.Web.UI.WebControls.TreeNode(); 
-            tntemp.Text = Temprow["HouseName"].ToString();
-            string strTemp=Temprow["StoreHouseID"].ToString();
-            tntemp.NavigateUrl="StoreHouse.aspx?ID="+strTemp;
+            Microsoft.Web.UI.WebControls.TreeNode node = new Microsoft.Web.UI.WebControls.TreeNode(); 
+            node.Text = row["HouseName"].ToString();
+            string strHouseID=row["StoreHouseID"].ToString();
+            node.NavigateUrl="StoreHouse.aspx?ID="+strHouseID;
             //如果父节点是根 
             if (child==null) 
             { 
-                Tr.Nodes.Add(tntemp); // 添加进根（root为总节点） 
-                AddTree(int.Parse(Temprow["StoreHouseID"].ToString()),tntemp,Tr);   //子节点可能下面还有节点，在次时调用递归
+                Tr.Nodes.Add(node); // 添加进根（root为总节点） 
+                AddTree(int.Parse(row["StoreHouseID"].ToString()),node,Tr);   //子节点可能下面还有节点，在次时调用递归
             } 
             else //否则是子节点 
             { 
-                child.Nodes.Add(tntemp);   //添加进子节点集合 
-                AddTree(int.Parse(Temprow["StoreHouseID"].ToString()),tntemp,Tr);   //子节点可能下面还有节点，在次时调用递归 
+                child.Nodes.Add(node);   //添加进子节点集合 
+                AddTree(int.Parse(row["StoreHouseID"].ToString()),node,Tr);   //子节点可能下面还有节点，在次时调用递归 
             } 
-            tntemp.Expanded   =   true;     //子节点的复选框展开 
+            node.Expanded   =   true;     //子节点的复选框展开 
         } 
     } 
 	private   void   AddTreeRoot(Microsoft.Web.UI.WebControls.TreeNode   child,Microsoft.Web.UI.WebControls.TreeView   Tr) 
@@ -118,31 +118,31 @@ public partial class Config_StoreHouse : PageBase
 		DataView dvTemp   =   new   DataView(ds.Tables[0]);
 	
 		//添加root子节点 
-		foreach (DataRowView Temprow in dvTemp)  //遍历表 
+		foreach (DataRowView row in dvTemp)  //遍历表 
 		{ 
 			//添加数据对象中的每一条数据 
-			Microsoft.Web.UI.WebControls.TreeNode tntemp = new Microsoft.Web.UI.WebControls.TreeNode(); 
-			tntemp.Text = Temprow["HouseName"].ToString();
-			string strTemp=Temprow["StoreHouseID"].ToString();
-			tntemp.NavigateUrl="StoreHouse.aspx?ID="+strTemp;
+			Microsoft.Web.UI.WebControls.TreeNode node = new Microsoft.Web.UI.WebControls.TreeNode(); 
+			node.Text = row["HouseName"].ToString();
+			string strHouseID=row["StoreHouseID"].ToString();
+			node.NavigateUrl="StoreHouse.aspx?ID="+strHouseID;
 			//如果父节点是根 
 			if (child==null) 
 			{ 
 				//在treeView中，一个根节点必须连带所有节点，也只是说，如果有N个根节点
 				//那也要把它的孩子写上，（写上之后便可能：子节点下还要建立子节点--递归） 
-				if(Temprow["ParentHouseID"].ToString()=="")
+				if(row["ParentHouseID"].ToString()=="")
 				{
-					Tr.Nodes.Add(tntemp); // 添加进根（root为总节点） 
-					AddTree(int.Parse(Temprow["StoreHouseID"].ToString()),tntemp,Tr);   //子节点可能下面还有节点，在次时调用递归
+					Tr.Nodes.Add(node); // 添加进根（root为总节点） 
+					AddTree(int.Parse(row["StoreHouseID"].ToString()),node,Tr);   //子节点可能下面还有节点，在次时调用递归
 				}
 
 			} 
 			else //否则是子节点 
 			{ 
-				child.Nodes.Add(tntemp);   //添加进子节点集合 
-				AddTree(int.Parse(Temprow["StoreHouseID"].ToString()),tntemp,Tr);   //子节点可能下面还有节点，在次时调用递归 
+				child.Nodes.Add(node);   //添加进子节点集合 
+				AddTree(int.Parse(row["StoreHouseID"].ToString()),node,Tr);   //子节点可能下面还有节点，在次时调用递归 
 			} 
-			tntemp.Expanded   =   true;     //子节点的复选框展开 
+			node.Expanded   =   true;     //子节点的复选框展开 
 		} 
 	}
     #endregion

@@ -65,16 +65,16 @@ public partial class Config_TCompany : PageBase
 	//批量删除
 	private void imbDel_Click(object sender, System.Web.UI.ImageClickEventArgs e)
 	{
-		string ChildDeptSrt = TreeView1.CheckedIDs;
-		if(ChildDeptSrt=="")
+		string checkedIds = TreeView1.CheckedIDs;
+		if(checkedIds=="")
 		{
 			Response.Write("<script language=javascript>alert('请选择你要删除的内容！');history.go(-1);</script>");
 			return;
 		}
-        if (ChildDeptSrt.Length == 0) return;
+        if (checkedIds.Length == 0) return;
 
-		TCompBase obj1 = new TCompBase("tCompany","CompID");
-		if (obj1.Delete(ChildDeptSrt)==0)
+		TCompBase companyTable = new TCompBase("tCompany","CompID");
+		if (companyTable.Delete(checkedIds)==0)
 			Response.Write("<script language=javascript>self.location.href=self.location.href;</script>");
 		else
 			Response.Write("<script language=javascript>alert('该数值正被使用！');history.go(-1);</script>");

@@ -61,18 +61,18 @@ public class Config_TDepartmentEdit : PageBase
         {
             SerieNum = Convert.ToInt32(ds.Tables[0].Rows[0]["NO"]) + 1;
         }
-        string aa = SerieNum.ToString();
-        string ss = "";
+        string serialText = SerieNum.ToString();
+        string padding = "";
         string codes = "";
         //如果是一位数则前面加0 
         if (SerieNum.ToString().Length < 5)
         {
             for (int i = 0; i < 5 - SerieNum.ToString().Length; i++)
             {
-                ss += "0";
+                padding += "0";
             }
         }
-        codes = ss + aa;
+        codes = padding + serialText;
         /*取得编号设置公式*/
         TbDeptNo.Text = TGlobal.GetSheetCode( Session["EmpID"].ToString(),TGlobal.C_OrgPerNO_Dept,false) + codes;
     }
@@ -160,7 +160,7 @@ public class Config_TDepartmentEdit : PageBase
             UpDeptID = Convert.ToInt32(tbDeptUpID.Text).ToString();
         }
 
-        string strWhere = string.Format("{0},{1},'{2}','{3}','{4}','{5}'",
+        string strValue = string.Format("{0},{1},'{2}','{3}','{4}','{5}'",
                 UpDeptID,
                 Convert.ToInt32(tbComID.Text),
                 TbDeptNo.Text.Trim().Replace("'", "''"),
@@ -168,7 +168,7 @@ public class Config_TDepartmentEdit : PageBase
                 tbDeptMan.Text.Trim().Replace("'", "''"),
                 tbDeptTel.Text.Trim().Replace("'", "''"));
 
-        if (obj.Add(strField, strWhere) == 0)
+        if (obj.Add(strField, strValue) == 0)
         {
             R.Text = "ok";
             ReSetBind();

@@ -35,7 +35,7 @@ public partial class Config_TEmployee : PageBase
     }
     #endregion
     
-    private TCompBase obj1;
+    private TCompBase employeeTable;
     
     protected void Pager_PageChanged_1(object src, PageChangedEventArgs e) 
     {        
@@ -52,8 +52,8 @@ public partial class Config_TEmployee : PageBase
         {
             string Id = Request.Form["chkID"].ToString();
             result=Id.TrimEnd(',');
-            obj1 = new TCompBase("tEmployee", "EmpID");
-            if (obj1.Delete(result) == 0)
+            employeeTable = new TCompBase("tEmployee", "EmpID");
+            if (employeeTable.Delete(result) == 0)
             {
                 //修改过为了让页面跳回到原来的页面
                 AspNetPager1.CurrentPageIndex = Convert.ToInt32(ViewState["page"]);

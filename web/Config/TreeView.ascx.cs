@@ -142,19 +142,19 @@ public class Config_TreeView : UserControlBase
 			}
 			else
 			{//  添加根节点
-				string s = getRoot("null");
-				if(s=="")
+				string idsAndNames = getRoot("null");
+				if(idsAndNames=="")
 				{
 					return 0;
 				}
-				string[] s1=s.Split(';');
-				string[] s11=s1[0].Split(','),s12=s1[1].Split(',');
-				for(int i=0;i<s11.Length;i++)
+				string[] parts=idsAndNames.Split(';');
+				string[] ids=parts[0].Split(','),names=parts[1].Split(',');
+				for(int i=0;i<ids.Length;i++)
 				{
 					Microsoft.Web.UI.WebControls.TreeNode node = new Microsoft.Web.UI.WebControls.TreeNode();
-					node = InitNode(s11[i],s12[i],_CheckBox,_Expanded);
+					node = InitNode(ids[i],names[i],_CheckBox,_Expanded);
 					Nnodes.Add(node);
-					addNode(s11[i],node);
+					addNode(ids[i],node);
 				}
 			}
 		}
@@ -167,8 +167,7 @@ public class Config_TreeView : UserControlBase
 			}
 			else
 			{   // 添加子节点
-				int i = addNode(node.NodeData.ToString(),node);
-				if(i == 0) //无子节点，说明是最后一级
+				if(addNode(node.NodeData.ToString(),node) == 0) //无子节点，说明是最后一级
 					continue;
 			}
 			InitTree(node.Nodes); 
@@ -178,15 +177,15 @@ public class Config_TreeView : UserControlBase
 
 	public int addNode(string IDValue,Microsoft.Web.UI.WebControls.TreeNode PNode)
 	{
-		string s = getRoot(IDValue);
-		if(s=="")
+		string idsAndNames = getRoot(IDValue);
+		if(idsAndNames=="")
 			return 0;
-		string[] s1=s.Split(';');
-		string[] s11=s1[0].Split(','),s12=s1[1].Split(',');
-		for(int i=0;i<s11.Length;i++)
+		string[] parts=idsAndNames.Split(';');
+		string[] ids=parts[0].Split(','),names=parts[1].Split(',');
+		for(int i=0;i<ids.Length;i++)
 		{
 			Microsoft.Web.UI.WebControls.TreeNode node = new Microsoft.Web.UI.WebControls.TreeNode();
-			node = InitNode(s11[i],s12[i],_CheckBox,_Expanded);
+			node = InitNode(ids[i],names[i],_CheckBox,_Expanded);
 			PNode.Nodes.Add(node);
 		}
 		return 1;
@@ -196,8 +195,8 @@ public class Config_TreeView : UserControlBase
 	{
 		DataSet Ds= new DataSet();
 		StringBuilder Sb = new StringBuilder();
-		string ss = "";
-		string ss2 = "";
+		string ids = "";
+		string names = "";
 		Sb.Append("select ");
 		Sb.Append(_IDColName + "," + _NameColnm);
 		Sb.Append(" from ");
@@ -221,8 +220,8 @@ public class Config_TreeView : UserControlBase
 
 		Ds = DBClass.dataSetQuery(Sb.ToString());
 
-		System.Data.DataTable Db = Ds.Tables[0];				
-		if((Db.Rows.Count==0)&&(ID=="null"))//查找根节点
+		System.Data.DataTable table = Ds.Tables[0];				
+		if((table.Rows.Count==0)&&(ID=="null"))//查找根节点
 		{
 			Sb=new StringBuilder();
 			Sb.Append("select ");
@@ -245,28 +244,28 @@ public class Config_TreeView : UserControlBase
 				Sb.Append(_ParentTableColValue);
 			}
 			Ds=DBClass.dataSetQuery(Sb.ToString());
-			Db = Ds.Tables[0];				
-			if(Db.Rows.Count == 0)
+			table = Ds.Tables[0];				
+			if(table.Rows.Count == 0)
 				return "";
 		}
-		else if(Db.Rows.Count == 0)  // 当此根节点下无其它节点返回
+		else if(table.Rows.Count == 0)  // 当此根节点下无其它节点返回
 			return "";
-		for(int i=0;i<Db.Rows.Count;i++)
+		for(int i=0;i<table.Rows.Count;i++)
 		{
-			if(i==Db.Rows.Count-1)
+			if(i==table.Rows.Count-1)
 			{
-				ss+=Db.Rows[i][0].ToString();
-				ss2+=Db.Rows[i][1].ToString();
+				ids+=table.Rows[i][0].ToString();
+				names+=table.Rows[i][1].ToString();
 			}
 			else
 			{
-				ss+=Db.Rows[i][0].ToString()+",";
-				ss2+=Db.Rows[i][1].ToString()+",";
+				ids+=table.Rows[i][0].ToString()+",";
+				names+=table.Rows[i][1].ToString()+",";
 			}
 		}	
 		Ds.Dispose();
-		Db.Dispose();
-		return ss+";"+ss2;	
+		table.Dispose();
+		return ids+";"+names;	
 	}
 
 	private string _CheckedIDs="";  
@@ -292,19 +291,19 @@ public string CheckedIDs
 {
  get
  {
-				_SearchTree((Microsoft.Web.UI.WebControls.TreeNodeCollection)TreeView1.Nodes);
+				_SearchTree(TreeView1.Nodes);
 				if(_CheckedIDs.Trim()!="")
 					return _CheckedIDs.Substring(0,_CheckedIDs.Length-1);
 				return _CheckedIDs;
  }
 }
-private void _SearchTree(Microsoft.Web.UI.WebControls.TreeNodeCollection ptObj) 
+private void _SearchTree(Microsoft.Web.UI.WebControls.TreeNodeCollection nodes) 
 {
-	foreach(Microsoft.Web.UI.WebControls.TreeNode node in ptObj)
+	foreach(Microsoft.Web.UI.WebControls.TreeNode node in nodes)
 	{
 		if(node.Checked==true)
             _CheckedIDs += node.ID + ",";
-		_SearchTree((Microsoft.Web.UI.WebControls.TreeNodeCollection)node.Nodes);
+		_SearchTree(node.Nodes);
 	}
 
 }

@@ -56,19 +56,19 @@ public partial class Config_tAreaEdit : PageBase
 
     private void EditPage()
     {
-        TCompBase SetType = new TCompBase("tArea", "AreaID", Convert.ToInt32(lbID.Text));
-        SetType.Refurbish5();
+        TCompBase area = new TCompBase("tArea", "AreaID", Convert.ToInt32(lbID.Text));
+        area.Refurbish5();
                 
-        tbUpName.Text = SetType.ParentAreaName;
-        tbID.Text = SetType.ParentAreaID1;
-        tbName.Text = SetType.AreaName;
+        tbUpName.Text = area.ParentAreaName;
+        tbID.Text = area.ParentAreaID1;
+        tbName.Text = area.AreaName;
     }
 
     //编辑操作---------------------------------
     private void ibnEdit_Click(object sender, System.Web.UI.ImageClickEventArgs e)
     {
-        string Tmepstr = "";
-        TCompBase SetType = new TCompBase("tArea", "AreaID", Convert.ToInt32(lbID.Text));
+        string message = "";
+        TCompBase area = new TCompBase("tArea", "AreaID", Convert.ToInt32(lbID.Text));
 
         string ParentAreaID = "NULL";
         int parentId;
@@ -77,35 +77,35 @@ public partial class Config_tAreaEdit : PageBase
             ParentAreaID = parentId.ToString();
         }
 
-        string OldStr = "ParentAreaID=" + ParentAreaID + ",AreaName='" + tbName.Text.Trim().Replace("'", "''") + "'";
+        string setClause = "ParentAreaID=" + ParentAreaID + ",AreaName='" + tbName.Text.Trim().Replace("'", "''") + "'";
 
         struUniqueDescribe unique = new struUniqueDescribe();
         unique.pstrID = "AreaID";
         unique.pstrField = "AreaName";
         unique.pstrValue = tbName.Text.Trim().Replace("'", "''");
             unique.pstrErrorDescribe = "添加失败！";
-           switch (SetType.Update(OldStr, unique))
+           switch (area.Update(setClause, unique))
             {
                 case -2:
-                    Tmepstr = "该数值已存在！";
+                    message = "该数值已存在！";
                     break;
                 case 0:
                     R.Text = "ok"; //刷新页面标志
-                    Tmepstr = "修改成功！";
+                    message = "修改成功！";
                     break;
                 case -1:
                 default:
-                    Tmepstr = "修改失败！";
+                    message = "修改失败！";
                     break;
             }
-            Response.Write("<script language=javascript>alert('" + Tmepstr + "');</script>");
+            Response.Write("<script language=javascript>alert('" + message + "');</script>");
     }
 
     //添加操作--------------------------------
     private void ibnSave_Click(object sender, System.Web.UI.ImageClickEventArgs e)
     {
-        string Tmepstr = "";
-        TCompBase SetType = new TCompBase("tArea", "AreaID");
+        string message = "";
+        TCompBase area = new TCompBase("tArea", "AreaID");
         string strField = "ParentAreaID,AreaName";
 
         string ParentAreaID = "NULL";
@@ -124,22 +124,22 @@ public partial class Config_tAreaEdit : PageBase
         unique.pstrValue = tbName.Text.Trim().Replace("'", "''");
         unique.pstrErrorDescribe = "添加失败！";
 
-        switch (SetType.Add(strField, strValue, unique))
+        switch (area.Add(strField, strValue, unique))
         {
             case -2:
-                Tmepstr = "该数值已存在！";
+                message = "该数值已存在！";
                 break;
             case 0:
                 R.Text = "ok"; //刷新页面标志
                 ReSetBind();
-                Tmepstr = "添加成功！";
+                message = "添加成功！";
                 break;
             case -1:
             default:
-                Tmepstr = "添加失败！";
+                message = "添加失败！";
                 break;
         }
-        Response.Write("<script language=javascript>alert('" + Tmepstr + "');</script>");
+        Response.Write("<script language=javascript>alert('" + message + "');</script>");
     }
 
     //删除------------------------------
@@ -150,9 +150,8 @@ public partial class Config_tAreaEdit : PageBase
             Response.Write("<script language=javascript>alert('对不起！您没有权限...');</script>");
             return;
         }
-        TCompBase SetType = new TCompBase("tArea", "AreaID", Convert.ToInt32(lbID.Text));
-        int ret = SetType.Delete();
-        if (ret == 0)
+        TCompBase area = new TCompBase("tArea", "AreaID", Convert.ToInt32(lbID.Text));
+        if (area.Delete() == 0)
         {
             Response.Write("<script language=javascript>alert('删除成功！');window.returnValue='ok';window.close();</script>");
         }

@@ -14,7 +14,7 @@ public partial class Config_tBaseDataTree : UserControlBase
 	protected string _TreeRootName;
 	protected string _Url;
 	private int DataID;
-	private TCompBase obj1;
+	private TCompBase dataTree;
 	private string sType;
 
 	private void IButAdd_Click(object sender, System.Web.UI.ImageClickEventArgs e)
@@ -35,7 +35,7 @@ public partial class Config_tBaseDataTree : UserControlBase
 	}
 	public void Data_save()
 	{
-		obj1 = new TCompBase("tBaseDataTree", "DataID",DataID);
+		dataTree = new TCompBase("tBaseDataTree", "DataID",DataID);
 		string pcompId = this.ViewState["PcompId"].ToString();
         if (pcompId == null | pcompId == "") pcompId = "null";
 		if (TxtmValue.Text == "" | TxtmValue==null)
@@ -45,28 +45,28 @@ public partial class Config_tBaseDataTree : UserControlBase
 		}
         if (this.IButAdd.AlternateText == "修改")
         {
-            StringBuilder labStr1 = new StringBuilder();
-            labStr1.Append("ParentDataID = " + pcompId + ",");
-            labStr1.Append("DataValue = '" + TxtmValue.Text.Replace("'", "''") + "'");
+            StringBuilder setClause = new StringBuilder();
+            setClause.Append("ParentDataID = " + pcompId + ",");
+            setClause.Append("DataValue = '" + TxtmValue.Text.Replace("'", "''") + "'");
 
-            obj1.Update(labStr1.ToString(), "DataID = " + DataID);
+            dataTree.Update(setClause.ToString(), "DataID = " + DataID);
             Response.Write("<script language=javascript>window.location.href=window.location.href;window.location.reload;</script>");
             return;
         }
 
 
-		StringBuilder labStr = new StringBuilder();
+		StringBuilder values = new StringBuilder();
         if (DataID == 0)
         {
-            labStr.Append("null,");
+            values.Append("null,");
         }
         else
         {
-            labStr.Append(DataID + ",");
+            values.Append(DataID + ",");
         }
-		labStr.Append("'" + TxtmValue.Text.Replace("'", "''") + "'");
-		labStr.Append("," + _DataType);
-		obj1.Add("ParentDataID,DataValue,DataType", labStr.ToString());
+		values.Append("'" + TxtmValue.Text.Replace("'", "''") + "'");
+		values.Append("," + _DataType);
+		dataTree.Add("ParentDataID,DataValue,DataType", values.ToString());
         DataSet ds = DBClass.dataSetQuery("select DataID from tBaseDataTree where DataType = " + _DataType);
         DataTable dt = ds.Tables[0];
         int Count = dt.Rows.Count;
@@ -78,8 +78,8 @@ public partial class Config_tBaseDataTree : UserControlBase
 
 	private void IButDel_Click(object sender, System.Web.UI.ImageClickEventArgs e)
 	{
-		obj1 = new TCompBase("tBaseDataTree", "DataID",DataID);
-		obj1.Delete();
+		dataTree = new TCompBase("tBaseDataTree", "DataID",DataID);
+		dataTree.Delete();
         DataSet ds = DBClass.dataSetQuery("select DataID from tBaseDataTree where DataType = " + _DataType);
         DataTable dt = ds.Tables[0];
         int i;
@@ -229,8 +229,8 @@ public partial class Config_tBaseDataTree : UserControlBase
 
 	public string TreeDataBase(int TreeID,string ColName)
 	{
-		obj1 = new TCompBase("tBaseDataTree","DataID",TreeID);
-		DataSet ds = obj1.getCompList();
+		dataTree = new TCompBase("tBaseDataTree","DataID",TreeID);
+		DataSet ds = dataTree.getCompList();
 		DataTable dt = ds.Tables[0];
 
 		string keyStr=dt.Rows[0][ColName].ToString();

@@ -56,7 +56,7 @@
 		}
 
 		#endregion
-		private Com.Beldador.Storage.TCompBase obj1;
+		private Com.Beldador.Storage.TCompBase unitTable;
 		private void IButDel_Click(object sender, System.Web.UI.ImageClickEventArgs e)
 		{
 			string strId="" ;
@@ -68,9 +68,8 @@
 			strId=Request.Form["chkID"].ToString().TrimEnd(',');
 			if(strId.Length>0)
 			{
-				obj1=new TCompBase("tUnit","UnitID") ;
-				int n=obj1.Delete(strId);
-				if(n==0) 
+				unitTable=new TCompBase("tUnit","UnitID") ;
+				if(unitTable.Delete(strId)==0) 
 				{
 					Response.Write("<script language=javascript>" +
 						"window.location.href=window.location.href;" +

@@ -12,9 +12,9 @@ using BusinessClass;
 	/// </summary>
 	public partial class Humanres_EmployeeEdit : PageBase
 	{
-		Com.Beldador.Storage.TEmployeeDoc BA=new Com.Beldador.Storage.TEmployeeDoc();
+		Com.Beldador.Storage.TEmployeeDoc employeeDoc=new Com.Beldador.Storage.TEmployeeDoc();
         Com.Beldador.Storage.TPdCalcWage cw = new Com.Beldador.Storage.TPdCalcWage();
-        Com.Beldador.Storage.TCompBase obj1;
+        Com.Beldador.Storage.TCompBase companyEmployeeTable;
         string path = "Humanpic";
 		#region Web 窗体设计器生成的代码
 		override protected void OnInit(EventArgs e)
@@ -40,42 +40,42 @@ using BusinessClass;
 
 		private void btnSave_Click(object sender, System.Web.UI.ImageClickEventArgs e)
 		{
-			BA.EmpNO=txEmpNO.Text;
-			BA.CompID=ddlCompany.SelectedValue;
-			BA.DeptID=ddDeptID.SelectedValue;
-			BA.EmpName=txEmpName.Text;
-			BA.Sex=rdSex.SelectedValue;
-			BA.TypeID=ddemptype.SelectedValue;
-			BA.ClassID=txclassid.Text=="" ? "" :txclassid.Text;
-			BA.Birthday=txBirthday.Text=="" ? "null" : "'" + txBirthday.Text + "'";
-			BA.Pocility=ddPocility.SelectedValue;
-			BA.IdentyNum=txIdentyNum.Text;
-			BA.GraduateSchool=txGraduateSchool.Text;
-			BA.Mobile=txMobile.Text;
-			BA.Address=txAddress.Text;
-			BA.HomeTel=txHomeTel.Text;
-			BA.HealthyStatus=ddHealthyStatus.SelectedValue;
-			BA.Marrage=txMarrage.SelectedValue;
-			BA.Long=txLong.Text=="" ? "0" : txLong.Text;
-			BA.Weight=txWeight.Text=="" ? "0" : txWeight.Text;
-			BA.Posts=txPost.Text;
-			BA.eType=ddtxeType.SelectedValue;
-			BA.Job=ddJob.SelectedValue;
-			BA.JoinDate=txJoinDate.Text=="" ? "null" : "'"+txJoinDate.Text+"'";
-			BA.LeftDate=txLeftDate.Text=="" ? "null" : "'" + txLeftDate.Text + "'"; 
+			employeeDoc.EmpNO=txEmpNO.Text;
+			employeeDoc.CompID=ddlCompany.SelectedValue;
+			employeeDoc.DeptID=ddDeptID.SelectedValue;
+			employeeDoc.EmpName=txEmpName.Text;
+			employeeDoc.Sex=rdSex.SelectedValue;
+			employeeDoc.TypeID=ddemptype.SelectedValue;
+			employeeDoc.ClassID=txclassid.Text=="" ? "" :txclassid.Text;
+			employeeDoc.Birthday=txBirthday.Text=="" ? "null" : "'" + txBirthday.Text + "'";
+			employeeDoc.Pocility=ddPocility.SelectedValue;
+			employeeDoc.IdentyNum=txIdentyNum.Text;
+			employeeDoc.GraduateSchool=txGraduateSchool.Text;
+			employeeDoc.Mobile=txMobile.Text;
+			employeeDoc.Address=txAddress.Text;
+			employeeDoc.HomeTel=txHomeTel.Text;
+			employeeDoc.HealthyStatus=ddHealthyStatus.SelectedValue;
+			employeeDoc.Marrage=txMarrage.SelectedValue;
+			employeeDoc.Long=txLong.Text=="" ? "0" : txLong.Text;
+			employeeDoc.Weight=txWeight.Text=="" ? "0" : txWeight.Text;
+			employeeDoc.Posts=txPost.Text;
+			employeeDoc.eType=ddtxeType.SelectedValue;
+			employeeDoc.Job=ddJob.SelectedValue;
+			employeeDoc.JoinDate=txJoinDate.Text=="" ? "null" : "'"+txJoinDate.Text+"'";
+			employeeDoc.LeftDate=txLeftDate.Text=="" ? "null" : "'" + txLeftDate.Text + "'"; 
 			if (txDbClick.Value=="")
 			{
-				BA.Photo="";
+				employeeDoc.Photo="";
 			}
 			else{
-				BA.Photo=txDbClick.Value;
+				employeeDoc.Photo=txDbClick.Value;
 			}
 			
-			BA.BaseWages = txbasewages.Text == "" ? "0" : txbasewages.Text;
-			BA.Memo=txmode.Text;
+			employeeDoc.BaseWages = txbasewages.Text == "" ? "0" : txbasewages.Text;
+			employeeDoc.Memo=txmode.Text;
 			if (txTemp.Value==null || txTemp.Value == "")
 			{
-				if (BA.addnewuser() > 0)
+				if (employeeDoc.addnewuser() > 0)
 				{
 					Tools.ShowMessage(KPopupWin1, "提示", "保存成功！", 300, 200);
 					txEmpName.Text="";
@@ -93,7 +93,7 @@ using BusinessClass;
 					txmode.Text="";
 					txbasewages.Text="";
 					Pic.Src="../Images/NoPhoto.gif";
-                    obj1 = new Com.Beldador.Storage.TCompBase("tCompanyEmployee", "EmpID");
+                    companyEmployeeTable = new Com.Beldador.Storage.TCompBase("tCompanyEmployee", "EmpID");
 					Response.Write("<script language=javascript>window.returnValue=1;</script>");
 				}
 				else
@@ -104,8 +104,8 @@ using BusinessClass;
 			}
 			else
 			{
-				BA.EmpID=int.Parse(txTemp.Value);
-				if (BA.UpdateEmployee() > 0)
+				employeeDoc.EmpID=int.Parse(txTemp.Value);
+				if (employeeDoc.UpdateEmployee() > 0)
 				{
 					Tools.ShowMessage(KPopupWin1, "提示", "修改成功！", 300, 200);
 					Response.Write("<script language=javascript>window.returnValue=1;</script>");	
@@ -119,21 +119,21 @@ using BusinessClass;
 		
 		private void GetCompany()
 		{
-			ddlCompany.DataSource=BA.GetCompanyList();
+			ddlCompany.DataSource=employeeDoc.GetCompanyList();
 			ddlCompany.DataTextField="CompName";
 			ddlCompany.DataValueField="CompID";
 			ddlCompany.DataBind();
 		}
 		private void BinDept()
 		{
-			ddDeptID.DataSource=BA.CompList(ddlCompany.SelectedValue);
+			ddDeptID.DataSource=employeeDoc.CompList(ddlCompany.SelectedValue);
 			ddDeptID.DataTextField="DeptName";
 			ddDeptID.DataValueField="DeptID";
 			ddDeptID.DataBind();
 		}
 		private void BinJob()
 		{
-			ddJob.DataSource=BA.GetJobList();
+			ddJob.DataSource=employeeDoc.GetJobList();
 			ddJob.DataTextField="DataValue";
 			ddJob.DataValueField="DataValue";
 			ddJob.DataBind();
@@ -145,7 +145,7 @@ using BusinessClass;
 
 		private void GetEmpType()
 		{
-			ddemptype.DataSource=BA.GetEmpTypeList();
+			ddemptype.DataSource=employeeDoc.GetEmpTypeList();
 			ddemptype.DataTextField="DataValue";
 			ddemptype.DataValueField="DataID";
 			ddemptype.DataBind();
@@ -171,19 +171,19 @@ using BusinessClass;
 				txTemp.Value= Request.QueryString["SheetID"] ;
 				if (txTemp.Value!=null && txTemp.Value != "" )
 				{
-					BA.EmpID=int.Parse(txTemp.Value);
-					BA.DataList();
-					txEmpNO.Text=BA.EmpNO;
-					ddlCompany.SelectedValue=BA.CompID;
-					ddDeptID.SelectedValue=BA.DeptID;
-					txEmpName.Text=BA.EmpName;
-					rdSex.SelectedValue=BA.Sex;
-					ddemptype.SelectedValue=BA.TypeID;
-					if (BA.ClassID != "")
+					employeeDoc.EmpID=int.Parse(txTemp.Value);
+					employeeDoc.DataList();
+					txEmpNO.Text=employeeDoc.EmpNO;
+					ddlCompany.SelectedValue=employeeDoc.CompID;
+					ddDeptID.SelectedValue=employeeDoc.DeptID;
+					txEmpName.Text=employeeDoc.EmpName;
+					rdSex.SelectedValue=employeeDoc.Sex;
+					ddemptype.SelectedValue=employeeDoc.TypeID;
+					if (employeeDoc.ClassID != "")
 					{
 						pan.Visible=true;
                         pan1.Visible = true;
-						txclassid.Text = BA.GetClassName(BA.ClassID);
+						txclassid.Text = employeeDoc.GetClassName(employeeDoc.ClassID);
 
                         txCurWage.Text = cw.GetCurMonthWage(txTemp.Value);
 					}
@@ -193,41 +193,41 @@ using BusinessClass;
                         pan1.Visible = false;
 						txclassid.Text="";
 					}
-					txBirthday.Text=BA.Birthday;
-					ddPocility.SelectedValue=BA.Pocility;
-					txIdentyNum.Text=BA.IdentyNum;
-					txGraduateSchool.Text=BA.GraduateSchool;
-					txMobile.Text=BA.Mobile;
-					txAddress.Text=BA.Address;
-					txHomeTel.Text=BA.HomeTel;
-					ddHealthyStatus.SelectedValue=BA.HealthyStatus;
-					txMarrage.SelectedValue=BA.Marrage;
-					txLong.Text=BA.Long;
-					txWeight.Text=BA.Weight;
-					txPost.Text=BA.Posts;
-					ddtxeType.SelectedValue=BA.eType;
-					ddJob.SelectedValue=BA.Job;
-					txJoinDate.Text=BA.JoinDate;
-					txLeftDate.Text=BA.LeftDate; 
-					Pic.Src="."+BA.Photo ;
-					txDbClick.Value=BA.Photo;
-                    txbasewages.Text=BA.BaseWages;
-					txmode.Text=BA.Memo;
+					txBirthday.Text=employeeDoc.Birthday;
+					ddPocility.SelectedValue=employeeDoc.Pocility;
+					txIdentyNum.Text=employeeDoc.IdentyNum;
+					txGraduateSchool.Text=employeeDoc.GraduateSchool;
+					txMobile.Text=employeeDoc.Mobile;
+					txAddress.Text=employeeDoc.Address;
+					txHomeTel.Text=employeeDoc.HomeTel;
+					ddHealthyStatus.SelectedValue=employeeDoc.HealthyStatus;
+					txMarrage.SelectedValue=employeeDoc.Marrage;
+					txLong.Text=employeeDoc.Long;
+					txWeight.Text=employeeDoc.Weight;
+					txPost.Text=employeeDoc.Posts;
+					ddtxeType.SelectedValue=employeeDoc.eType;
+					ddJob.SelectedValue=employeeDoc.Job;
+					txJoinDate.Text=employeeDoc.JoinDate;
+					txLeftDate.Text=employeeDoc.LeftDate; 
+					Pic.Src="."+employeeDoc.Photo ;
+					txDbClick.Value=employeeDoc.Photo;
+                    txbasewages.Text=employeeDoc.BaseWages;
+					txmode.Text=employeeDoc.Memo;
 					IsPower();
 				}
                 else
                 {
-                    obj1 = new Com.Beldador.Storage.TCompBase("tCompanyEmployee", "EmpID");
+                    companyEmployeeTable = new Com.Beldador.Storage.TCompBase("tCompanyEmployee", "EmpID");
                 }
 			}
 		}
 		private void ok_Click(object sender, System.EventArgs e)
 		{
-			string tt=file.PostedFile.FileName;   
-			string kz=tt.Substring(tt.LastIndexOf(".")+1);
-			string name=System.IO.Path.GetFileName(txEmpNO.Text)+"."+kz;        
+			string uploadName=file.PostedFile.FileName;   
+			string extension=uploadName.Substring(uploadName.LastIndexOf(".")+1);
+			string name=System.IO.Path.GetFileName(txEmpNO.Text)+"."+extension;        
 			string DBname="/"+path+"/"+name;
-			if (kz!="jpg" && kz!="gif" && kz!="png" )
+			if (extension!="jpg" && extension!="gif" && extension!="png" )
 			{
 				Tools.ShowMessage(KPopupWin1, "提示", "图片格式不正确,请重试!", 300, 200);
 				return;

@@ -13,7 +13,7 @@ using BusinessClass;
 	/// </summary>
 	public partial class Humanres_EmployeeView : PageBase
 	{
-		Com.Beldador.Storage.TEmployeeDoc BA=new Com.Beldador.Storage.TEmployeeDoc();
+		Com.Beldador.Storage.TEmployeeDoc employeeDoc=new Com.Beldador.Storage.TEmployeeDoc();
 		#region Web 窗体设计器生成的代码
 		override protected void OnInit(EventArgs e)
 		{
@@ -41,7 +41,7 @@ using BusinessClass;
 
 		private void BinDept()
 		{
-			ddDeptID.DataSource=BA.CompList("1");
+			ddDeptID.DataSource=employeeDoc.CompList("1");
 			ddDeptID.DataTextField="DeptName";
 			ddDeptID.DataValueField="DeptID";
 			ddDeptID.DataBind();
@@ -51,7 +51,7 @@ using BusinessClass;
 		private void BindPage()
 		{
 			int PageCOunt=1;
-			KProcPage1.ConnDs=BA.GetPages(KProcPage1.CurrentPageIndex,out PageCOunt);
+			KProcPage1.ConnDs=employeeDoc.GetPages(KProcPage1.CurrentPageIndex,out PageCOunt);
 			Com.Beldador.Storage.TEmployeeDoc.Dsprint=KProcPage1.ConnDs;
 			KProcPage1.Pages=PageCOunt;
 			KProcPage1.PageSize=15;
@@ -68,7 +68,7 @@ using BusinessClass;
 			else
 			{
 				string ItemID= Request.Form["chkID"].ToString();
-				BA.Del(ItemID);
+				employeeDoc.Del(ItemID);
 				BindPage();
 			}
 		}
@@ -82,8 +82,8 @@ using BusinessClass;
             else
             {
                 string ItemID= Request.Form["chkID"].ToString();
-				BA.eType = "0";
-				BA.UpdateType(ItemID);
+				employeeDoc.eType = "0";
+				employeeDoc.UpdateType(ItemID);
 				BindPage();
             }
         }
@@ -97,8 +97,8 @@ using BusinessClass;
             else
             {
                 string ItemID = Request.Form["chkID"].ToString();
-				BA.eType = "1";
-				BA.UpdateType(ItemID);
+				employeeDoc.eType = "1";
+				employeeDoc.UpdateType(ItemID);
 				BindPage();
             }
         }
@@ -133,14 +133,14 @@ using BusinessClass;
 
 		private void KDataGrid1_ItemDataBound(object sender, System.Web.UI.WebControls.DataGridItemEventArgs e)
 		{
-			string temp=e.Item.Cells[0].Text;
+			string empNo=e.Item.Cells[0].Text;
 			string keyval=e.Item.Cells[2].Text; 
-			string Types = e.Item.Cells[14].Text;
-			if (e.Item.ItemIndex != -1 && temp != KDataGrid1.HideText) 
+			string eType = e.Item.Cells[14].Text;
+			if (e.Item.ItemIndex != -1 && empNo != KDataGrid1.HideText) 
 			{
 				Label lbl = (Label)e.Item.FindControl("lbleType");
 
-				switch (Types)
+				switch (eType)
 				{
 					case "0":
 						lbl.Text = "在职";
@@ -237,7 +237,7 @@ using BusinessClass;
 
 			}
 			int PageCount=1;
-			KProcPage1.ConnDs=BA.GetSerchPages(Filter,KProcPage1.CurrentPageIndex,out PageCount);
+			KProcPage1.ConnDs=employeeDoc.GetSerchPages(Filter,KProcPage1.CurrentPageIndex,out PageCount);
 			Com.Beldador.Storage.TEmployeeDoc.Dsprint=KProcPage1.ConnDs;
 			KProcPage1.Pages=PageCount;
 			KProcPage1.BindPager();

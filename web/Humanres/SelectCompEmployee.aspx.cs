@@ -35,7 +35,7 @@ public partial class Humanres_SelectCompEmployee : PageBase
         }
     }
 	
-	Com.Beldador.Storage.TEmployeeDoc BA=new Com.Beldador.Storage.TEmployeeDoc();
+	Com.Beldador.Storage.TEmployeeDoc employeeDoc=new Com.Beldador.Storage.TEmployeeDoc();
 	ZDClass.Database db=new Database();
 	System.Data.DataSet ds = new System.Data.DataSet();
 
@@ -135,12 +135,12 @@ public partial class Humanres_SelectCompEmployee : PageBase
 	}
 	private string GetEmpID(string EmpID)
 	{
-		string retDeptID=""; 
+		string empInfo=""; 
 		System.Data.DataView dv = new System.Data.DataView();
 		dv.Table = db.SelectDataBase("select e.*,d.DeptName from tCompanyEmployee e,tDepartment d where e.EmpID="+SqlNumber(EmpID)+"  and e.DeptID=d.DeptID").Tables[0];
-		retDeptID=dv[0]["EmpID"]+"|"+dv[0]["EmpNo"]+"|"+dv[0]["EmpName"]+"|"+dv[0]["Sex"]+"|"+dv[0]["Birthday"]+"|"+dv[0]["Address"]+"|"+dv[0]["Mobile"]+"|"+dv[0]["DeptID"]+
+		empInfo=dv[0]["EmpID"]+"|"+dv[0]["EmpNo"]+"|"+dv[0]["EmpName"]+"|"+dv[0]["Sex"]+"|"+dv[0]["Birthday"]+"|"+dv[0]["Address"]+"|"+dv[0]["Mobile"]+"|"+dv[0]["DeptID"]+
 			"|"+dv[0]["TypeID"]+"|"+dv[0]["IdentyNum"]+"|"+dv[0]["Posts"]+"|"+dv[0]["DeptName"];
-		return "window.returnValue=\""+HttpUtility.HtmlAttributeEncode(HttpUtility.JavaScriptStringEncode(retDeptID))+"\";window.close();";
+		return "window.returnValue=\""+HttpUtility.HtmlAttributeEncode(HttpUtility.JavaScriptStringEncode(empInfo))+"\";window.close();";
 	}
 
 	#region Web 窗体设计器生成的代码
@@ -180,9 +180,9 @@ public partial class Humanres_SelectCompEmployee : PageBase
 	{
 		int tmppages=1;
 		if(Request.QueryString["DeptID"]==null)
-			KProcPage1.ConnDs=(DataSet)db.ProcPages("select * from tCompanyEmployee where eType<>2","EmpID","",KProcPage1.CurrentPageIndex,15,out tmppages);
+			KProcPage1.ConnDs=db.ProcPages("select * from tCompanyEmployee where eType<>2","EmpID","",KProcPage1.CurrentPageIndex,15,out tmppages);
 		else
-			KProcPage1.ConnDs=(DataSet)db.ProcPages("select * from tCompanyEmployee where DeptID="+SqlNumber(Request.QueryString["DeptID"]),"EmpID","",KProcPage1.CurrentPageIndex,15,out tmppages);
+			KProcPage1.ConnDs=db.ProcPages("select * from tCompanyEmployee where DeptID="+SqlNumber(Request.QueryString["DeptID"]),"EmpID","",KProcPage1.CurrentPageIndex,15,out tmppages);
 		KProcPage1.Pages=tmppages; 
 		KProcPage1.ControlToPaginate="KDataGrid1";
 		KProcPage1.BindPager(); //重新绑定分页控件
@@ -191,10 +191,10 @@ public partial class Humanres_SelectCompEmployee : PageBase
 	private void KDataGrid1_ItemDataBound(object sender, System.Web.UI.WebControls.DataGridItemEventArgs e)
 	{
 		string EmpType = e.Item.Cells[8].Text;
-		string EmpName = e.Item.Cells[1].Text;
+		string EmpID = e.Item.Cells[1].Text;
 		if(e.Item.ItemIndex != -1)
 		{
-			if(EmpName !="&nbsp;")
+			if(EmpID !="&nbsp;")
 			{
                    
 
@@ -266,7 +266,7 @@ public partial class Humanres_SelectCompEmployee : PageBase
 		if(txEName.Text!="") sWhere+=" and EmpName LIKE  '"+SqlText(txEName.Text)+"%'";
 		
 		int tmppages=1;
-		KProcPage1.ConnDs=(DataSet)db.ProcPages("select * from tCompanyEmployee where EmpID<>0 "+sWhere,"EmpID","",KProcPage1.CurrentPageIndex,15,out tmppages);
+		KProcPage1.ConnDs=db.ProcPages("select * from tCompanyEmployee where EmpID<>0 "+sWhere,"EmpID","",KProcPage1.CurrentPageIndex,15,out tmppages);
 		KProcPage1.Pages=tmppages; 
 		KProcPage1.BindPager(); //重新绑定分页控件
 	}
