@@ -375,12 +375,12 @@ public partial class Produce_BuyApplyEdit : PageBase
             {
             try
             {
-                TextBox t = (TextBox)dgi.FindControl("txPrice");
-                decimal price = t.Text == "" ? 0 : Convert.ToDecimal(t.Text);
-                TextBox t1 = (TextBox)dgi.FindControl("txUseNumber");
-                decimal usenumber = t1.Text == "" ? 0 : Convert.ToDecimal(t1.Text);
-                TextBox t2 = (TextBox)dgi.FindControl("txNumberEdit");
-                decimal number = t2.Text == "" ? 0 : Convert.ToDecimal(t2.Text);
+                TextBox txPrice = (TextBox)dgi.FindControl("txPrice");
+                decimal price = txPrice.Text == "" ? 0 : Convert.ToDecimal(txPrice.Text);
+                TextBox txUseNumber = (TextBox)dgi.FindControl("txUseNumber");
+                decimal usenumber = txUseNumber.Text == "" ? 0 : Convert.ToDecimal(txUseNumber.Text);
+                TextBox txNumberEdit = (TextBox)dgi.FindControl("txNumberEdit");
+                decimal number = txNumberEdit.Text == "" ? 0 : Convert.ToDecimal(txNumberEdit.Text);
                 string total = Convert.ToString(price * number);
 
                 bad.UpdateSheetDetail(price,usenumber,number, total, strID);
@@ -439,15 +439,15 @@ public partial class Produce_BuyApplyEdit : PageBase
                     bad.Model = dgi.Cells[4].Text;
                     bad.Spec = dgi.Cells[5].Text;
                     bad.UnitName = dgi.Cells[6].Text;
-                    TextBox t = (TextBox)dgi.FindControl( "txPrice");
-                    bad.Price = t.Text  == "" ? "0" : t.Text;
-                    TextBox t1 = (TextBox)dgi.FindControl("txUseNumber");
-                    bad.UseNumber = t1.Text == "" ? "0" : t1.Text;
-                    TextBox t2 = (TextBox)dgi.FindControl("txNumberEdit");
-                    bad.Number = t2.Text == "" ? "0" : t2.Text;
+                    TextBox txPrice = (TextBox)dgi.FindControl( "txPrice");
+                    bad.Price = txPrice.Text  == "" ? "0" : txPrice.Text;
+                    TextBox txUseNumber = (TextBox)dgi.FindControl("txUseNumber");
+                    bad.UseNumber = txUseNumber.Text == "" ? "0" : txUseNumber.Text;
+                    TextBox txNumberEdit = (TextBox)dgi.FindControl("txNumberEdit");
+                    bad.Number = txNumberEdit.Text == "" ? "0" : txNumberEdit.Text;
                     bad.CurStoreNums = dgi.Cells[10].Text;
-                    TextBox t3 = (TextBox)dgi.FindControl("txMoneys");
-                    bad.Moneys = t3.Text == "" ? "0" : t3.Text;
+                    TextBox txMoneys = (TextBox)dgi.FindControl("txMoneys");
+                    bad.Moneys = txMoneys.Text == "" ? "0" : txMoneys.Text;
 
                     bad.AddSheetDetail();
 
@@ -473,15 +473,15 @@ public partial class Produce_BuyApplyEdit : PageBase
                 dr["Model"] = dgi.Cells[4].Text;
                 dr["Spec"] = dgi.Cells[5].Text;
                 dr["UnitName"] = dgi.Cells[6].Text;
-                TextBox t = (TextBox)dgi.FindControl("txPrice");
-                dr["Price"] = t.Text == "" ? "0" : t.Text;
-                TextBox t1 = (TextBox)dgi.FindControl("txUseNumber");
-                dr["UseNumber"] = t1.Text == "" ? "0" : t1.Text;
-                TextBox t2 = (TextBox)dgi.FindControl("txNumberEdit");
-                dr["Number"] = t2.Text == "" ? "0" : t2.Text;
+                TextBox txPrice = (TextBox)dgi.FindControl("txPrice");
+                dr["Price"] = txPrice.Text == "" ? "0" : txPrice.Text;
+                TextBox txUseNumber = (TextBox)dgi.FindControl("txUseNumber");
+                dr["UseNumber"] = txUseNumber.Text == "" ? "0" : txUseNumber.Text;
+                TextBox txNumberEdit = (TextBox)dgi.FindControl("txNumberEdit");
+                dr["Number"] = txNumberEdit.Text == "" ? "0" : txNumberEdit.Text;
                 dr["CurStoreNums"] = dgi.Cells[10].Text;
-                TextBox t3 = (TextBox)dgi.FindControl("txMoneys");
-                dr["Moneys"] = t3.Text == "" ? "0" : t3.Text;
+                TextBox txMoneys = (TextBox)dgi.FindControl("txMoneys");
+                dr["Moneys"] = txMoneys.Text == "" ? "0" : txMoneys.Text;
 
                 dtDetail.Rows.Add(dr);
             }

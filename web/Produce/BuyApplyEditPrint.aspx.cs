@@ -47,7 +47,7 @@ public partial class Produce_BuyApplyEditPrint : PageBase
                 this.txSupplierName.Text=ba.SupplierName;
                 this.txGetGoodsDate.Text = ba.GetGoodsDate == "" ? "" : System.DateTime.Parse(ba.GetGoodsDate).ToString("yyyy-MM-dd"); ;
                 //绑定明细
-                KDataGrid1.ConnDs = (DataSet)bad.GetDetailPages(this.txSheetID.Value);
+                KDataGrid1.ConnDs = bad.GetDetailPages(this.txSheetID.Value);
                 KDataGrid1.TotalField = "UseNumber,Number,Moneys,CurStoreNums";
                 KDataGrid1.BindGrid();
             }

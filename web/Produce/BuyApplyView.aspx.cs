@@ -85,10 +85,10 @@ public partial class Produce_BuyApplyView : PageBase
 
     private void KDataGrid1_ItemDataBound(object sender, System.Web.UI.WebControls.DataGridItemEventArgs e)
     {
-        String iSheetID = e.Item.Cells[0].Text;
+        String hideText = e.Item.Cells[0].Text;
         String SheetID = e.Item.Cells[1].Text;
         String Status = e.Item.Cells[11].Text;
-        if (e.Item.ItemIndex != -1 && iSheetID != KDataGrid1.HideText)//判断解决分页点击记录出错
+        if (e.Item.ItemIndex != -1 && hideText != KDataGrid1.HideText)//判断解决分页点击记录出错
         {
             Label lblStatus = (Label)e.Item.FindControl("lblStatus");
             switch (Status)

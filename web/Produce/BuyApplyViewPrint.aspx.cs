@@ -63,7 +63,7 @@ public partial class Produce_BuyApplyViewPrint : PageBase
             lblPhone.Text = "联系电话：" + Database.COMPANYPHONE;
             lblCompanyName.Text = lblCompanyName.Text + Database.COMPANYNAME;
             lblPrintTime.Text = lblPrintTime.Text + System.DateTime.Now.ToString();
-            KDataGrid1.ConnDs = (DataSet)TBuyApply.Dsprint;
+            KDataGrid1.ConnDs = TBuyApply.Dsprint;
             KDataGrid1.TotalField = "TotalMoney";
             KDataGrid1.BindGrid();
         }

@@ -387,14 +387,14 @@ public class Produce_GetMaterialEdit : PageBase
 		foreach(DataGridItem myItem in KDataGrid1.Items)
 		{
 			string GoodsID=myItem.Cells[0].Text;
-			string tGoodsName=myItem.Cells[1].Text;
+			string tDetailID=myItem.Cells[1].Text;
 			
 			if(GoodsID!=KDataGrid1.HideText)
 			{
                 TextBox wTextEdit = (TextBox)myItem.FindControl("txNumberEdit");
                 decimal OutNums = wTextEdit.Text == "" ? 0 : Convert.ToDecimal(wTextEdit.Text);
                 string UnitPrice = "0";
-                BAD.UpdateSheetDetail(tpNo, OutNums, UnitPrice,tGoodsName);
+                BAD.UpdateSheetDetail(tpNo, OutNums, UnitPrice,tDetailID);
             }
 		}
 	}
@@ -681,14 +681,14 @@ public class Produce_GetMaterialEdit : PageBase
     {
         foreach (DataGridItem myItem in KDataGrid1.Items)
         {
-            string tGoodsID = myItem.Cells[0].Text;//当前的物料编码;
-            string tGoodsType = myItem.Cells[1].Text;
-            string tGoodsCode = myItem.Cells[2].Text;
-            if (tGoodsID != KDataGrid1.HideText)
+            string tGoodsCode = myItem.Cells[0].Text;//当前的物料编码;
+            string tDetailID = myItem.Cells[1].Text;
+            string tGoodsID = myItem.Cells[2].Text;
+            if (tGoodsCode != KDataGrid1.HideText)
             {
                 try
                 {
-                    BA.GetCurStoreNums(tGoodsCode, tGoodsType);
+                    BA.GetCurStoreNums(tGoodsID, tDetailID);
                 }
                 catch
                 {

@@ -57,13 +57,13 @@ namespace WebApplication2
 		#region 定义相关操作函数
 		private void KDataGrid1_ItemDataBound(object sender, System.Web.UI.WebControls.DataGridItemEventArgs e)
 		{
-			string there=e.Item.Cells[0].Text;
-			string tmp = e.Item.Cells[11].Text;
-			if(e.Item.ItemIndex != -1 && there !=KDataGrid1.HideText) 
+			string ID=e.Item.Cells[0].Text;
+			string GoodsType = e.Item.Cells[11].Text;
+			if(e.Item.ItemIndex != -1 && ID !=KDataGrid1.HideText) 
 			{
 				System.Web.UI.WebControls.Label lblGoodsType;//出库类型
 				lblGoodsType=(System.Web.UI.WebControls.Label)e.Item.FindControl("lblGoodsType");
-				lblGoodsType.Text=TGlobal.GoodsTypeName(Int32.Parse(tmp));
+				lblGoodsType.Text=TGlobal.GoodsTypeName(Int32.Parse(GoodsType));
 			}
 
 		}

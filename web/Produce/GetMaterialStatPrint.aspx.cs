@@ -34,7 +34,7 @@ public partial class Produce_GetMaterialStatPrint : PageBase
     {
         if (!IsPostBack)
         {
-            KDataGrid1.ConnDs = (DataSet)TGetMaterial.DsprintStat;
+            KDataGrid1.ConnDs = TGetMaterial.DsprintStat;
             KDataGrid1.TotalField = "OutNums,AllMoney";
             KDataGrid1.BindGrid();
         }

@@ -21,7 +21,7 @@ public partial class Produce_GetMaterialViewPrint : PageBase
             lblCompanyName.Text = lblCompanyName.Text + Database.COMPANYNAME;
             lblPrintTime.Text = lblPrintTime.Text + DateTime.Now.ToString();
 
-            KDataGrid1.ConnDs = (DataSet)TGetMaterial.Dsprint;
+            KDataGrid1.ConnDs = TGetMaterial.Dsprint;
             KDataGrid1.TotalField = "AllMoney";
             KDataGrid1.BindGrid();
         }

@@ -333,12 +333,12 @@ public partial class Produce_PdCalcEdit : PageBase
     {
         if (this.txSheetID.Value != null && this.txSheetID.Value != "")
         {
-            string idField;
-            idField = e.Item.Cells[0].Text;
-            string ItemStringId = e.Item.Cells[1].Text;
-            if (idField != this.KDataGrid1.HideText)
+            string hideText;
+            hideText = e.Item.Cells[0].Text;
+            string detailID = e.Item.Cells[1].Text;
+            if (hideText != this.KDataGrid1.HideText)
             {
-                pcd.DelSheetDetail(ItemStringId);
+                pcd.DelSheetDetail(detailID);
             }
             this.SaveDetail();
             this.KDataGrid1.ConnDs = pcd.GetDetailPages(this.txSheetID.Value);
@@ -356,12 +356,12 @@ public partial class Produce_PdCalcEdit : PageBase
 
     private void KDataGrid1_ItemDataBound(object sender, System.Web.UI.WebControls.DataGridItemEventArgs e)
     {
-        string idField;
-        idField = e.Item.Cells[0].Text;
-        string ItemStringId = e.Item.Cells[1].Text;
+        string hideText;
+        hideText = e.Item.Cells[0].Text;
+        string detailID = e.Item.Cells[1].Text;
         if (e.Item.ItemIndex != -1)
         {
-            if (idField != this.KDataGrid1.HideText)
+            if (hideText != this.KDataGrid1.HideText)
             {
                 TextBox txCalcDate = (TextBox)e.Item.FindControl("txCalcDate");
                 txCalcDate.Text = txCalcDate.Text == "" ? "" : DateTime.Parse(txCalcDate.Text).ToString("yyyy-MM-dd");
@@ -377,11 +377,11 @@ public partial class Produce_PdCalcEdit : PageBase
                     txETime.ReadOnly = true;
                 }
 
-                e.Item.Attributes.Add("onClick", "document.all.txTemp.value=" + ItemStringId + ";" + "OnGridFoucsClick( this );");
+                e.Item.Attributes.Add("onClick", "document.all.txTemp.value=" + detailID + ";" + "OnGridFoucsClick( this );");
 
                 if (this.txSheetID.Value != null && this.txSheetID.Value != "")
                 {
-                    e.Item.Attributes.Add("onDblClick", "OnGridFoucsDbClick( this,'../Css/modalWin.htm?page=../Produce/PdCalcWork.aspx?SheetID=" + ItemStringId + "',800,420,'txDbClick');");
+                    e.Item.Attributes.Add("onDblClick", "OnGridFoucsDbClick( this,'../Css/modalWin.htm?page=../Produce/PdCalcWork.aspx?SheetID=" + detailID + "',800,420,'txDbClick');");
                 }
                 e.Item.Cells[8].Attributes.Add("onclick", "return confirm('你确定要删除此行吗？');");
             }
@@ -483,9 +483,9 @@ public partial class Produce_PdCalcEdit : PageBase
                 TextBox txETime = (TextBox)MyItem.FindControl("txETime");
                 string txETimeText = txETime.Text == "" ? "null" : "'" + txETime.Text.Replace("'", "''") + "'";
 
-                string EmpName = MyItem.Cells[1].Text;
+                string detailID = MyItem.Cells[1].Text;
 
-                pcd.UpdateSheetDetail(pNo, CalcDate, txSTimeText, txETimeText, EmpName);
+                pcd.UpdateSheetDetail(pNo, CalcDate, txSTimeText, txETimeText, detailID);
 
             }
         }

@@ -101,7 +101,7 @@ public partial class Produce_PdCalcUnit : PageBase
         private void PageBind()
         {
             int MaxRecord = 1;
-            KProcPage1.ConnDs = (DataSet)tpc.GetPages(SelWhere, this.KProcPage1.CurrentPageIndex, out MaxRecord);
+            KProcPage1.ConnDs = tpc.GetPages(SelWhere, this.KProcPage1.CurrentPageIndex, out MaxRecord);
             //用于打印
             TPdCalcunit.Dsprint = KProcPage1.ConnDs;
             this.KProcPage1.Pages = MaxRecord;
@@ -113,12 +113,12 @@ public partial class Produce_PdCalcUnit : PageBase
 #endregion
         private void KDataGrid1_ItemDataBound(object sender, DataGridItemEventArgs e)
         {
-            string str1 = e.Item.Cells[0].Text;
-            string UserID = e.Item.Cells[1].Text;
-            if (((e.Item.ItemIndex != -1) && (str1 != this.KDataGrid1.HideText)))
+            string hideText = e.Item.Cells[0].Text;
+            string CalcID = e.Item.Cells[1].Text;
+            if (((e.Item.ItemIndex != -1) && (hideText != this.KDataGrid1.HideText)))
             {
-                e.Item.Attributes.Add("onClick", "document.all.txTemp.value='" + UserID + "';OnGridFoucsClick(this);");
-                e.Item.Attributes.Add("onDblClick", "OnGridFoucsDbClick( this,'../Css/modalWin.htm?page=../Produce/PdCalcUnitEdit.aspx?CalcID=" + UserID + "',650,300,'txTemp2');");
+                e.Item.Attributes.Add("onClick", "document.all.txTemp.value='" + CalcID + "';OnGridFoucsClick(this);");
+                e.Item.Attributes.Add("onDblClick", "OnGridFoucsDbClick( this,'../Css/modalWin.htm?page=../Produce/PdCalcUnitEdit.aspx?CalcID=" + CalcID + "',650,300,'txTemp2');");
             }
         }
         #region 页面交换

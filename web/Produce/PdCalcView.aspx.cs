@@ -100,15 +100,15 @@ public partial class Produce_PdCalcView : PageBase
 	{
 		string hideText;
 		string sheetid;
-        string tempid;
+        string status;
         
 		hideText = e.Item.Cells[0].Text;
 		sheetid = e.Item.Cells[1].Text;
-        tempid = e.Item.Cells[6].Text;
+        status = e.Item.Cells[6].Text;
 		if (e.Item.ItemIndex != -1 && hideText != KDataGrid1.HideText) 
 		{
 			Label lbCol = (Label)e.Item.FindControl("lblCheck");
-			if(tempid == "1")
+			if(status == "1")
 			{
 				lbCol.Text = "已审核";
 			}
@@ -185,8 +185,8 @@ public partial class Produce_PdCalcView : PageBase
 	private void PageBind() 
 	{
 		int i=1;
-		KProcPage1.ConnDs =(DataSet)pc.GetPages(SelWhere,KProcPage1.CurrentPageIndex,out i);
-        Com.Beldador.Storage.TPdCalc.Dsprint = (DataSet)(KProcPage1.ConnDs);
+		KProcPage1.ConnDs =pc.GetPages(SelWhere,KProcPage1.CurrentPageIndex,out i);
+        Com.Beldador.Storage.TPdCalc.Dsprint = KProcPage1.ConnDs;
 		KProcPage1.Pages=i;
 		KProcPage1.ControlToPaginate="KDataGrid1";
 		KDataGrid1.TotalField="ToManFee";	//设置需要合计的列
@@ -201,8 +201,8 @@ public partial class Produce_PdCalcView : PageBase
 		int.TryParse(txClass.Value, out classId);
 		SelWhere = " and ClassID=" + classId;
 
-		KProcPage1.ConnDs =(DataSet)pc.GetPages(" and ClassID="+classId,KProcPage1.CurrentPageIndex,out i);
-        Com.Beldador.Storage.TPdCalc.Dsprint = (DataSet)(KProcPage1.ConnDs);
+		KProcPage1.ConnDs =pc.GetPages(" and ClassID="+classId,KProcPage1.CurrentPageIndex,out i);
+        Com.Beldador.Storage.TPdCalc.Dsprint = KProcPage1.ConnDs;
 		KProcPage1.Pages=i;
 		KProcPage1.ControlToPaginate="KDataGrid1";
 		KDataGrid1.TotalField="ToManFee";	//设置需要合计的列

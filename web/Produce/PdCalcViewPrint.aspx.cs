@@ -25,7 +25,7 @@ public partial class Produce_PdCalcViewPrint : PageBase
 			//绑定打印时间
 			lblPrintTime.Text = lblPrintTime.Text + System.DateTime.Now.ToString();
 
-			KDataGrid1.ConnDs=(DataSet)TPdCalc.Dsprint;
+			KDataGrid1.ConnDs=TPdCalc.Dsprint;
 			KDataGrid1.TotalField="ToManFee";	//设置需要合计的列
 			KDataGrid1.BindGrid();	                
 		} 		

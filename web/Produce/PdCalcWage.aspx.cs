@@ -47,7 +47,7 @@ public partial class Produce_PdCalcWage : PageBase
     private void PageBind()
     {
         int PageCount = 1;
-        KProcPage1.ConnDs = (DataSet)pcw.GetPages(txEmpID.Value, KProcPage1.CurrentPageIndex, out PageCount);
+        KProcPage1.ConnDs = pcw.GetPages(txEmpID.Value, KProcPage1.CurrentPageIndex, out PageCount);
         Com.Beldador.Storage.TPdCalcWage.Dsprint = KProcPage1.ConnDs;
         KProcPage1.Pages = PageCount;
         KProcPage1.ControlToPaginate = "KDataGrid1";
@@ -73,7 +73,7 @@ public partial class Produce_PdCalcWage : PageBase
       	int PageCount=1;
         if (e != null) KProcPage1.CurrentPageIndex = 1;
         ViewState["Serch"] = true;
-        KProcPage1.ConnDs = (DataSet)pcw.GetSerchPages(strsql, KProcPage1.CurrentPageIndex, out PageCount);
+        KProcPage1.ConnDs = pcw.GetSerchPages(strsql, KProcPage1.CurrentPageIndex, out PageCount);
         TPdCalcWage.Dsprint = KProcPage1.ConnDs;
         KProcPage1.Pages = PageCount;
         KDataGrid1.TotalField = "ManFee";

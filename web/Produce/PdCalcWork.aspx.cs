@@ -28,7 +28,7 @@ public partial class Produce_PdCalcWork : PageBase
                 txCalcDate.Text = Pd.CalcDate;
                 txManFee.Text = Pd.ManFee.ToString();
 
-                KDataGrid1.ConnDs = (DataSet)Pd.GetDetailPages(txSheetID.Value);
+                KDataGrid1.ConnDs = Pd.GetDetailPages(txSheetID.Value);
                 KDataGrid1.TotalField = "Number,Fee";
                 KDataGrid1.BindGrid();
             }
@@ -94,7 +94,7 @@ public partial class Produce_PdCalcWork : PageBase
 
         upCalcDetail();
 
-        KDataGrid1.ConnDs = (DataSet)Pd.GetDetailPages(txSheetID.Value);
+        KDataGrid1.ConnDs = Pd.GetDetailPages(txSheetID.Value);
         KDataGrid1.BindGrid();
 
         Tools.ShowMessage(KPopupWin1, "提示", "数据保存成功！", 300, 240);

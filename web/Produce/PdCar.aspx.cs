@@ -149,7 +149,7 @@ public partial class Produce_PdCar : PageBase
         else
         {
             dv = new DataView(pc.GetDataSet(true, "").Tables[0]);
-            if ((int)dv.Count > 0)
+            if (dv.Count > 0)
             {
                 txParentID.Value = dv[0]["ParentID"].ToString();
                 txCarName.Text = dv[0]["ClassName"].ToString();
@@ -207,7 +207,7 @@ public partial class Produce_PdCar : PageBase
     private void btnSave_Click(object sender, System.Web.UI.ImageClickEventArgs e)
     {
         // 添加分类
-        if (!TGlobal.HaveRight(((System.Web.UI.Page) this.Page),22010,"A","") || !TGlobal.HaveRight(((System.Web.UI.Page) this.Page),22010,"M",""))
+        if (!TGlobal.HaveRight(this.Page,22010,"A","") || !TGlobal.HaveRight(this.Page,22010,"M",""))
         {
             Tools.ShowMessage(KPopupWin1, "提示", "对不起！您没有权限...",200,150);
             return;
@@ -286,7 +286,7 @@ public partial class Produce_PdCar : PageBase
     private void btnDel_Click(object sender, System.Web.UI.ImageClickEventArgs e)
     {
         // 删除当前级
-        if (!TGlobal.HaveRight(((System.Web.UI.Page) this.Page),22010,"D",""))
+        if (!TGlobal.HaveRight(this.Page,22010,"D",""))
         {
             Tools.ShowMessage(KPopupWin1, "提示", "对不起！您没有权限...",200,150);
             return;
@@ -322,17 +322,17 @@ public partial class Produce_PdCar : PageBase
 	#region  权限设置函数
 	private void IsPower()
 	{
-		if (!TGlobal.HaveRight(((System.Web.UI.Page) this.Page),22010,"A",""))  
+		if (!TGlobal.HaveRight(this.Page,22010,"A",""))  
         {//保存
             this.btnSave.Attributes.Add("onclick","alert('对不起！您没有权限...');return false;");
             
         }
-		if (!TGlobal.HaveRight(((System.Web.UI.Page) this.Page),22010,"M",""))  
+		if (!TGlobal.HaveRight(this.Page,22010,"M",""))  
         {//修改
             this.btnSave.Attributes.Add("onclick","alert('对不起！您没有权限...');return false;");
             
         }
-		if (!TGlobal.HaveRight(((System.Web.UI.Page) this.Page),22010,"D",""))  
+		if (!TGlobal.HaveRight(this.Page,22010,"D",""))  
         {//删除
             this.btnDel.Attributes.Add("onclick","alert('对不起！您没有权限...');return false;");
             

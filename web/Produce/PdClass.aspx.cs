@@ -175,9 +175,9 @@ namespace WebApplication2
 		}
 		private void KDataGrid1_ItemDataBound(object sender, System.Web.UI.WebControls.DataGridItemEventArgs e)
 		{
-			string id = e.Item.Cells[0].Text;
+			string hideText = e.Item.Cells[0].Text;
 			string ID = e.Item.Cells[1].Text;
-			if(e.Item.ItemIndex != -1 && id !=KDataGrid1.HideText ) 
+			if(e.Item.ItemIndex != -1 && hideText !=KDataGrid1.HideText ) 
 			{
 				e.Item.Attributes.Add("onClick","document.all.txTemp.value='"+ID+"';"
 					+ "OnGridFoucsClick(this);");

@@ -25,7 +25,7 @@ public partial class Produce_PdCostOfProductStatPrint : PageBase
 			//绑定打印时间
 			lblPrintTime.Text = lblPrintTime.Text + System.DateTime.Now.ToString();
 
-			KDataGrid1.ConnDs=(DataSet)TPdCostOfProduct.Dsprint;
+			KDataGrid1.ConnDs=TPdCostOfProduct.Dsprint;
 			KDataGrid1.TotalField="数量,金额";	//设置需要合计的列
 			KDataGrid1.BindGrid();
 		} 		

@@ -109,9 +109,9 @@ namespace WebApplication2
 		#region 绑定Grid
 		private void KDataGrid1_ItemDataBound(object sender, System.Web.UI.WebControls.DataGridItemEventArgs e)
 		{
-			string id = e.Item.Cells[0].Text;
+			string hideText = e.Item.Cells[0].Text;
 			string ID = e.Item.Cells[1].Text;
-			if(e.Item.ItemIndex != -1 && id !=KDataGrid1.HideText ) 
+			if(e.Item.ItemIndex != -1 && hideText !=KDataGrid1.HideText ) 
 			{
 				e.Item.Attributes.Add("onClick","OnGridFoucsClick(this);");
 				e.Item.Attributes.Add("onDblClick","OnGridFoucsDbClick( this,'../Css/modalWin.htm?page=../Produce/PdCostOfProductEdit.aspx?SheetID="+ID+"',900,600,'txDbClick');");

@@ -62,7 +62,7 @@ public partial class Produce_PdCostOfProductViewPrint : PageBase
             lblPhone.Text = "联系电话：" + Database.COMPANYPHONE;
             lblCompanyName.Text = lblCompanyName.Text + Database.COMPANYNAME;
             lblPrintTime.Text = lblPrintTime.Text + System.DateTime.Now.ToString();
-            KDataGrid1.ConnDs = (DataSet)TPdCostOfProduct.Dsprint;
+            KDataGrid1.ConnDs = TPdCostOfProduct.Dsprint;
             KDataGrid1.TotalField = "CostMaterial,PayPerson,MakePay,CostTotal,SaleTotal,SaleBenifit";
             KDataGrid1.BindGrid();            
         }

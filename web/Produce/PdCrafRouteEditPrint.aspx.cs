@@ -35,7 +35,7 @@ public partial class Produce_PdCrafRouteEditPrint : PageBase
                 txunit.Text = pcr.Unit;
                 txMemo.Text = pcr.Memo;
 
-                KDataGrid1.ConnDs = (DataSet)pcrd.GetDetailPages(txSheetID.Value);
+                KDataGrid1.ConnDs = pcrd.GetDetailPages(txSheetID.Value);
                 KDataGrid1.TotalField = "ProductFee";
                 KDataGrid1.BindGrid();
 

@@ -107,9 +107,9 @@ public partial class Produce_PdCrafRouteView : PageBase
     //DataGrid双击事件
     private void KDataGrid1_ItemDataBound_1(object sender, System.Web.UI.WebControls.DataGridItemEventArgs e)
     {
-        String iSheetID = e.Item.Cells[0].Text;
+        String hideText = e.Item.Cells[0].Text;
         String SheetID = e.Item.Cells[1].Text;
-        if (e.Item.ItemIndex != -1 && iSheetID != KDataGrid1.HideText)//判断解决分页点击记录出错
+        if (e.Item.ItemIndex != -1 && hideText != KDataGrid1.HideText)//判断解决分页点击记录出错
         {
             e.Item.Attributes.Add("onClick", "document.all.inputTemp.value=" + SheetID + ";OnGridFoucsClick(this);");
             e.Item.Attributes.Add("onDblClick", "OnGridFoucsDbClick( this,'../Css/modalWin.htm?page=../Produce/PdCrafRouteEdit.aspx?SheetID=" + SheetID + "',850,530,'txDbClick');");

@@ -19,7 +19,7 @@ public partial class Produce_PdCrafRouteViewPrint : PageBase
             lblPhone.Text = "联系电话：" + Database.COMPANYPHONE;
             lblCompanyName.Text = lblCompanyName.Text + Database.COMPANYNAME;
             lblPrintTime.Text = lblPrintTime.Text + System.DateTime.Now.ToString();
-            KDataGrid1.ConnDs = (DataSet)TPdCrafRoute.Dsprint;
+            KDataGrid1.ConnDs = TPdCrafRoute.Dsprint;
             KDataGrid1.TotalField = "ToFee";
             KDataGrid1.BindGrid();
            

@@ -100,7 +100,7 @@ using System.Web.UI.WebControls;
         {
             #region
             string tHideText = e.Item.Cells[0].Text;
-            string tguid = e.Item.Cells[1].Text;
+            string eqID = e.Item.Cells[1].Text;
             if (e.Item.ItemIndex != -1 && tHideText != KDataGrid1.HideText)
             {        
                 Label labStatus = (Label)e.Item.FindControl("labStatus");
@@ -127,8 +127,8 @@ using System.Web.UI.WebControls;
                         labStatus.ForeColor = System.Drawing.Color.Gray;
   		                break;
                 }
-                e.Item.Attributes.Add("onClick", "document.all.txTemp.value='" + tguid + "';OnGridFoucsClick(this);");
-                e.Item.Attributes.Add("onDblClick", "OnGridFoucsDbClick( this,'../Css/modalWin.htm?page=../Produce/PdEquipmentsEdit.aspx?num=" + tguid + "',800,400,'txTemp2');");
+                e.Item.Attributes.Add("onClick", "document.all.txTemp.value='" + eqID + "';OnGridFoucsClick(this);");
+                e.Item.Attributes.Add("onDblClick", "OnGridFoucsDbClick( this,'../Css/modalWin.htm?page=../Produce/PdEquipmentsEdit.aspx?num=" + eqID + "',800,400,'txTemp2');");
             }
             #endregion
         }
@@ -147,10 +147,10 @@ using System.Web.UI.WebControls;
                 this.KProcPage1.CurrentPageIndex = 1;
                 this.txCompID.Value = Session["CompID"].ToString();
                 pe.BindComBox(this.ddlDept);
-                ListItem Item2 = new ListItem("全部");
-                this.ddlDept.Items.Add(Item2);
+                ListItem allItem = new ListItem("全部");
+                this.ddlDept.Items.Add(allItem);
                 pe.BindEComBox(this.ddlType);
-                this.ddlType.Items.Add(Item2);
+                this.ddlType.Items.Add(allItem);
                 this.PageBind();
                 this.DelImageButton.Attributes.Add("onclick", "return confirm('你确定要删除该项记录吗？');");
                 IsPower();
@@ -167,11 +167,10 @@ using System.Web.UI.WebControls;
 
         private void PageBind()
         {
-            int r=1;
-            DataSet rDS=pe.GetPages(SelWhere, this.KProcPage1.CurrentPageIndex, out r);
+            int pages=1;
 
-            this.KProcPage1.ConnDs=rDS;
-            this.KProcPage1.Pages=r;
+            this.KProcPage1.ConnDs=pe.GetPages(SelWhere, this.KProcPage1.CurrentPageIndex, out pages);
+            this.KProcPage1.Pages=pages;
             this.KProcPage1.ControlToPaginate="KDataGrid1";	
             this.KDataGrid1.TotalField = "sValue,UseMonth,ProAbility";
             this.KProcPage1.BindPager();

@@ -68,7 +68,7 @@ public partial class Produce_PdMainPlanEdit : PageBase
                     txCheckMan.Text = pp.CheckMan;
                     txCheckDate.Text = DateTime.Parse(pp.CheckDate).ToString("yyy-MM-dd");
                 }
-                KDataGrid1.ConnDs = (DataSet)ppd.GetDetailPages(txSheetID.Value);
+                KDataGrid1.ConnDs = ppd.GetDetailPages(txSheetID.Value);
                 KDataGrid1.TotalField = "pNumber,fNumber,Moneys";
                 KDataGrid1.BindGrid();
             }
@@ -85,7 +85,7 @@ public partial class Produce_PdMainPlanEdit : PageBase
                 dtDetail = dsDetail.Tables[0];
                 Session["PdMainPlanEdit_Detail"] = dsDetail;
                 //处理datagrid
-                KDataGrid1.ConnDs = (DataSet)dsDetail;
+                KDataGrid1.ConnDs = dsDetail;
                 KDataGrid1.TotalField = "pNumber,fNumber,Moneys";
                 KDataGrid1.BindGrid();
             }
@@ -121,7 +121,7 @@ public partial class Produce_PdMainPlanEdit : PageBase
                 }
                 ppd.AddDetail(this.txTemp.Value, this.txSheetID.Value);
                 this.txTemp.Value = "";
-                KDataGrid1.ConnDs = (DataSet)ppd.GetDetailPages(this.txSheetID.Value);
+                KDataGrid1.ConnDs = ppd.GetDetailPages(this.txSheetID.Value);
                 KDataGrid1.BindGrid();
             }
             else
@@ -151,7 +151,7 @@ public partial class Produce_PdMainPlanEdit : PageBase
                     dtDetail.Rows.Add(dr);
                 }
                 this.txTemp.Value = "";
-                KDataGrid1.ConnDs = (DataSet)dsDetail;
+                KDataGrid1.ConnDs = dsDetail;
                 KDataGrid1.BindGrid();
             }
         }
@@ -169,14 +169,14 @@ public partial class Produce_PdMainPlanEdit : PageBase
                     ppd.DelSheetDetail(strDetailID);
                 }
                 this.SaveDetail();
-                KDataGrid1.ConnDs = (DataSet)ppd.GetDetailPages(this.txSheetID.Value);
+                KDataGrid1.ConnDs = ppd.GetDetailPages(this.txSheetID.Value);
                 KDataGrid1.BindGrid();
             }
             else
             {
                 this.SaveToTemp();
                 dtDetail.Rows[e.Item.ItemIndex].Delete();
-                KDataGrid1.ConnDs = (DataSet)dsDetail;
+                KDataGrid1.ConnDs = dsDetail;
                 KDataGrid1.BindGrid();
             }
             txTotalMoney.Text = KDataGrid1.Columns[10].FooterText;
@@ -306,8 +306,7 @@ public partial class Produce_PdMainPlanEdit : PageBase
         pp.TableMan = txTableMan.Text;
         pp.RecordTime = txRecordTime.Text;
         pp.Memo = txMemo.Text;
-        int result = pp.AddMainSheet();
-        if (result > 0)
+        if (pp.AddMainSheet() > 0)
         {
             string SheetID = pp.GetSheetID(txSheetNo.Text);
             foreach (DataGridItem dg in KDataGrid1.Items)
@@ -387,7 +386,7 @@ public partial class Produce_PdMainPlanEdit : PageBase
             ///保存子表
             SaveDetail();
             //显示datagrid
-            KDataGrid1.ConnDs = (DataSet)ppd.GetDetailPages(this.txSheetID.Value);
+            KDataGrid1.ConnDs = ppd.GetDetailPages(this.txSheetID.Value);
             KDataGrid1.BindGrid();
             //保存主表
             SaveMainTable();
@@ -402,7 +401,7 @@ public partial class Produce_PdMainPlanEdit : PageBase
             //保存数据
             SaveSheetData();
             //显示datagrid
-            KDataGrid1.ConnDs = (DataSet)dsDetail;
+            KDataGrid1.ConnDs = dsDetail;
             KDataGrid1.BindGrid();
             Tools.ShowMessage(KPopupWin1, "提示", "数据保存成功！", 300, 240);
             //关闭
@@ -434,7 +433,7 @@ public partial class Produce_PdMainPlanEdit : PageBase
         KDataGrid1.Columns[12].Visible = false;
         txCheckMan.Text = Session["EmpName"].ToString();
         txCheckDate.Text = System.DateTime.Now.ToString("yyy-MM-dd");
-        KDataGrid1.ConnDs = (DataSet)ppd.GetDetailPages(this.txSheetID.Value);
+        KDataGrid1.ConnDs = ppd.GetDetailPages(this.txSheetID.Value);
         KDataGrid1.BindGrid();
         Tools.ShowMessage(KPopupWin1, "提示", "审核成功！", 300, 240);
         Response.Write("<script language=javascript>window.returnValue=1;alert('数据保存成功'); window.close();</script>");

@@ -38,7 +38,7 @@ public partial class Produce_PdMainPlanEditPrint :PageBase
                 txCheckMan.Text = pp.CheckMan;
                 txCheckDate.Text = pp.CheckDate == "" ? "" : DateTime.Parse(pp.CheckDate).ToString("yyy-MM-dd");
 
-                KDataGrid1.ConnDs = (DataSet)ppd.GetDetailPages(txSheetID.Value);
+                KDataGrid1.ConnDs = ppd.GetDetailPages(txSheetID.Value);
                 KDataGrid1.TotalField = "pNumber,fNumber,Moneys";
                 KDataGrid1.BindGrid();
             }

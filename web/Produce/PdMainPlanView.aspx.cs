@@ -130,14 +130,14 @@ public partial class Produce_PdMainPlanView : PageBase
 
     private void KDataGrid1_ItemDataBound(object sender, System.Web.UI.WebControls.DataGridItemEventArgs e)
     {
-        string idField;
-        idField = e.Item.Cells[0].Text;
-        string ItemStringId = e.Item.Cells[1].Text;
+        string hideText;
+        hideText = e.Item.Cells[0].Text;
+        string SheetID = e.Item.Cells[1].Text;
         string Status = e.Item.Cells[7].Text;
         string PlanType = e.Item.Cells[2].Text;
         if (e.Item.ItemIndex != -1)
         {
-            if (idField != this.KDataGrid1.HideText)
+            if (hideText != this.KDataGrid1.HideText)
             {
                 Label lblStatus = (Label)e.Item.FindControl("lblStatus");
                 Label lblPlanType = (Label)e.Item.FindControl("lblPlanType");
@@ -168,8 +168,8 @@ public partial class Produce_PdMainPlanView : PageBase
                 }
 
 
-                e.Item.Attributes.Add("onClick", "document.all.inputTemp.value=" + ItemStringId + ";" + "OnGridFoucsClick(this);");
-                e.Item.Attributes.Add("onDblClick", "OnGridFoucsDbClick( this,'../Css/modalWin.htm?page=../Produce/PdMainPlanEdit.aspx?SheetID=" + ItemStringId + "',850,550,'txDbClick');");
+                e.Item.Attributes.Add("onClick", "document.all.inputTemp.value=" + SheetID + ";" + "OnGridFoucsClick(this);");
+                e.Item.Attributes.Add("onDblClick", "OnGridFoucsDbClick( this,'../Css/modalWin.htm?page=../Produce/PdMainPlanEdit.aspx?SheetID=" + SheetID + "',850,550,'txDbClick');");
 
             }
         }

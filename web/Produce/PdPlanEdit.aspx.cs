@@ -135,7 +135,7 @@ public class Produce_PdPlanEdit : PageBase
                     this.btnCreateWork.Visible = false;
                     this.btnUnCheck.Visible = false;
                 }
-                this.KDataGrid1.ConnDs = (DataSet)ppd.GetDetailPages(this.txSheetID.Value);
+                this.KDataGrid1.ConnDs = ppd.GetDetailPages(this.txSheetID.Value);
                 this.KDataGrid1.TotalField = "Number";
                 this.KDataGrid1.BindGrid();
             }
@@ -157,7 +157,7 @@ public class Produce_PdPlanEdit : PageBase
                 this.txToMoney.Text = "0.00";
                 dsDetail = ppd.GetDetailPages("0").Copy();
                 dtDetail = dsDetail.Tables[0];
-                this.KDataGrid1.ConnDs = (DataSet)dsDetail;
+                this.KDataGrid1.ConnDs = dsDetail;
                 this.KDataGrid1.TotalField = "Number";
                 this.KDataGrid1.BindGrid();
             }
@@ -232,7 +232,7 @@ public class Produce_PdPlanEdit : PageBase
     {
         if (this.txOrderID.Value == "")
         {
-            this.KDataGrid1.ConnDs = (DataSet)dsDetail;
+            this.KDataGrid1.ConnDs = dsDetail;
             this.KDataGrid1.BindGrid();
         }
         else
@@ -261,10 +261,10 @@ public class Produce_PdPlanEdit : PageBase
                 dtDetail.Rows.Add(dr);
             }
             KDataGrid1.Columns[(18)].Visible = false;
-            this.KDataGrid1.ConnDs = (DataSet)dsDetail;
+            this.KDataGrid1.ConnDs = dsDetail;
             this.KDataGrid1.TotalField = "Moneys";
             this.KDataGrid1.BindGrid();
-            this.txToMoney.Text = ((DataGridColumn)(KDataGrid1.Columns[13])).FooterText;
+            this.txToMoney.Text = KDataGrid1.Columns[13].FooterText;
         }
 
     }
@@ -276,9 +276,9 @@ public class Produce_PdPlanEdit : PageBase
         string code = this.txPNO.Text;
         foreach (DataGridItem item in this.KDataGrid1.Items)
         {
-            string colKeyStr1 = item.Cells[0].Text;
-            string colKeyStr2 = item.Cells[1].Text;
-            if (colKeyStr1 != KDataGrid1.HideText)//主键不为空
+            string colKeyStr = item.Cells[0].Text;
+            string detailID = item.Cells[1].Text;
+            if (colKeyStr != KDataGrid1.HideText)//主键不为空
             {
                 try
                 {
@@ -286,7 +286,7 @@ public class Produce_PdPlanEdit : PageBase
                     TextBox JL = (TextBox)item.FindControl("txNumber");
                     decimal jls = JL.Text == "" ? 0 : Convert.ToDecimal(JL.Text);
                     decimal price = ((TextBox)item.FindControl("txPrice")).Text == "" ? 0 : Convert.ToDecimal(((TextBox)item.FindControl("txPrice")).Text);
-                    ppd.UpdateSheetDetail(price, code, jls, ((TextBox)item.FindControl("txMoneys")).Text, colKeyStr2);
+                    ppd.UpdateSheetDetail(price, code, jls, ((TextBox)item.FindControl("txMoneys")).Text, detailID);
                 }
                 catch
                 {
@@ -305,11 +305,11 @@ public class Produce_PdPlanEdit : PageBase
         bool TF = false;
         foreach (DataGridItem item in this.KDataGrid1.Items)
         {
-            string colKeyStr1 = item.Cells[0].Text;
+            string colKeyStr = item.Cells[0].Text;
             string ProDetailID = item.Cells[1].Text;
             string NoNums = item.Cells[10].Text;
             string Nums = item.Cells[11].Text;
-            if (colKeyStr1 != KDataGrid1.HideText && Array.IndexOf(DetailDs.Split(','), ProDetailID) >= 0)//主键不为空
+            if (colKeyStr != KDataGrid1.HideText && Array.IndexOf(DetailDs.Split(','), ProDetailID) >= 0)//主键不为空
             {
                 try
                 {
@@ -330,9 +330,9 @@ public class Produce_PdPlanEdit : PageBase
                     else
                     {
                         //设置已下达数量跟未下达数量
-                        decimal temp = nums - module;
-                        decimal temp1 = module + sendnums;
-                        if (ppd.UpdateSheetNums(temp1.ToString(), temp.ToString(), ProDetailID, module) > 0)
+                        decimal newNoNums = nums - module;
+                        decimal newIsNums = module + sendnums;
+                        if (ppd.UpdateSheetNums(newIsNums.ToString(), newNoNums.ToString(), ProDetailID, module) > 0)
                             TF = true;
 
                     }
@@ -467,16 +467,16 @@ public class Produce_PdPlanEdit : PageBase
                 ppd.DelSheetDetail(id);
             }
             SaveDetail();
-            this.KDataGrid1.ConnDs = (DataSet)ppd.GetDetailPages(this.txSheetID.Value);
+            this.KDataGrid1.ConnDs = ppd.GetDetailPages(this.txSheetID.Value);
             this.KDataGrid1.BindGrid();
         }
         else
         {
             SaveToTemp();
             dtDetail.Rows[e.Item.ItemIndex].Delete();
-            this.KDataGrid1.ConnDs = (DataSet)dsDetail;
+            this.KDataGrid1.ConnDs = dsDetail;
             this.KDataGrid1.BindGrid();
-            this.txToMoney.Text = ((DataGridColumn)(KDataGrid1.Columns[13])).FooterText;
+            this.txToMoney.Text = KDataGrid1.Columns[13].FooterText;
         }
     }
     /// <summary>
@@ -509,7 +509,7 @@ public class Produce_PdPlanEdit : PageBase
                 }
                 ppd.AddPlanDetail(txTemp.Value, txSheetID.Value);
                 this.txTemp.Value = "";
-                KDataGrid1.ConnDs = (DataSet)ppd.GetDetailPages(txSheetID.Value);   //明细ID为原来的单据对应的单据ID
+                KDataGrid1.ConnDs = ppd.GetDetailPages(txSheetID.Value);   //明细ID为原来的单据对应的单据ID
                 KDataGrid1.BindGrid();
             }
         }
@@ -553,7 +553,7 @@ public class Produce_PdPlanEdit : PageBase
                     dtDetail.Rows.Add(dr);
                 }
                 this.txTemp.Value = "";
-                this.KDataGrid1.ConnDs = (DataSet)dsDetail;
+                this.KDataGrid1.ConnDs = dsDetail;
                 this.KDataGrid1.BindGrid();
             }
         }
@@ -637,7 +637,7 @@ public class Produce_PdPlanEdit : PageBase
     private void KDataGrid1_PageIndexChanged(object source, System.Web.UI.WebControls.DataGridPageChangedEventArgs e)
     {
         KDataGrid1.CurrentPageIndex = e.NewPageIndex;
-        KDataGrid1.ConnDs = (DataSet)ppd.GetDetailPages(this.txSheetID.Value);
+        KDataGrid1.ConnDs = ppd.GetDetailPages(this.txSheetID.Value);
         KDataGrid1.BindGrid();
     }
     #endregion
@@ -668,7 +668,7 @@ public class Produce_PdPlanEdit : PageBase
         if (!Com.Beldador.Storage.TGlobal.HaveRight(this.Page, (22004), "C", ""))
         {
             ZDClass.Tools.ShowMessage(this.KPopupWin1, "提示", "对不起！您没有权限...", 340, 180);
-            this.KDataGrid1.ConnDs = (DataSet)ppd.GetDetailPages(this.txSheetID.Value);
+            this.KDataGrid1.ConnDs = ppd.GetDetailPages(this.txSheetID.Value);
             this.KDataGrid1.BindGrid();
             return;
         }
@@ -690,7 +690,7 @@ public class Produce_PdPlanEdit : PageBase
             //标识订单已下达
             pp.SetOrderPlan(txOrderID.Value, true);
         }
-        this.KDataGrid1.ConnDs = (DataSet)ppd.GetDetailPages(this.txSheetID.Value);
+        this.KDataGrid1.ConnDs = ppd.GetDetailPages(this.txSheetID.Value);
         this.KDataGrid1.BindGrid();
         ZDClass.Tools.ShowMessage(this.KPopupWin1, "提示", "数据审核成功！", 340, 180);
         //文本框中写入一个提示标志  
@@ -706,7 +706,7 @@ public class Produce_PdPlanEdit : PageBase
         if (Request.Form["chkID"] == null)
         {
             ZDClass.Tools.ShowMessage(KPopupWin1, "提示", "请选择计划单明细！", 340, 180);
-            KDataGrid1.ConnDs = (DataSet)ppd.GetDetailPages(this.txSheetID.Value);   //明细ID为原来的单据对应的单据ID
+            KDataGrid1.ConnDs = ppd.GetDetailPages(this.txSheetID.Value);   //明细ID为原来的单据对应的单据ID
             KDataGrid1.BindGrid();
             return;
         }
@@ -714,7 +714,7 @@ public class Produce_PdPlanEdit : PageBase
         if (pp.IsSend(TempSheetID))
         {
             ZDClass.Tools.ShowMessage(KPopupWin1, "提示", "你选择的明细已有下达计划的了，不能再下达计划！", 340, 180);
-            KDataGrid1.ConnDs = (DataSet)ppd.GetDetailPages(txSheetID.Value);   //明细ID为原来的单据对应的单据ID
+            KDataGrid1.ConnDs = ppd.GetDetailPages(txSheetID.Value);   //明细ID为原来的单据对应的单据ID
             KDataGrid1.BindGrid();
             return;
         }
@@ -722,7 +722,7 @@ public class Produce_PdPlanEdit : PageBase
         if (!SaveDetailNums(TempSheetID))
         {
             ZDClass.Tools.ShowMessage(KPopupWin1, "提示", "已下达数量已超过未下达数量，或为0！", 340, 180);
-            KDataGrid1.ConnDs = (DataSet)ppd.GetDetailPages(txSheetID.Value);   //明细ID为原来的单据对应的单据ID
+            KDataGrid1.ConnDs = ppd.GetDetailPages(txSheetID.Value);   //明细ID为原来的单据对应的单据ID
             KDataGrid1.BindGrid();
             return;
         }
@@ -740,7 +740,7 @@ public class Produce_PdPlanEdit : PageBase
                 this.btnCreateWork.Visible = false;
             }
             this.btnUnCheck.Visible = false;
-            KDataGrid1.ConnDs = (DataSet)ppd.GetDetailPages(this.txSheetID.Value);   //明细ID为原来的单据对应的单据ID
+            KDataGrid1.ConnDs = ppd.GetDetailPages(this.txSheetID.Value);   //明细ID为原来的单据对应的单据ID
             KDataGrid1.BindGrid();
         }
 
@@ -768,16 +768,16 @@ public class Produce_PdPlanEdit : PageBase
             if (txPNO.Text == "" || string.IsNullOrEmpty(txDeptID.Value))
             {
                 ZDClass.Tools.ShowMessage(this.KPopupWin1, "提示", "客户订单或产品批号或下达部门不能为空！", 340, 180);
-                KDataGrid1.ConnDs = (DataSet)ppd.GetDetailPages(this.txSheetID.Value);
+                KDataGrid1.ConnDs = ppd.GetDetailPages(this.txSheetID.Value);
                 KDataGrid1.BindGrid();
             }
             else
             {
                 SaveDetail();
-                KDataGrid1.ConnDs = (DataSet)ppd.GetDetailPages(this.txSheetID.Value);
+                KDataGrid1.ConnDs = ppd.GetDetailPages(this.txSheetID.Value);
                 KDataGrid1.BindGrid();
                 SaveMainTable();
-                this.txToMoney.Text = ((DataGridColumn)(KDataGrid1.Columns[13])).FooterText;
+                this.txToMoney.Text = KDataGrid1.Columns[13].FooterText;
                 ZDClass.Tools.ShowMessage(this.KPopupWin1, "提示", "数据保存成功！", 340, 180);
                 Response.Write("<script language=javascript>window.returnValue =1;</script>");
             }
@@ -787,20 +787,20 @@ public class Produce_PdPlanEdit : PageBase
             if (txPNO.Text == "" || string.IsNullOrEmpty(txDeptID.Value))
             {
                 ZDClass.Tools.ShowMessage(this.KPopupWin1, "提示", "产品批号或下达部门不能为空！", 340, 180);
-                KDataGrid1.ConnDs = (DataSet)dsDetail;
+                KDataGrid1.ConnDs = dsDetail;
                 KDataGrid1.BindGrid();
             }
             else if (this.txStartTime.Text == "" || this.txEndTime.Text == "")
             {
                 ZDClass.Tools.ShowMessage(this.KPopupWin1, "提示", "开工时间和完工时间不能为空！", 340, 180);
-                KDataGrid1.ConnDs = (DataSet)dsDetail;
+                KDataGrid1.ConnDs = dsDetail;
                 KDataGrid1.BindGrid();
             }
             else
             {
                 this.SaveToTemp();
                 this.SaveSheetData();
-                KDataGrid1.ConnDs = (DataSet)dsDetail;
+                KDataGrid1.ConnDs = dsDetail;
                 KDataGrid1.BindGrid();
                 ZDClass.Tools.ShowMessage(this.KPopupWin1, "提示", "数据保存成功！", 340, 180);
                 //文本框中写入一个提示标志  
@@ -812,7 +812,7 @@ public class Produce_PdPlanEdit : PageBase
                 this.btnStat.Visible = true;
                 this.txSheetID.Value = pp.GetSheetID(txSheetNo.Text);
                 Page_Load(null, null);
-                KDataGrid1.ConnDs = (DataSet)ppd.GetDetailPages(this.txSheetID.Value);
+                KDataGrid1.ConnDs = ppd.GetDetailPages(this.txSheetID.Value);
                 KDataGrid1.BindGrid();
 
             }
@@ -842,7 +842,7 @@ public class Produce_PdPlanEdit : PageBase
             //取消订单已下达标识
             pp.SetOrderPlan(txOrderID.Value, false);
         }
-        this.KDataGrid1.ConnDs = (DataSet)ppd.GetDetailPages(this.txSheetID.Value);
+        this.KDataGrid1.ConnDs = ppd.GetDetailPages(this.txSheetID.Value);
         this.KDataGrid1.BindGrid();
         ZDClass.Tools.ShowMessage(this.KPopupWin1, "提示", "反审核成功！", 340, 180);
         //文本框中写入一个提示标志  

@@ -183,7 +183,7 @@ public class Produce_PdPlanView : PageBase
 	private void KDataGrid1_ItemDataBound(object sender, DataGridItemEventArgs e)
 	{
 		string KeyValue=e.Item.Cells[0].Text;
-		string inprompt=e.Item.Cells[1].Text;
+		string SheetID=e.Item.Cells[1].Text;
 		string Status=e.Item.Cells[8].Text;
 
 			
@@ -203,8 +203,8 @@ public class Produce_PdPlanView : PageBase
 					break;
 			}	
 			//鼠标移动脚本
-			e.Item.Attributes.Add("onClick","document.all.inputTemp.value="+inprompt+";OnGridFoucsClick(this);");
-			e.Item.Attributes.Add("onDblClick","OnGridFoucsDbClick( this,'../Css/modalWin.htm?page=../Produce/PdPlanEdit.aspx?SheetID="+inprompt+"',820,530,'txDbClick');");
+			e.Item.Attributes.Add("onClick","document.all.inputTemp.value="+SheetID+";OnGridFoucsClick(this);");
+			e.Item.Attributes.Add("onDblClick","OnGridFoucsDbClick( this,'../Css/modalWin.htm?page=../Produce/PdPlanEdit.aspx?SheetID="+SheetID+"',820,530,'txDbClick');");
 		}
 	}
 

@@ -68,7 +68,7 @@ public partial class Produce_PdSendWorkerEditPrint : PageBase
 
 
 				//显示网格
-				KDataGrid1.ConnDs=(DataSet)pwd.GetDetailPages(txSheetID.Value);
+				KDataGrid1.ConnDs=pwd.GetDetailPages(txSheetID.Value);
 				KDataGrid1.TotalField="Number,Moneys";	//设置需要合计的列
 				KDataGrid1.BindGrid();
 

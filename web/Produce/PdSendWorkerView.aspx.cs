@@ -86,7 +86,7 @@ public partial class Produce_PdSendWorkerView : PageBase
     private void PageBind()
     {
         int PageCount = 1;
-        KProcPage1.ConnDs = (DataSet)pw.GetPages(SelWhere, KProcPage1.CurrentPageIndex, out PageCount);
+        KProcPage1.ConnDs = pw.GetPages(SelWhere, KProcPage1.CurrentPageIndex, out PageCount);
         Com.Beldador.Storage.TPdSendWorker.Dsprint = KProcPage1.ConnDs;
         KProcPage1.Pages = PageCount;
         KProcPage1.ControlToPaginate = "KDataGrid1";
@@ -97,7 +97,7 @@ public partial class Produce_PdSendWorkerView : PageBase
     private void PageBind(string WhereClass)
     {
         int PageCount = 1;
-     	KProcPage1.ConnDs = (DataSet)pw.GetPages(WhereClass, KProcPage1.CurrentPageIndex, out PageCount);
+     	KProcPage1.ConnDs = pw.GetPages(WhereClass, KProcPage1.CurrentPageIndex, out PageCount);
 		Com.Beldador.Storage.TPdSendWorker.Dsprint = KProcPage1.ConnDs;
 		KProcPage1.Pages = PageCount;
 		KProcPage1.ControlToPaginate="KDataGrid1";
@@ -121,12 +121,12 @@ public partial class Produce_PdSendWorkerView : PageBase
 
     private void KDataGrid1_ItemDataBound(object sender, System.Web.UI.WebControls.DataGridItemEventArgs e)
     {	
-		string ID = e.Item.Cells[0].Text;
-        string SheetNo = e.Item.Cells[1].Text;
+		string hideText = e.Item.Cells[0].Text;
+        string SheetID = e.Item.Cells[1].Text;
         string Status = e.Item.Cells[11].Text;
         
 		//初始化LABEL数据
-		if ( e.Item.ItemIndex!=-1 && ID!=KDataGrid1.HideText )
+		if ( e.Item.ItemIndex!=-1 && hideText!=KDataGrid1.HideText )
 		{
             Label lblStatus = (Label)e.Item.FindControl("lblStatus");
             switch (Status)
@@ -140,8 +140,8 @@ public partial class Produce_PdSendWorkerView : PageBase
                 default: break;
             }
 
-			e.Item.Attributes.Add("onClick","document.all.txTemp.value="+SheetNo+";OnGridFoucsClick(this);");
-            e.Item.Attributes.Add("onDblClick","OnGridFoucsDbClick( this,'../Css/modalWin.htm?page=../Produce/PdSendWorkerEdit.aspx?SheetID="+SheetNo+"',850,560,'txDbClick');");
+			e.Item.Attributes.Add("onClick","document.all.txTemp.value="+SheetID+";OnGridFoucsClick(this);");
+            e.Item.Attributes.Add("onDblClick","OnGridFoucsDbClick( this,'../Css/modalWin.htm?page=../Produce/PdSendWorkerEdit.aspx?SheetID="+SheetID+"',850,560,'txDbClick');");
 		}	
     }
 
@@ -191,7 +191,7 @@ public partial class Produce_PdSendWorkerView : PageBase
 
     private void btnDel_Click(object sender, System.Web.UI.ImageClickEventArgs e)
     {
-        if (!TGlobal.HaveRight(((System.Web.UI.Page) this.Page),22002,"D",""))
+        if (!TGlobal.HaveRight(this.Page,22002,"D",""))
         {
             Tools.ShowMessage(KPopupWin1, "提示", "对不起！您没有权限...", 380, 180);
             return;
@@ -262,16 +262,16 @@ public partial class Produce_PdSendWorkerView : PageBase
 	#region  权限设置函数
 	private void IsPower()
 	{
-		if (!TGlobal.HaveRight(((System.Web.UI.Page) this.Page),22002,"Q",""))  
+		if (!TGlobal.HaveRight(this.Page,22002,"Q",""))  
         {
             this.btnSerch.Attributes.Add("onclick", "alert('对不起！您没有权限...');return false;");
             
         }
-		if (!TGlobal.HaveRight(((System.Web.UI.Page) this.Page),22002,"M",""))  
+		if (!TGlobal.HaveRight(this.Page,22002,"M",""))  
         {
             this.btnEdit.Attributes.Add("onclick", "alert('对不起！您没有权限...');return false;");
 		}
-		if (!TGlobal.HaveRight(((System.Web.UI.Page) this.Page),22002,"D",""))  
+		if (!TGlobal.HaveRight(this.Page,22002,"D",""))  
         {
             this.btnDel.Attributes.Add("onclick", "alert('对不起！您没有权限...');return false;");
 		}

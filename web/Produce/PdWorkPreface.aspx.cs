@@ -94,7 +94,7 @@ public partial class Produce_PdWorkPreface : PageBase
         if (ViewState["strWhere"] != null)
         {
             int _pages=1;
-            KProcPage1.ConnDs = (System.Data.DataSet)pwp.GetSerchPages((string)ViewState["strWhere"],KProcPage1.CurrentPageIndex, out _pages);
+            KProcPage1.ConnDs = pwp.GetSerchPages((string)ViewState["strWhere"],KProcPage1.CurrentPageIndex, out _pages);
             KProcPage1.Pages=_pages;
             KProcPage1.BindPager();
             return;
@@ -104,7 +104,7 @@ public partial class Produce_PdWorkPreface : PageBase
     private void PageBind() 
     {
         int _pages=1;
-        KProcPage1.ConnDs = (System.Data.DataSet)pwp.GetPages(KProcPage1.CurrentPageIndex, out _pages);
+        KProcPage1.ConnDs = pwp.GetPages(KProcPage1.CurrentPageIndex, out _pages);
         KProcPage1.Pages=_pages;
         KProcPage1.ControlToPaginate="KDataGrid1";
         KProcPage1.BindPager();
@@ -134,7 +134,7 @@ public partial class Produce_PdWorkPreface : PageBase
         int _pages=1;
         ViewState["strWhere"] = strWhere;
         KProcPage1.CurrentPageIndex = 1;
-        KProcPage1.ConnDs = (System.Data.DataSet)pwp.GetSerchPages(strWhere,KProcPage1.CurrentPageIndex, out _pages);
+        KProcPage1.ConnDs = pwp.GetSerchPages(strWhere,KProcPage1.CurrentPageIndex, out _pages);
         KProcPage1.Pages=_pages;
         KProcPage1.BindPager();
     }

@@ -314,9 +314,9 @@ public partial class Produce_ProductInstallEdit : PageBase
     
         if (txInsID.Value != null && txInsID.Value != "")
         {
-            string now = e.Item.Cells[0].Text;
+            string hideText = e.Item.Cells[0].Text;
             string sourceID = e.Item.Cells[1].Text;
-            if (now != KDataGrid1.HideText)
+            if (hideText != KDataGrid1.HideText)
             {
                  ps.DelSheetDetail(sourceID);
             }
@@ -380,9 +380,9 @@ public partial class Produce_ProductInstallEdit : PageBase
         
         if (txInsID.Value != null && txInsID.Value != "")
         {
-            string now = e.Item.Cells[0].Text;
+            string hideText = e.Item.Cells[0].Text;
             string sourceID = e.Item.Cells[1].Text;
-            if (now != KDataGrid2.HideText)
+            if (hideText != KDataGrid2.HideText)
             {
                 ps.DelSheetDetail(sourceID);
             }

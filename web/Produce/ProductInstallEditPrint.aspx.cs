@@ -44,7 +44,7 @@ public partial class Produce_ProductInstallEditPrint : PageBase
                 txUnit.Text = ps.Unit;
                 txNumber.Text = ps.Number;
                 txMemo.Text=ps.Memo;
-                KDataGrid1.ConnDs = (DataSet)psd.GetDetailPages(txSheetID.Value);
+                KDataGrid1.ConnDs = psd.GetDetailPages(txSheetID.Value);
                 KDataGrid1.TotalField = "Number";
                 KDataGrid1.BindGrid();
                 

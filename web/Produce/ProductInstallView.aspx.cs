@@ -55,7 +55,7 @@ public partial class Produce_ProductInstallView : PageBase
     private void PageBind()
     {
         int RecordCount = 1;
-        KProcPage1.ConnDs = (DataSet)pi.GetPages(SelWhere, KProcPage1.CurrentPageIndex, ref RecordCount);
+        KProcPage1.ConnDs = pi.GetPages(SelWhere, KProcPage1.CurrentPageIndex, ref RecordCount);
 
         TProductInstall.Dsprint = KProcPage1.ConnDs;
 

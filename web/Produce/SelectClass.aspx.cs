@@ -41,10 +41,10 @@ public partial class Produce_SelectClass : PageBase
         //通过选择节点获取的ID相等，获得记录！
         if (pare == true)
         {
-            KProcPage1.ConnDs = (DataSet)db.ProcPages("SELECT * FROM tClassDoc where  ParentID>=1", "ClassID", "", KProcPage1.CurrentPageIndex, 15, ref iPageCount);
+            KProcPage1.ConnDs = db.ProcPages("SELECT * FROM tClassDoc where  ParentID>=1", "ClassID", "", KProcPage1.CurrentPageIndex, 15, ref iPageCount);
         }
         else {
-            KProcPage1.ConnDs = (DataSet)db.ProcPages("SELECT * FROM tClassDoc where ParentID='" + txClassID.Value.Replace("'", "''") + "'", "ClassID", "", KProcPage1.CurrentPageIndex, 15, ref iPageCount);
+            KProcPage1.ConnDs = db.ProcPages("SELECT * FROM tClassDoc where ParentID='" + txClassID.Value.Replace("'", "''") + "'", "ClassID", "", KProcPage1.CurrentPageIndex, 15, ref iPageCount);
         }
         KProcPage1.Pages = iPageCount;
         KProcPage1.ControlToPaginate = "KDataGrid1";
@@ -65,26 +65,26 @@ public partial class Produce_SelectClass : PageBase
 
         //显示条件为父ID
         dv.RowFilter = "ParentID = " + ParentID;
-        Microsoft.Web.UI.WebControls.TreeNode strNodes;
+        Microsoft.Web.UI.WebControls.TreeNode node;
         foreach (DataRowView drv in dv)
         {
             //为每个节点赋值
-            strNodes = new Microsoft.Web.UI.WebControls.TreeNode();
-            strNodes.Text = drv["ClassName"].ToString();
-            strNodes.NodeData = drv["ClassID"].ToString();
+            node = new Microsoft.Web.UI.WebControls.TreeNode();
+            node.Text = drv["ClassName"].ToString();
+            node.NodeData = drv["ClassID"].ToString();
             if (child == null)
             //如果没有子节点则添加子节点
             {
-                Tr.Nodes.Add(strNodes);
-                AddTree(int.Parse(drv["ClassID"].ToString()), strNodes,Tr);
+                Tr.Nodes.Add(node);
+                AddTree(int.Parse(drv["ClassID"].ToString()), node,Tr);
             }
-            else if (pc.IsChildTree(strNodes.NodeData)!=0)
+            else if (pc.IsChildTree(node.NodeData)!=0)
             //如果不是没有添加子节点的情况
             {
-                child.Nodes.Add(strNodes);
-                AddTree(int.Parse(drv["ClassID"].ToString()), strNodes,Tr);
+                child.Nodes.Add(node);
+                AddTree(int.Parse(drv["ClassID"].ToString()), node,Tr);
             }
-            strNodes.Expanded = true;
+            node.Expanded = true;
         }
     }
 
@@ -98,30 +98,30 @@ public partial class Produce_SelectClass : PageBase
         DataView dv = new DataView(ds.Tables[0]);
 
 
-        Microsoft.Web.UI.WebControls.TreeNode strNodes;
+        Microsoft.Web.UI.WebControls.TreeNode node;
         foreach (DataRowView drv in dv)
         {
             //为每个节点赋值
-            strNodes = new Microsoft.Web.UI.WebControls.TreeNode();
-            strNodes.Text = drv["ClassName"].ToString();
-            strNodes.NodeData = drv["ClassID"].ToString();
+            node = new Microsoft.Web.UI.WebControls.TreeNode();
+            node.Text = drv["ClassName"].ToString();
+            node.NodeData = drv["ClassID"].ToString();
             if (child == null)
             //如果没有子节点则添加子节点
             {
                 if (drv["ParentID"].ToString() == "")
                 {
-                    Tr.Nodes.Add(strNodes);
-                    AddTree(int.Parse(drv["ClassID"].ToString()), strNodes, Tr);
+                    Tr.Nodes.Add(node);
+                    AddTree(int.Parse(drv["ClassID"].ToString()), node, Tr);
                 }
 
             }
             else 
             //如果不是没有添加子节点的情况
             {
-                child.Nodes.Add(strNodes);
-                AddTree(int.Parse(drv["ClassID"].ToString()), strNodes, Tr);
+                child.Nodes.Add(node);
+                AddTree(int.Parse(drv["ClassID"].ToString()), node, Tr);
             }
-            strNodes.Expanded = true;
+            node.Expanded = true;
         }
         
     }
@@ -155,10 +155,10 @@ public partial class Produce_SelectClass : PageBase
     public string GetClassID(string ClassID)
     {
         string ClassIDs = "";
-        DataView dv1 = new DataView();
-        dv1.Table = db.SelectDataBase("select * from tClassDoc where ClassID='" + ClassID.Replace("'", "''") + "'").Tables[0];
+        DataView dv = new DataView();
+        dv.Table = db.SelectDataBase("select * from tClassDoc where ClassID='" + ClassID.Replace("'", "''") + "'").Tables[0];
 
-        ClassIDs = dv1[0]["ClassID"] + "|" + dv1[0]["ClassNo"] + "|" + dv1[0]["ClassName"] + "|" + dv1[0]["ClassType"];
+        ClassIDs = dv[0]["ClassID"] + "|" + dv[0]["ClassNo"] + "|" + dv[0]["ClassName"] + "|" + dv[0]["ClassType"];
         return "window.returnValue=\"" + JsEncode(ClassIDs) + "\";window.close();";
     }
 
@@ -216,7 +216,7 @@ public partial class Produce_SelectClass : PageBase
         if (e != null) KProcPage1.CurrentPageIndex = 1;
         Int32 iPageCount = 1;
         //绑定DataGrid
-        KProcPage1.ConnDs =(DataSet) db.ProcPages("SELECT * FROM tClassDoc where ClassID<>0 " + strWhere, "ClassID", "", KProcPage1.CurrentPageIndex, 15, ref iPageCount);
+        KProcPage1.ConnDs =db.ProcPages("SELECT * FROM tClassDoc where ClassID<>0 " + strWhere, "ClassID", "", KProcPage1.CurrentPageIndex, 15, ref iPageCount);
 
         KProcPage1.Pages = iPageCount;
 
@@ -249,8 +249,8 @@ public partial class Produce_SelectClass : PageBase
     private void TreeView1_SelectedIndexChange(object sender,Microsoft.Web.UI.WebControls.TreeViewSelectEventArgs e)
     {
         //根据用户对Tree的选择，获取相应的ClassID
-        Microsoft.Web.UI.WebControls.TreeNode strNodes = TreeView1.GetNodeFromIndex(e.NewNode);
-        txClassID.Value = strNodes.NodeData;
+        Microsoft.Web.UI.WebControls.TreeNode node = TreeView1.GetNodeFromIndex(e.NewNode);
+        txClassID.Value = node.NodeData;
         ViewState["Search"] = null;
 
         //将ClassID作为查询条件，绑定数据

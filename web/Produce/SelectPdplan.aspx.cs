@@ -91,8 +91,7 @@ public partial class Produce_SelectPdplan : PageBase
         startTime = DateTime.Parse(dv[0]["StartWorkTime"].ToString()).ToString("yyyy-MM-dd");
         endTime = DateTime.Parse(dv[0]["FinishWorkTime"].ToString()).ToString("yyyy-MM-dd");
         proList = dv[0]["SheetID"] + "|" + dv[0]["SheetNo"] + "|" + dv[0]["PNO"] + "|" + startTime + "|" + endTime;
-        string _script = HttpUtility.HtmlAttributeEncode("window.returnValue=\"" + HttpUtility.JavaScriptStringEncode(proList) + "\";window.close();");
-        return _script;
+        return HttpUtility.HtmlAttributeEncode("window.returnValue=\"" + HttpUtility.JavaScriptStringEncode(proList) + "\";window.close();");
 
     }
 
@@ -102,7 +101,7 @@ public partial class Produce_SelectPdplan : PageBase
     private void PageBind()
     {
         int Pages =1;
-        KProcPage1.ConnDs = (DataSet)db.ProcPages("select * from tProductPlan where Status=1", KProcPage1.PrimaryKey, KProcPage1.Condition, KProcPage1.CurrentPageIndex, KProcPage1.PageSize, out Pages);
+        KProcPage1.ConnDs = db.ProcPages("select * from tProductPlan where Status=1", KProcPage1.PrimaryKey, KProcPage1.Condition, KProcPage1.CurrentPageIndex, KProcPage1.PageSize, out Pages);
         KProcPage1.Pages = Pages;
         KProcPage1.ControlToPaginate = "KDataGrid1";
         KProcPage1.BindPager();
@@ -208,7 +207,7 @@ public partial class Produce_SelectPdplan : PageBase
         }
         int Pages = 1;
         if (e != null) KProcPage1.CurrentPageIndex = 1;
-        KProcPage1.ConnDs = (DataSet)db.ProcPages("select * from tProductPlan where Status = 1 "+Condition, KProcPage1.PrimaryKey, KProcPage1.Condition, KProcPage1.CurrentPageIndex, KProcPage1.PageSize, out Pages);
+        KProcPage1.ConnDs = db.ProcPages("select * from tProductPlan where Status = 1 "+Condition, KProcPage1.PrimaryKey, KProcPage1.Condition, KProcPage1.CurrentPageIndex, KProcPage1.PageSize, out Pages);
         KProcPage1.Pages = Pages;
         KProcPage1.BindPager();
 
@@ -220,7 +219,7 @@ public partial class Produce_SelectPdplan : PageBase
         if (chkCend.Checked)
         {
             int Pages = 1;
-            KProcPage1.ConnDs = (DataSet)db.ProcPages("select * from tProductPlan where Status=4", KProcPage1.PrimaryKey, KProcPage1.Condition, KProcPage1.CurrentPageIndex, KProcPage1.PageSize, out Pages);
+            KProcPage1.ConnDs = db.ProcPages("select * from tProductPlan where Status=4", KProcPage1.PrimaryKey, KProcPage1.Condition, KProcPage1.CurrentPageIndex, KProcPage1.PageSize, out Pages);
             KProcPage1.Pages = Pages;
             KProcPage1.ControlToPaginate = "KDataGrid1";
             KProcPage1.BindPager();

@@ -54,7 +54,7 @@ public partial class Produce_SelectSendWorker : PageBase
         }
         int MaxRecord = 1;
         if (e != null) this.KProcPage1.CurrentPageIndex = 1;
-        KProcPage1.ConnDs = (DataSet)db.ProcPages("select SheetID,SheetNo,(select SheetNo from tProductPlan where SheetID=A.PlanID)as PlanNO,RecordTime,StartTime,FinishTime,TablePerson,SuperPerson,(select ClassName from tClassDoc where ClassID=A.ClassID)as ClassName,PNO,Status,CheckPerson,CheckDate,TotalMoney,Memo from tSendWorker A where  Status>0 and Status<4 " + strWhere, "SheetID", "", this.KProcPage1.CurrentPageIndex, 15, out MaxRecord);
+        KProcPage1.ConnDs = db.ProcPages("select SheetID,SheetNo,(select SheetNo from tProductPlan where SheetID=A.PlanID)as PlanNO,RecordTime,StartTime,FinishTime,TablePerson,SuperPerson,(select ClassName from tClassDoc where ClassID=A.ClassID)as ClassName,PNO,Status,CheckPerson,CheckDate,TotalMoney,Memo from tSendWorker A where  Status>0 and Status<4 " + strWhere, "SheetID", "", this.KProcPage1.CurrentPageIndex, 15, out MaxRecord);
         this.KProcPage1.Pages = MaxRecord;
         this.KProcPage1.BindPager();
     }
@@ -82,7 +82,7 @@ public partial class Produce_SelectSendWorker : PageBase
     private void PageBind()
     {
         int MaxRecord = 1;
-        KProcPage1.ConnDs = (DataSet)db.ProcPages("select SheetID,SheetNo,(select SheetNo from tProductPlan where SheetID=A.PlanID)as PlanNO,RecordTime,StartTime,FinishTime,TablePerson,SuperPerson,(select ClassName from tClassDoc where ClassID=A.ClassID)as ClassName,PNO,Status,CheckPerson,CheckDate,TotalMoney,Memo from tSendWorker A where Status>0 and Status<4", "SheetID", "", this.KProcPage1.CurrentPageIndex, 15, out MaxRecord);
+        KProcPage1.ConnDs = db.ProcPages("select SheetID,SheetNo,(select SheetNo from tProductPlan where SheetID=A.PlanID)as PlanNO,RecordTime,StartTime,FinishTime,TablePerson,SuperPerson,(select ClassName from tClassDoc where ClassID=A.ClassID)as ClassName,PNO,Status,CheckPerson,CheckDate,TotalMoney,Memo from tSendWorker A where Status>0 and Status<4", "SheetID", "", this.KProcPage1.CurrentPageIndex, 15, out MaxRecord);
         this.KProcPage1.Pages = MaxRecord;
         this.KProcPage1.ControlToPaginate = this.KDataGrid1.ID;
         this.KDataGrid1.TotalField = "TotalMoney";
@@ -93,9 +93,9 @@ public partial class Produce_SelectSendWorker : PageBase
 
     private void KDataGrid1_ItemDataBound(object sender, DataGridItemEventArgs e)
     {
-        string str1 = e.Item.Cells[1].Text;
+        string sheetID = e.Item.Cells[1].Text;
         string status = e.Item.Cells[11].Text;
-        if (((e.Item.ItemIndex != -1) && (str1 != this.KDataGrid1.HideText)))
+        if (((e.Item.ItemIndex != -1) && (sheetID != this.KDataGrid1.HideText)))
         {
             Label lblStatus = (Label)e.Item.FindControl("lblStatus");
             switch (status)

@@ -119,7 +119,7 @@ public partial class Produce_SelectWorkPreface : PageBase
     private void PageBind()
     {
         int records = 1;
-        KProcPage1.ConnDs = (DataSet)db.ProcPages(@"SELECT WorkID,WorkNo,WorkName,WorkCenter,LineupTime,PreparTime,WaitTime,ProcessTime,Conveyancetime,Keywork,Memo FROM tWorkPreface", "WorkID", "", KProcPage1.CurrentPageIndex, 15, ref records);
+        KProcPage1.ConnDs = db.ProcPages(@"SELECT WorkID,WorkNo,WorkName,WorkCenter,LineupTime,PreparTime,WaitTime,ProcessTime,Conveyancetime,Keywork,Memo FROM tWorkPreface", "WorkID", "", KProcPage1.CurrentPageIndex, 15, ref records);
         KProcPage1.Pages = records;
         KProcPage1.ControlToPaginate = "KDataGrid1";
         KProcPage1.BindPager();
@@ -138,7 +138,7 @@ public partial class Produce_SelectWorkPreface : PageBase
         }
         if (e != null) KProcPage1.CurrentPageIndex = 1;
         int records = 1;
-        KProcPage1.ConnDs = (DataSet)db.ProcPages(@"SELECT * FROM tWorkPreface WHERE WorkID<>0 " + wheres + "", "WorkID", "", KProcPage1.CurrentPageIndex, 15, ref records);
+        KProcPage1.ConnDs = db.ProcPages(@"SELECT * FROM tWorkPreface WHERE WorkID<>0 " + wheres + "", "WorkID", "", KProcPage1.CurrentPageIndex, 15, ref records);
         KProcPage1.Pages = records;
         KProcPage1.BindPager();
 

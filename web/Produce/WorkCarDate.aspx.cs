@@ -107,7 +107,7 @@ public partial class Produce_WorkCarDate : PageBase
             td.Text = d.Day.ToString();
             td.HorizontalAlign = HorizontalAlign.Center;
             //求取农历信息
-            LunarDate l = new LunarDate(d);
+            LunarDate lunar = new LunarDate(d);
             if (d.Day == days[0])
                 td.Text += "<font color=\"blue\">"
                   + LunarDate.SolarTeamNames[(month.Month - 1) * 2]
@@ -116,10 +116,10 @@ public partial class Produce_WorkCarDate : PageBase
                 td.Text += "<font color=\"blue\">"
                   + LunarDate.SolarTeamNames[(month.Month - 1) * 2 + 1]
                   + "</font>";
-            else if (l.Day == 1)
-                td.Text += "<font color=\"red\">" + l.MonthName + "</font>";
+            else if (lunar.Day == 1)
+                td.Text += "<font color=\"red\">" + lunar.MonthName + "</font>";
             else
-                td.Text += "<font color=\"green\">" + l.DayName + "</font>";
+                td.Text += "<font color=\"green\">" + lunar.DayName + "</font>";
             //如果本日是周六，且下一日属于本月，则换行
             if (d.DayOfWeek == DayOfWeek.Saturday)
             {
@@ -158,7 +158,7 @@ public partial class Produce_WorkCarDate : PageBase
     private void KDataGrid1_ItemDataBound(object sender, DataGridItemEventArgs e)
     {
         string ID = e.Item.Cells[0].Text;
-        string txID = e.Item.Cells[1].Text;
+        string SheetID = e.Item.Cells[1].Text;
         string status = e.Item.Cells[7].Text;
 
         if ((e.Item.ItemIndex != -1) && (ID != KDataGrid1.HideText))
@@ -185,8 +185,8 @@ public partial class Produce_WorkCarDate : PageBase
                     break;
             }
             //双击弹出对话盒
-            e.Item.Attributes["onClick"] = "document.all.inputTemp.value=" + txID + ";OnGridFoucsClick(this);";
-            e.Item.Attributes["onDblClick"]= "OnGridFoucsDbClick( this,'../Css/modalWin.htm?page=../Produce/PdSendWorkerEdit.aspx?SheetID="+txID+"',850,580,'txDbClick');";
+            e.Item.Attributes["onClick"] = "document.all.inputTemp.value=" + SheetID + ";OnGridFoucsClick(this);";
+            e.Item.Attributes["onDblClick"]= "OnGridFoucsDbClick( this,'../Css/modalWin.htm?page=../Produce/PdSendWorkerEdit.aspx?SheetID="+SheetID+"',850,580,'txDbClick');";
         }
     }
     #endregion

@@ -149,12 +149,12 @@ public partial class QualityCheck_QualityRecordEdit : PageBase
         //检查是否添加记录，保存至数据库
         if (txRecordID.Value != null && txRecordID.Value != "")
         {
-            string H = e.Item.Cells[0].Text; //--cell[0]:gridview的标题
-            string N = e.Item.Cells[1].Text; //--cell[1]:的关联列的隐藏值
+            string hideText = e.Item.Cells[0].Text; //--cell[0]:gridview的标题
+            string detailID = e.Item.Cells[1].Text; //--cell[1]:的关联列的隐藏值
 
-            if (H != this.KDataGrid1.HideText)
+            if (hideText != this.KDataGrid1.HideText)
             {
-                qcrd.DelSheetDetail(N);
+                qcrd.DelSheetDetail(detailID);
             }
             //如果第一项删除，doGridText不会触发，所以，需要对剩下的记录进行保存
             SaveDetail();
@@ -174,8 +174,8 @@ public partial class QualityCheck_QualityRecordEdit : PageBase
 
     private void KDataGrid1_ItemDataBound(Object sender, DataGridItemEventArgs e)
     {
-        string h = e.Item.Cells[0].Text; //--cell[0]:gridview的标题
-        if ((e.Item.ItemIndex != -1) && (h != this.KDataGrid1.HideText))
+        string hideText = e.Item.Cells[0].Text; //--cell[0]:gridview的标题
+        if ((e.Item.ItemIndex != -1) && (hideText != this.KDataGrid1.HideText))
         {
             e.Item.Cells[6].Attributes.Add("onclick", "return confirm('你确定要删除此行吗？');");
             e.Item.Attributes.Add("onClick", "OnGridFoucsClick(this);");
@@ -213,7 +213,7 @@ public partial class QualityCheck_QualityRecordEdit : PageBase
     {
         foreach (System.Web.UI.WebControls.DataGridItem dgi in this.KDataGrid1.Items)
         {
-            string N = dgi.Cells[1].Text; //--cell[1]:的关联列的隐藏值
+            string detailID = dgi.Cells[1].Text; //--cell[1]:的关联列的隐藏值
             System.Web.UI.WebControls.TextBox txJG = (System.Web.UI.WebControls.TextBox)dgi.FindControl("txCheckResult");
             string Result = txJG.Text;
             System.Web.UI.WebControls.TextBox txBP = (System.Web.UI.WebControls.TextBox)dgi.FindControl("txResultManage");
@@ -221,9 +221,9 @@ public partial class QualityCheck_QualityRecordEdit : PageBase
             System.Web.UI.WebControls.TextBox txBZ = (System.Web.UI.WebControls.TextBox)dgi.FindControl("txMemo");
             string memo = txBZ.Text;
 
-            if (N != this.KDataGrid1.HideText)
+            if (detailID != this.KDataGrid1.HideText)
             {
-                qcrd.UpdateSheetDetail(Result, EliminationMethod, memo, N);
+                qcrd.UpdateSheetDetail(Result, EliminationMethod, memo, detailID);
             }
         }
     }

@@ -113,10 +113,10 @@ public class QualityCheck_QualityRecordView : PageBase
     #region KDataGrid1_ItemDataBound
     private void KDataGrid1_ItemDataBound(object sender, DataGridItemEventArgs e)
     {
-        string tempVauel = e.Item.Cells[0].Text;
+        string hideText = e.Item.Cells[0].Text;
         string num = e.Item.Cells[1].Text;
         string checkMark = e.Item.Cells[10].Text;
-        if (e.Item.ItemIndex != -1 && tempVauel != "&nbsp;")
+        if (e.Item.ItemIndex != -1 && hideText != "&nbsp;")
         {
             Label LabStatus = ((Label)e.Item.FindControl("lblCheck"));
             if (checkMark == "1")
@@ -139,12 +139,12 @@ public class QualityCheck_QualityRecordView : PageBase
     private void PageBind()
     {
         int pages = 1;
-        KProcPage1.ConnDs = (DataSet)qcr.GetPages(SelWhere, KProcPage1.CurrentPageIndex, out pages);
+        KProcPage1.ConnDs = qcr.GetPages(SelWhere, KProcPage1.CurrentPageIndex, out pages);
 
         KProcPage1.Pages = pages;
         KProcPage1.ControlToPaginate = "KDataGrid1";
         KProcPage1.BindPager();
-        TBuyApply.Dsprint = (DataSet)KProcPage1.ConnDs;
+        TBuyApply.Dsprint = KProcPage1.ConnDs;
     }
     #endregion
 

@@ -33,7 +33,7 @@ public partial class QualityCheck_QualityRecordViewPrint : PageBase
         {
             System.Random rd = new Random();
             sheetID.Text = DateTime.Now.ToString("yyyyMMddhhmmssfff") + Convert.ToString(rd.Next(10, 99));
-            imgBarCard.Src = "../BarCard.aspx?Card=" + sheetID.Text.ToString().Trim();
+            imgBarCard.Src = "../BarCard.aspx?Card=" + sheetID.Text.Trim();
 
             labSheetName.Text = TGlobal.Name_QualityRecord;
             //相关数据

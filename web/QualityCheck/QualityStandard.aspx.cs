@@ -209,12 +209,12 @@ public class QualityCheck_QualityStandard : PageBase
     #region KDataGrid1_ItemDataBound
     private void KDataGrid1_ItemDataBound(object sender, DataGridItemEventArgs e)
     {
-        string tempVauel = e.Item.Cells[0].Text;
-        string num = e.Item.Cells[1].Text;
-        if(e.Item.ItemIndex!=-1 && tempVauel!=KDataGrid1.HideText)
+        string hideText = e.Item.Cells[0].Text;
+        string projectID = e.Item.Cells[1].Text;
+        if(e.Item.ItemIndex!=-1 && hideText!=KDataGrid1.HideText)
         {
-            e.Item.Attributes.Add("onClick","document.all.txTemp.value="+num+";OnGridFoucsClick(this);");
-            e.Item.Attributes.Add("onDblClick","OnGridFoucsDbClick( this,'../Css/modalWin.htm?page=../QualityCheck/QualityStandardEdit.aspx?projectid="+num+"',600,320,'txTemp2');");
+            e.Item.Attributes.Add("onClick","document.all.txTemp.value="+projectID+";OnGridFoucsClick(this);");
+            e.Item.Attributes.Add("onDblClick","OnGridFoucsDbClick( this,'../Css/modalWin.htm?page=../QualityCheck/QualityStandardEdit.aspx?projectid="+projectID+"',600,320,'txTemp2');");
         }
     }
     #endregion
@@ -226,7 +226,7 @@ public class QualityCheck_QualityStandard : PageBase
         if (ViewState["SearchText"] != null)
         {
             int pages=1;
-            KProcPage1.ConnDs = (System.Data.DataSet)qcs.GetSerchPages((string)ViewState["SearchText"], KProcPage1.CurrentPageIndex, out pages);
+            KProcPage1.ConnDs = qcs.GetSerchPages((string)ViewState["SearchText"], KProcPage1.CurrentPageIndex, out pages);
             KProcPage1.Pages=pages;
             KProcPage1.BindPager();
             return;
@@ -242,11 +242,11 @@ public class QualityCheck_QualityStandard : PageBase
         int pages=1;
         if (pare)
         {
-            KProcPage1.ConnDs = (System.Data.DataSet)qcs.GetPages(pare, "", KProcPage1.CurrentPageIndex, out pages);
+            KProcPage1.ConnDs = qcs.GetPages(pare, "", KProcPage1.CurrentPageIndex, out pages);
         }
         else
         {
-            KProcPage1.ConnDs = (System.Data.DataSet)qcs.GetPages(pare, txProjectID.Value, KProcPage1.CurrentPageIndex, out pages);
+            KProcPage1.ConnDs = qcs.GetPages(pare, txProjectID.Value, KProcPage1.CurrentPageIndex, out pages);
         }
         KProcPage1.Pages=pages;
         KProcPage1.ControlToPaginate="KDataGrid1";
@@ -261,7 +261,7 @@ public class QualityCheck_QualityStandard : PageBase
         int pages=1;
         ViewState["SearchText"] = txInputCP.Text;
         KProcPage1.CurrentPageIndex = 1;
-        KProcPage1.ConnDs = (System.Data.DataSet)qcs.GetSerchPages(txInputCP.Text, KProcPage1.CurrentPageIndex, out pages);
+        KProcPage1.ConnDs = qcs.GetSerchPages(txInputCP.Text, KProcPage1.CurrentPageIndex, out pages);
         KProcPage1.Pages=pages;
         KProcPage1.BindPager();
     }

@@ -174,13 +174,13 @@ public class QualityCheck_SelectQualityStandard : PageBase
         int pages=1;
         if (pare)
         {
-            KProcPage1.ConnDs=(System.Data.DataSet)db.ProcPages("SELECT ProjectID,CheckProject,CheckStandard,Memo FROM tQuantityCheckstandard","ProjectID","",KProcPage1.CurrentPageIndex,15,ref pages);
+            KProcPage1.ConnDs=db.ProcPages("SELECT ProjectID,CheckProject,CheckStandard,Memo FROM tQuantityCheckstandard","ProjectID","",KProcPage1.CurrentPageIndex,15,ref pages);
         }
         else
         {
             int goodsTypeID;
             int.TryParse(this.txProjectID.Value, out goodsTypeID);
-            KProcPage1.ConnDs=(System.Data.DataSet)db.ProcPages("SELECT ProjectID,CheckProject,CheckStandard,Memo FROM tQuantityCheckstandard where GoodsTypeID="+goodsTypeID.ToString(),"ProjectID","",KProcPage1.CurrentPageIndex,15,ref pages);
+            KProcPage1.ConnDs=db.ProcPages("SELECT ProjectID,CheckProject,CheckStandard,Memo FROM tQuantityCheckstandard where GoodsTypeID="+goodsTypeID.ToString(),"ProjectID","",KProcPage1.CurrentPageIndex,15,ref pages);
         }
         KProcPage1.Pages=pages;
         KProcPage1.ControlToPaginate="KDataGrid1";
@@ -194,7 +194,7 @@ public class QualityCheck_SelectQualityStandard : PageBase
         int pages=1;
         if (e != null) KProcPage1.CurrentPageIndex = 1;
         ViewState["SearchMode"] = true;
-        KProcPage1.ConnDs=(System.Data.DataSet)db.ProcPages("SELECT ProjectID,CheckProject,CheckStandard,Memo FROM tQuantityCheckstandard WHERE CheckProject LIKE '"+txInputCP.Text.Replace("'", "''")+"%'","ProjectID","",KProcPage1.CurrentPageIndex,15,ref pages);
+        KProcPage1.ConnDs=db.ProcPages("SELECT ProjectID,CheckProject,CheckStandard,Memo FROM tQuantityCheckstandard WHERE CheckProject LIKE '"+txInputCP.Text.Replace("'", "''")+"%'","ProjectID","",KProcPage1.CurrentPageIndex,15,ref pages);
         KProcPage1.Pages=pages;
         KProcPage1.BindPager();
     }
