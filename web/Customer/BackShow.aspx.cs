@@ -110,8 +110,8 @@ public partial class Customer_BackShow : PageBase
     /// </summary>
     private void InitializeComponent()
     {
-        ((System.Web.UI.WebControls.ImageButton)(this.ibnSave)).Click += new System.Web.UI.ImageClickEventHandler(this.ibnSave_Click);
-        ((System.Web.UI.WebControls.ImageButton)(this.ibtnDel)).Click += new System.Web.UI.ImageClickEventHandler(this.ibtnDel_Click);
+        this.ibnSave.Click += new System.Web.UI.ImageClickEventHandler(this.ibnSave_Click);
+        this.ibtnDel.Click += new System.Web.UI.ImageClickEventHandler(this.ibtnDel_Click);
         this.btnAddPay.Click += new System.EventHandler(this.btnAddPay_Click);
     }
 

@@ -142,14 +142,14 @@ namespace Com.Beldador.Control
 		private void TaskBind()
 		{
 			int RecordCount = 0;
-			int CurPageSize = 1;
+			int PageCount = 1;
 			TCommRakeOff obj = new TCommRakeOff() ;
 
 			anpRake.PageSize = TGlobal.PAGESIZE; 
 
 			WhereStr = this.ViewState["WhereStr"].ToString();
 
-			DataSet ds1 = obj.GetCustList(WhereStr,anpRake.CurrentPageIndex,anpRake.PageSize,out RecordCount,out CurPageSize);
+			DataSet ds1 = obj.GetCustList(WhereStr,anpRake.CurrentPageIndex,anpRake.PageSize,out RecordCount,out PageCount);
 			dgCust.DataSource=ds1;
 			dgCust.DataBind();
 			// 改变当前页码应注意的事项

@@ -132,7 +132,7 @@ public partial class Customer_ContractList : PageBase
     /// </summary>
     private void InitializeComponent()
     {
-        ((System.Web.UI.WebControls.ImageButton)(this.IButDel)).Click += new System.Web.UI.ImageClickEventHandler(this.IButDel_Click);
+        this.IButDel.Click += new System.Web.UI.ImageClickEventHandler(this.IButDel_Click);
         this.Imagebutton1.Click += new System.Web.UI.ImageClickEventHandler(this.bnSerach_Click);
         this.dgCust.ItemDataBound += new System.Web.UI.WebControls.DataGridItemEventHandler(this.dgCust_ItemDataBound);
 

@@ -43,11 +43,11 @@ public partial class Customer_CustMobileSea : PageBase
     private void CutBind(int iCurPage)
     {
         int count = 0;
-        int flag = 1;
+        int pageCount = 1;
         WhereStr = ViewState["WhereStr"].ToString();
         Com.Beldador.Storage.TCustomer objCust = new Com.Beldador.Storage.TCustomer();
         anpCust.PageSize = TGlobal.PAGESIZE;
-        DataSet ds = objCust.GetCustList(WhereStr, iCurPage, anpCust.PageSize, ref count, ref flag);
+        DataSet ds = objCust.GetCustList(WhereStr, iCurPage, anpCust.PageSize, ref count, ref pageCount);
         DataGrid1.DataSource = ds;
         DataGrid1.DataBind();
         anpCust.RecordCount = count;

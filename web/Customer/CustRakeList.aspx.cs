@@ -174,11 +174,11 @@ public partial class Customer_CustRakeList : PageBase
     private void TaskBind()
     {
         int count = 0;
-        int flag = 1;
+        int pageCount = 1;
         TCustRakeOff objRake = new TCustRakeOff();
         anpRake.PageSize = TGlobal.PAGESIZE;
         WhereStr = ViewState["WhereStr"].ToString();
-        DataSet ds = objRake.GetCustList(WhereStr, anpRake.CurrentPageIndex, anpRake.PageSize, ref count, ref flag);
+        DataSet ds = objRake.GetCustList(WhereStr, anpRake.CurrentPageIndex, anpRake.PageSize, ref count, ref pageCount);
         dgCust.DataSource = ds;
         dgCust.DataBind();
         anpRake.RecordCount = count;

@@ -236,7 +236,7 @@ public partial class Customer_CustShow : UserControlBase
     #region 关闭按钮
     private void IButOk_Click(object sender, System.Web.UI.ImageClickEventArgs e)
     {
-        string SelPastrol = "";
+        string SelIDs = "";
         string sCus="";
         if (Request.Form["chkID"] == null)
         {
@@ -244,11 +244,11 @@ public partial class Customer_CustShow : UserControlBase
             return;
         }
         string strPN = Request.Form["chkID"].ToString();
-        SelPastrol = strPN.TrimEnd(',');
-        if (SelPastrol.Length != 0 && IsIdList(SelPastrol))
+        SelIDs = strPN.TrimEnd(',');
+        if (SelIDs.Length != 0 && IsIdList(SelIDs))
         {
             cutSet = new TCustomer();
-            SqlDataReader rdo = cutSet.CustList(_CustType," and CustomerID=" + SelPastrol + "");
+            SqlDataReader rdo = cutSet.CustList(_CustType," and CustomerID=" + SelIDs + "");
             if (rdo.Read())
             {
                 sCus = sCus + rdo["CustomerID"] + "," + rdo["FullName"] + "," + rdo["LinkMobile"] + "," + rdo["AreaID"] + "," + rdo["SendGoodsAdd"];
@@ -439,11 +439,11 @@ public partial class Customer_CustShow : UserControlBase
     private void CutBind(int iCurPage)
     {
         int RecordCount = 0;
-        int Tcout = 1;
+        int PageCount = 1;
         WhereStr = ViewState["WhereStr"].ToString();
         cutSet = new TCustomer();
         AspNetPager1.PageSize = 10;
-        DataSet sqlset = cutSet.GetCustList(WhereStr, iCurPage, AspNetPager1.PageSize, ref RecordCount, ref Tcout);
+        DataSet sqlset = cutSet.GetCustList(WhereStr, iCurPage, AspNetPager1.PageSize, ref RecordCount, ref PageCount);
         DataGrid1.DataSource = sqlset;
         DataGrid1.DataBind();
         AspNetPager1.RecordCount = RecordCount;
@@ -465,18 +465,18 @@ public partial class Customer_CustShow : UserControlBase
         {
             return;
         }
-        string SelPastrol = "";
+        string SelIDs = "";
         if (Request.Form["chkID"] == null)
         {
             Response.Write("<script language=javascript>alert('请选择你要删除的内容！');history.go(-1);</script>");
             return;
         }
         string strPN = Request.Form["chkID"].ToString();
-        SelPastrol = strPN.TrimEnd(',');
-        if (SelPastrol.Length != 0 && IsIdList(SelPastrol))
+        SelIDs = strPN.TrimEnd(',');
+        if (SelIDs.Length != 0 && IsIdList(SelIDs))
         {
             cutSet = new TCustomer();
-            if (cutSet.Update("DelFlag=0", "CustomerID in (" + SelPastrol + ")") == 0)
+            if (cutSet.Update("DelFlag=0", "CustomerID in (" + SelIDs + ")") == 0)
             {
                 Page.ClientScript.RegisterClientScriptBlock(this.Page.GetType(), "LoginSuccess", TGlobal.JavascriptAlertInfo(true, "删除成功！"));
                 Page.ClientScript.RegisterStartupScript(this.GetType(), "eee", "<script language=javascript>document.all." + PG.ClientID + ".value='ok';document.forms[0].submit();</script>");

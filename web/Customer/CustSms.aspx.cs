@@ -73,12 +73,12 @@ namespace Com.Beldador.Control
 		//显示列表
 		private void SMSCustBind()
 		{
-			int RecordCount = 0,CurPageSize = 1;
+			int RecordCount = 0,PageCount = 1;
 			
 			WhereStr = ViewState["WhereStr"].ToString();
 			SMSCustExp = new TSmsCust();
 			anpSMSCust.PageSize = TGlobal.PAGESIZE;
-			DataSet ds1 = SMSCustExp.GetSMSCustList(WhereStr, anpSMSCust.CurrentPageIndex, anpSMSCust.PageSize, out RecordCount, out CurPageSize);
+			DataSet ds1 = SMSCustExp.GetSMSCustList(WhereStr, anpSMSCust.CurrentPageIndex, anpSMSCust.PageSize, out RecordCount, out PageCount);
 			TGlobal.SortDataSet(ds1,"SMSContent");
 			dgSMSCust.DataSource = ds1;
 			dgSMSCust.DataBind();

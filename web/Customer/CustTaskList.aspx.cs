@@ -174,11 +174,11 @@ public partial class Customer_CustTaskList : PageBase
     private void TaskBind()
     {
         int count=0;
-        int flag=1;
+        int pageCount=1;
         TCustTaskMoney objTask = new TCustTaskMoney();
         anpTask.PageSize = TGlobal.PAGESIZE;
         WhereStr =ViewState["WhereStr"].ToString();
-        DataSet ds = objTask.GetCustList(WhereStr,anpTask.CurrentPageIndex,anpTask.PageSize,out count,out flag);
+        DataSet ds = objTask.GetCustList(WhereStr,anpTask.CurrentPageIndex,anpTask.PageSize,out count,out pageCount);
         dgCust.DataSource = ds;
         dgCust.DataBind();
         anpTask.RecordCount = count;

@@ -42,12 +42,12 @@ public partial class Customer_EmpAndCust : UserControlBase
         {
             cutSet = new TCustomer();
             String AreaIDStr = "";
-            SqlDataReader AreaID = cutSet.GetListArea(Convert.ToInt32(tbAreaID.Text));
-            while (AreaID.Read())
+            SqlDataReader rdoArea = cutSet.GetListArea(Convert.ToInt32(tbAreaID.Text));
+            while (rdoArea.Read())
             {
-                AreaIDStr = AreaIDStr + AreaID["AreaID"] + ",";
+                AreaIDStr = AreaIDStr + rdoArea["AreaID"] + ",";
             }
-            AreaID.Close();
+            rdoArea.Close();
             DBClass.CloseConnection();
             AreaIDStr = AreaIDStr.Substring(0, AreaIDStr.Length - 1);
             this.WhereStr = this.WhereStr + " and AreaID in(" + AreaIDStr + ")";
@@ -72,11 +72,11 @@ public partial class Customer_EmpAndCust : UserControlBase
     private void CutBind(int iCurPage)
     {
         int RecordCount = 0;
-        int Tcout=1;
+        int PageCount=1;
         WhereStr = this.ViewState["WhereStr"].ToString();
         cutSet = new TCustomer();
         AspNetPager1.PageSize = TGlobal.PAGESIZE;
-        DataSet sqlset = cutSet.GetCustList(WhereStr,iCurPage,AspNetPager1.PageSize,ref RecordCount,ref Tcout);
+        DataSet sqlset = cutSet.GetCustList(WhereStr,iCurPage,AspNetPager1.PageSize,ref RecordCount,ref PageCount);
         DataGrid1.DataSource = sqlset;
         DataGrid1.DataBind();
         AspNetPager1.RecordCount = RecordCount;
@@ -133,18 +133,18 @@ public partial class Customer_EmpAndCust : UserControlBase
     #region 删除客户
     private void IButDel_Click(object sender, System.Web.UI.ImageClickEventArgs e)
     {
-        string SelPastrol = "";
+        string SelIDs = "";
         if (Request.Form["chkID"] == null)
         {
             Response.Write("<script language=javascript>alert('请选择你要删除的内容！');history.go(-1);</script>");
             return;
         }
         string strPN = Request.Form["chkID"].ToString();
-        SelPastrol = strPN.TrimEnd(',');
-        if (SelPastrol.Length != 0 && IsIdList(SelPastrol))
+        SelIDs = strPN.TrimEnd(',');
+        if (SelIDs.Length != 0 && IsIdList(SelIDs))
         {
             cutSet = new TCustomer();
-            if (cutSet.Delete(SelPastrol) == 0)
+            if (cutSet.Delete(SelIDs) == 0)
             {
                
                 Response.Write("<script language=javascript>window.location.href=window.location.href;window.location.reload;</script>");

@@ -121,7 +121,7 @@ public partial class Customer_EmpSearch : PageBase
         }
             dr.Close();
             ZDClass.DBClass.CloseConnection();
-        return "window.returnValue=\"" + sReturn.ToString() + "\";window.close();";
+        return "window.returnValue=\"" + sReturn + "\";window.close();";
     }
 
     private void CompTree()//公司树
@@ -153,7 +153,7 @@ public partial class Customer_EmpSearch : PageBase
     }
     private void EmpPageBind()//绑定
     {
-        int StartRecord = 0, CntRecord = 1;
+        int iRecNums = 0, iRecPages = 1;
         TCompBase cb = new TCompBase("tEmployee", "EmpID");
         AspNetPager1.PageSize =TGlobal .PAGESIZE;
         WhereStr = ViewState["WhereStr"].ToString();
@@ -165,10 +165,10 @@ public partial class Customer_EmpSearch : PageBase
         {
             WhereStr = WhereStr + " and E.CompID=" + lbComID.Text;
         }
-        DataSet DS = cb.GetCustList(WhereStr, AspNetPager1.CurrentPageIndex, AspNetPager1.PageSize, out StartRecord, out CntRecord);
+        DataSet DS = cb.GetCustList(WhereStr, AspNetPager1.CurrentPageIndex, AspNetPager1.PageSize, out iRecNums, out iRecPages);
         MyDg.DataSource = DS;
         MyDg.DataBind();
-        AspNetPager1.RecordCount = StartRecord;
+        AspNetPager1.RecordCount = iRecNums;
         
     }
 

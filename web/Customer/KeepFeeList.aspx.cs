@@ -93,15 +93,15 @@ public partial class Customer_KeepFeeList : PageBase
     }
     private void KeepBind()
     {
-        int StartRecord = 0, CntRecord = 1;
+        int iRecNums = 0, iRecPages = 1;
         WhereStr = ViewState["WhereStr"].ToString();
         KFExp = new TKeepFee();
         
         anpKeep.PageSize = TGlobal.PAGESIZE;
-        DataSet dt = KFExp.GetCustList(WhereStr, anpKeep.CurrentPageIndex, anpKeep.PageSize, ref StartRecord, ref CntRecord);
-        dgKeepFee.DataSource = dt;
+        DataSet ds = KFExp.GetCustList(WhereStr, anpKeep.CurrentPageIndex, anpKeep.PageSize, ref iRecNums, ref iRecPages);
+        dgKeepFee.DataSource = ds;
         dgKeepFee.DataBind();
-        anpKeep.RecordCount = StartRecord;
+        anpKeep.RecordCount = iRecNums;
 
         anpKeep.CustomInfoText = string.Format("当前第{0}/{1}页 共{2}条记录 每页{3}条",
                                                               this.anpKeep.CurrentPageIndex,

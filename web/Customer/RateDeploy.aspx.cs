@@ -173,7 +173,7 @@ public partial class Customer_RateDeploy : PageBase
                 Response.Write("<script language=javascript>" + "alert('[错误信息]配置失败！');</script>");
                 return;
             }
-            result = comTemp.Add("CustomerID,GoodsID,Rate", lbCustID.Text + "," + dgiTemp.Cells[0].Text.ToString() + "," + rate.ToString(CultureInfo.InvariantCulture));
+            result = comTemp.Add("CustomerID,GoodsID,Rate", lbCustID.Text + "," + dgiTemp.Cells[0].Text + "," + rate.ToString(CultureInfo.InvariantCulture));
             if (result != 0)
             {
                 Response.Write("<script language=javascript>" + "alert('[错误信息]配置失败！');</script>");

@@ -95,13 +95,13 @@ using System.Web.UI.HtmlControls;
 			{
 				try
 				{
-					objects.cardid=int.Parse(DropDownList1.SelectedValue.ToString());
-					objects.Membernumber= int.Parse(txtMembernumber.Text.ToString());					
-					objects.Membername=txtMembername.Text.ToString();										
-					objects.remark=txtremark.Text.ToString();					
-					objects.tel=txttel.Text.ToString();
-					objects.RunCondition=txtRunCondition.Text.ToString();
-					objects.EMail=txtEMail.Text.ToString();
+					objects.cardid=int.Parse(DropDownList1.SelectedValue);
+					objects.Membernumber= int.Parse(txtMembernumber.Text);					
+					objects.Membername=txtMembername.Text;										
+					objects.remark=txtremark.Text;					
+					objects.tel=txttel.Text;
+					objects.RunCondition=txtRunCondition.Text;
+					objects.EMail=txtEMail.Text;
 					if(txtBirthday.Text.Trim()!="" && txtBirthday.Text!=null)
 					{
 						objects.Birthday=DateTime.Parse(txtBirthday.Text);
@@ -111,9 +111,9 @@ using System.Web.UI.HtmlControls;
 						objects.Birthday=DateTime.Parse("1900-01-01");
 					}
 					
-					objects.Availabilitydate=DateTime.Parse(txtAvailabilitydate.Text.ToString());
-					objects.address=txtaddress.Text.ToString();					
-					objects.Closingdate=DateTime.Parse(txtClosingdate.Text.ToString());
+					objects.Availabilitydate=DateTime.Parse(txtAvailabilitydate.Text);
+					objects.address=txtaddress.Text;					
+					objects.Closingdate=DateTime.Parse(txtClosingdate.Text);
 					objects.Add();
 					
                     if(CheckBox1.Checked)
@@ -142,7 +142,7 @@ using System.Web.UI.HtmlControls;
 		{
 		   if(DropDownList1.SelectedIndex != -1 && DropDownList1.SelectedValue.Trim() != "选择编号" && DropDownList1.SelectedValue != null)
             {
-                string cardid = DropDownList1.SelectedValue.ToString();
+                string cardid = DropDownList1.SelectedValue;
                 DataSet ds =objectstype.GetList("cardid="+cardid);
                 if(ds != null)
                 {
@@ -167,8 +167,8 @@ using System.Web.UI.HtmlControls;
 					args.IsValid = false;
 					return;
 				}
-				bool uniqueName = objects.GetList("Membernumber=" + number).Tables[0].Rows.Count > 0;
-				if (uniqueName)
+				bool numberTaken = objects.GetList("Membernumber=" + number).Tables[0].Rows.Count > 0;
+				if (numberTaken)
 				{
 					args.IsValid = false;
 				}

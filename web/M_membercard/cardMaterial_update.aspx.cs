@@ -80,7 +80,7 @@ namespace erp.M_membercard
         {
             if (DropDownList1.SelectedIndex != -1 && DropDownList1.SelectedValue.Trim() != "选择编号" && DropDownList1.SelectedValue != null)
             {
-                string cardid = DropDownList1.SelectedValue.ToString();
+                string cardid = DropDownList1.SelectedValue;
                 DataSet ds =objectstype.GetList("cardid="+cardid);
                 if (ds != null) 
                 {
@@ -105,8 +105,8 @@ namespace erp.M_membercard
 					args.IsValid = false;
 					return;
 				}
-				bool uniqueName = objects.GetList("Membernumber=" + membernumber + " and id<>" + int.Parse(Request.QueryString["id"])).Tables[0].Rows.Count > 0;
-				if (uniqueName)
+				bool numberTaken = objects.GetList("Membernumber=" + membernumber + " and id<>" + int.Parse(Request.QueryString["id"])).Tables[0].Rows.Count > 0;
+				if (numberTaken)
 				{
 					args.IsValid = false;
 				}
@@ -152,13 +152,13 @@ namespace erp.M_membercard
 				try
 				{				
 					objects.id=int.Parse(Request.QueryString["id"].ToString());							
-					objects.cardid=int.Parse(DropDownList1.SelectedValue.ToString());
-					objects.Membernumber= int.Parse(txtMembernumber.Text.ToString());					
-					objects.Membername=txtMembername.Text.ToString();										
-					objects.remark=txtremark.Text.ToString();					
-					objects.tel=txttel.Text.ToString();
-					objects.RunCondition=txtRunCondition.Text.ToString();
-					objects.EMail=txtEMail.Text.ToString();
+					objects.cardid=int.Parse(DropDownList1.SelectedValue);
+					objects.Membernumber= int.Parse(txtMembernumber.Text);					
+					objects.Membername=txtMembername.Text;										
+					objects.remark=txtremark.Text;					
+					objects.tel=txttel.Text;
+					objects.RunCondition=txtRunCondition.Text;
+					objects.EMail=txtEMail.Text;
 					if(txtBirthday.Text.Trim()!="" && txtBirthday.Text!=null)
 					{
 						objects.Birthday=DateTime.Parse(txtBirthday.Text);
@@ -168,9 +168,9 @@ namespace erp.M_membercard
 						objects.Birthday=DateTime.Parse("1900-01-01");
 					}
 					
-					objects.Availabilitydate=DateTime.Parse(txtAvailabilitydate.Text.ToString());
-					objects.address=txtaddress.Text.ToString();					
-					objects.Closingdate=DateTime.Parse(txtClosingdate.Text.ToString());
+					objects.Availabilitydate=DateTime.Parse(txtAvailabilitydate.Text);
+					objects.address=txtaddress.Text;					
+					objects.Closingdate=DateTime.Parse(txtClosingdate.Text);
 					objects.Update();
 					Response.Write("<script>alert('修改成功')</script>");
 				}

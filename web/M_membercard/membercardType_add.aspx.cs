@@ -68,15 +68,15 @@ namespace erp.M_membercard
                     if(RadioButton1.Checked)
 				    {
             				txtciaml.Text="0.01";
-				            objects.cardway=RadioButton1.Text.ToString();
+				            objects.cardway=RadioButton1.Text;
 				    }
                    else if(RadioButton2.Checked)
                    {
-                       objects.cardway=RadioButton2.Text.ToString();
+                       objects.cardway=RadioButton2.Text;
                        txtciaml.Text="1.00";
                    }
                    objects.discount=Decimal.Parse(txtciaml.Text);
-					objects.remark=txtremark.Text.ToString();
+					objects.remark=txtremark.Text;
 					objects.Add();
 					if(CheckBox1.Checked)
 					{

@@ -89,9 +89,9 @@ namespace erp.M_membercard
                 {
                     cardway = this.RadioButton2.Text;
                 }
-                if (!IsNumber(this.txtciaml.Text.ToString()) || !IsNumber(Request.QueryString["cardid"].ToString()))
+                if (!IsNumber(this.txtciaml.Text) || !IsNumber(Request.QueryString["cardid"].ToString()))
                     throw new FormatException();
-                string SQL = "update [M_membercardType] set cardway='" + cardway.Replace("'", "''") + "',discount=" + this.txtciaml.Text.ToString() + ",remark='" + this.txtremark.Text.ToString().Replace("'", "''") + "' where cardid=" + Request.QueryString["cardid"].ToString() + "";
+                string SQL = "update [M_membercardType] set cardway='" + cardway.Replace("'", "''") + "',discount=" + this.txtciaml.Text + ",remark='" + this.txtremark.Text.Replace("'", "''") + "' where cardid=" + Request.QueryString["cardid"].ToString() + "";
                 Database.SQLOperation(SQL);
                 Response.Write("<script>alert('修改成功')</script>");
             }

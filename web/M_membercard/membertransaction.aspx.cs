@@ -86,7 +86,7 @@ namespace erp.M_membercard
 			string sql="";
 			if(txtdates.Text.Trim()!=null && txtdates.Text.Trim()!="")
 			{
-				sql=sql+" and dates ='"+txtdates.Text.ToString().Replace("'","''")+"'";
+				sql=sql+" and dates ='"+txtdates.Text.Replace("'","''")+"'";
 			}
 			int cardid;
 			if(txtmcard.Text.Trim()!=null && txtmcard.Text.Trim()!="" && int.TryParse(txtmcard.Text.Trim(), out cardid))

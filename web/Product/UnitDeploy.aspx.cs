@@ -96,14 +96,14 @@ public partial class Product_UnitDeploy : PageBase, IRequiresSessionState
 			ConvUnitID=Convert.ToInt32(ddlUnit.SelectedValue);
 		}
 		TCompBase Comp=new TCompBase("tUnitConversion","ConvID");
-		string pas=lbUnitID.Text+","+ConvUnitID+","+Num+","+tbGoodsID.Text;
+		string sValues=lbUnitID.Text+","+ConvUnitID+","+Num+","+tbGoodsID.Text;
 		//添加之前找相关方法之前判断有无该换算单位
 		if(Comp.HaveNum(Convert.ToInt32(lbUnitID.Text),ConvUnitID,Convert.ToInt32(tbGoodsID.Text))==-2)
 		{
 			Response.Write("<script language=javascript>alert('该换算计量单位已经添加！');history.go(-1);</script>");
 			return;
 		}
-		if(Comp.Add("UnitID,ConvUnitID,Nums,GoodID",pas)==0)
+		if(Comp.Add("UnitID,ConvUnitID,Nums,GoodID",sValues)==0)
 		{
 			ReallyBind();
 			Response.Write("<script language=javascript>alert('添加成功！');history.go(-1);</script>");
@@ -170,9 +170,9 @@ public partial class Product_UnitDeploy : PageBase, IRequiresSessionState
 			ReallyBind();
 			return;
 		}
-		string Sqw="Nums="+NumsValue.ToString(System.Globalization.CultureInfo.InvariantCulture);
+		string sSet="Nums="+NumsValue.ToString(System.Globalization.CultureInfo.InvariantCulture);
 		TCompBase Comp=new TCompBase("tUnitConversion","ConvID",ID);
-		if(Comp.Update(Sqw)==0)
+		if(Comp.Update(sSet)==0)
 		{
 			Response.Write("<script language=javascript>alert('修改成功！');</script>");
 			DgUnit.EditItemIndex=-1;

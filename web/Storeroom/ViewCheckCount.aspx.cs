@@ -28,7 +28,7 @@ public partial class Storeroom_ViewCheckCount : PageBase
 		txStorer.Text=_CheckTable.Storer;
 		TEmployee _CheckEmp=new TEmployee(_CheckTable.CheckEmpID);
 		txCheckEmpName.Text=_CheckEmp.Name;
-		txDeptName.Text=((TDept)(new TDept(_CheckEmp.DeptID))).GetFullName();
+		txDeptName.Text=new TDept(_CheckEmp.DeptID).GetFullName();
 		txStoreroomName.Text=new TStoreHouse(_CheckTable.StoreHouseID).HouseFullName;
 		txCheckMan.Text = _CheckTable.AuditingMan;
 		lblTitle.Text = _CheckTable.Title;

@@ -76,44 +76,44 @@ public class Product_Ascx_ucGoodsList : UserControlBase
 
     private void _BindQueryCondition()
     {
-        int QueryTypeA = 0, QueryTypeB = 0;
+        int ModelType = 0, SpecType = 0;
 
         switch (this._InitType)
         {
             case 0:
-                QueryTypeA = TGlobal.C_MaterModel;
-                QueryTypeB = TGlobal.C_MaterSpec;
+                ModelType = TGlobal.C_MaterModel;
+                SpecType = TGlobal.C_MaterSpec;
                 lbPower.Text = "12003";
                 break;
             case 1:
-                QueryTypeA = TGlobal.C_MidProcModel;
-                QueryTypeB = TGlobal.C_MidProcSpec;
+                ModelType = TGlobal.C_MidProcModel;
+                SpecType = TGlobal.C_MidProcSpec;
                 lbPower.Text = "12002";
                 break;
             case 2:
-                QueryTypeA = TGlobal.C_ProcModel;
-                QueryTypeB = TGlobal.C_ProcSpe;
+                ModelType = TGlobal.C_ProcModel;
+                SpecType = TGlobal.C_ProcSpe;
                 lbPower.Text = "12001";
                 break;
             case 3:
-                QueryTypeA = TGlobal.C_PackModel;
-                QueryTypeB = TGlobal.C_PackSpe;
+                ModelType = TGlobal.C_PackModel;
+                SpecType = TGlobal.C_PackSpe;
                 lbPower.Text = "12007";
                 break;
             case 4:
-                QueryTypeA = TGlobal.C_OfficeModel;
-                QueryTypeB = TGlobal.C_OfficeSpe;
+                ModelType = TGlobal.C_OfficeModel;
+                SpecType = TGlobal.C_OfficeSpe;
                 lbPower.Text = "12008";
                 break;
 
         }
 
         TBaseData clsObj = new TBaseData();
-        clsObj.DataType = QueryTypeA;
+        clsObj.DataType = ModelType;
         ddlModal.DataSource = clsObj.getList();
         ddlModal.DataBind();
         ddlModal.Items.Insert(0, new ListItem("==不限==", "0"));
-        clsObj.DataType = QueryTypeB;
+        clsObj.DataType = SpecType;
         ddlSpec.DataSource = clsObj.getList();
         ddlSpec.DataBind();
         ddlSpec.Items.Insert(0, new ListItem("==不限==", "0"));
@@ -162,8 +162,8 @@ public class Product_Ascx_ucGoodsList : UserControlBase
         {
             TProduct clsObj = new TProduct();
             string ids = _SafeIdList(Request.Form["chkID"].ToString());
-            int rint = ids == "" ? -1 : clsObj.Update("DelFlag=0", "GoodsID in (" + ids + ")");
-            if (rint == 0)
+            int result = ids == "" ? -1 : clsObj.Update("DelFlag=0", "GoodsID in (" + ids + ")");
+            if (result == 0)
             {
                 Page.ClientScript.RegisterStartupScript(GetType(), "jsDelOK", TGlobal.JavascriptAlertInfo(true, "成功删除选择的资料。"));
                 _BindData();
