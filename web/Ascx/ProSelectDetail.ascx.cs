@@ -428,26 +428,26 @@ using System.Data.SqlClient;
                 this.DdlProType.Items.Insert(0,item); //插入一个记录使其显示为请选择
 
                 //生成商品规格列表
-                Com.Beldador.Storage.TDetailOfSell tDetailOfSell1 = new Com.Beldador.Storage.TDetailOfSell();
+                Com.Beldador.Storage.TDetailOfSell tSpecDetailOfSell = new Com.Beldador.Storage.TDetailOfSell();
                 switch (_InitType)
                 {
                     case 0:
-                        tDataSet=tDetailOfSell1.GetClassList(0,13);
+                        tDataSet=tSpecDetailOfSell.GetClassList(0,13);
                         break;
                     case 1:
-                        tDataSet=tDetailOfSell1.GetClassList(0,12);
+                        tDataSet=tSpecDetailOfSell.GetClassList(0,12);
                         break;
                     case 2:
-                        tDataSet = tDetailOfSell1.GetClassList(0, 5);
+                        tDataSet = tSpecDetailOfSell.GetClassList(0, 5);
                         break;
                     case 3:
-                        tDataSet = tDetailOfSell1.GetClassList(0, 5);
+                        tDataSet = tSpecDetailOfSell.GetClassList(0, 5);
                         break;
                     case 4:
-                        tDataSet = tDetailOfSell1.GetClassList(0, 5);
+                        tDataSet = tSpecDetailOfSell.GetClassList(0, 5);
                         break;
                     default:
-                        tDataSet = tDetailOfSell1.GetClassList(0, 5);
+                        tDataSet = tSpecDetailOfSell.GetClassList(0, 5);
                         break;
                 }
                 
@@ -456,10 +456,10 @@ using System.Data.SqlClient;
                 this.DdlProSpec.DataValueField = "DataID";
                 this.DdlProSpec.DataBind();  
                 tDataSet.Dispose();
-                tDetailOfSell1=null;
+                tSpecDetailOfSell=null;
                 
-                ListItem item1 = new ListItem("-选择规格-","0");
-                this.DdlProSpec.Items.Insert(0,item1); //插入一个记录使其显示为请选择				
+                ListItem specItem = new ListItem("-选择规格-","0");
+                this.DdlProSpec.Items.Insert(0,specItem); //插入一个记录使其显示为请选择				
             }
 
             //生成商品查询结果

@@ -111,11 +111,11 @@ public class Aspx_SelectBillOfBuy : PageBase, IRequiresSessionState
 	{
 		int iDetailID=System.Convert.ToInt32(detailID);
 		string detailStr="";
-		DataTable businssinoptioutdt=new DataTable();
-		businssinoptioutdt=db.SelectDataBase("select * from tDetailOfBuy where DetailID='"+iDetailID+"'").Tables[0];
-		detailStr=this.txID.Value + "|" + businssinoptioutdt.Rows[0]["DetailID"] + "|" + businssinoptioutdt.Rows[0]["BillOfBuyID"] + "|"+ businssinoptioutdt.Rows[0]["GoodsID"] + "|";
-		detailStr+=businssinoptioutdt.Rows[0]["GoodsCode"]+"|"+businssinoptioutdt.Rows[0]["GoodsName"]+"|"+businssinoptioutdt.Rows[0]["Model"]+"|";
-		detailStr+= businssinoptioutdt.Rows[0]["Spec"] + "|" + businssinoptioutdt.Rows[0]["UnitName"] + "|" + businssinoptioutdt.Rows[0]["Nums"] + "|"+businssinoptioutdt.Rows[0]["Status"]+"";
+		DataTable detailTable=new DataTable();
+		detailTable=db.SelectDataBase("select * from tDetailOfBuy where DetailID='"+iDetailID+"'").Tables[0];
+		detailStr=this.txID.Value + "|" + detailTable.Rows[0]["DetailID"] + "|" + detailTable.Rows[0]["BillOfBuyID"] + "|"+ detailTable.Rows[0]["GoodsID"] + "|";
+		detailStr+=detailTable.Rows[0]["GoodsCode"]+"|"+detailTable.Rows[0]["GoodsName"]+"|"+detailTable.Rows[0]["Model"]+"|";
+		detailStr+= detailTable.Rows[0]["Spec"] + "|" + detailTable.Rows[0]["UnitName"] + "|" + detailTable.Rows[0]["Nums"] + "|"+detailTable.Rows[0]["Status"]+"";
 		return "window.returnValue=\""+detailStr.Replace("\\", "\\\\").Replace("\"", "\\\"").Replace("\r", "\\r").Replace("\n", "\\n")+"\";window.close();";
 	}
 	#endregion
@@ -151,9 +151,9 @@ public class Aspx_SelectBillOfBuy : PageBase, IRequiresSessionState
         {
             strWhere = strWhere + " and CustomerName LIKE " + " " + " '%" + this.txBusinessName.Text.Replace("'", "''") + "%'";
         }
-		string strsql1 = "select * from tBillOfBuy where Status=1 " + strWhere ;
+		string strSql = "select * from tBillOfBuy where Status=1 " + strWhere ;
         int iPages = 1;
-        KProcPage1.ConnDs = db.ProcPages(strsql1, "BillOfBuyID", "", KProcPage1.CurrentPageIndex, 10, ref iPages);
+        KProcPage1.ConnDs = db.ProcPages(strSql, "BillOfBuyID", "", KProcPage1.CurrentPageIndex, 10, ref iPages);
         KProcPage1.Pages = iPages;
 		KProcPage1.ControlToPaginate = "KDataGrid1";
         KProcPage1.BindPager();

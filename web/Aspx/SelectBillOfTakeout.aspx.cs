@@ -77,22 +77,22 @@ public class Aspx_SelectBillOfTakeout : PageBase
 			}
 		}
 
-		int RecordCount = 1;
+		int pageCount = 1;
 		string strTakeout = "select * from tBillOfTakeout where BillOfTakeoutID<>0 and Status=1 " + strWhere;
 		ViewState["Searched"] = true;
 
-		this.KProcPage1.ConnDs = (DataSet)db.ProcPages(strTakeout, "BillOfTakeoutID", "",
+		this.KProcPage1.ConnDs = db.ProcPages(strTakeout, "BillOfTakeoutID", "",
 			KProcPage1.CurrentPageIndex,
 			10,
-			ref RecordCount);
-		this.KProcPage1.Pages = RecordCount;
+			ref pageCount);
+		this.KProcPage1.Pages = pageCount;
 		this.KProcPage1.ControlToPaginate = "KDataGrid1";
 		this.KProcPage1.BindPager();
 	}
 
 	private void DataGridBind(string id)
 	{
-		KDataGrid2.ConnDs = (DataSet)db.SelectDataBase("SELECT DetailID,BillOfTakeoutID,GoodsID,(select GoodsCode from tGoods where GoodsID = A.GoodsID)as GoodsCode,Model,Spec,pNo,OutNums,UnitName,GoodsType,TakeoutType FROM tDetailOfTakeout A WHERE BillOfTakeoutID=" + SqlNumber(id) + "");
+		KDataGrid2.ConnDs = db.SelectDataBase("SELECT DetailID,BillOfTakeoutID,GoodsID,(select GoodsCode from tGoods where GoodsID = A.GoodsID)as GoodsCode,Model,Spec,pNo,OutNums,UnitName,GoodsType,TakeoutType FROM tDetailOfTakeout A WHERE BillOfTakeoutID=" + SqlNumber(id) + "");
 		KDataGrid2.BindGrid();
 	}
 
@@ -101,9 +101,9 @@ public class Aspx_SelectBillOfTakeout : PageBase
 		string detail = "";
 		DataTable dt = new DataTable();
 		dt = db.SelectDataBase("select * from tDetailOfTakeout where DetailID=" + detailID + "").Tables[0];
-		string goodscoce = GetGoodsCode(dt.Rows[0]["GoodsID"].ToString());
+		string goodsCode = GetGoodsCode(dt.Rows[0]["GoodsID"].ToString());
 		string goodsname = GetGoodsName(dt.Rows[0]["GoodsID"].ToString());
-		detail = txID.Value + "|" + goodsname + "|" + dt.Rows[0]["DetailID"] + "|" + dt.Rows[0]["BillOfTakeoutID"] + "|" + dt.Rows[0]["GoodsID"] + "|" + goodscoce + "|" + dt.Rows[0]["Model"] + "|" + dt.Rows[0]["Spec"] + "|" + dt.Rows[0]["pNo"] + "|" + dt.Rows[0]["pNo"] + "|" + dt.Rows[0]["OutNums"] + "|" + dt.Rows[0]["UnitName"] + "|" + dt.Rows[0]["GoodsType"] + "";
+		detail = txID.Value + "|" + goodsname + "|" + dt.Rows[0]["DetailID"] + "|" + dt.Rows[0]["BillOfTakeoutID"] + "|" + dt.Rows[0]["GoodsID"] + "|" + goodsCode + "|" + dt.Rows[0]["Model"] + "|" + dt.Rows[0]["Spec"] + "|" + dt.Rows[0]["pNo"] + "|" + dt.Rows[0]["pNo"] + "|" + dt.Rows[0]["OutNums"] + "|" + dt.Rows[0]["UnitName"] + "|" + dt.Rows[0]["GoodsType"] + "";
 		return "window.returnValue=\"" + detail.Replace("\\", "\\\\").Replace("'", "\\x27").Replace("\"", "\\x22").Replace("&", "\\x26").Replace("<", "\\x3c").Replace("\r", "\\r").Replace("\n", "\\n") + "\";window.close();";
 	}
 
@@ -161,14 +161,14 @@ public class Aspx_SelectBillOfTakeout : PageBase
 	#region DataGrid绑定
 	private void PageBind()
 	{
-		int RecordCount = 1;
+		int pageCount = 1;
 		string strTakeout = "select * from tBillOfTakeout where Status=1";
 
-		this.KProcPage1.ConnDs = (DataSet)db.ProcPages(strTakeout, "BillOfTakeoutID", "",
+		this.KProcPage1.ConnDs = db.ProcPages(strTakeout, "BillOfTakeoutID", "",
 			KProcPage1.CurrentPageIndex,
 			10,
-			ref RecordCount);
-		this.KProcPage1.Pages = RecordCount;
+			ref pageCount);
+		this.KProcPage1.Pages = pageCount;
 		this.KProcPage1.ControlToPaginate = "KDataGrid1";
 		this.KProcPage1.BindPager();
 	}
@@ -176,7 +176,7 @@ public class Aspx_SelectBillOfTakeout : PageBase
 	private void KDataGrid1_ItemDataBound(object sender, System.Web.UI.WebControls.DataGridItemEventArgs e)
 	{
 		string id = e.Item.Cells[0].Text;
-		string id2 = e.Item.Cells[1].Text;
+		string billID = e.Item.Cells[1].Text;
 		string Goodstype = e.Item.Cells[7].Text;
 		string outtype = e.Item.Cells[9].Text;
 		string status = e.Item.Cells[11].Text;
@@ -236,7 +236,7 @@ public class Aspx_SelectBillOfTakeout : PageBase
 				labStatus.ForeColor = System.Drawing.Color.Blue;
 			}
 
-			e.Item.Attributes.Add("onClick", "document.all.txID.value = '" + id2 + "';" + "OnGridFoucsClick( this );" + "document.forms[0].submit();"); //当焦点移动到某行
+			e.Item.Attributes.Add("onClick", "document.all.txID.value = '" + billID + "';" + "OnGridFoucsClick( this );" + "document.forms[0].submit();"); //当焦点移动到某行
 		}
 	}
 

@@ -27,7 +27,7 @@ namespace CrystalReportWeb2005.aspx
 		{					
 			int sheetID;
 			int.TryParse(id, out sheetID);
-			this.KDataGrid2.ConnDs = (System.Data.DataSet)db.SelectDataBase("SELECT * FROM tBuyApplyDetail WHERE SheetID="+sheetID);
+			this.KDataGrid2.ConnDs = db.SelectDataBase("SELECT * FROM tBuyApplyDetail WHERE SheetID="+sheetID);
 			this.KDataGrid2.BindGrid();
 		}
 
@@ -150,7 +150,7 @@ namespace CrystalReportWeb2005.aspx
 		private void PageBind()
 		{
 			int rowCount = 1;			
-			KProcPage1.ConnDs = (System.Data.DataSet)BA.GetPages1(this.KProcPage1.CurrentPageIndex,out rowCount );
+			KProcPage1.ConnDs = BA.GetPages1(this.KProcPage1.CurrentPageIndex,out rowCount );
 			
 			this.KProcPage1.Pages = rowCount;
 			this.KProcPage1.ControlToPaginate = "KDataGrid1";
@@ -193,7 +193,7 @@ namespace CrystalReportWeb2005.aspx
 
 			int rowCount=1;
 
-			KProcPage1.ConnDs=(System.Data.DataSet)BA.GetSerchPages(strWhere,this.KProcPage1.CurrentPageIndex,out rowCount);
+			KProcPage1.ConnDs=BA.GetSerchPages(strWhere,this.KProcPage1.CurrentPageIndex,out rowCount);
 			KProcPage1.Pages=rowCount;
 			this.KProcPage1.BindPager();			
 		}

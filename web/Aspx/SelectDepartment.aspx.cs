@@ -28,10 +28,10 @@ public class Aspx_SelectDepartment : PageBase
 	#region 增加组织树结构
     private void AddTree(int ParentID, Microsoft.Web.UI.WebControls.TreeNode child, Microsoft.Web.UI.WebControls.TreeView Tr)
     {
-        DataView dv0 = new DataView(ds.Tables[0]);
-        dv0.RowFilter = "ParentCompID = " + ParentID.ToString();
+        DataView dv = new DataView(ds.Tables[0]);
+        dv.RowFilter = "ParentCompID = " + ParentID.ToString();
 
-        foreach (System.Data.DataRowView rowv in dv0)
+        foreach (System.Data.DataRowView rowv in dv)
         {
             Microsoft.Web.UI.WebControls.TreeNode tn = new Microsoft.Web.UI.WebControls.TreeNode();
             tn.Text = rowv["CompName"].ToString();
@@ -56,9 +56,9 @@ public class Aspx_SelectDepartment : PageBase
     #region 增加根节点
     private void AddTreeRoot(Microsoft.Web.UI.WebControls.TreeNode child, Microsoft.Web.UI.WebControls.TreeView Tr)
     {
-        DataView dv0 = new DataView(ds.Tables[0]);
+        DataView dv = new DataView(ds.Tables[0]);
 
-        foreach (System.Data.DataRowView rowv in dv0)
+        foreach (System.Data.DataRowView rowv in dv)
         {
             Microsoft.Web.UI.WebControls.TreeNode tn = new Microsoft.Web.UI.WebControls.TreeNode();
             tn.Text = rowv["CompName"].ToString();
@@ -130,7 +130,7 @@ public class Aspx_SelectDepartment : PageBase
 
     private void PageBind()
     {
-        int RecordCount = 1;
+        int pageCount = 1;
         string strDept = "select * from tDepartment where CompID=" + SqlNumber(txCompID.Value) + "";
         if (txDepNo.Text != "")
         {
@@ -141,11 +141,11 @@ public class Aspx_SelectDepartment : PageBase
             strDept = strDept + " and DeptName LIKE  '" + SqlText(this.txDepName.Text) + "%'";
         }
 
-        this.KProcPage1.ConnDs = (DataSet)db.ProcPages(strDept, "DeptID", "",
+        this.KProcPage1.ConnDs = db.ProcPages(strDept, "DeptID", "",
             KProcPage1.CurrentPageIndex,
             15,
-            ref RecordCount);
-        this.KProcPage1.Pages = RecordCount;
+            ref pageCount);
+        this.KProcPage1.Pages = pageCount;
         this.KProcPage1.ControlToPaginate = "KDataGrid1";
         this.KProcPage1.BindPager();
     }
@@ -183,8 +183,7 @@ public class Aspx_SelectDepartment : PageBase
         if (EmpID != "")
         {
             DataView dv = new DataView(db.SelectDataBase("select CompID from tCompanyEmployee where EmpID =" + EmpID).Tables[0]);
-            string CompID = dv.Table.Rows[0][0].ToString();
-            return CompID;
+            return dv.Table.Rows[0][0].ToString();
         }
         else
         {
@@ -256,14 +255,14 @@ public class Aspx_SelectDepartment : PageBase
             strWhere = strWhere + " and DeptName LIKE  '" + SqlText(this.txDepName.Text) + "%'";
         }
 
-        int RecordCount = 1;
+        int pageCount = 1;
         string strBrand = "select * from tDepartment where CompID=" + SqlNumber(this.txCompID.Value) + strWhere;    //查找
         this.KProcPage1.CurrentPageIndex = 1;
-        this.KProcPage1.ConnDs = (DataSet)db.ProcPages(strBrand, "DeptID", "",
+        this.KProcPage1.ConnDs = db.ProcPages(strBrand, "DeptID", "",
             this.KProcPage1.CurrentPageIndex,
             15,
-            ref RecordCount);
-        this.KProcPage1.Pages = RecordCount;
+            ref pageCount);
+        this.KProcPage1.Pages = pageCount;
         this.KProcPage1.BindPager();
     }
     #endregion

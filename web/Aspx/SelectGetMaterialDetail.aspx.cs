@@ -53,7 +53,7 @@ namespace CrystalReportWeb2005.aspx
 			if (Request.Form["chkID"] == null) 
 			{
 				ZDClass.Tools.ShowMessage(this.KPopupWin1,"提示","请选择领料单！",400,200);
-				pageBind1(this.txTemp.Value);
+				DetailGridBind(this.txTemp.Value);
 				return;
 			}
 			string strSheetNO = Request.Form["chkID"].ToString();
@@ -153,11 +153,11 @@ namespace CrystalReportWeb2005.aspx
 				this.KProcPage1.CurrentPageIndex = 1;
 
 				PageBind();	
-                pageBind1("0");	
+                DetailGridBind("0");	
 			}
 			if(this.txTemp.Value != "")
 			{
-				pageBind1(this.txTemp.Value);
+				DetailGridBind(this.txTemp.Value);
 			}
 		}
 		/// <summary>
@@ -178,7 +178,7 @@ namespace CrystalReportWeb2005.aspx
 		{
 			int rowCount = 1;
 			KProcPage1.ConnDs = 
-				(System.Data.DataSet)BA.GetPages( SelWhere, this.KProcPage1.CurrentPageIndex,ref rowCount );
+				BA.GetPages( SelWhere, this.KProcPage1.CurrentPageIndex,ref rowCount );
 
 			this.KProcPage1.Pages = rowCount;
 			this.KProcPage1.ControlToPaginate = "KDataGrid1";
@@ -190,9 +190,9 @@ namespace CrystalReportWeb2005.aspx
 		/// 向右边datagrid上添加数据
 		/// </summary>
 		/// <param name="id"></param>
-        private void pageBind1(string id)
+        private void DetailGridBind(string id)
 		{
-			Kdatagrid2.ConnDs =(System.Data.DataSet)BAD.GetDetailPages(id);
+			Kdatagrid2.ConnDs =BAD.GetDetailPages(id);
 			Kdatagrid2.BindGrid();
 		}
 

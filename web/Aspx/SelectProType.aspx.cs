@@ -25,10 +25,10 @@ public class Aspx_SelectProType : PageBase
     #region 增加组织树结构
     private void AddTree(int ParentID, Microsoft.Web.UI.WebControls.TreeNode child, Microsoft.Web.UI.WebControls.TreeView Tr)
     {
-        DataView dv0 = new DataView(ds.Tables[0]);
-        dv0.RowFilter = "ParentDataID = " + ParentID.ToString();
+        DataView dv = new DataView(ds.Tables[0]);
+        dv.RowFilter = "ParentDataID = " + ParentID.ToString();
 
-        foreach (System.Data.DataRowView rowv in dv0)
+        foreach (System.Data.DataRowView rowv in dv)
         {
             Microsoft.Web.UI.WebControls.TreeNode tn = new Microsoft.Web.UI.WebControls.TreeNode();
             tn.Text = rowv["DataValue"].ToString();
@@ -53,9 +53,9 @@ public class Aspx_SelectProType : PageBase
     #region 增加根节点
     private void AddTreeRoot(Microsoft.Web.UI.WebControls.TreeNode child, Microsoft.Web.UI.WebControls.TreeView Tr)
     {
-        DataView dv0 = new DataView(ds.Tables[0]);
+        DataView dv = new DataView(ds.Tables[0]);
 
-        foreach (System.Data.DataRowView rowv in dv0)
+        foreach (System.Data.DataRowView rowv in dv)
         {
             Microsoft.Web.UI.WebControls.TreeNode tn = new Microsoft.Web.UI.WebControls.TreeNode();
             tn.Text = rowv["DataValue"].ToString();

@@ -57,14 +57,14 @@ public class Aspx_SelectSale : PageBase
     private void PageBind()
     {
 
-        int RecordCount = 1;
-        string strEmployee = "select OrderID,OrderNO,CustomerName,LinkMan,Mobile,BuyDate,GiveDate,Status from tOrder where Status=1";  //查找已审核的数据
+        int pageCount = 1;
+        string strOrder = "select OrderID,OrderNO,CustomerName,LinkMan,Mobile,BuyDate,GiveDate,Status from tOrder where Status=1";  //查找已审核的数据
 
-        this.KProcPage1.ConnDs = (DataSet)db.ProcPages(strEmployee, "OrderID", "",
+        this.KProcPage1.ConnDs = db.ProcPages(strOrder, "OrderID", "",
             KProcPage1.CurrentPageIndex,
             15,
-            ref RecordCount);
-        this.KProcPage1.Pages = RecordCount;
+            ref pageCount);
+        this.KProcPage1.Pages = pageCount;
         this.KProcPage1.ControlToPaginate = "KDataGrid1";
         this.KProcPage1.BindPager();
     }
@@ -189,13 +189,13 @@ public class Aspx_SelectSale : PageBase
             strWhere = strWhere + " and CustomerName LIKE  '" + SqlText(this.txClientName.Text) + "%'";
         }
 
-        int RecordCount = 1;
+        int pageCount = 1;
         string strOrder = "select OrderID,OrderNO,CustomerName,LinkMan,Mobile,BuyDate,GiveDate,Status from tOrder where Status=1 "+ strWhere;    //查找
-        this.KProcPage1.ConnDs = (DataSet)db.ProcPages(strOrder, "OrderID", "",
+        this.KProcPage1.ConnDs = db.ProcPages(strOrder, "OrderID", "",
             this.KProcPage1.CurrentPageIndex,
             15,
-            ref RecordCount);
-        this.KProcPage1.Pages = RecordCount;
+            ref pageCount);
+        this.KProcPage1.Pages = pageCount;
         this.KProcPage1.BindPager();
     }
     #endregion
@@ -205,13 +205,13 @@ public class Aspx_SelectSale : PageBase
     {
         if (chkPlan.Checked == true)
         {
-            int RecordCount = 1;
+            int pageCount = 1;
             string strOrder = "select OrderID,OrderNO,CustomerName,LinkMan,Mobile,BuyDate,GiveDate,Status from tOrder where Status=6";  //查找已经计划
-            this.KProcPage1.ConnDs = (DataSet)db.ProcPages(strOrder, "OrderID", "",
+            this.KProcPage1.ConnDs = db.ProcPages(strOrder, "OrderID", "",
                     KProcPage1.CurrentPageIndex,
                     15,
-                    ref RecordCount);
-            this.KProcPage1.Pages = RecordCount;
+                    ref pageCount);
+            this.KProcPage1.Pages = pageCount;
             this.KProcPage1.ControlToPaginate = "KDataGrid1";
             this.KProcPage1.BindPager();
         }

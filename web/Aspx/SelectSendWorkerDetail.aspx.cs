@@ -117,7 +117,7 @@ namespace CrystalReportWeb2005.aspx
 		private void btnOnClick_Click(object sender, System.EventArgs e)
 		{
 			txTemp.Value = Request.Form["RadID1"];
-			pageBind1(Request.Form["RadID1"]);
+			DetailGridBind(Request.Form["RadID1"]);
 		}
 
 
@@ -177,7 +177,7 @@ namespace CrystalReportWeb2005.aspx
 
 			ViewState["whereStr"] = whereStr;
 			int rowCount=1;
-			KProcPage1.ConnDs = (System.Data.DataSet)db.ProcPages("select * from tSendWorker where SheetID<>0 "+whereStr,"SheetID","",this.KProcPage1.CurrentPageIndex,10,ref rowCount);
+			KProcPage1.ConnDs = db.ProcPages("select * from tSendWorker where SheetID<>0 "+whereStr,"SheetID","",this.KProcPage1.CurrentPageIndex,10,ref rowCount);
 			Com.Beldador.Storage.TPdSendWorker.Dsprint=KProcPage1.ConnDs;
 			this.KProcPage1.Pages=rowCount;
 			this.KProcPage1.BindPager();		
@@ -246,7 +246,7 @@ namespace CrystalReportWeb2005.aspx
 				this.txtype.Value = Request.QueryString["IsSingle"];
 				KProcPage1.CurrentPageIndex = 1;
 				PageBind();
-				pageBind1 ("0");
+				DetailGridBind ("0");
 			}
 			
 		}
@@ -254,7 +254,7 @@ namespace CrystalReportWeb2005.aspx
 		private void PageBind()
 		{
 			int rowCount = 1;
-			KProcPage1.ConnDs = (System.Data.DataSet)db.ProcPages("select * from tSendWorker where Status>1","SheetID","",this.KProcPage1.CurrentPageIndex,10,ref rowCount);
+			KProcPage1.ConnDs = db.ProcPages("select * from tSendWorker where Status>1","SheetID","",this.KProcPage1.CurrentPageIndex,10,ref rowCount);
 			
 			this.KProcPage1.Pages = rowCount;
 			this.KProcPage1.ControlToPaginate = "KDataGrid1";
@@ -263,11 +263,11 @@ namespace CrystalReportWeb2005.aspx
 			
 		}
 
-		private void pageBind1(string id)
+		private void DetailGridBind(string id)
 		{
 			int sheetID;
 			int.TryParse(id, out sheetID);
-			Kdatagrid2.ConnDs =(System.Data.DataSet)db.SelectDataBase("select * from tSendWorkerDetail where SheetID = "+sheetID);
+			Kdatagrid2.ConnDs =db.SelectDataBase("select * from tSendWorkerDetail where SheetID = "+sheetID);
 			Kdatagrid2.BindGrid();
 		}
 

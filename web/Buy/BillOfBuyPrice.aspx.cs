@@ -36,7 +36,7 @@ public partial class Buy_BillOfBuyPrice : PageBase
 
     private void PageBind(string WhereStr)
     {
-        KDataGrid1.ConnDs = (DataSet)db.SelectDataBase(@"select A.PriceID,A.GoodsID,B.GoodsCode,B.GoodsName,B.Model,B.Spec,B.UnitName,A.Price,C.ShortName
+        KDataGrid1.ConnDs = db.SelectDataBase(@"select A.PriceID,A.GoodsID,B.GoodsCode,B.GoodsName,B.Model,B.Spec,B.UnitName,A.Price,C.ShortName
 from tCustomerProductPrice A 
 inner join tGoods B on B.GoodsID=A.GoodsID 
 left join tCustomer C on C.CustomerID = A.CustomerID 

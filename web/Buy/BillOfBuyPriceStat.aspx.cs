@@ -95,11 +95,11 @@ public partial class Buy_BillOfBuyPriceStat : PageBase
     {
         string cachekey = "ChartPriceSet" + Request.QueryString["Goods"];
         DataSet ds = null;
-        Object dv = Cache[cachekey];
+        Object cached = Cache[cachekey];
 
-        if (dv != null)
+        if (cached != null)
         {
-            return ((DataSet)dv);
+            return ((DataSet)cached);
         }
         else
         {

@@ -300,11 +300,11 @@ namespace erp.Finance
                     txCusName.Text = Database.QueryScalar("select CustomerName from tbillofsell where billofsellid=" + strBillOfSellBuyId);
                     cusid.Value = Database.QueryScalar("select CustomerID from tbillofsell where billofsellid=" + strBillOfSellBuyId);
                     //获取已开票金额
-                    string strStr = Database.QueryScalar("select sum(fmoney) from tbilloffp where status=1 and type=0 and billofsellbuyid=" + strBillOfSellBuyId);
+                    string strFmoney = Database.QueryScalar("select sum(fmoney) from tbilloffp where status=1 and type=0 and billofsellbuyid=" + strBillOfSellBuyId);
                     double dblFmoney=0;
-                    if(strStr!="")
+                    if(strFmoney!="")
                     {
-                        dblFmoney=double.Parse(strStr);
+                        dblFmoney=double.Parse(strFmoney);
                     }
                     //未开金额赋值
                     if (txfmoney.Text == "")
@@ -321,10 +321,10 @@ namespace erp.Finance
                     txCusName.Text = Database.QueryScalar("select CustomerName from tbillofbuy where billofbuyid=" + strBillOfSellBuyId);
                     cusid.Value = Database.QueryScalar("select CustomerID from tbillofbuy where billofbuyid=" + strBillOfSellBuyId);
                     //获取已开票金额
-                    string strStr = Database.QueryScalar("select sum(fmoney) from tbilloffp where status=1 and type=1 and billofsellbuyid=" + strBillOfSellBuyId);
+                    string strFmoney = Database.QueryScalar("select sum(fmoney) from tbilloffp where status=1 and type=1 and billofsellbuyid=" + strBillOfSellBuyId);
                     double dblFmoney = 0;
-                    if (strStr != "")
-                        dblFmoney = double.Parse(strStr);
+                    if (strFmoney != "")
+                        dblFmoney = double.Parse(strFmoney);
                     //未开金额赋值
                     if (txfmoney.Text == "")
                         txfmoney.Text = "0";
@@ -344,8 +344,7 @@ namespace erp.Finance
         private string getCode()
         {
             string ret =Database.QueryScalar("select isnull(max(billFPid),0)+1 from tbillofFP");
-            string str="FP-" + System.DateTime.Now.Year+System.DateTime.Now.Month+System.DateTime.Now.Day+ ret;
-            return str;
+            return "FP-" + System.DateTime.Now.Year+System.DateTime.Now.Month+System.DateTime.Now.Day+ ret;
         }
 
         /// <summary>

@@ -70,9 +70,9 @@ public class Finance_CustStockList : PageBase {
         if (EndTime != "") {
             strsql = "select isnull(sum(CountAllMoney),0) as Total from tBillOfBuy where Status=1 and WriteTime>'" + EndTime + "'" + " and WriteTime<='" + this.dpEndDate.Date.ToString("yyyy-MM-dd") + "' and CustomerID=" + System.Convert.ToInt32(this.tbID.Text);
         }
-        DataSet ds2 = DBClass.dataSetQuery(strsql);
-        if (ds2.Tables[0].Rows.Count > 0) {
-            SellMoney = System.Convert.ToDouble(ds2.Tables[0].Rows[0]["Total"]);
+        DataSet dsTotal = DBClass.dataSetQuery(strsql);
+        if (dsTotal.Tables[0].Rows.Count > 0) {
+            SellMoney = System.Convert.ToDouble(dsTotal.Tables[0].Rows[0]["Total"]);
         }
         string backsql = "select isnull(sum(B.PayMoney),0) as PayMoney from tBuyPay as B inner join tBillOfBuy as O on B.BillOfBuyID=O.BillOfBuyID where B.Type=0 and B.Status=1 and O.CustomerID=" + System.Convert.ToInt32(this.tbID.Text);
         string buysql = "select isnull(sum(B.PayMoney),0) as PayMoney from tBuyPay as B inner join tBillOfBuy as O on B.BillOfBuyID=O.BillOfBuyID where B.Type in (1,2) and B.Status=1 and O.CustomerID=" + System.Convert.ToInt32(this.tbID.Text);
@@ -83,14 +83,14 @@ public class Finance_CustStockList : PageBase {
             backsql = backsql + " and B.WriteTime<='" + this.dpEndDate.Date.ToString("yyyy-MM-dd") + "'";
             buysql = buysql + " and B.WriteTime<='" + this.dpEndDate.Date.ToString("yyyy-MM-dd") + "'";
         }
-        DataSet ds3 = DBClass.dataSetQuery(backsql);
-        if (ds3.Tables[0].Rows.Count > 0) {
-            BackMoney = System.Convert.ToDouble(ds3.Tables[0].Rows[0]["PayMoney"]);
+        DataSet dsBack = DBClass.dataSetQuery(backsql);
+        if (dsBack.Tables[0].Rows.Count > 0) {
+            BackMoney = System.Convert.ToDouble(dsBack.Tables[0].Rows[0]["PayMoney"]);
 
         }
-        DataSet ds4 = DBClass.dataSetQuery(buysql);
-        if (ds4.Tables[0].Rows.Count > 0) {
-            LastMoney = System.Convert.ToDouble(ds4.Tables[0].Rows[0]["PayMoney"]);
+        DataSet dsBuy = DBClass.dataSetQuery(buysql);
+        if (dsBuy.Tables[0].Rows.Count > 0) {
+            LastMoney = System.Convert.ToDouble(dsBuy.Tables[0].Rows[0]["PayMoney"]);
 
         }
         string ColumnName = "EsNO,WriteTime,CustomerID,StartMoney,FrontMoney,FrontHaveMoney,FrontPayMoney,EndMoney,EndTime";
@@ -205,8 +205,7 @@ public class Finance_CustStockList : PageBase {
     }
 
     public string PayType(int Type) {
-        int T = Type;
-        switch (T) {
+        switch (Type) {
             case 1:
                 return "<font color=#006633>退款</font>";
             case 2:

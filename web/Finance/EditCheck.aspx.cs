@@ -270,8 +270,7 @@ public class Finance_EditCheck : PageBase
             dtpTime.Date, tbSMan.Text.Replace("'","''"), tbMome.Text.Replace("'","''"), ddlType.SelectedValue,
             ddlPayType.SelectedValue, tbMan.Text.Replace("'","''"), DateTime.Now.ToString("yyyy-MM-dd"));
             colName += ",Status,EsID,CustomerID";
-            string ColValue1 = colValue;
-            colValue = ColValue1 + ",1," + lbEndID.Text + "," + SellID.Text + "";
+            colValue = colValue + ",1," + lbEndID.Text + "," + SellID.Text + "";
         }
         if (buy.Add(colName, colValue) == 0)
         {
@@ -312,15 +311,15 @@ public class Finance_EditCheck : PageBase
             Response.Write("<script langauge=javascript>alert('该单据已被审核！');history.go(-1);</script>");
             return;
         }
-        TBillOfBuy Sell = new TBillOfBuy(BuyID);
-        Sell.Refurbish();
+        TBillOfBuy billOfBuy = new TBillOfBuy(BuyID);
+        billOfBuy.Refurbish();
         double CountAllMoney;
         double PayAllMoney;
         double NoPayAllMoney;
         int IPayAllMoney = 0;
-        CountAllMoney = Sell.CountAllMoney;
-        PayAllMoney = Sell.PayMoney;
-        NoPayAllMoney = Sell.NoPayMoney;
+        CountAllMoney = billOfBuy.CountAllMoney;
+        PayAllMoney = billOfBuy.PayMoney;
+        NoPayAllMoney = billOfBuy.NoPayMoney;
         switch (Type)
         {
             case (int)C_PayType.Pay:
@@ -352,7 +351,7 @@ public class Finance_EditCheck : PageBase
         string updSell;
         string updPay;
         updSell = "CountAllMoney=" + CountAllMoney + ",PayMoney=" + PayAllMoney + ",NoPayMoney=" + NoPayAllMoney + ",IsPayAllMoney=" + IPayAllMoney + "";
-        if (Sell.Update(updSell) == 0)
+        if (billOfBuy.Update(updSell) == 0)
         {
             updPay = "Status={0},CheckMan='{1}',CheckTime='{2}'";
             updPay = string.Format(updPay, 1, Convert.ToString(Session["EmpName"]).Replace("'", "''"), DateTime.Now.ToString("yyyy-MM-dd"));

@@ -95,13 +95,13 @@ public partial class FYD : PageBase
                     {
                         string strExesID = Request.Form["ExesID"];
                         string[] ExesInfo = strExesID.Split(new char[]{','});
-                        string strBla = this.ViewState["ExesID"].ToString();
+                        string exesIDs = this.ViewState["ExesID"].ToString();
                         foreach(string ID in ExesInfo)
                         {
-                            if(("," + strBla + ",").IndexOf("," + ID + ",") == -1)
-                                strBla = strBla +"," +ID;
+                            if(("," + exesIDs + ",").IndexOf("," + ID + ",") == -1)
+                                exesIDs = exesIDs +"," +ID;
                         }
-                        this.ViewState.Add("ExesID",strBla);
+                        this.ViewState.Add("ExesID",exesIDs);
                     }
                 }
                 this.dgBind();
@@ -133,13 +133,13 @@ public partial class FYD : PageBase
 
     private void DgBillList_DeleteCommand(object source, System.Web.UI.WebControls.DataGridCommandEventArgs e)
     {
-        string aa = this.ViewState["ExesID"].ToString();
-        string[] strArray = aa.Split(new char[]{','});
+        string exesIDs = this.ViewState["ExesID"].ToString();
+        string[] strArray = exesIDs.Split(new char[]{','});
         string strReturn = "0"+",0";
-        string bb = e.Item.Cells[0].Text;
+        string deletedID = e.Item.Cells[0].Text;
         foreach(string cid in strArray)
         {
-            if(cid != bb)
+            if(cid != deletedID)
                 strReturn +=","+cid;
         }
         this.ViewState.Add("ExesID",strReturn);
@@ -149,12 +149,12 @@ public partial class FYD : PageBase
     
     private void dgBind()//计算表格数据方法
     {
-        string strStr = "0";
+        string strMoney = "0";
         foreach(System.Web.UI.WebControls.DataGridItem di in DgBillList.Items)
         {
-            strStr = strStr + ((TextBox)di.FindControl("TextBox1")).Text + ",";
+            strMoney = strMoney + ((TextBox)di.FindControl("TextBox1")).Text + ",";
         }
-        this.ViewState.Add("strMoney",strStr);
+        this.ViewState.Add("strMoney",strMoney);
             
         if(this.ViewState["ExesID"] != null)
         {

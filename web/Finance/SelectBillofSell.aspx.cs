@@ -170,9 +170,9 @@ namespace erp.Finance
 			
 			if(ViewState["BillOfSellSQL"]!=null)
 			{
-				TBillOfBuy BillOfMaterials=new TBillOfBuy();
+				TBillOfBuy billOfBuy=new TBillOfBuy();
 
-				DataSet ds=BillOfMaterials.MultPageList2(ViewState["BillOfSellSQL"].ToString(),Pager.CurrentPageIndex,TGlobal.PAGESIZE,
+				DataSet ds=billOfBuy.MultPageList2(ViewState["BillOfSellSQL"].ToString(),Pager.CurrentPageIndex,TGlobal.PAGESIZE,
 					ref totalCount,ref totalSize);
 			
 				this.dgBillOfSellList.DataSource=ds;

@@ -156,7 +156,7 @@ using CustomControls;
 
 		private void IButDel_Click(object sender, System.Web.UI.ImageClickEventArgs e)
 		{
-			string stt ="";
+			string ids ="";
 			if(!TGlobal.HaveRight(this.Page,18001,"D",""))
 			{
 				Response.Write("<script language=javascript>alert('对不起！您没有权限...');</script>");
@@ -168,14 +168,14 @@ using CustomControls;
 				return;
 			}
 
-			string str  =Request.Form["chkID"].ToString();
+			string checkedIDs  =Request.Form["chkID"].ToString();
 			
-			stt =str.TrimEnd(',');
+			ids =checkedIDs.TrimEnd(',');
 		
-			if( stt.Length  !=0 )
+			if( ids.Length  !=0 )
 			{
-				TSellPay tProduct = new TSellPay();
-				if (tProduct.Delete(stt)==0)
+				TSellPay sellPay = new TSellPay();
+				if (sellPay.Delete(ids)==0)
 				{
 					Page.ClientScript.RegisterClientScriptBlock(this.Page.GetType(), "LoginSuccess",TGlobal.JavascriptAlertInfo(true,"删除成功！"));
 					

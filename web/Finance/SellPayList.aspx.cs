@@ -152,7 +152,7 @@ public class Finance_SellPayList : PageBase, System.Web.SessionState.IRequiresSe
             lbSellNO.Text = dr["FullName"].ToString();
             lbCountMoney.Text = ("应收：" +(dr["CountAllMoney"].ToString() +"元"));
             lbPay.Text = ("实收：" +(dr["PayMoney"].ToString() +"元"));
-            lbNoPay.Text = ("未收：" +( (Double)(Convert.ToDouble(dr["CountAllMoney"]) - Convert.ToDouble(dr["PayMoney"])) +("元")));
+            lbNoPay.Text = ("未收：" +( (Convert.ToDouble(dr["CountAllMoney"]) - Convert.ToDouble(dr["PayMoney"])) +("元")));
             this.lbStatus.Text = dr["Status"].ToString();
             this.lbCustID.Text = dr["CustomerID"].ToString();
         }

@@ -89,7 +89,7 @@ public partial class Finance_SellReport : PageBase
 		System.Data.DataSet ds =myStore.GetReportList(this.WhereStr,this.anpSellPay.CurrentPageIndex,this.anpSellPay.PageSize,ref RecourdCount,ref CurrentIndex);
 		this.dgSell.DataSource = ds;
 		this.dgSell.DataBind();
-		this.anpSellPay.RecordCount=(int)RecourdCount;
+		this.anpSellPay.RecordCount=RecourdCount;
 		this.anpSellPay.CustomInfoText = string.Format("当前第{0}/{1}页 共{2}条记录 每页{3}条", this.anpSellPay.CurrentPageIndex, this.anpSellPay.PageCount,this.anpSellPay.RecordCount,this.anpSellPay.PageSize);
 	}
 

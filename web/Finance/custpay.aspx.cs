@@ -106,11 +106,11 @@ public class Finance_custpay : PageBase {
         }
         double AllM = System.Convert.ToDouble(All);
         double PayM = System.Convert.ToDouble(Pay);
-        double payM = (AllM - PayM);
-        if (payM < 0) {
+        double noPayM = (AllM - PayM);
+        if (noPayM < 0) {
             return "0";
         }
-        return payM.ToString();
+        return noPayM.ToString();
     }
     
     protected override void OnInit(global::System.EventArgs e) {

@@ -261,7 +261,7 @@ public partial class Order_OrderEdit : PageBase
 			return;
 		DataTable tbl = TmpDataSet.Tables[0];
 		DataRow last = tbl.Rows[tbl.Rows.Count - 1];
-		if (last[1].ToString().Equals("合计") || last[14].ToString().Equals("合计"))
+		if (last[(int)OrderTableCols.GoodsName].ToString().Equals("合计") || last[(int)OrderTableCols.GoodsCode].ToString().Equals("合计"))
 			tbl.Rows.Remove(last);
 	}
 
@@ -274,9 +274,9 @@ public partial class Order_OrderEdit : PageBase
 			return;
 		DataTable tbl = TmpDataSet.Tables[0];
 		int last = tbl.Rows.Count - 1;
-		bool hasTotal = tbl.Rows[last][14].ToString().Equals("合计") || tbl.Rows[last][1].ToString().Equals("合计");
+		bool hasTotal = tbl.Rows[last][(int)OrderTableCols.GoodsCode].ToString().Equals("合计") || tbl.Rows[last][(int)OrderTableCols.GoodsName].ToString().Equals("合计");
 		if (hasTotal)
-			tbl.Rows[last][1] = "合计";
+			tbl.Rows[last][(int)OrderTableCols.GoodsName] = "合计";
 		int lines = hasTotal ? last : tbl.Rows.Count;
 		for (int i = 0; i < lines; i++)
 		{
@@ -297,7 +297,7 @@ public partial class Order_OrderEdit : PageBase
 		}
 		new TtmpOrderProTable().CalTotalInfo(TmpDataSet);
 		DataRow total = tbl.Rows[tbl.Rows.Count - 1];
-		total[1] = "合计";
+		total[(int)OrderTableCols.GoodsName] = "合计";
 		lblAllMoney.Text = ToDouble(total[(int)OrderTableCols.AllMoney]).ToString("0.00");
 	}
 
@@ -313,7 +313,7 @@ public partial class Order_OrderEdit : PageBase
 		{
 			DgBillList.DataSource = TmpDataSet.Tables[0];
 			DgBillList.DataBind();
-			if (DgBillList.Items.Count > 0 && TmpDataSet.Tables[0].Rows[TmpDataSet.Tables[0].Rows.Count - 1][1].ToString().Equals("合计"))
+			if (DgBillList.Items.Count > 0 && TmpDataSet.Tables[0].Rows[TmpDataSet.Tables[0].Rows.Count - 1][(int)OrderTableCols.GoodsName].ToString().Equals("合计"))
 				new TtmpOrderProTable().ProcessSumRow(DgBillList);
 		}
 		else

@@ -122,7 +122,7 @@ public class BillPrint_ASCX_BillOfExchangePrint : UserControlBase {
     ///</summary>
     protected System.Web.HttpApplication ApplicationInstance {
         get {
-            return ((System.Web.HttpApplication)(this.Context.ApplicationInstance));
+            return this.Context.ApplicationInstance;
         }
     }
     #endregion

@@ -61,7 +61,7 @@ public class BillPrint_ASCX_BillOfSellBackPrint : UserControlBase
                 double ls_CancelNum=0.0, ls_cancelmoney=0.0;
                 for (int ls_i = 0; ls_i < ds.Tables[0].Rows.Count; ls_i++)
                 {
-                    ls_CancelNum += double.Parse(ds.Tables[0].Rows[ls_i][PAGESIZE].ToString());
+                    ls_CancelNum += double.Parse(ds.Tables[0].Rows[ls_i][10].ToString());
                     ls_cancelmoney += double.Parse(ds.Tables[0].Rows[ls_i][14].ToString());
                 }
                 if (ds.Tables[0].Rows.Count < 20)
@@ -73,7 +73,7 @@ public class BillPrint_ASCX_BillOfSellBackPrint : UserControlBase
                 }
                 Object[] ls_data = new Object[ds.Tables[0].Columns.Count];
                 ls_data[0] = "合计";
-                ls_data[PAGESIZE] = ls_CancelNum;
+                ls_data[10] = ls_CancelNum;
                 ls_data[14] = ls_cancelmoney;
                 ds.Tables[0].Rows.Add(ls_data);
                 dgList.DataBind();

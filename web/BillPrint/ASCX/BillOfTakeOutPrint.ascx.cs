@@ -125,7 +125,7 @@ public class BillPrint_ASCX_BillOfTakeOutPrint : UserControlBase {
     ///</summary>
     protected System.Web.HttpApplication ApplicationInstance {
         get {
-            return ((System.Web.HttpApplication)(this.Context.ApplicationInstance));
+            return this.Context.ApplicationInstance;
         }
     }
     #endregion

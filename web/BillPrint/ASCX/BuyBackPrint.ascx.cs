@@ -107,7 +107,7 @@ public class BillPrint_ASCX_BuyBackPrint : UserControlBase {
     ///</summary>
     protected System.Web.HttpApplication ApplicationInstance {
         get {
-            return ((System.Web.HttpApplication)(this.Context.ApplicationInstance));
+            return this.Context.ApplicationInstance;
         }
     }
     #endregion

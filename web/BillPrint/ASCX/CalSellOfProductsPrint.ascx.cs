@@ -70,9 +70,9 @@ public class BillPrint_ASCX_CalSellOfProductsPrint : UserControlBase
                 ProClassID = Request.QueryString["ProClassID"].ToString();
             }
 
-            sqlcom.Parameters.Add(new SqlParameter("@PstartDate",SqlDbType.VarChar,400,	ParameterDirection.Input,	false,	((System.Byte)(0)), ((System.Byte)(0)),	"",	DataRowVersion.Default,	   txStartDate.Text));
-            sqlcom.Parameters.Add(new SqlParameter("@PendDate",SqlDbType.VarChar,400,	ParameterDirection.Input,	false,	((System.Byte)(0)), ((System.Byte)(0)),	"",	DataRowVersion.Default,	txEndDate.Text));
-            sqlcom.Parameters.Add(new SqlParameter("@CompID",SqlDbType.Int,0,	ParameterDirection.Input,	false,	((System.Byte)(0)), ((System.Byte)(0)),	"", DataRowVersion.Default,		int.Parse(Session["CompID"].ToString())));
+            sqlcom.Parameters.Add(new SqlParameter("@PstartDate",SqlDbType.VarChar,400,	ParameterDirection.Input,	false,	0, 0,	"",	DataRowVersion.Default,	   txStartDate.Text));
+            sqlcom.Parameters.Add(new SqlParameter("@PendDate",SqlDbType.VarChar,400,	ParameterDirection.Input,	false,	0, 0,	"",	DataRowVersion.Default,	txEndDate.Text));
+            sqlcom.Parameters.Add(new SqlParameter("@CompID",SqlDbType.Int,0,	ParameterDirection.Input,	false,	0, 0,	"", DataRowVersion.Default,		int.Parse(Session["CompID"].ToString())));
 
             if (txProName.Text.Equals(""))
             { ProID = ""; }
@@ -80,11 +80,11 @@ public class BillPrint_ASCX_CalSellOfProductsPrint : UserControlBase
             { ProClassID = ""; }
             if (!ProID.Equals(""))
             {
-                sqlcom.Parameters.Add(new SqlParameter("@PproID", SqlDbType.Int, 0, ParameterDirection.Input, false, ((byte)(0)), ((byte)(0)), "", DataRowVersion.Default, int.Parse(ProID)));
+                sqlcom.Parameters.Add(new SqlParameter("@PproID", SqlDbType.Int, 0, ParameterDirection.Input, false, 0, 0, "", DataRowVersion.Default, int.Parse(ProID)));
             }
             if (!ProClassID.Equals(""))
             {
-                sqlcom.Parameters.Add(new SqlParameter("@PproClassID", SqlDbType.Int, 0, ParameterDirection.Input, false, ((byte)(0)), ((byte)(0)), "", DataRowVersion.Default, int.Parse(ProClassID)));
+                sqlcom.Parameters.Add(new SqlParameter("@PproClassID", SqlDbType.Int, 0, ParameterDirection.Input, false, 0, 0, "", DataRowVersion.Default, int.Parse(ProClassID)));
             }
 
             sqlcom.UpdatedRowSource = UpdateRowSource.None;
@@ -100,8 +100,8 @@ public class BillPrint_ASCX_CalSellOfProductsPrint : UserControlBase
         }
         catch (Exception e)
         {
-            TEProcess tempp = new TEProcess(e.Message);
-            tempp.SaveExceptionInfo();
+            TEProcess ep = new TEProcess(e.Message);
+            ep.SaveExceptionInfo();
         }
         finally
         {

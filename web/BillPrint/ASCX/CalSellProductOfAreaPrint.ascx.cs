@@ -104,10 +104,10 @@ public class BillPrint_ASCX_CalSellProductOfAreaPrint : UserControlBase
             }
             cmd.UpdatedRowSource = System.Data.UpdateRowSource.None;
             
-            System.Data.SqlClient.SqlDataAdapter ls_Apply = new System.Data.SqlClient.SqlDataAdapter();
-            ls_Apply.SelectCommand = cmd;
+            System.Data.SqlClient.SqlDataAdapter adapter = new System.Data.SqlClient.SqlDataAdapter();
+            adapter.SelectCommand = cmd;
             System.Data.DataSet ds = new System.Data.DataSet();
-            ls_Apply.Fill(ds);
+            adapter.Fill(ds);
             dgProOfSell.DataSource = ds.Tables[0];
             dgProOfSell.DataBind();
             ds.Dispose();

@@ -160,9 +160,9 @@ public class BillPrint_ASCX_SellBackProductListPrint : UserControlBase  {
         {
             //fill the dataview
 
-            TSellBack temp = new TSellBack();
+            TSellBack sellBack = new TSellBack();
             
-            DataSet PageDS = temp.DetailMultPageList(this.ViewState["BillOfSellSQL"].ToString(),
+            DataSet PageDS = sellBack.DetailMultPageList(this.ViewState["BillOfSellSQL"].ToString(),
             0, 10000000, ref recorderCount, ref pagecount);
 
             dgProOfSell.DataSource = PageDS;

@@ -111,7 +111,7 @@ public class BillPrint_ASCX_SellProductsListPrint : UserControlBase {
     ///</summary>
     protected System.Web.HttpApplication ApplicationInstance {
         get {
-            return ((System.Web.HttpApplication)(this.Context.ApplicationInstance));
+            return this.Context.ApplicationInstance;
         }
     }
     #endregion

@@ -118,27 +118,27 @@ public class Buy_ASCX_BillOfBuyBackEdit : UserControlBase
 			TextBox tbCancelNums = (TextBox)( e.Item.Cells[10].FindControl( "tbCancelNums" ) );
 			TextBox tbCancelMoney = (TextBox)( e.Item.Cells[11].FindControl( "tbCancelMoney" ) );
 			#region 获得客户端标识名
-			String Script_NumObjj = tbNum.ClientID;
-			String Script_FactMoneyObjj = tbFactMoney.ClientID;
-			String Script_CancelNumsObjj = tbCancelNums.ClientID;
-			String Script_CancelMoneuObjj = tbCancelMoney.ClientID;
+			String Script_NumID = tbNum.ClientID;
+			String Script_FactMoneyID = tbFactMoney.ClientID;
+			String Script_CancelNumsID = tbCancelNums.ClientID;
+			String Script_CancelMoneyID = tbCancelMoney.ClientID;
 			#endregion
 			if ( ( e.Item.Cells[1].Text ) == "合计" )
 			{
 				#region 合计行数值
-				Script_SumNumName = Script_NumObjj;
-				Script_SumFactMoneyName = Script_FactMoneyObjj;
-				Script_SumCancelNumsName = Script_CancelNumsObjj;
-				Script_SumCancelMoneyName = Script_CancelMoneuObjj;
+				Script_SumNumName = Script_NumID;
+				Script_SumFactMoneyName = Script_FactMoneyID;
+				Script_SumCancelNumsName = Script_CancelNumsID;
+				Script_SumCancelMoneyName = Script_CancelMoneyID;
 				#endregion
 			}
 			else
 			{
 				#region 积累列名
-				Script_NumName += Script_NumObjj + ",";
-				Script_FactMoneyName += Script_FactMoneyObjj + ",";
-				Script_CancelNumsName += Script_CancelNumsObjj + ",";
-				Script_CancelMoneyName += Script_CancelMoneuObjj + ",";
+				Script_NumName += Script_NumID + ",";
+				Script_FactMoneyName += Script_FactMoneyID + ",";
+				Script_CancelNumsName += Script_CancelNumsID + ",";
+				Script_CancelMoneyName += Script_CancelMoneyID + ",";
 				#endregion
 			}
 
@@ -146,7 +146,7 @@ public class Buy_ASCX_BillOfBuyBackEdit : UserControlBase
 			{
 				#region 设置客户端事件
 				//数量计算并累加客户端函数
-				tbCancelNums.Attributes.Add( "onchange", "javascript:calMoney('" + Script_NumObjj + "','" + Script_FactMoneyObjj + "','" + Script_CancelNumsObjj + "','" + Script_CancelMoneuObjj + "');" );
+				tbCancelNums.Attributes.Add( "onchange", "javascript:calMoney('" + Script_NumID + "','" + Script_FactMoneyID + "','" + Script_CancelNumsID + "','" + Script_CancelMoneyID + "');" );
 				tbCancelNums.Attributes.Add( "onkeypress", "javascript:return ((event.keyCode>=48&&event.keyCode<=57) || (event.keyCode==46));" );
 
 				//金额计算并累加客户端函数
@@ -163,7 +163,7 @@ public class Buy_ASCX_BillOfBuyBackEdit : UserControlBase
 				( (TextBox)( e.Item.Cells[9].FindControl( "tbCancelNums" ) ) ).ReadOnly = true;
 				( (TextBox)( e.Item.Cells[9].FindControl( "tbCancelMoney" ) ) ).ReadOnly = true;
 				//把4个列名去掉最后的逗号
-				if ( Script_NumName.ToString().IndexOf( "," ) > 0 )
+				if ( Script_NumName.IndexOf( "," ) > 0 )
 					Script_NumName = Script_NumName.Substring( 0, Script_NumName.Length - 1 );
 				if ( Script_FactMoneyName.IndexOf( "," ) > 0 )
 					Script_FactMoneyName = Script_FactMoneyName.Substring( 0, Script_FactMoneyName.Length - 1 );
@@ -181,7 +181,7 @@ public class Buy_ASCX_BillOfBuyBackEdit : UserControlBase
 				Script_Obj.Append( "var SumNumName='" + Script_SumNumName + "';\n" );
 				Script_Obj.Append( "var SumFactMoneyName='" + Script_SumFactMoneyName + "';\n" );
 				Script_Obj.Append( "var SumCancelNumsName='" + Script_SumCancelNumsName + "';\n" );
-				Script_Obj.Append( "var SumCancelMoneyName='" + Script_SumCancelMoneyName.ToString() + "';\n" );
+				Script_Obj.Append( "var SumCancelMoneyName='" + Script_SumCancelMoneyName + "';\n" );
 				Script_Obj.Append( "</script>\n" );
 				Page.ClientScript.RegisterClientScriptBlock( Page.GetType(), "JavaScriptObj", Script_Obj.ToString() );
 			}
@@ -341,8 +341,8 @@ public class Buy_ASCX_BillOfBuyBackEdit : UserControlBase
 		}
 		else  //postback
 		{
-			TtmpBuyCancelTable TmpSaleObjj = new TtmpBuyCancelTable();
-			TmpSaleObjj.UpdateDataSet( this.ViewState[ "tmpProDataSet" ] as DataSet, DgBillList );
+			TtmpBuyCancelTable cancelTable = new TtmpBuyCancelTable();
+			cancelTable.UpdateDataSet( this.ViewState[ "tmpProDataSet" ] as DataSet, DgBillList );
 		}
 		if ( Request.QueryString[ "id" ] != null )
 		{

@@ -107,8 +107,8 @@ public class BillofSellDetail : PageBase, System.Web.SessionState.IRequiresSessi
     /// </summary>
     private void genSQL()
     {
-        System.Text.StringBuilder emp = new System.Text.StringBuilder();
-        emp.Append("Select * from tbillofsell where");
+        System.Text.StringBuilder sql = new System.Text.StringBuilder();
+        sql.Append("Select * from tbillofsell where");
         if (txAreaName.Value.Equals(""))
             txAreaID.Value = "";
         if (txCsrName.Value.Equals(""))
@@ -116,29 +116,29 @@ public class BillofSellDetail : PageBase, System.Web.SessionState.IRequiresSessi
         //区域
         if (!txAreaID.Value.Equals(""))
         {
-            emp.Append(" AreaID in (" + getAreaClassStr(toSqlNumber(txAreaID.Value)) + ") AND");
+            sql.Append(" AreaID in (" + getAreaClassStr(toSqlNumber(txAreaID.Value)) + ") AND");
         }
         //客商
         if (!txCsrID.Value.Equals(""))
         {
-            emp.Append(" CustomerID=" + toSqlNumber(txCsrID.Value) + " AND");
+            sql.Append(" CustomerID=" + toSqlNumber(txCsrID.Value) + " AND");
         }
         //出库单号
         if (!this.txBillOfSellNo.Text.Equals(""))
         {
-            emp.Append(" BillNo like '" + toSqlText(this.txBillOfSellNo.Text) + "%' AND");
+            sql.Append(" BillNo like '" + toSqlText(this.txBillOfSellNo.Text) + "%' AND");
         }
         //开单日期
         if (!dpFromDate.Date.ToString("yyyy-M-d").Equals("0001-1-1"))
         {
-            emp.Append(" MakeBillDate>='" + dpFromDate.Date.ToShortDateString() + "' AND");
+            sql.Append(" MakeBillDate>='" + dpFromDate.Date.ToShortDateString() + "' AND");
         }
         if (!dpTillDate.Date.ToString("yyyy-M-d").Equals("0001-1-1"))
         {
-            emp.Append(" MakeBillDate<='" + dpTillDate.Date.ToShortDateString() + "' AND");
+            sql.Append(" MakeBillDate<='" + dpTillDate.Date.ToShortDateString() + "' AND");
         }
-        emp.Append(" Status=1  ");
-        ViewState["BillOfSellSQL"] = emp.ToString();
+        sql.Append(" Status=1  ");
+        ViewState["BillOfSellSQL"] = sql.ToString();
 
     }
     //转换为SQL数字，无效时返回NULL

@@ -104,70 +104,70 @@ public class Buy_ASCX_CalBuyOfProducts : UserControlBase
             int PlastYear = PcurYear - 1;
 
             myCommand.Parameters.Add(new SqlParameter("@PcurYear", SqlDbType.VarChar, 400, ParameterDirection.Input, false,
-                ((System.Byte)(0)), ((System.Byte)(0)), "", DataRowVersion.Default, PcurYear.ToString()));
+                0, 0, "", DataRowVersion.Default, PcurYear.ToString()));
 
             myCommand.Parameters.Add(new SqlParameter("@PlastYear", SqlDbType.VarChar, 400, ParameterDirection.Input, false,
-                ((System.Byte)(0)), ((System.Byte)(0)), "", DataRowVersion.Default, PlastYear.ToString()));
+                0, 0, "", DataRowVersion.Default, PlastYear.ToString()));
 
             if (!ddlQuarter.SelectedValue.Equals("--所有--"))
             {
                 if (ddlQuarter.SelectedValue.Equals("1"))
                 {
                     myCommand.Parameters.Add(new SqlParameter("@PstartMonth", SqlDbType.VarChar, 400, ParameterDirection.Input, false,
-                        ((System.Byte)(0)), ((System.Byte)(0)), "", DataRowVersion.Default, "1"));
+                        0, 0, "", DataRowVersion.Default, "1"));
 
                     myCommand.Parameters.Add(new SqlParameter("@PendMonth", SqlDbType.VarChar, 400, ParameterDirection.Input, false,
-                        ((System.Byte)(0)), ((System.Byte)(0)), "", DataRowVersion.Default, "3"));
+                        0, 0, "", DataRowVersion.Default, "3"));
                 }
 
                 if (ddlQuarter.SelectedValue.Equals("2"))
                 {
                     myCommand.Parameters.Add(new SqlParameter("@PstartMonth", SqlDbType.VarChar, 400, ParameterDirection.Input, false,
-                        ((System.Byte)(0)), ((System.Byte)(0)), "", DataRowVersion.Default, "4"));
+                        0, 0, "", DataRowVersion.Default, "4"));
 
                     myCommand.Parameters.Add(new SqlParameter("@PendMonth", SqlDbType.VarChar, 400, ParameterDirection.Input, false,
-                        ((System.Byte)(0)), ((System.Byte)(0)), "", DataRowVersion.Default, "6"));
+                        0, 0, "", DataRowVersion.Default, "6"));
                 }
 
                 if (ddlQuarter.SelectedValue.Equals("3"))
                 {
                     myCommand.Parameters.Add(new SqlParameter("@PstartMonth", SqlDbType.VarChar, 400, ParameterDirection.Input, false,
-                        ((System.Byte)(0)), ((System.Byte)(0)), "", DataRowVersion.Default, "7"));
+                        0, 0, "", DataRowVersion.Default, "7"));
 
                     myCommand.Parameters.Add(new SqlParameter("@PendMonth", SqlDbType.VarChar, 400, ParameterDirection.Input, false,
-                        ((System.Byte)(0)), ((System.Byte)(0)), "", DataRowVersion.Default, "9"));
+                        0, 0, "", DataRowVersion.Default, "9"));
                 }
 
                 if (ddlQuarter.SelectedValue.Equals("4"))
                 {
                     myCommand.Parameters.Add(new SqlParameter("@PstartMonth", SqlDbType.VarChar, 400, ParameterDirection.Input, false,
-                        ((System.Byte)(0)), ((System.Byte)(0)), "", DataRowVersion.Default, "10"));
+                        0, 0, "", DataRowVersion.Default, "10"));
 
                     myCommand.Parameters.Add(new SqlParameter("@PendMonth", SqlDbType.VarChar, 400, ParameterDirection.Input, false,
-                        ((System.Byte)(0)), ((System.Byte)(0)), "", DataRowVersion.Default, "12"));
+                        0, 0, "", DataRowVersion.Default, "12"));
                 }
             }
             else if (!ddlMonth.SelectedValue.Equals("--所有--"))
             {
 
                 myCommand.Parameters.Add(new SqlParameter("@PstartMonth", SqlDbType.VarChar, 400, ParameterDirection.Input, false,
-                    ((System.Byte)(0)), ((System.Byte)(0)), "", DataRowVersion.Default, ddlMonth.SelectedValue));
+                    0, 0, "", DataRowVersion.Default, ddlMonth.SelectedValue));
 
                 myCommand.Parameters.Add(new SqlParameter("@PendMonth", SqlDbType.VarChar, 400, ParameterDirection.Input, false,
-                    ((System.Byte)(0)), ((System.Byte)(0)), "", DataRowVersion.Default, ddlMonth.SelectedValue));
+                    0, 0, "", DataRowVersion.Default, ddlMonth.SelectedValue));
             }
             else
             {
                 myCommand.Parameters.Add(new SqlParameter("@PstartMonth", SqlDbType.VarChar, 400, ParameterDirection.Input, false,
-                    ((System.Byte)(0)), ((System.Byte)(0)), "", DataRowVersion.Default, "1"));
+                    0, 0, "", DataRowVersion.Default, "1"));
 
                 myCommand.Parameters.Add(new SqlParameter("@PendMonth", SqlDbType.VarChar, 400, ParameterDirection.Input, false,
-                    ((System.Byte)(0)), ((System.Byte)(0)), "", DataRowVersion.Default, "12"));
+                    0, 0, "", DataRowVersion.Default, "12"));
             }
 
 
             myCommand.Parameters.Add(new SqlParameter("@GoodsType", SqlDbType.Int, 0, ParameterDirection.Input, false,
-                ((System.Byte)(0)), ((System.Byte)(0)), "", DataRowVersion.Default, int.Parse(ddlGoodsType.SelectedValue)));
+                0, 0, "", DataRowVersion.Default, int.Parse(ddlGoodsType.SelectedValue)));
 
 
             //作用范围选择
@@ -179,12 +179,12 @@ public class Buy_ASCX_CalBuyOfProducts : UserControlBase
             if (!txProClassID.Text.Equals(""))
             {
                 myCommand.Parameters.Add(new SqlParameter("@PproClassID", SqlDbType.Int, 0, ParameterDirection.Input, false,
-                    ((System.Byte)(0)), ((System.Byte)(0)), "", DataRowVersion.Default, int.Parse(txProClassID.Text)));
+                    0, 0, "", DataRowVersion.Default, int.Parse(txProClassID.Text)));
             }
             if (!txProID.Text.Equals(""))
             {
                 myCommand.Parameters.Add(new SqlParameter("@PproID", SqlDbType.Int, 0, ParameterDirection.Input, false,
-                    ((System.Byte)(0)), ((System.Byte)(0)), "", DataRowVersion.Default, int.Parse(txProID.Text)));
+                    0, 0, "", DataRowVersion.Default, int.Parse(txProID.Text)));
             }
 
             myCommand.UpdatedRowSource = UpdateRowSource.None;
@@ -192,17 +192,17 @@ public class Buy_ASCX_CalBuyOfProducts : UserControlBase
             SqlDataAdapter myDA = new SqlDataAdapter();
             myDA.SelectCommand = myCommand;
 
-            DataSet ds1 = new DataSet();
-            myDA.Fill(ds1);
+            DataSet ds = new DataSet();
+            myDA.Fill(ds);
 
             pager.PageSize = TGlobal.PAGESIZE;
-            pager.RecordCount = ds1.Tables[0].Rows.Count;
+            pager.RecordCount = ds.Tables[0].Rows.Count;
 
             dgProOfSell.PageSize = TGlobal.PAGESIZE;
-            dgProOfSell.DataSource = ds1.Tables[0];
+            dgProOfSell.DataSource = ds.Tables[0];
             dgProOfSell.DataBind();
 
-            ds1.Dispose();
+            ds.Dispose();
         }
         catch (Exception ex)
         {

@@ -45,19 +45,19 @@ public class Buy_ASCX_CalBuyProductOfProvider : UserControlBase
 		//初始化销售年的下拉列表框
 		obj.Items.Clear();
 		string strQry = "select distinct year(BuyDate) AS YEAR from tDetailOfBuy order by year(BuyDate) desc";
-		System.Data.SqlClient.SqlDataReader Objj = DBClass.Query( strQry );
-        if( Objj.HasRows )
+		System.Data.SqlClient.SqlDataReader dr = DBClass.Query( strQry );
+        if( dr.HasRows )
         {
-            while (Objj.Read())
+            while (dr.Read())
             {
-                obj.Items.Add(new ListItem((Objj["YEAR"]).ToString(),(Objj["YEAR"]).ToString()));			
+                obj.Items.Add(new ListItem((dr["YEAR"]).ToString(),(dr["YEAR"]).ToString()));			
             }//endwhile
         }//endif
         else
         {
             obj.Items.Add( new ListItem( DateTime.Now.Year.ToString(),DateTime.Now.Year.ToString() ) );
         }
-	    Objj.Close();
+	    dr.Close();
 		DBClass.CloseConnection();
 	}
 

@@ -98,12 +98,12 @@ public class Buy_ASCX_SelectBillOfBuy : UserControlBase
     private void MultiList()
     {
         int orderCount = 0;
-        int orderMoney = 0;
+        int pageCount = 0;
         if (this.ViewState["BillOfSellSQL"] != null)
         {
             // Code to fetch current page records from database
             DataSet ds = new TBillOfBuy().MultPageList2(this.ViewState["BillOfSellSQL"].ToString(), Pager.CurrentPageIndex, 
-                TGlobal.PAGESIZE, ref orderCount, ref orderMoney);
+                TGlobal.PAGESIZE, ref orderCount, ref pageCount);
             dgBillOfSellList.DataSource = ds;
             dgBillOfSellList.DataBind();
 
