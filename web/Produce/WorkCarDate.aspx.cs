@@ -97,7 +97,7 @@ public partial class Produce_WorkCarDate : PageBase
         #region 输出日期信息
 
         //取定本月是否有节气及是哪几天
-        int[] days = LunarDate.SolarTeamDays(month.Year, month.Month);
+        int[] days = LunarDate.SolarTermDays(month.Year, month.Month);
 
         for (DateTime d = new DateTime(month.Year, month.Month, 1);
             d.Month == month.Month; d = d.AddDays(1))
@@ -110,11 +110,11 @@ public partial class Produce_WorkCarDate : PageBase
             LunarDate lunar = new LunarDate(d);
             if (d.Day == days[0])
                 td.Text += "<font color=\"blue\">"
-                  + LunarDate.SolarTeamNames[(month.Month - 1) * 2]
+                  + LunarDate.SolarTermNames[(month.Month - 1) * 2]
                   + "</font>";
             else if (d.Day == days[1])
                 td.Text += "<font color=\"blue\">"
-                  + LunarDate.SolarTeamNames[(month.Month - 1) * 2 + 1]
+                  + LunarDate.SolarTermNames[(month.Month - 1) * 2 + 1]
                   + "</font>";
             else if (lunar.Day == 1)
                 td.Text += "<font color=\"red\">" + lunar.MonthName + "</font>";

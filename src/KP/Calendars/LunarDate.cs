@@ -41,7 +41,7 @@ namespace KP.Calendars
 		/// <summary>
 		/// 二十四节气名称，从一月的小寒起
 		/// </summary>
-		public static readonly string[] SolarTeamNames = {
+		public static readonly string[] SolarTermNames = {
 			"小寒","大寒","立春","雨水","惊蛰","春分","清明","谷雨","立夏","小满","芒种","夏至",
 			"小暑","大暑","立秋","处暑","白露","秋分","寒露","霜降","立冬","小雪","大雪","冬至"};
 
@@ -164,7 +164,7 @@ namespace KP.Calendars
 		/// <summary>
 		/// 公历某年某月的两个节气各在哪一天（北京时间），对应SolarTeamNames[(month-1)*2]和SolarTeamNames[(month-1)*2+1]
 		/// </summary>
-		public static int[] SolarTeamDays(int year, int month)
+		public static int[] SolarTermDays(int year, int month)
 		{
 			int[] days = new int[2];
 			for (int i = 0; i < 2; i++)
