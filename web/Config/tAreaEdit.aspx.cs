@@ -60,7 +60,7 @@ public partial class Config_tAreaEdit : PageBase
         area.Refurbish5();
                 
         tbUpName.Text = area.ParentAreaName;
-        tbID.Text = area.ParentAreaID1;
+        tbID.Text = area.ParentAreaID;
         tbName.Text = area.AreaName;
     }
 

@@ -21,7 +21,7 @@ public partial class Customer_BackShow : PageBase
         tbBackMoney.Text = olForm.RakeoffMoney.ToString();
         tbSTime.Text = DateTime.Parse(olForm.StartDate).ToString("yyyy-MM-dd");
         tbETime.Text = DateTime.Parse(olForm.EndDate).ToString("yyyy-MM-dd");
-        tbRTime.Text = DateTime.Parse(olForm.Payate).ToString("yyyy-MM-dd");
+        tbRTime.Text = DateTime.Parse(olForm.PayDate).ToString("yyyy-MM-dd");
         tbSendMan.Text = olForm.PayMan;
         tbGetMan.Text = olForm.GetMan;
         tbMemo.Text = olForm.Memo;

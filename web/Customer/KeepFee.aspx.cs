@@ -66,7 +66,7 @@ public class Customer_KeepFee : PageBase, IRequiresSessionState
     {
         KFExp = new TKeepFee(Convert.ToInt32(lbID.Text));
         //修改支付信息中的信息
-        string CustomerID, CustomerName, RecvedMan, PayMoney, Meno, sql, eMan;
+        string CustomerID, CustomerName, RecvedMan, PayMoney, Memo, sql, eMan;
         int PayType;
         TSellPay touffExp;
         string sqlFileds, sqlValues;
@@ -75,7 +75,7 @@ public class Customer_KeepFee : PageBase, IRequiresSessionState
         CustomerName = KFExp.CustomerName.ToString();
         RecvedMan = KFExp.UserMan.ToString();
         PayMoney = KFExp.UseMoney.ToString();
-        Meno = KFExp.Meno;
+        Memo = KFExp.Memo;
         eMan = "";
         PayType = KFExp.PayType;
         if (Session["EmpName"] != null)
@@ -85,7 +85,7 @@ public class Customer_KeepFee : PageBase, IRequiresSessionState
         touffExp = new TSellPay();
         sqlFileds = "PayMan,PayMoney,PayTime,RecvedMan,Memo,PayTypeID,Type,WriteMan,WriteTime,CustomerID";
         sqlValues = "'{0}',{1},'{2}','{3}','{4}',{5},{6},'{7}','{8}',{9}";
-        sqlValues = string.Format(sqlValues, SqlText(RecvedMan), PayMoney, KFExp.UseDate.ToString(), SqlText(CustomerName), SqlText(Meno), PayType, 4, SqlText(eMan), DateTime.Now.ToString(),
+        sqlValues = string.Format(sqlValues, SqlText(RecvedMan), PayMoney, KFExp.UseDate.ToString(), SqlText(CustomerName), SqlText(Memo), PayType, 4, SqlText(eMan), DateTime.Now.ToString(),
                                   CustomerID);
         //    增加支付信息
         if (touffExp.Add(sqlFileds, sqlValues) == 0)
@@ -320,7 +320,7 @@ public class Customer_KeepFee : PageBase, IRequiresSessionState
         ddlTypeName.SelectedValue = KFExp.FeeTypeID.ToString();
         tbKeepMoney.Text = KFExp.UseMoney.ToString();
         tbTime.Date = DateTime.Parse(KFExp.UseDate.ToString());
-        tbContent.Text = KFExp.Meno;
+        tbContent.Text = KFExp.Memo;
         ddlPayType.SelectedValue = KFExp.PayType.ToString();
     }
     #endregion

@@ -25,7 +25,7 @@ public partial class Customer_KeepFeeShow : PageBase
                 tbPayType.Text = DataValue(KFExp.GetListClass(TGlobal.C_GathType), KFExp.PayType);
                 tbTime.Text = KFExp.UseDate == "" ? "" : DateTime.Parse(KFExp.UseDate).ToString("yyyy-MM-dd");
                 tbStates.Text = KFExp.States == 1 ? "已审核" : "未审核";
-                tbContent.Text = KFExp.Meno;
+                tbContent.Text = KFExp.Memo;
             }
         }
     }

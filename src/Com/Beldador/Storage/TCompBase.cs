@@ -169,7 +169,7 @@ namespace Com.Beldador.Storage
             set { _OrderNums = value; }
             get { return _OrderNums; }
         }
-        public string ParentAreaID1
+        public string ParentAreaID
         {
             set { _ParentAreaID = value; }
             get { return _ParentAreaID; }
@@ -701,7 +701,7 @@ namespace Com.Beldador.Storage
             SqlDataReader DR1 = getUpdate3();
             if (DR1.Read())
             {
-                ParentAreaID1 = DR1["ParentAreaID"].ToString();
+                ParentAreaID = DR1["ParentAreaID"].ToString();
                 ParentAreaName = DR1["AV"].ToString();
                 AreaName = DR1["AreaName"].ToString();
             }

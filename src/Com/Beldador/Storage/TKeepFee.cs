@@ -32,7 +32,7 @@ namespace Com.Beldador.Storage
 			UserMan = dr["UseMan"].ToString();
 			FeeTypeID = dr["FeeTypeID"] == DBNull.Value ? 0 : Convert.ToInt32(dr["FeeTypeID"]);
 			UseMoney = dr["UseMoney"] == DBNull.Value ? 0 : Convert.ToDouble(dr["UseMoney"]);
-			Meno = dr["Memo"].ToString();
+			Memo = dr["Memo"].ToString();
 			UseDate = dr["UseDate"].ToString();
 			PayType = dr["PayType"] == DBNull.Value ? 0 : Convert.ToInt32(dr["PayType"]);
 			States = Convert.ToInt32(dr["States"]);
@@ -64,7 +64,7 @@ namespace Com.Beldador.Storage
 		public string UserMan { get; set; } = "";
 		public int FeeTypeID { get; set; }
 		public double UseMoney { get; set; }
-		public string Meno { get; set; } = "";
+		public string Memo { get; set; } = "";
 		public string UseDate { get; set; } = "";
 		public int PayType { get; set; }
 		/// <summary>1 已审核</summary>

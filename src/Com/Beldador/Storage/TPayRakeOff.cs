@@ -35,7 +35,7 @@ namespace Com.Beldador.Storage
 			RakeoffMoney = Convert.ToDouble(dr["RakeoffMoney"]);
 			StartDate = dr["StartDate"].ToString();
 			EndDate = dr["EndDate"].ToString();
-			Payate = dr["PayDate"].ToString();
+			PayDate = dr["PayDate"].ToString();
 			PayMan = dr["PayMan"].ToString();
 			GetMan = dr["GetMan"].ToString();
 			Memo = dr["Memo"].ToString();
@@ -129,7 +129,7 @@ namespace Com.Beldador.Storage
 		public string StartDate { get; set; } = "";
 		public string EndDate { get; set; } = "";
 		/// <summary>返点日期（PayDate）</summary>
-		public string Payate { get; set; } = "";
+		public string PayDate { get; set; } = "";
 		public string PayMan { get; set; } = "";
 		public string GetMan { get; set; } = "";
 		public string Memo { get; set; } = "";
