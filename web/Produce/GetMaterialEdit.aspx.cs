@@ -245,7 +245,7 @@ public class Produce_GetMaterialEdit : PageBase
 			
 			if(GoodsID!=KDataGrid1.HideText)
 			{
-				BAD.DeltBuyApplyDetail(DetailID);
+				BAD.DeltGetMaterialDetail(DetailID);
 			}
 			SaveDetail();
 

@@ -153,7 +153,7 @@ namespace Com.Beldador.Storage
 		/// 删除领料单中的指定明细
 		/// </summary>
 		/// <returns></returns>
-		public void DeltBuyApplyDetail(string DetailID)
+		public void DeltGetMaterialDetail(string DetailID)
 		{
 			db.UpdateDataBase("delete from tGetMaterialDetail where DetailID="+long.Parse(DetailID).ToString(CultureInfo.InvariantCulture));
 		}
