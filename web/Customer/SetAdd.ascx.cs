@@ -343,7 +343,7 @@ namespace Com.Beldador.Control
 		override protected void OnInit(EventArgs e)
 		{
 			//
-			// CODEGEN: 该调用是 ASP.x 页所必需的
+			// CODEGEN: 该调用是 ASP.NET 页所必需的
 			//
 			InitializeComponent();
 			base.OnInit(e);

@@ -30,7 +30,7 @@ public partial class Storeroom_SetStorer : PageBase
 	override protected void OnInit(EventArgs e)
 	{
 		//
-		// CSDEMO 设计器所必需的。
+		// ASP.NET Web 窗体设计器所必需的。
 		//
 		InitializeComponent();
 		base.OnInit(e);
