@@ -249,8 +249,8 @@ namespace Com.Beldador.Storage
 				for (int i=0; i< DS.Tables["tmpProList"].Rows.Count-1;i++)
 				{
 					string strSql ;
-					double tmpReturnNum=double.Parse(DS.Tables["tmpProList"].Rows[i][10].ToString());
-					string DetailID=DS.Tables["tmpProList"].Rows[i][0].ToString();
+					double tmpReturnNum=double.Parse(DS.Tables["tmpProList"].Rows[i][(int)BuyCancelTableCols.CancelNums].ToString());
+					string DetailID=DS.Tables["tmpProList"].Rows[i][(int)BuyCancelTableCols.DetailID].ToString();
 					if (tmpReturnNum > 0)
 					{
 						string tmpStatus;
@@ -259,10 +259,10 @@ namespace Com.Beldador.Storage
 						{ tmpStatus="1"; tmpCancelDate="null"; }
 						else
 						{ tmpStatus="2"; tmpCancelDate=System.DateTime.Now.ToShortDateString(); }
-						string tmpCancelNums=DS.Tables["tmpProList"].Rows[i][10].ToString();
-						string tmpCancelReason=DS.Tables["tmpProList"].Rows[i][13].ToString();
-						string tmpCancelMan=DS.Tables["tmpProList"].Rows[i][12].ToString();
-						string tmpCancelMoney=DS.Tables["tmpProList"].Rows[i][11].ToString();
+						string tmpCancelNums=DS.Tables["tmpProList"].Rows[i][(int)BuyCancelTableCols.CancelNums].ToString();
+						string tmpCancelReason=DS.Tables["tmpProList"].Rows[i][(int)BuyCancelTableCols.CancelReason].ToString();
+						string tmpCancelMan=DS.Tables["tmpProList"].Rows[i][(int)BuyCancelTableCols.CancelMan].ToString();
+						string tmpCancelMoney=DS.Tables["tmpProList"].Rows[i][(int)BuyCancelTableCols.CancelMoney].ToString();
 
 						if (tmpCancelDate.Equals("null"))
 						{

@@ -114,9 +114,9 @@ namespace Com.Beldador.Storage
         int i = 0;
         while (i < DS.Tables["tmpProList"].Rows.Count - 1)
         {
-          string detailID = DS.Tables["tmpProList"].Rows[i][0].ToString();
+          string detailID = DS.Tables["tmpProList"].Rows[i][(int)SellCancelTableCols.DetailID].ToString();
           string strSql;
-          double cancelNumsValue = double.Parse(DS.Tables["tmpProList"].Rows[i][10].ToString());
+          double cancelNumsValue = double.Parse(DS.Tables["tmpProList"].Rows[i][(int)SellCancelTableCols.CancelNums].ToString());
           string statusStr;
           string cancelDateStr;
           string cancelNums;
@@ -134,10 +134,10 @@ namespace Com.Beldador.Storage
             statusStr = "2";
             cancelDateStr = DateTime.Now.ToShortDateString();
           }
-          cancelNums = DS.Tables["tmpProList"].Rows[i][10].ToString();
-          cancelReason = DS.Tables["tmpProList"].Rows[i][13].ToString();
-          cancelMan = DS.Tables["tmpProList"].Rows[i][12].ToString();
-          cancelMoney = DS.Tables["tmpProList"].Rows[i][11].ToString();
+          cancelNums = DS.Tables["tmpProList"].Rows[i][(int)SellCancelTableCols.CancelNums].ToString();
+          cancelReason = DS.Tables["tmpProList"].Rows[i][(int)SellCancelTableCols.CancelReason].ToString();
+          cancelMan = DS.Tables["tmpProList"].Rows[i][(int)SellCancelTableCols.CancelMan].ToString();
+          cancelMoney = DS.Tables["tmpProList"].Rows[i][(int)SellCancelTableCols.CancelMoney].ToString();
 
           CommObj.CommandText = "select Nums-CancelNums from tdetailofsell where detailid=@DetailID";
           CommObj.Parameters.Clear();
