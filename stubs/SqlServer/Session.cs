@@ -207,7 +207,7 @@ namespace SqlServerStandIn
         {
             Program.Log("#" + id + " error " + number + ": " + msg + " | " + sql);
             w.Message(true, number, cls, msg);
-            w.Done(DoneTok(inProc), (ushort)(Tds.DoneError | Tds.DoneMore), 0, 0);
+            w.Done(DoneTok(inProc), Tds.DoneError | Tds.DoneMore, 0, 0);
             lastError = number;
         }
 

@@ -241,8 +241,7 @@ namespace SqlServerStandIn
                             if (op != "=")
                             {
                                 // @x += e  ->  @x = @x + (e)
-                                var e2 = new List<Node> { new Node { Tok = new Tok { K = TK.Var, T = v } }, new Node { Tok = new Tok { K = TK.Op, T = op.Substring(0, 1) } }, new Node { Kids = expr } };
-                                expr = e2;
+                                expr = new List<Node> { new Node { Tok = new Tok { K = TK.Var, T = v } }, new Node { Tok = new Tok { K = TK.Op, T = op.Substring(0, 1) } }, new Node { Kids = expr } };
                             }
                             return new SetVarStmt { Var = v, Expr = expr };
                         }
@@ -997,12 +996,12 @@ namespace SqlServerStandIn
                     {
                         var sig = g.Kids.Where(BatchParser.Sig).ToList();
                         int asAt = -1;
-                        int cd = 0;
+                        int caseDepth = 0;
                         for (int x = 0; x < sig.Count; x++)
                         {
                             string kk = K(sig[x]);
-                            if (kk == "case") cd++; else if (kk == "end" && cd > 0) cd--;
-                            else if (kk == "as" && cd == 0) asAt = x;
+                            if (kk == "case") caseDepth++; else if (kk == "end" && caseDepth > 0) caseDepth--;
+                            else if (kk == "as" && caseDepth == 0) asAt = x;
                         }
                         if (asAt < 0) break;
                         var (tn, ta) = TypeOf(sig.Skip(asAt + 1).ToList());
