@@ -33,7 +33,7 @@ public class FinanceTests
     /// <summary>The ids of the page's date pickers (their inputs are named cz&lt;guid&gt;), in page order.</summary>
     static string[] Dates(Page p) => p.Fields.Keys.Where(k => k.StartsWith("cz")).ToArray();
 
-    // ---- job 3: supplier payments per purchase bill ----
+    // ---- supplier payments per purchase bill ----
 
     [Fact]
     public void SupplierPaymentIsRecordedAndItsApprovalPostsToThePurchaseBill()
@@ -64,7 +64,7 @@ public class FinanceTests
         Assert.Equal(300m, Money($"select PayMoney from tBillOfBuy where BillOfBuyID={bill}"));
     }
 
-    // ---- job 4: customer receipts per sales bill ----
+    // ---- customer receipts per sales bill ----
 
     [Fact]
     public void CustomerReceiptIsRecordedApprovedAndOnlyAnUnapprovedOneDeleted()
@@ -131,7 +131,7 @@ public class FinanceTests
         Assert.Equal(400m, Money($"select PayMoney from tSellReport where EmpID={seller}"));
     }
 
-    // ---- job 1: receivables by customer and period settlement ----
+    // ---- receivables by customer and period settlement ----
 
     [Fact]
     public void ReceivablesSettleThePeriodSinceThePreviousSettlement()
@@ -182,7 +182,7 @@ public class FinanceTests
         Assert.Contains("50.00", adj);
     }
 
-    // ---- job 2: payables by supplier, settlement and its adjustments ----
+    // ---- payables by supplier, settlement and its adjustments ----
 
     [Fact]
     public void PayablesSettleAndASettlementAdjustmentLowersBalanceAndBill()
@@ -223,7 +223,7 @@ public class FinanceTests
         Assert.Contains("100.00", shown);
     }
 
-    // ---- job 5: customer receipts by receivable period ----
+    // ---- customer receipts by receivable period ----
 
     [Fact]
     public void ReceiptsOfAPeriodAreAddedApprovedAndClearThePeriod()
@@ -269,7 +269,7 @@ public class FinanceTests
         Assert.Contains($"LookID={pay}&amp;PayID={period}", clear);
     }
 
-    // ---- job 6: collection report ----
+    // ---- collection report ----
 
     [Fact]
     public void CollectionReportIsMadeOncePerSellerAndPeriodAndShownAndPrinted()
@@ -307,7 +307,7 @@ public class FinanceTests
         Assert.Contains("小计", site.Get($"/Finance/ReportShow.aspx?ReportID={report}").Html);
     }
 
-    // ---- job 7: invoice register ----
+    // ---- invoice register ----
 
     /// <summary>A new invoice on a bill, as BillofFP does it: pick the bill (the picker fills the hidden id and the
     /// bill number and the form is posted), then save the amount, tax rate and handler.</summary>
@@ -408,7 +408,7 @@ public class FinanceTests
         Assert.Contains(fp, site.Post(site.Get("/Finance/SelectFP.aspx"), "btnQuery", ("txBillNO", "N" + t)).Html);
     }
 
-    // ---- job 8: expense bills ----
+    // ---- expense bills ----
 
     [Fact]
     public void ExpenseBillIsMadeFromPickedItemsListedAndViewed()

@@ -191,14 +191,14 @@ public class OrgTests
     public void PagesHideWhatTheUserHasNoRightTo()
     {
         int user = Org.User(Org.Unique("无权"));
-        var site0 = new Site(user);
-        var page = site0.Get("/Config/TCompany.aspx");
+        var userSite = new Site(user);
+        var page = userSite.Get("/Config/TCompany.aspx");
         Assert.DoesNotContain("imbDel", page.Html);                      // no D: no delete
         Assert.Contains("没有权限", page.Html);                            // no A: adding alerts
         Assert.DoesNotContain("fnEdit(1)", page.Html);                   // no M: plain links
-        Assert.Contains("你没有权限", site0.Get("/Config/TEmployee.aspx").Html);   // no Q: the list closes
+        Assert.Contains("你没有权限", userSite.Get("/Config/TEmployee.aspx").Html);   // no Q: the list closes
         Site.Exec($"insert into tRight (ObjType, ObjID, ModelID, Operator, Range) values ('W', '{user}', 11001, 'Q,D', '')");
-        Assert.Contains("imbDel", site0.Get("/Config/TCompany.aspx").Html);
+        Assert.Contains("imbDel", userSite.Get("/Config/TCompany.aspx").Html);
     }
 
     [Fact]

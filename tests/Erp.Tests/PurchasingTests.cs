@@ -261,8 +261,8 @@ public class PurchasingTests
         Assert.Contains("已审核", again.Html);
 
         var big = site.Post(site.Get("/BuyBack/BuyBackMaster.aspx?ProcType=0"), "txProList", ("ddlCustomer", sup.ToString()), ("txProList", g.ToString()));
-        var bn = Trade.Column(big, "tbNum");
-        site.Post(big, "miCheck", (bn[0], "3"), (bn[0].Replace("tbNum", "tbPrice"), "41152.26"));   // a refund of more than seven digits is paid to the cent
+        var bigNums = Trade.Column(big, "tbNum");
+        site.Post(big, "miCheck", (bigNums[0], "3"), (bigNums[0].Replace("tbNum", "tbPrice"), "41152.26"));   // a refund of more than seven digits is paid to the cent
         Assert.Equal("12.0000,123456.7800", Trade.Str($"select string_agg(PayMoney::text, ',' order by PayMoney) from tBuyPay where CustomerID={sup} and Type=1"));
     }
 

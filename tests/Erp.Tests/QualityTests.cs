@@ -72,7 +72,7 @@ public class QualityTests
         // the source sheet and product come from SelectSendWorkerDetail
         var pick = site.Get("/Aspx/SelectSendWorkerDetail.aspx?IsSingle=0");
         pick = site.Post(pick, "btnOnClick", ("RadID1", sw.ToString()));
-        Assert.Contains($"{sw}|{detail}|{sw}|{code}|{code}名|", WebUtility(pick.Html));
+        Assert.Contains($"{sw}|{detail}|{sw}|{code}|{code}名|", HtmlDecode(pick.Html));
 
         var page = site.Get("/QualityCheck/QualityRecordEdit.aspx");
         string no = page["txCReportNO"];
@@ -152,5 +152,5 @@ public class QualityTests
         Assert.DoesNotContain("name=\"SaveImageButton\"", guest.Get("/QualityCheck/QualityStandardEdit.aspx").Html);
     }
 
-    static string WebUtility(string html) => System.Net.WebUtility.HtmlDecode(html);
+    static string HtmlDecode(string html) => System.Net.WebUtility.HtmlDecode(html);
 }
