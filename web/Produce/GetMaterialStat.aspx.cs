@@ -10,9 +10,6 @@ using System.Web.UI.WebControls.WebParts;
 using IXRIRA.WebComponents;
 using ZDClass;
 using Com.Beldador.Storage;
-using C1.Win.C1Chart;
-using TreeNode = Microsoft.Web.UI.WebControls.TreeNode;
-using TreeView = Microsoft.Web.UI.WebControls.TreeView;
 namespace WebApplication2
 {
 	#region 领料情况汇总
