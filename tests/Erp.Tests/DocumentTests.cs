@@ -15,6 +15,20 @@ public class DocumentTests
         return site.Post(form, "btnSend", ("txDocNO1", no), ("txTitle", title), ("txObject", "各部门"), ("txContent", title + "的正文"), ("txSendTo", sendTo));
     }
 
+    static readonly HttpClient Http = new();
+
+    /// <summary>Posts the page's upload button with a file, as a browser does (multipart).</summary>
+    static string Upload(Page form, string button, string fileName)
+    {
+        var content = new MultipartFormDataContent();
+        foreach (var f in form.Fields) content.Add(new StringContent(f.Value), f.Key);
+        content.Add(new StringContent("上传"), form.Name(button));
+        content.Add(new ByteArrayContent(System.Text.Encoding.UTF8.GetBytes("附件正文")), "file", fileName);
+        var request = new HttpRequestMessage(HttpMethod.Post, form.Url) { Content = content };
+        request.Headers.Add("Cookie", "erptest=1");
+        return Http.SendAsync(request).Result.Content.ReadAsStringAsync().Result;
+    }
+
     [Fact]
     public void SentDocumentReachesTheChosenRecipientsOnlyAndReadingSignsIt()
     {
@@ -107,23 +121,22 @@ public class DocumentTests
     public void AttachmentIsStoredUnderDocFilesAndShownToTheRecipient()
     {
         int r = NewEmployee("附件庚");
-        var form = new Site().Get("/AdminCenter/SendDoc.aspx");
-        // the upload button posts the file as a browser does (multipart)
-        var content = new MultipartFormDataContent();
-        foreach (var f in form.Fields) content.Add(new StringContent(f.Value), f.Key);
-        content.Add(new StringContent("上传"), form.Name("btnUpFile"));
-        content.Add(new ByteArrayContent(System.Text.Encoding.UTF8.GetBytes("附件正文")), "file", "minutes-a01.txt");
-        var http = new HttpClient();
-        http.DefaultRequestHeaders.Add("Cookie", "erptest=1");
-        var html = http.PostAsync(form.Url, content).Result.Content.ReadAsStringAsync().Result;
+        var html = Upload(new Site().Get("/AdminCenter/SendDoc.aspx"), "btnUpFile", "minutes-a01.txt");
         Assert.Contains("value=\"minutes-a01.txt,\"", html);
-        Assert.Equal("附件正文", http.GetStringAsync(Site.Url + "/AdminCenter/DocFiles/minutes-a01.txt").Result);
+        Assert.Equal("附件正文", Http.GetStringAsync(Site.Url + "/AdminCenter/DocFiles/minutes-a01.txt").Result);
 
         var site = new Site();
         Assert.Contains("发送成功", site.Post(site.Get("/AdminCenter/SendDoc.aspx"), "btnSend", ("txDocNO1", "GW-A01"), ("txTitle", "带附件的公文"),
             ("txSendTo", "附件庚,"), ("txAttach", "minutes-a01.txt,")).Html);
         int rev = Convert.ToInt32(Site.Scalar("select RevID from tDocRS R join tDocMain D using (DocID) where D.DocNo='GW-A01' and D.DocUrl='minutes-a01.txt'"));
         Assert.Contains("../AdminCenter/DocFiles/minutes-a01.txt", new Site(r).Get($"/AdminCenter/seereceive.aspx?revid={rev}").Html);
+
+        // a name with an apostrophe keeps its link whole, on upload and where the author opens the draft that holds it
+        Assert.Contains("href='DocFiles/O&#39;Neil-a02.txt'", Upload(site.Get("/AdminCenter/SendDoc.aspx"), "btnUpFile", "O'Neil-a02.txt"));
+        site.Post(site.Get("/AdminCenter/SendDoc.aspx"), "btnSaveToDraft", ("txDocNO1", "GW-A02"), ("txTitle", "带附件的草稿"), ("txAttach", "O'Neil-a02.txt,"));
+        var draft = site.Get($"/AdminCenter/SeeSendRev.aspx?docid={Site.Scalar("select DocID from tDocMain where DocNo='GW-A02'")}");
+        Assert.Contains("href='DocFiles/O&#39;Neil-a02.txt'", draft.Html);
+        Assert.Contains("href='DocFiles/O&#39;Neil-a03.txt'", Upload(draft, "btnUpFile", "O'Neil-a03.txt"));
     }
 
     [Fact]
@@ -140,6 +153,7 @@ public class DocumentTests
         var answer = me.Get($"/AdminCenter/Answer.aspx?revid={rev}");
         Assert.Equal("请反馈意见", answer["txTitle"]);
         Assert.Equal("回复己", answer["txName"]);
+        Assert.Contains("href='DocFiles/O&#39;Neil-r01.txt'", Upload(answer, "btnUpfile", "O'Neil-r01.txt"));
         Assert.Contains("发送成功", me.Post(answer, "btnSend", ("txAnswerContent", "同意，无其他意见")).Html);
         Assert.Equal(1L, Site.Scalar($"select count(*) from tDocReInfo where DocID={doc} and RePersonName='回复己' and Content='同意，无其他意见'"));
         info = me.Post(info, "__none", ("txReturn", "1"));

@@ -166,7 +166,7 @@ using Com.Beldador.Storage;
                 } 
                 string flname=Fname.Substring(Fname.LastIndexOf("\\")+1,Fname.Length-Fname.LastIndexOf("\\")-1);
                 txAttach.Value=txAttach.Value+iic+flname+",";
-                lbImg.Text=lbImg.Text+"&nbsp;&nbsp;&nbsp;<a target=_blank href='"+filepath+"'><img src='"+show+"' border=0></a>&nbsp;"+flname;
+                lbImg.Text=lbImg.Text+"&nbsp;&nbsp;&nbsp;<a target=_blank href='"+Server.HtmlEncode(filepath)+"'><img src='"+show+"' border=0></a>&nbsp;"+Server.HtmlEncode(flname);
             }
         }
     } 

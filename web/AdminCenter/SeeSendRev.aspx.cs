@@ -362,7 +362,7 @@ public class AdminCenter_SeeSendRev : PageBase
 
             string filename = remoteFile.Substring(remoteFile.LastIndexOf("\\") + 1, remoteFile.Length - remoteFile.LastIndexOf("\\") - 1);
             txAttach.Value = txAttach.Value + url + namePart.Substring(1) + ",";
-            lbImg.Text = lbImg.Text + "&nbsp;&nbsp;&nbsp;<a target=_blank href='" + picUrl + "'><img src='" + iconUrl + "' border=0></a>&nbsp;" + filename;
+            lbImg.Text = lbImg.Text + "&nbsp;&nbsp;&nbsp;<a target=_blank href='" + Server.HtmlEncode(picUrl) + "'><img src='" + iconUrl + "' border=0></a>&nbsp;" + Server.HtmlEncode(filename);
         }
     }
 
@@ -454,7 +454,7 @@ public class AdminCenter_SeeSendRev : PageBase
                             iconUrl = "../Images/other.gif";
                             physicalUrl = Server.MapPath("") + "\\" + path + "\\" + sourceStr[n];
                         }
-                        lbImg.Text = lbImg.Text + "&nbsp;&nbsp;&nbsp;<a target=_blank href='" + path + "/" + sourceStr[n] + "'><img src='" + iconUrl + "' border=0></a>&nbsp;" + sourceStr[n];
+                        lbImg.Text = lbImg.Text + "&nbsp;&nbsp;&nbsp;<a target=_blank href='" + path + "/" + Server.HtmlEncode(sourceStr[n]) + "'><img src='" + iconUrl + "' border=0></a>&nbsp;" + Server.HtmlEncode(sourceStr[n]);
                     }
                 }
                 switch (dm.GetDocType(txDocID.Value))

@@ -384,7 +384,7 @@ public class AdminCenter_SendDoc : PageBase
             }
             string filename = remoteFile.Substring(remoteFile.LastIndexOf("\\") + 1, remoteFile.Length - remoteFile.LastIndexOf("\\") - 1);
             txAttach.Value = txAttach.Value + url + filename + ",";
-            lbImg.Text = lbImg.Text + "&nbsp;&nbsp;&nbsp;<a target=_blank href='" + picUrl + "'><img src='" + iconUrl + "' border=0></a>&nbsp;" + filename;
+            lbImg.Text = lbImg.Text + "&nbsp;&nbsp;&nbsp;<a target=_blank href='" + Server.HtmlEncode(picUrl) + "'><img src='" + iconUrl + "' border=0></a>&nbsp;" + Server.HtmlEncode(filename);
         }
     }
 
