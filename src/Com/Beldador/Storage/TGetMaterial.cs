@@ -190,7 +190,7 @@ namespace Com.Beldador.Storage
 		/// </summary>
 		public void DataList(string SheetID)
 		{
-			DataView dv = new DataView(db.SelectDataBase("select * from tGetMaterial where BillOfTakeoutID=" + SheetID).Tables[0]);
+			DataView dv = new DataView(db.SelectDataBase("select * from tGetMaterial where BillOfTakeoutID=" + SqlNum(SheetID)).Tables[0]);
 			Fill(dv[0]);
 		}
 
@@ -256,7 +256,7 @@ namespace Com.Beldador.Storage
 				+ ",pNo='" + SqlText(pNo)
 				+ "',ClassID=" + SqlNum(ClassID)
 				+ ",SendWorkID=" + SqlNum(SendWorkID)
-				+ " where BillOfTakeoutID=" + SheetID);
+				+ " where BillOfTakeoutID=" + SqlNum(SheetID));
 		}
 
 		/// <summary>
@@ -264,7 +264,7 @@ namespace Com.Beldador.Storage
 		/// </summary>
 		public void UpStatus(string SheetID, string CheckMan)
 		{
-			db.UpdateDataBase("update tGetMaterial set Status=1,CheckMan='" + SqlText(CheckMan) + "',CheckTime=getdate() where BillOfTakeoutID=" + SheetID);
+			db.UpdateDataBase("update tGetMaterial set Status=1,CheckMan='" + SqlText(CheckMan) + "',CheckTime=getdate() where BillOfTakeoutID=" + SqlNum(SheetID));
 		}
 
 		/// <summary>

@@ -48,7 +48,7 @@ namespace Com.Beldador.Storage
 			strSQL+="SELECT GoodsID,GoodsCode,DetailID,GoodsName,Model,Spec,Price,OutNums,UnitName,AllMoney,CurStoreNums,GoodsType";//货品ID,代码,销售单业务ID,名称,型号,规格,价格,数量,单位,合计,现存量
 			strSQL+=",(select ShortName from tCustomer where CustomerID=A.CustID)as Customer";//客户
 			strSQL+=" FROM tGetMaterialDetail A WHERE BillOfTakeoutID=";
-			return db.SelectDataBase(strSQL+@where);
+			return db.SelectDataBase(strSQL+SqlNumber(@where));
 		}
 		/// <summary>
 		/// 复制销售单里的货品到出库单
