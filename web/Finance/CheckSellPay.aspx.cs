@@ -265,6 +265,11 @@ namespace erp.Finance
 
 		private void btnDele_Click(object sender, System.Web.UI.ImageClickEventArgs e)
 		{
+			if (!TGlobal.HaveRight(this.Page, 18001, "D", ""))
+			{
+				Response.Write("<script>alert('对不起！您没有权限...');</script>");
+				return;
+			}
 			//判断付款单是否已审核！
 			if(Database.QueryScalar("select status from tsellpay where payid='" + SqlText(PayID.Text) + "'")=="1")
 			{
