@@ -280,6 +280,9 @@ public class SettingsTests
         page = site.Post(page, "SaveImageButton", ("txCode", "XBM"));
         Assert.Contains("修改成功", page.Html);
         Assert.Equal("XBM", Site.Scalar($"select Code from tSheetCode where CodeID={code}"));
+        var clerk = new Site(Org.User(Org.Unique("编码职员")));
+        Assert.Contains("没有权限", clerk.Post(clerk.Get($"/Config/SheetCodeEdit.aspx?SheetID={code}&CompID={comp}"), "SaveImageButton", ("txCode", "YBM")).Html);
+        Assert.Equal("XBM", Site.Scalar($"select Code from tSheetCode where CodeID={code}"));
 
         site.Post(site.Get("/Config/SheetCode.aspx"), "btnDelCode", ("ChkID1", code.ToString()));
         Assert.Equal(0L, Site.Scalar($"select count(*) from tSheetCode where CodeID={code}"));

@@ -338,6 +338,9 @@ public class PlanningTests
         Assert.Contains("申请人" + U, site.Get("/Produce/BuyApplyViewPrint.aspx").Html);
         Assert.Contains("PR" + U, site.Get($"/Produce/BuyApplyEditPrint.aspx?SheetID={id}").Html);
         Assert.Contains(no, site.Get("/Aspx/SelectBuyApply.aspx?IsSingle=1").Html);
+        // the request lines picker hands a line on whole, though its model holds an inch mark
+        Site.Exec($"update tBuyApplyDetail set Model = '1/2\"' where SheetID = {id}");
+        Assert.Contains("|1/2\\x22|", site.Post(site.Get("/Aspx/SelectBuyApplyDetail.aspx"), "__none", ("txID", id.ToString())).Html);
     }
 
     [Fact]
