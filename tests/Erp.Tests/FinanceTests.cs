@@ -84,8 +84,8 @@ public class FinanceTests
 
         var edit = site.Get($"/Finance/CheckSellPay.aspx?EditID={pay}");
         Assert.Equal("500.0000", edit["tbAllMoney"]);
-        // approval posts the saved amount, not one typed over it and left unsaved
-        Assert.Contains("审核成功", site.Post(edit, "tbLook", ("tbAllMoney", "800")).Html);
+        // approval posts the saved amount and type, not ones chosen over them and left unsaved
+        Assert.Contains("审核成功", site.Post(edit, "tbLook", ("tbAllMoney", "800"), ("ddlPayType", "1")).Html);
         Assert.Equal(1, Id($"select Status from tSellPay where PayID={pay}"));
         Assert.Equal(500m, Money($"select PayMoney from tBillOfSell where BillOfSellID={bill}"));
         Assert.Equal(300m, Money($"select NoPayMoney from tBillOfSell where BillOfSellID={bill}"));

@@ -172,13 +172,15 @@ namespace erp.Finance
                     return 0;
                 }
 
-                if (ddlPayType.SelectedValue == "0")
+                cmd.CommandText = "select Type from tsellpay where payid='" + SqlText(PayID.Text) + "'";
+                string payType = cmd.ExecuteScalar().ToString();
+                if (payType == "0")
                 {
                     cmd.CommandText = "update tbillofsell set paymoney=(isnull(paymoney,0) +(select PayMoney from tsellpay where payid='" + SqlText(PayID.Text)
                         + "')),nopaymoney=countallmoney-(isnull(paymoney,0)+(select PayMoney from tsellpay where payid='" + SqlText(PayID.Text)
                         + "')) where billofsellid=(select billofsellid from tsellpay where payid='" + SqlText(PayID.Text) + "')";
                 }
-                if (ddlPayType.SelectedValue == "1")
+                if (payType == "1")
                 {
                     cmd.CommandText = "update tbillofsell set paymoney=(isnull(paymoney,0) -(select PayMoney from tsellpay where payid='" + SqlText(PayID.Text)
                        + "')),nopaymoney=countallmoney-(isnull(paymoney,0)-(select PayMoney from tsellpay where payid='" + SqlText(PayID.Text)
