@@ -96,8 +96,7 @@ public class FinanceTests
         Assert.Equal(1, Id($"select count(*) from tSellPay where PayID={pay}"));
         site.Post(site.Get($"/Finance/CheckSellPay.aspx?sellid={bill}"), "SaveButton", ("tbAllMoney", "100"), ("ddlPayType", "0"));
         int second = Id($"select max(PayID) from tSellPay where BillOfSellID={bill}");
-        int clerk = Id($"insert into tEmployee (CompID, DeptID, EmpNO, EmpName, Account, Type, EnabledFlag) values (1, 1, '{t}', '职员{t}', '{t}', 0, 1) returning EmpID");
-        var guest = new Site(clerk);
+        var guest = new Site(Org.User("职员" + t));
         Assert.Contains("没有权限", guest.Post(guest.Get($"/Finance/CheckSellPay.aspx?EditID={second}"), "btnDele").Html);
         Assert.Equal(1, Id($"select count(*) from tSellPay where PayID={second}"));
         Assert.Contains("删除成功", site.Post(site.Get($"/Finance/CheckSellPay.aspx?EditID={second}"), "btnDele").Html);
